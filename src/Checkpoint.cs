@@ -123,7 +123,7 @@ public class Checkpoint : MonoBehaviour {
                     // iHudSetup minus TheOffset equal to 2 selects the bottom layout. Any other
                     // value selects the top strip.
                     if (iHudSetup - TheOffset == 2) {
-                        iButtonY = Screen.height - 177 - 50 + 25;
+                        iButtonY = UnityEngine.Screen.height - 177 - 50 + 25;
                         iButtonWidth = 40;
                         iButtonOffset2 = 45;
                         // With iButtonOffset2 = 45 this gives 45 + 40 - 110 + 26 = 1, so

@@ -23,7 +23,7 @@ public partial class LocalSettings
 
 		// The area starts 540 pixels left of the right edge and runs 600 wide and 183 tall; at
 		// 1920 wide, x is 1380.
-		GUILayout.BeginArea( new Rect(Screen.width - iQuickWidth+60,
+		GUILayout.BeginArea( new Rect(UnityEngine.Screen.width - iQuickWidth+60,
 		iQuickOffset -2,
 		iQuickWidth, 
 		200-17 )) ;

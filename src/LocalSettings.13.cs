@@ -104,7 +104,7 @@ public partial class LocalSettings
 					 )
 					 { 
 					if( Application.isEditor || bKongDebugMessages ) 
-					Debug.Log("KONG: on update - kong login triggered") ;
+					UnityEngine.Debug.Log("KONG: on update - kong login triggered") ;
 					StartCoroutine( playerQ.fnLogin() ) ;
 					 }
 			}
@@ -132,7 +132,7 @@ public partial class LocalSettings
 			wwwLocked = new WWW("http://eventlog.example/cgi-bin/sfx.pl?one="+ bSentLockedLine ) ;
 
 			if( Application.isEditor ) 
-			Debug.Log("sfx.pl: "+ "http://eventlog.example/cgi-bin/sfx.pl?one=" ) ;
+			UnityEngine.Debug.Log("sfx.pl: "+ "http://eventlog.example/cgi-bin/sfx.pl?one=" ) ;
 	
 			sEjectLogLine = string.Empty ;
 		}
@@ -237,10 +237,10 @@ public partial class LocalSettings
 		}
 
 		//Rest the windows on a screen size change
-		if (Screen.width != iLastScreenWidth || Screen.height != iLastScreenHeight)
+		if (UnityEngine.Screen.width != iLastScreenWidth || UnityEngine.Screen.height != iLastScreenHeight)
 		{
-			iLastScreenWidth = Screen.width;
-			iLastScreenHeight = Screen.height;
+			iLastScreenWidth = UnityEngine.Screen.width;
+			iLastScreenHeight = UnityEngine.Screen.height;
 			playerQ.fnRestWindowPositions();
 		}
 
@@ -290,16 +290,16 @@ public partial class LocalSettings
 
 		//Lock or unlock the cursor
 		if( ShowGUI == 0 
-		&& !Screen.lockCursor 
+		&& !UnityEngine.Screen.lockCursor 
 		&& !( iShowSpawn - TheOffset > 0 ) )
 		{
 			// Dedicated instances never lock the cursor.
 			if( !bDedicated ) 
-			Screen.lockCursor = true ;
+			UnityEngine.Screen.lockCursor = true ;
 		}
 		else
 			if( !(iShowSpawn - TheOffset < 1 ) ) 
-			Screen.lockCursor = false ;
+			UnityEngine.Screen.lockCursor = false ;
 
 		// Without arrow key mode the arrow bindings follow the movement keys.
 		if( UseArrowKeys == 0 )
@@ -446,10 +446,10 @@ public partial class LocalSettings
 
 			if( ShowGUI == 1 
 			|| iShowSpawn - TheOffset > 0 )
-			Screen.lockCursor = false ;
+			UnityEngine.Screen.lockCursor = false ;
 			else			
 				if( !bDedicated )
-				Screen.lockCursor = true ;
+				UnityEngine.Screen.lockCursor = true ;
 		}
 
 		// New Chat

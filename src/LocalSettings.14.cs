@@ -10,7 +10,7 @@ public partial class LocalSettings : MonoBehaviour
 		  if (bDedicated)
 			{
 				GUI.skin=SanctionedSkin;
-				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), IntroBlur);
+				GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), IntroBlur);
 				
 			}
 
@@ -23,7 +23,7 @@ public partial class LocalSettings : MonoBehaviour
 			
 			
 			GUI.skin=SanctionedSkin;
-			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), IntroBlur);
+			GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), IntroBlur);
 			
 			// Each stage starts only once the earlier ones are finished, so a locked player is
 			// disconnected before anything else happens.
@@ -59,7 +59,7 @@ public partial class LocalSettings : MonoBehaviour
 					// into the query string.
 					bSentLockedLine = WWW.EscapeURL(sPlayer1Name + " " + "***" + " " + sDatePHPLine + " " + myIP + " " + sLockedMessage + " >> " + sInternalFilterTrigger);
 					wwwLocked = new WWW("http://lockreport.example/cgi-bin/sfx.pl?one=" + bSentLockedLine);		
-					if (Application.isEditor) Debug.Log("sfx.pl: " + "http://lockreport.example/cgi-bin/sfx.pl?one=" + bSentLockedLine);					
+					if (Application.isEditor) UnityEngine.Debug.Log("sfx.pl: " + "http://lockreport.example/cgi-bin/sfx.pl?one=" + bSentLockedLine);					
 				}
 			}
 			
@@ -69,7 +69,7 @@ public partial class LocalSettings : MonoBehaviour
 			WindowSize = new Vector2(450,150);
 			WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
 			// This centres a 450x150 box. At 1280x720 it sits at x 415, y 285.
-			windowMSGRect = new Rect(((Screen.width/2)+0)  -(WindowTemp.x/2),  ((Screen.height/2)+0)  -(WindowTemp.y/2),   0+WindowSize.x,  0+WindowSize.y);
+			windowMSGRect = new Rect(((UnityEngine.Screen.width/2)+0)  -(WindowTemp.x/2),  ((UnityEngine.Screen.height/2)+0)  -(WindowTemp.y/2),   0+WindowSize.x,  0+WindowSize.y);
 			// Window id 1 is the same one the normal message box uses, and it is pinned to the
 			// front on every frame.
 			windowMSGRect = GUI.Window (1, (Rect)windowMSGRect, fnSettingsWindow, string.Empty);        
@@ -84,7 +84,7 @@ public partial class LocalSettings : MonoBehaviour
 			if (!bLoggedIn)
 			{
 			GUI.skin=SanctionedSkin;
-			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), IntroBlur);
+			GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), IntroBlur);
 			}
 			
 			fnBetaLogo();
@@ -117,7 +117,7 @@ public partial class LocalSettings : MonoBehaviour
 			
 					WindowSize = new Vector2(390,23);
 					WindowTemp = new Vector2(WindowSize.x, WindowSize.y);
-					windowPointNameRect = new Rect((Screen.width/2+0) - (WindowTemp.x/2), Screen.height - 190 - 2, 0+WindowSize.x, 0+WindowSize.y);
+					windowPointNameRect = new Rect((UnityEngine.Screen.width/2+0) - (WindowTemp.x/2), UnityEngine.Screen.height - 190 - 2, 0+WindowSize.x, 0+WindowSize.y);
 				}
 					
 
@@ -143,8 +143,8 @@ public partial class LocalSettings : MonoBehaviour
 					WindowTemp = new Vector2(WindowSize.x, WindowSize.y);
 					// With HUD setup 2 the tips sit at the left edge, h-147 from the top.
 					// Otherwise they are centred at h-270.
-					if (iHudSetup-TheOffset==2) windowTipsRect = new Rect(0, Screen.height-80-167+100, 0+WindowSize.x, 0+WindowSize.y); else
-					windowTipsRect = new Rect((Screen.width/2+0) - (WindowTemp.x/2), Screen.height-80-167-23, 0+WindowSize.x, 0+WindowSize.y);				
+					if (iHudSetup-TheOffset==2) windowTipsRect = new Rect(0, UnityEngine.Screen.height-80-167+100, 0+WindowSize.x, 0+WindowSize.y); else
+					windowTipsRect = new Rect((UnityEngine.Screen.width/2+0) - (WindowTemp.x/2), UnityEngine.Screen.height-80-167-23, 0+WindowSize.x, 0+WindowSize.y);				
 				}
 
 				if (iShowTips-TheOffset==1) windowTipsRect = GUI.Window (19, (Rect)windowTipsRect, fnSettingsWindow, string.Empty);
@@ -170,7 +170,7 @@ public partial class LocalSettings : MonoBehaviour
 						WindowTemp = new Vector2(WindowSize.x, WindowSize.y);
 						// With HUD setup 2 the left edge is at w-727, so the window runs 63 px
 						// past the right side of the screen.
-						windowScoresRect = new Rect(((Screen.width-62)-WindowSize.x)+125, -27, 0+WindowSize.x, 0+WindowSize.y);                             			
+						windowScoresRect = new Rect(((UnityEngine.Screen.width-62)-WindowSize.x)+125, -27, 0+WindowSize.x, 0+WindowSize.y);                             			
 					} 
 					else 
 					{
@@ -215,10 +215,10 @@ public partial class LocalSettings : MonoBehaviour
 				GUI.skin=SanctionedSkin;
 				
 				// A change in screen size also places the spawn window again.
-				if ((Screen.width!=iShowSpawnScreenX) || (Screen.height!=iShowSpawnScreenY))
+				if ((UnityEngine.Screen.width!=iShowSpawnScreenX) || (UnityEngine.Screen.height!=iShowSpawnScreenY))
 				{
-					iShowSpawnScreenX=Screen.width;
-					iShowSpawnScreenY=Screen.height;
+					iShowSpawnScreenX=UnityEngine.Screen.width;
+					iShowSpawnScreenY=UnityEngine.Screen.height;
 					windowSpawnRect=null;
 				}				
 				
@@ -229,8 +229,8 @@ public partial class LocalSettings : MonoBehaviour
 					WindowTemp = new Vector2(WindowSize.x, WindowSize.y);	
 					// With the HUD off, the spawn window is still drawn, but off-screen at -1000.
 					if (iHud <= 0) windowSpawnRect = new Rect(-1000, -1000, 0+WindowSize.x, 0+WindowSize.y);else
-					if (Screen.height <= 600) windowSpawnRect = new Rect((Screen.width/2+0) - (WindowTemp.x/2), Screen.height-WindowTemp.y+50, 0+WindowSize.x, 0+WindowSize.y);else
-					windowSpawnRect = new Rect((Screen.width/2+0) - (WindowTemp.x/2), (Screen.height/2+0)-(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+					if (UnityEngine.Screen.height <= 600) windowSpawnRect = new Rect((UnityEngine.Screen.width/2+0) - (WindowTemp.x/2), UnityEngine.Screen.height-WindowTemp.y+50, 0+WindowSize.x, 0+WindowSize.y);else
+					windowSpawnRect = new Rect((UnityEngine.Screen.width/2+0) - (WindowTemp.x/2), (UnityEngine.Screen.height/2+0)-(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
 				}
 
 				windowSpawnRect = GUI.Window (16, (Rect)windowSpawnRect, fnSettingsWindow, string.Empty);
@@ -256,7 +256,7 @@ public partial class LocalSettings : MonoBehaviour
 					PleaseWaitToFront = false;
 					WindowSize = new Vector2(328,310);
 					WindowTemp = new Vector2(WindowSize.x, WindowSize.y);	
-					windowPleaseWaitRect = new Rect((Screen.width/2+0)  -(WindowTemp.x/2), (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+					windowPleaseWaitRect = new Rect((UnityEngine.Screen.width/2+0)  -(WindowTemp.x/2), (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
 				}
 
 				windowPleaseWaitRect = GUI.Window (21, (Rect)windowPleaseWaitRect, fnSettingsWindow, string.Empty);        
@@ -285,8 +285,8 @@ public partial class LocalSettings : MonoBehaviour
 									WindowTemp = new Vector2(WindowSize.x, WindowSize.y);	
 									// On wide screens the list is shifted 140 px left of centre.
 									// At width 1280, x is 150 instead of 290.
-									if (Screen.width>=900) windowServerListRect = new Rect(((Screen.width-280)/2+0)   -(WindowTemp.x/2),  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y); else
-									windowServerListRect = new Rect((Screen.width/2+0)   -(WindowTemp.x/2),  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+									if (UnityEngine.Screen.width>=900) windowServerListRect = new Rect(((UnityEngine.Screen.width-280)/2+0)   -(WindowTemp.x/2),  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y); else
+									windowServerListRect = new Rect((UnityEngine.Screen.width/2+0)   -(WindowTemp.x/2),  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
 								}
 
                   windowServerListRect = GUI.Window (15, (Rect)windowServerListRect, fnSettingsWindow, string.Empty);        
@@ -316,7 +316,7 @@ public partial class LocalSettings : MonoBehaviour
                   WindowTemp = new Vector2((((Rect)windowRect).xMax - ((Rect)windowRect).xMin) / 2, (((Rect)windowRect).yMax - ((Rect)windowRect).yMin) / 2);
                   // At width 1280, x is -30+640-215=395. With the 490 width the window spans 395
                   // to 885 and is centred on 640.
-                  windowRect = new Rect(((Rect)windowRect).xMin + (Screen.width/2) - WindowTemp.x, ((Rect)windowRect).yMin + (Screen.height/2) - WindowTemp.y, 0+WindowSize.x, 0+WindowSize.y);
+                  windowRect = new Rect(((Rect)windowRect).xMin + (UnityEngine.Screen.width/2) - WindowTemp.x, ((Rect)windowRect).yMin + (UnityEngine.Screen.height/2) - WindowTemp.y, 0+WindowSize.x, 0+WindowSize.y);
                 } 
 
                 windowRect = GUI.Window (11, (Rect)windowRect, fnSettingsWindow, string.Empty);        
@@ -340,13 +340,13 @@ public partial class LocalSettings : MonoBehaviour
                   WindowSize = new Vector2(270,385-35);
                   WindowTemp = new Vector2(WindowSize.x+0,  WindowSize.y+0);
 				  // The main window is anchored bottom-right and set 5 px below the bottom edge.
-				  windowMainRect = new Rect(Screen.width+0 - WindowTemp.x, Screen.height+0 - WindowTemp.y+5, 0+WindowSize.x, 0+WindowSize.y);
+				  windowMainRect = new Rect(UnityEngine.Screen.width+0 - WindowTemp.x, UnityEngine.Screen.height+0 - WindowTemp.y+5, 0+WindowSize.x, 0+WindowSize.y);
 				}
 				else
 				{
                   WindowSize = new Vector2(270,385+50);
                   WindowTemp = new Vector2(WindowSize.x+0,  WindowSize.y+0);
-                  windowMainRect = new Rect(Screen.width+0 - WindowTemp.x, Screen.height+0 - WindowTemp.y+5, 0+WindowSize.x, 0+WindowSize.y);
+                  windowMainRect = new Rect(UnityEngine.Screen.width+0 - WindowTemp.x, UnityEngine.Screen.height+0 - WindowTemp.y+5, 0+WindowSize.x, 0+WindowSize.y);
 				}
 						windowMainRect = GUI.Window (10, (Rect)windowMainRect, fnSettingsWindow, string.Empty);        
 				
@@ -368,7 +368,7 @@ public partial class LocalSettings : MonoBehaviour
                   WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
                   // The right edge of the loading text sits at the screen centre, and the login
                   // window starts there. At width 1280 they span 312-640 and 640-968.
-                  windowLoadingTextRect = new Rect((Screen.width/2+0)-WindowTemp.x,  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+                  windowLoadingTextRect = new Rect((UnityEngine.Screen.width/2+0)-WindowTemp.x,  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
 				}
 
                 windowLoadingTextRect = GUI.Window (22, (Rect)windowLoadingTextRect, fnSettingsWindow, string.Empty);        
@@ -389,12 +389,12 @@ public partial class LocalSettings : MonoBehaviour
 				{
                   WindowSize = new Vector2(328,310);
                   WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
-                  windowLoginRect = new Rect((Screen.width/2)+0,  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+                  windowLoginRect = new Rect((UnityEngine.Screen.width/2)+0,  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
 				} else if (windowLoginRect == null) 
 				{
                   WindowSize = new Vector2(328,310);            
                   WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
-                  windowLoginRect = new Rect(Screen.width/2,  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);				
+                  windowLoginRect = new Rect(UnityEngine.Screen.width/2,  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);				
 				}
 				
                 windowLoginRect = GUI.Window (12, (Rect)windowLoginRect, fnSettingsWindow, string.Empty);        
@@ -410,7 +410,7 @@ public partial class LocalSettings : MonoBehaviour
                   MSGToFront = 0;
                   WindowSize = new Vector2(450,150);
                   WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
-                  windowMSGRect = new Rect((Screen.width/2+0)  -(WindowTemp.x/2),  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
+                  windowMSGRect = new Rect((UnityEngine.Screen.width/2+0)  -(WindowTemp.x/2),  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y);
                 }
 
                 windowMSGRect = GUI.Window (1, (Rect)windowMSGRect, fnSettingsWindow, string.Empty);        
@@ -430,8 +430,8 @@ public partial class LocalSettings : MonoBehaviour
                   WindowTemp = new Vector2(WindowSize.x,  WindowSize.y);
 				  // Screens under 480 px tall align this window to the bottom, with 50 px of it
 				  // below the screen.
-				  if (Screen.height >= 480) windowComparisonTextRect = new Rect((Screen.width/2+0)  -(WindowTemp.x/2),  (Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y); else 
-				  windowComparisonTextRect = new Rect((Screen.width/2+0)  -(WindowTemp.x/2),  Screen.height-WindowTemp.y+50, 0+WindowSize.x, 0+WindowSize.y);
+				  if (UnityEngine.Screen.height >= 480) windowComparisonTextRect = new Rect((UnityEngine.Screen.width/2+0)  -(WindowTemp.x/2),  (UnityEngine.Screen.height/2+0)  -(WindowTemp.y/2), 0+WindowSize.x, 0+WindowSize.y); else 
+				  windowComparisonTextRect = new Rect((UnityEngine.Screen.width/2+0)  -(WindowTemp.x/2),  UnityEngine.Screen.height-WindowTemp.y+50, 0+WindowSize.x, 0+WindowSize.y);
 
                 }
 
@@ -454,10 +454,10 @@ public partial class LocalSettings : MonoBehaviour
 			
 				GUI.skin=SanctionedSkin;
 				
-				if ((Screen.width!=iShowChatScreenX) || (Screen.height!=iShowChatScreenY))
+				if ((UnityEngine.Screen.width!=iShowChatScreenX) || (UnityEngine.Screen.height!=iShowChatScreenY))
 				{
-					iShowChatScreenX=Screen.width;
-					iShowChatScreenY=Screen.height;
+					iShowChatScreenX=UnityEngine.Screen.width;
+					iShowChatScreenY=UnityEngine.Screen.height;
 					// After a resize the chat window is placed again.
 					windowChatRect=null;
 				}				
@@ -470,7 +470,7 @@ public partial class LocalSettings : MonoBehaviour
                     // HUD setup 2 moves the chat to the top of the screen. Otherwise it sits at
                     // the bottom left.
                     if (iHudSetup-TheOffset == 2) windowChatRect = new Rect(0, -9, 0+WindowSize.x, 0+WindowSize.y); else
-                    windowChatRect = new Rect(0, Screen.height-WindowTemp.y, 0+WindowSize.x, 0+WindowSize.y); 
+                    windowChatRect = new Rect(0, UnityEngine.Screen.height-WindowTemp.y, 0+WindowSize.x, 0+WindowSize.y); 
                 }
 				
                 // This names the next control, the chat window, so other code can refer to it as

@@ -244,11 +244,11 @@ public partial class LocalSettings : MonoBehaviour {
 												// comment still matches the drawn row. Otherwise the
 												// cached IP, port and NAT flag are used.
 												if (element.comment == sComment || (element.comment.Contains(sComment))){
-													if (Application.isEditor){ Debug.Log("Joining Game via: ELEMENT"); }
+													if (Application.isEditor){ UnityEngine.Debug.Log("Joining Game via: ELEMENT"); }
 													Network.useNat = element.useNat;
 													Network.Connect(element.ip, element.port); 
 												} else {
-													if (Application.isEditor){ Debug.Log("Joining Game via: ARRAY"); }
+													if (Application.isEditor){ UnityEngine.Debug.Log("Joining Game via: ARRAY"); }
 													Network.useNat = aMSUseNat[(int)aMSServerType[iServerLoop]];
 													Network.Connect(aMSIP[(int)aMSServerType[iServerLoop]], aMSPort[(int)aMSServerType[iServerLoop]]); 
 												} 

@@ -526,10 +526,10 @@ public partial class LocalSettings : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (iChatFlood > 0)
         {
-            Debug.Log(">> ftm INFO: ");
-            Debug.Log(iChatFlood);
+            UnityEngine.Debug.Log(">> ftm INFO: ");
+            UnityEngine.Debug.Log(iChatFlood);
             iChatFlood--;
-            Debug.Log(iChatFlood);
+            UnityEngine.Debug.Log(iChatFlood);
         }
     }
 

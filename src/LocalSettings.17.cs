@@ -121,7 +121,7 @@ public void fnEnterChat() {
 		ServerSettings.SendMessage("SendChat", sChatLine, SendMessageOptions.DontRequireReceiver);
 		} else {
 		if ((Application.isEditor) || bDevVersion )
-			Debug.Log("chat was NOT sent, iSentChatMessages: " + (iSentChatMessages - TheOffset));
+			UnityEngine.Debug.Log("chat was NOT sent, iSentChatMessages: " + (iSentChatMessages - TheOffset));
 		}
 		}
 		sChatLine = string.Empty;

@@ -481,7 +481,7 @@ public partial class LocalSettings : MonoBehaviour
 		bNeedToApplySettings=false;
 		// The list is captured once when the component is built, so modes that appear later are
 		// not in it.
-		resolutions=Screen.resolutions;
+		resolutions=UnityEngine.Screen.resolutions;
 		iCurrentResolution=-1;
 		iCurrentResolutionMax=-1;
 		iTotCount=0;
@@ -688,7 +688,7 @@ public partial class LocalSettings : MonoBehaviour
 		iAlreadyShowedArrowHelp=0;
 		// This starts 90 pixels below the bottom edge, off screen. For example, a 600-pixel-high
 		// screen gives 690.
-		iBetaYPos=checked(Screen.height + 90);
+		iBetaYPos=checked(UnityEngine.Screen.height + 90);
 		iBetaMovementSpeed=40;
 		sPlayer1MinutesScore=TheOffset;
 		sPlayer1MinutesScoreKong=TheOffset;

@@ -86,7 +86,7 @@ public partial class LocalSettings : MonoBehaviour {
             if ((iCurrentResolution != -1) && (iCurrentResolutionMax != -1)) {
                 // Only a real size mismatch starts the delayed sequence; choosing the current size
                 // again changes nothing.
-                if ((Screen.width != resolutions[iCurrentResolution].width) || (Screen.height != resolutions[iCurrentResolution].height)) {
+                if ((UnityEngine.Screen.width != resolutions[iCurrentResolution].width) || (UnityEngine.Screen.height != resolutions[iCurrentResolution].height)) {
                     bMadeResolutionChange = true;
                     bNeedToApplySettings = false;
                     if (iExtraEffects == 1) { //Only adjust these settings if that hotspot is active
@@ -131,7 +131,7 @@ public partial class LocalSettings : MonoBehaviour {
     /// such as the Escape case in fnGetKeyDown, lasts only until this runs.
     /// </summary>
     public void LateUpdate() {
-        if (Screen.fullScreen == true) {
+        if (UnityEngine.Screen.fullScreen == true) {
             iFullscreen = 1;
         } else {
             iFullscreen = 0;
@@ -336,7 +336,7 @@ public partial class LocalSettings : MonoBehaviour {
             return "return";
         } else if (Input.GetKeyDown(KeyCode.Escape)) {
             // Escape leaves fullscreen in the web players, so the flag is cleared at once;
-            // LateUpdate sets it again from Screen.fullScreen.
+            // LateUpdate sets it again from UnityEngine.Screen.fullScreen.
             if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer) {
                 iFullscreen = 0;
             }

@@ -14,11 +14,11 @@ public partial class LocalSettings : MonoBehaviour
 		// call.
 		if (InitialFPS == 0)
 		{
-			Debug.Log("Initial FPS: " + iFPS);
+			UnityEngine.Debug.Log("Initial FPS: " + iFPS);
 			InitialFPS = iFPS;
 		}
 		
-		if (Application.isEditor || bDevVersion) Debug.Log("server settings: " + TheSettings);
+		if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("server settings: " + TheSettings);
 		
 		// A valid string must hold both "|" and the "zzz" marker. A string that passes but has
 		// fewer than 35 fields changes nothing and skips auto-detection too.
@@ -35,7 +35,7 @@ public partial class LocalSettings : MonoBehaviour
 		
 			if (iTotCount >= 35)
 			{
-				if (Application.isEditor || bDevVersion) Debug.Log("server settings: STARTING, iTotCount: " + iTotCount);
+				if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("server settings: STARTING, iTotCount: " + iTotCount);
 				
 				// Anything outside "1" to "20" gives the default of 7.
 				iMouseSensitivity = 7;
@@ -339,7 +339,7 @@ public partial class LocalSettings : MonoBehaviour
 					}
 				}
 				
-				if (Application.isEditor || bDevVersion) Debug.Log("KeyRPG: " + KeyRPG);
+				if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("KeyRPG: " + KeyRPG);
 				
 				if (iTotCount >= 54)
 				{
@@ -352,7 +352,7 @@ public partial class LocalSettings : MonoBehaviour
 
 					bLoadedOldDate = true;
 					
-					if (Application.isEditor || bDevVersion) Debug.Log("P1Merit: " + (sPlayer1Merit - TheOffset) + " P1Captures: " + (sPlayer1Captures - TheOffset) + " P1RPGBullets: " + (sPlayer1RPGBullets - TheOffset) + " TheOldDate: " + TheOldDate);
+					if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("P1Merit: " + (sPlayer1Merit - TheOffset) + " P1Captures: " + (sPlayer1Captures - TheOffset) + " P1RPGBullets: " + (sPlayer1RPGBullets - TheOffset) + " TheOldDate: " + TheOldDate);
 					
 					// Values outside "0" to "9" give 0. The particle update runs after iQuality is
 					// set, so it sees the new value.
@@ -370,7 +370,7 @@ public partial class LocalSettings : MonoBehaviour
 					
 					fnParticleQualityUpdate();
 					
-					if (Application.isEditor || bDevVersion) Debug.Log("iQuality: " + iQuality);
+					if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("iQuality: " + iQuality);
 					
 					// Here and for iShowCountry, unknown values keep the current setting.
 					if (aSet[51] == "0") iLastCallMusic = 0;
@@ -385,7 +385,7 @@ public partial class LocalSettings : MonoBehaviour
 					
 					TheAchievements = (string)aSet[53];
 					
-					if (Application.isEditor || bDevVersion) Debug.Log("TheAchievements: " + TheAchievements);
+					if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("TheAchievements: " + TheAchievements);
 				}
 				
 				if (iTotCount >= 56)
@@ -463,7 +463,7 @@ public partial class LocalSettings : MonoBehaviour
 				
 				fnShowMeritDebug();
 				
-				if (Application.isEditor || bDevVersion) Debug.Log("server settings: ENDED (all is good)");
+				if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("server settings: ENDED (all is good)");
 			} //total settings
 		} //check empty
 
@@ -481,13 +481,13 @@ public partial class LocalSettings : MonoBehaviour
 		
 		if (bEscapeFailure)
 		{
-			if (Application.isEditor || bDevVersion) Debug.Log("bEscapeFailure: " + bEscapeFailure + " (the key has been changed)");
+			if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("bEscapeFailure: " + bEscapeFailure + " (the key has been changed)");
 			KeyEscape = fnKeyName("=");
 		}
 		
 		else
 		{
-			if (Application.isEditor || bDevVersion) Debug.Log("bEscapeFailure: " + bEscapeFailure);
+			if (Application.isEditor || bDevVersion) UnityEngine.Debug.Log("bEscapeFailure: " + bEscapeFailure);
 		}
 	}
 }

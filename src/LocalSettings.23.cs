@@ -62,7 +62,7 @@ public partial class LocalSettings : MonoBehaviour
                 iTotAchieveCount = iTotAchieveCount + 1;
             }
             bAlteredMeritBasedOnAchievements = true;
-            if(Application.isEditor){Debug.Log("server achievements, total: "+iTotAchieveCount+" : "+TheAchievements);}
+            if(Application.isEditor){UnityEngine.Debug.Log("server achievements, total: "+iTotAchieveCount+" : "+TheAchievements);}
             if(iTotAchieveCount >= 11){ // <- remember, one too many! see string in fnSaveAchievements.
                 if(aAchiItems[0] == "1"){iACPrimal = 1+TheOffset;   } else {iACPrimal = 0+TheOffset;}
                 if(aAchiItems[1] == "1"){iACMasterAssistant = 1+TheOffset;   } else {iACMasterAssistant = 0+TheOffset;}
@@ -92,7 +92,7 @@ public partial class LocalSettings : MonoBehaviour
             if(iACBerserker-TheOffset == 1){ sTempAchieveLine += "1" + "_"; }else{ sTempAchieveLine += "0" + "_"; }
             if(iACNoLife-TheOffset == 1){ sTempAchieveLine += "1" + "_"; }else{ sTempAchieveLine += "0" + "_"; }
             sTempAchieveLine += "zzz" ;
-            if(Application.isEditor){Debug.Log("fnSaveAchievements: sTempAchieveLine: "+sTempAchieveLine);}
+            if(Application.isEditor){UnityEngine.Debug.Log("fnSaveAchievements: sTempAchieveLine: "+sTempAchieveLine);}
             iSaveAchievementsState = 0;
         }
      }
@@ -116,7 +116,7 @@ public partial class LocalSettings : MonoBehaviour
     }
 
     public IEnumerator fnAutoSaveSettings(){
-        Debug.Log("fnAutoSaveSettings: iACSecondsCount-TheOffset == : "+(iACSecondsCount-TheOffset));
+        UnityEngine.Debug.Log("fnAutoSaveSettings: iACSecondsCount-TheOffset == : "+(iACSecondsCount-TheOffset));
         do{
             yield return new WaitForSeconds(10);
             if(LSSkins.instance.bGiveItems == false){
@@ -147,7 +147,7 @@ public partial class LocalSettings : MonoBehaviour
                 yield return form.SendWebRequest(); // save settings after login
                     if(Application.isEditor == false){fnShowActivityStatus(93);}
                     if (form.isDone == false) {
-                        Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                        UnityEngine.Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                         iLoginState = 2; // toggle to a finished state to let the rest of the game run
                         yield break;
                     }
@@ -156,8 +156,8 @@ public partial class LocalSettings : MonoBehaviour
                 }else if(form.error == "Request timeout" || form.error == "Cannot connect to destination host" || form.error == "Unable to complete SSL connection"){
                     if(form.error == "Unable to complete SSL connection"){
                         LS.instance.fnMessageBox("Server connection issue: fnCheckLoginDetails, error: "+form.error+")");
-                        Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-                    } else { Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
+                        UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+                    } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
                 iLoginState = 2;
                 } else {
                 print("fnLoginSettings: "+form.error);
@@ -176,7 +176,7 @@ public partial class LocalSettings : MonoBehaviour
                 yield return form.SendWebRequest(); // save settings after login
                     if(Application.isEditor == false){fnShowActivityStatus(100);}
                     if (form.isDone == false) {
-                        Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                        UnityEngine.Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                         iLoginState = 2; // toggle to a finished state to let the rest of the game run
                         yield break;
                     }
@@ -185,8 +185,8 @@ public partial class LocalSettings : MonoBehaviour
                 }else if(form.error == "Request timeout" || form.error == "Cannot connect to destination host" || form.error == "Unable to complete SSL connection"){
                     if(form.error == "Unable to complete SSL connection"){
                         LS.instance.fnMessageBox("Server connection issue: fnCheckLoginDetails, error: "+form.error+")");
-                        Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-                    } else { Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
+                        UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+                    } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
                 iLoginState = 2;
                 } else {
                 print("fnLoginSettings: "+form.error);
@@ -197,64 +197,64 @@ public partial class LocalSettings : MonoBehaviour
             }
         }else{ // kong saving online
             if(iLoginState != 0){
-                if(Application.isEditor){Debug.Log("LS: fnSaveSettings, Kong: iLoginState not 0, abort, return.");}
+                if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings, Kong: iLoginState not 0, abort, return.");}
                 yield break;
             }
             if(Network.peerType == NetworkPeerType.Server || Network.peerType == NetworkPeerType.Client){
-                if(Application.isEditor){Debug.Log("LS: fnSaveSettings, Kong: Network.peerType ok");}
+                if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings, Kong: Network.peerType ok");}
                 yield return new WaitForSeconds(5);
                 do{
-                    if(Application.isEditor){Debug.Log("LS: fnSaveSettings, Kong: After wait 5 second loop = "+iLoginState);}
+                    if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings, Kong: After wait 5 second loop = "+iLoginState);}
                     yield return new WaitForSeconds(2.14f);
                 }while(LettersInQuestionBox.instance.iMessageState != 0);
                 LettersInQuestionBox.instance.iMessageState = 5;
                 iLoginState = 1;
-                if(Application.isEditor){Debug.Log("LS: fnSaveSettings: before fnLoginSettings");}
+                if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: before fnLoginSettings");}
                 fnLoginSettings();
-                if(Application.isEditor){Debug.Log("LS: fnSaveSettings: query string");}
+                if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: query string");}
                 query = "flashServer=" + WWW.EscapeURL(Application.dataPath) +
                 "sPlayer1Name=" + WWW.EscapeURL(sPlayer1Name)
                 + "&TheSettings="+fnEncrypt()+"";
                 if(fnRandom().Contains(".")){
                     form = UnityWebRequest.Get(ServerList.instance.sTheVSAuthorizersPathSL + "/vsauthorizers/svrstng.php/"+fnRandom()+WWW.EscapeURL(query+"&"+LettersInQuestionBox.instance.fnMessageQueue()+"XnX="+secondsUntilLevelLoad+"")) ;
-                    if(Application.isEditor){Debug.Log("LS: fnSaveSettings: mid web form");}
+                    if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: mid web form");}
                     yield return form.SendWebRequest(); // save settings after login
-                        if(Application.isEditor){Debug.Log("LS: fnSaveSettings: mid web form 2");}
+                        if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: mid web form 2");}
                         if(form.isDone == false){
                             iLoginState = 2; // toggle to a finished state to let the rest of the game run
-                            Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                            UnityEngine.Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                             yield break;
                         }
                     if(form.error == "" || form.error == null){
-                        if(Application.isEditor){Debug.Log("LS: fnSaveSettings: before fnCheckLoginDetails");}
+                        if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: before fnCheckLoginDetails");}
                         LS.instance.fnCheckLoginDetails(form.downloadHandler.text);
-                        if(Application.isEditor){Debug.Log("LS: fnSaveSettings: after fnCheckLoginDetails");}
+                        if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: after fnCheckLoginDetails");}
                     }else if (form.error == "Request timeout" || form.error == "Cannot connect to destination host" || form.error == "Unable to complete SSL connection"){
                         if(form.error == "Unable to complete SSL connection"){
                             LS.instance.fnMessageBox("Server connection issue: fnCheckLoginDetails, error: "+form.error+")");
-                            Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-                        } else { Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
-                        if(Application.isEditor){Debug.Log("LS: fnSaveSettings: Cannot connect to destination host");}
+                            UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+                        } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckLoginDetails, error: "+form.error+")"); }
+                        if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: Cannot connect to destination host");}
                         iLoginState = 2; // toggle to a finished state to let the rest of the game run if login fail - No Connect
                     }else{
-                        if(Application.isEditor){Debug.Log("LS: fnSaveSettings: fnLoginSettings: form.error");}
+                        if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: fnLoginSettings: form.error");}
                         if(form.error == "Server is already running"){
-                            Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish, sever is already running.");
+                            UnityEngine.Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish, sever is already running.");
                         } else { 
-                            Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" is "+form.error);
+                            UnityEngine.Debug.LogWarning("LS: fnSaveSettings/fnLoginSettings for "+sPlayer1Name.ToLower()+" is "+form.error);
                         }
                         iLoginState = 2; // toggle to a finished state to let the rest of the game run if login fail - in again
                     }
                 } else {
-                    if(Application.isEditor){Debug.Log("LS: fnSaveSettings: fnLoginSettings: alt form.error");}
+                    if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: fnLoginSettings: alt form.error");}
                     iLoginState = 2; // toggle to a finished state to let the rest of the game run if login fail - alt .isDone..
                 }
             } else {
-                if(Application.isEditor){Debug.Log("LS: fnSaveSettings: fnLoginSettings: Network.peerType ERROR");}
+                if(Application.isEditor){UnityEngine.Debug.Log("LS: fnSaveSettings: fnLoginSettings: Network.peerType ERROR");}
                 iLoginState = 2; // toggle to a finished state to let the rest of the game run
             }
         }
-        if( Application.isEditor || bDevVersion){Debug.Log("fnSaveSettings: bSavedSettings = "+LS.instance.bSavedSettings);}
+        if( Application.isEditor || bDevVersion){UnityEngine.Debug.Log("fnSaveSettings: bSavedSettings = "+LS.instance.bSavedSettings);}
     }
 
     public IEnumerator fnCheckVersion(){
@@ -269,7 +269,7 @@ public partial class LocalSettings : MonoBehaviour
                     if (form106.isDone == false)
                         {
                             LS.instance.fnMessageBox("Server connection issue - Version check NOT done.");
-                            Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                            UnityEngine.Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                             iLoginState = 2; // toggle to a finished state to let the rest of the game run
                             yield break;
                         }
@@ -278,22 +278,22 @@ public partial class LocalSettings : MonoBehaviour
                     }else if(form106.error == "Request timeout" || form106.error == "Cannot connect to destination host" || form106.error == "Unable to complete SSL connection"){
                     if(form106.error == "Unable to complete SSL connection"){
                         LS.instance.fnMessageBox("Server connection issue: fnCheckVersion, error: "+form106.error+")");
-                        Debug.LogWarning("LS: Server connection issue: fnCheckVersion, error: "+form106.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-                    } else { Debug.LogWarning("LS: Server connection issue: fnCheckVersion, error: "+form106.error+")"); }
+                        UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckVersion, error: "+form106.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+                    } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCheckVersion, error: "+form106.error+")"); }
                     iLoginState = 2;
                     } else {
                         if(form106.error != "Server is already running"){
-                        Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" is "+form106.error);
+                        UnityEngine.Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" is "+form106.error);
                         iLoginState = 2;
                         } else {
-                            Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish, sever is already running.");
+                            UnityEngine.Debug.LogWarning("LS: fnCheckVersion/fnLoginSettings for "+sPlayer1Name.ToLower()+" has failed to finish, sever is already running.");
                             iLoginState = 2; // toggle to a finished state to let the rest of the game run
                         }
                     }
             }
         }
         if(LS.instance.TheScript.iVersionFail != 0){
-        if( Application.isEditor || bDevVersion){Debug.Log("fnCheckVersion: iVersionFail = "+LS.instance.TheScript.iVersionFail);}
+        if( Application.isEditor || bDevVersion){UnityEngine.Debug.Log("fnCheckVersion: iVersionFail = "+LS.instance.TheScript.iVersionFail);}
         }
     }
 
@@ -307,7 +307,7 @@ public partial class LocalSettings : MonoBehaviour
 		LS.instance.sIpAddress = www.downloadHandler.text;
             if (www.isDone == false)
                {
-                   Debug.LogWarning("LS: fnGetIP: ipify.org has failed to finish within 15 seconds, aborting.");
+                   UnityEngine.Debug.LogWarning("LS: fnGetIP: ipify.org has failed to finish within 15 seconds, aborting.");
                     iGetIPState = 2;
                    yield break;
                }
@@ -316,8 +316,8 @@ public partial class LocalSettings : MonoBehaviour
             } else  if(www.error == "Request timeout" || www.error == "Cannot connect to destination host" || www.error == "Unable to complete SSL connection"){
             if(www.error == "Unable to complete SSL connection"){
                 LS.instance.fnMessageBox("Server connection issue: fnGetIP, error: "+www.error+")");
-                Debug.LogWarning("LS: Server connection issue: fnGetIP, error: "+www.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-            } else { Debug.LogWarning("LS: Server connection issue: fnGetIP, error: "+www.error+")"); }
+                UnityEngine.Debug.LogWarning("LS: Server connection issue: fnGetIP, error: "+www.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+            } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnGetIP, error: "+www.error+")"); }
             }
         iGetIPState = 2;
 	}
@@ -348,15 +348,15 @@ public partial class LocalSettings : MonoBehaviour
                 } else { bSettingsOK = false;}
             }
         }
-        if (Application.isEditor || bDevVersion){Debug.Log("fnSettingsOK bSettingsOK: "+bSettingsOK+" sPlayer1CRC: "+sPlayer1CRC+" sPlayer1CRC2: "+sPlayer1CRC2);}
+        if (Application.isEditor || bDevVersion){UnityEngine.Debug.Log("fnSettingsOK bSettingsOK: "+bSettingsOK+" sPlayer1CRC: "+sPlayer1CRC+" sPlayer1CRC2: "+sPlayer1CRC2);}
     }
 
     public void fnAnonLogin(){ // all settings which = zero
         LocalSettings LS = this;
         bShowJoinGameMenu = true;
         if(bKong == true){ if( Application.isEditor || bKongDebugMessages){
-                if(Convert.ToBoolean(fnKongValue("isGuest"))){ Debug.Log("KONG: fnLogin - Anon Kong: isGuest = TRUE"); }else{ Debug.Log("KONG: fnLogin - Anon Kong: isGuest = FALSE"); }
-                if(KongLoginDebug){ Debug.Log("KONG: fnLogin - Anon Kong: KongLoginDebug = TRUE"); }else{ Debug.Log("KONG: fnLogin - Anon Kong: KongLoginDebug = FALSE"); } 
+                if(Convert.ToBoolean(fnKongValue("isGuest"))){ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: isGuest = TRUE"); }else{ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: isGuest = FALSE"); }
+                if(KongLoginDebug){ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: KongLoginDebug = TRUE"); }else{ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: KongLoginDebug = FALSE"); } 
         }}
         iMaxPlayers = 2;
         bAnonJustLoggedIn = true;
@@ -387,7 +387,7 @@ public partial class LocalSettings : MonoBehaviour
                 {
                     iLoginState = 2; // toggle to a finished state to let the rest of the game run
                     LocalSettings.instance.fnMessageBox("Server connection issue - Login failed to complete, timed out, login attempt aborted.");
-                    Debug.LogWarning("LS: fnLogin/userlogin for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                    UnityEngine.Debug.LogWarning("LS: fnLogin/userlogin for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                     yield break;
                 }
             if(form.error == "" || form.error == null){
@@ -409,7 +409,7 @@ public partial class LocalSettings : MonoBehaviour
                     LS.iLoginState = 2;
                 }else{
                     if(form.downloadHandler.text.Length >= 553){
-                        if(LocalSettings.instance.KongLoginDebug == true){Debug.Log("KONG: fnLogin - C: OK: "+form.downloadHandler.text);}
+                        if(LocalSettings.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnLogin - C: OK: "+form.downloadHandler.text);}
                         LS.fnCheckLoginDetails(form.downloadHandler.text);
                     } else {
                         if(form.downloadHandler.text.Length <= 5){
@@ -430,12 +430,12 @@ public partial class LocalSettings : MonoBehaviour
             }else if(form.error == "Request timeout" || form.error == "Cannot connect to destination host" || form.error == "Unable to complete SSL connection"){
             if(form.error == "Unable to complete SSL connection"){
                 LocalSettings.instance.fnMessageBox("Server connection issue: fnLogin/userlogin, error: "+form.error+")");
-                Debug.LogWarning("LS: Server connection issue: fnLogin/userlogin, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-            } else { Debug.LogWarning("LS: Server connection issue: fnLogin/userlogin, error: "+form.error+")"); }
+                UnityEngine.Debug.LogWarning("LS: Server connection issue: fnLogin/userlogin, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+            } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnLogin/userlogin, error: "+form.error+")"); }
             LS.fnAnonLogin(); // loads all settings as 0, aka 1
             LS.iLoginState = 2;
             } else {
-            Debug.LogWarning("LS: fnLogin/userlogin for "+sPlayer1Name.ToLower()+" is "+form.error);
+            UnityEngine.Debug.LogWarning("LS: fnLogin/userlogin for "+sPlayer1Name.ToLower()+" is "+form.error);
             LS.fnMessageBox("Server connection issue- Login failed: Code "+form.error); // this is now the standard non important message box
             LS.iLoginState = 2;
             bSettingsOK = false;
@@ -448,25 +448,25 @@ public partial class LocalSettings : MonoBehaviour
             yield return form.SendWebRequest();
                 if (form.isDone == false)
                 {
-                    Debug.LogWarning("LS: fnGetUnknownTeamFilter/userlogin for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                    UnityEngine.Debug.LogWarning("LS: fnGetUnknownTeamFilter/userlogin for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                     yield break;
                 }
             if(form.error == "" || form.error == null){
                 if(form.downloadHandler.text.Contains("R5K9DMJ7V71Z3XA8B2GW0HQC4NP9232TFEY4S7BC6LQVPHQ781EDDXVCNRD6A49MKJU0268WON1ZWBZAR3FBTZKDLMNGFANAS1JX9TO7LPI")){
                     sPlayer1Name = "player"+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9) ;
-                    if(LocalSettings.instance.KongLoginDebug == true){Debug.Log("KONG: fnGetUnknownTeamFilter - A: Account not found.");}
+                    if(LocalSettings.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnGetUnknownTeamFilter - A: Account not found.");}
                     LS.iLoginState = 2;
                 }else if(form.downloadHandler.text.Contains("C4KVI5P94P808PWF36B2R2GLXH0QT337GAX8D6S33UJLXTDR8NZ1H6D7WADB6U76O9WW3KYH9RLVJ821QMV587X3Z4GR0041LSQ95SLK649Y")){
-                    if(LocalSettings.instance.KongLoginDebug == true){Debug.Log("KONG: fnGetUnknownTeamFilter - B: Password MATCH: "+form.downloadHandler.text);}
+                    if(LocalSettings.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnGetUnknownTeamFilter - B: Password MATCH: "+form.downloadHandler.text);}
                     LS.iLoginState = 2;
                 }else{
-                    if(LocalSettings.instance.KongLoginDebug == true){Debug.Log("KONG: fnGetUnknownTeamFilter - C: Return: "+form.downloadHandler.text);}
+                    if(LocalSettings.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnGetUnknownTeamFilter - C: Return: "+form.downloadHandler.text);}
                   
                     // ** Test for finding dev filters
-                    Debug.Log("fnGetUnknownTeamFilter 3C- DevTeamStatus: "+form.downloadHandler.text);
+                    UnityEngine.Debug.Log("fnGetUnknownTeamFilter 3C- DevTeamStatus: "+form.downloadHandler.text);
                     string PD = form.downloadHandler.text;
                     if(PD.Contains("Leader ") || PD.Contains("Mod ") || PD.Contains("Sysop ") || PD.Contains("Owner ")){
-                        Debug.Log("fnGetUnknownTeamFilter 3C Dev- output- DevTeamStatus: "+PD);
+                        UnityEngine.Debug.Log("fnGetUnknownTeamFilter 3C Dev- output- DevTeamStatus: "+PD);
                     
                     }
                   
@@ -475,7 +475,7 @@ public partial class LocalSettings : MonoBehaviour
                 }
                 
             }else{
-                if(LocalSettings.instance.KongLoginDebug == true){Debug.Log("KONG: fnGetUnknownTeamFilter - D: userlogin error - "+form.error);}
+                if(LocalSettings.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnGetUnknownTeamFilter - D: userlogin error - "+form.error);}
                 LS.iLoginState = 2;
             }
     }
@@ -486,7 +486,7 @@ public partial class LocalSettings : MonoBehaviour
             sCTempPlayerName += zI + "|";
         }
         PlayerPrefs.SetString( "sanctionedname" , sCTempPlayerName );
-        if( Application.isEditor){Debug.Log("fnStoreAlteredPlayerName sCTempPlayerName: "+sCTempPlayerName);}
+        if( Application.isEditor){UnityEngine.Debug.Log("fnStoreAlteredPlayerName sCTempPlayerName: "+sCTempPlayerName);}
     }
 
     public void fnReStoreAlteredPlayerName(){
@@ -497,7 +497,7 @@ public partial class LocalSettings : MonoBehaviour
                 sCTempPlayerName += zI;
             }
             sPlayer1Name = sCTempPlayerName;
-            if( Application.isEditor){Debug.Log("fnReStoreAlteredPlayerName sPlayer1Name: "+sPlayer1Name);}
+            if( Application.isEditor){UnityEngine.Debug.Log("fnReStoreAlteredPlayerName sPlayer1Name: "+sPlayer1Name);}
         }
     }
 
@@ -570,13 +570,13 @@ public partial class LocalSettings : MonoBehaviour
                 yield return form.SendWebRequest(); // save settings for new actual players
                     if (form.isDone == false)
                     {
-                        Debug.LogWarning("LS: fnCreateNew for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
+                        UnityEngine.Debug.LogWarning("LS: fnCreateNew for "+sPlayer1Name.ToLower()+" has failed to finish within 15 seconds, aborting.");
                         yield break;
                     }
                 if(form.error == "" || form.error == null){
                 if( Application.isEditor || bDevVersion){
                     if(form.downloadHandler.text.Contains("|")){
-                    Debug.Log("fnCreateNew: TheSettings: "+form.downloadHandler.text);
+                    UnityEngine.Debug.Log("fnCreateNew: TheSettings: "+form.downloadHandler.text);
                     }else{
                      LS.instance.fnMessageBox(""+form.downloadHandler.text);   
                     }
@@ -584,10 +584,10 @@ public partial class LocalSettings : MonoBehaviour
                 }else if(form.error == "Request timeout" || form.error == "Cannot connect to destination host" || form.error == "Unable to complete SSL connection"){
                     if(form.error == "Unable to complete SSL connection"){
                         LS.instance.fnMessageBox("Server connection issue: fnCreateNew, error: "+form.error+")");
-                        Debug.LogWarning("LS: Server connection issue: fnCreateNew, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
-                    } else { Debug.LogWarning("LS: Server connection issue: fnCreateNew, error: "+form.error+")"); }
+                        UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCreateNew, error: "+form.error+") is likely caused by a SSL certificate error, or by a/some missing root cert(s)");
+                    } else { UnityEngine.Debug.LogWarning("LS: Server connection issue: fnCreateNew, error: "+form.error+")"); }
                 }else{
-                    if(LS.instance.KongLoginDebug == true){Debug.Log("KONG: fnCreateNew: "+sPlayer1Name+" = "+form.error);}
+                    if(LS.instance.KongLoginDebug == true){UnityEngine.Debug.Log("KONG: fnCreateNew: "+sPlayer1Name+" = "+form.error);}
                 }
             }
     }

@@ -213,7 +213,7 @@ public partial class LocalSettings : MonoBehaviour
 			}
 			
 			if (Application.isEditor)
-				Debug.Log ("fnStartServer: bDedicated: " + bDedicated + " iMaxPlayersTemp: " + iMaxPlayersTemp + " iMaxPlayers: " + iMaxPlayers + " ServerName: " + ServerName + " sServerVoteStatus: " + sServerVoteStatus);
+				UnityEngine.Debug.Log ("fnStartServer: bDedicated: " + bDedicated + " iMaxPlayersTemp: " + iMaxPlayersTemp + " iMaxPlayers: " + iMaxPlayers + " ServerName: " + ServerName + " sServerVoteStatus: " + sServerVoteStatus);
 			fnShowMeritDebug ();
 			// Host comment format is status|good|bad|platform[|country], e.g.
 			// "problematic|3|7|SFX".
@@ -264,7 +264,7 @@ public partial class LocalSettings : MonoBehaviour
 		}
 		findAudioListeners ();
 		iArrowHelp = 0;
-		iBetaYPos = Screen.height + 90;
+		iBetaYPos = UnityEngine.Screen.height + 90;
 		if (!bDedicated) {
 			bShowJoinGameMenu = true;
 		}
@@ -318,7 +318,7 @@ public partial class LocalSettings : MonoBehaviour
 	public void fnShowMeritDebug ()
 	{
 		if (Application.isEditor) 
-			Debug.Log ("fnShowMeritDebug  >>>  sPlayer1Merit:" + (sPlayer1Merit - TheOffset));
+			UnityEngine.Debug.Log ("fnShowMeritDebug  >>>  sPlayer1Merit:" + (sPlayer1Merit - TheOffset));
 	}
 	
 	public void fnLogOut ()
@@ -532,7 +532,7 @@ public partial class LocalSettings : MonoBehaviour
 	{
 		sTheKongInfoString = (string)userInfoString;
 		if (Application.isEditor) 
-			Debug.Log ("KONG: OnKongregateAPILoaded - GOT KONG INFO");
+			UnityEngine.Debug.Log ("KONG: OnKongregateAPILoaded - GOT KONG INFO");
 		// The string is "<userId>|<username>|<token>". Fewer than three fields throws when
 		// indexing.
 		var TheUserInfo = ((string)userInfoString).Split ("|" [0]);
@@ -564,7 +564,7 @@ public partial class LocalSettings : MonoBehaviour
 				iKongMinutesPlayed = sPlayer1MinutesScoreKong - TheOffset;
 				if (string.Equals (TheKongOpMached, "1")) {
 					if (Application.isEditor) 
-						Debug.Log ("KONG: RESUBMIT - Resubmitting merit: " + tempMerit);
+						UnityEngine.Debug.Log ("KONG: RESUBMIT - Resubmitting merit: " + tempMerit);
 					((MonoBehaviour)KongSettingsScript).Invoke ("iUpdateHighscore", 1);
 				} else {
 					((MonoBehaviour)KongSettingsScript).Invoke ("iUpdateHighscore", 0);

@@ -21,7 +21,7 @@ public partial class LocalSettings : MonoBehaviour
                         {
                             th = tm.wwwSettings.data;
                             tm.sSettingsReplyLine = tm.wwwSettings.data.ToString();
-                            if (Application.isEditor) Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: sSettingsReplyLine: ", tm.sSettingsReplyLine));
+                            if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: sSettingsReplyLine: ", tm.sSettingsReplyLine));
                             if (tm.sSettingsReplyLine.StartsWith("ok ok"))
                             {
                                 tm.iSaveSettingsErrorFound = 0;
@@ -81,7 +81,7 @@ public partial class LocalSettings : MonoBehaviour
                         fnFinishSaveSettings();
                         break;
                     default:
-                        if (Application.isEditor) Debug.Log((object)"fnSaveSettings: STARTED");
+                        if (Application.isEditor) UnityEngine.Debug.Log((object)"fnSaveSettings: STARTED");
                         if (tm.bDedicated || tm.sPlayer1Name.StartsWith("dedicated-"))
                         {
                             tm.sSettingsReplyLine = string.Empty;
@@ -228,12 +228,12 @@ public partial class LocalSettings : MonoBehaviour
                             {
                                 if (tm.bSFX)
                                 {
-                                    if (Application.isEditor) Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores-sfx.example/cgi-win/settings.exe?S1"));
+                                    if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores-sfx.example/cgi-win/settings.exe?S1"));
                                     tm.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores-sfx.example/cgi-win/settings.exe?S1", tm.sTempSettingsLine));
                                 }
                                 else
                                 {
-                                    if (Application.isEditor) Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores.example/cgi-win/settings.exe?S1"));
+                                    if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores.example/cgi-win/settings.exe?S1"));
                                     tm.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores.example/cgi-win/settings.exe?S1", tm.sTempSettingsLine));
                                 }
                                 return Yield(2, tm.wwwSettings);

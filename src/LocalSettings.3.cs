@@ -114,7 +114,7 @@ public class LocalSettings : MonoBehaviour
 								int iCalculatedCRC = 0;
 								int.TryParse(aline5,out iCalculatedCRC);
 								if(iLoadedCRC != iCalculatedCRC){
-									Debug.Log(iCalculatedCRC);
+									UnityEngine.Debug.Log(iCalculatedCRC);
 								}else{
 									if(sPlayer1Name != null){
 										if(!(sPlayer1Name.Length < 1)){
@@ -172,7 +172,7 @@ public class LocalSettings : MonoBehaviour
 								int iCalculatedCRC = 0;
 								int.TryParse(aline5,out iCalculatedCRC);
 								if(iLoadedCRC != iCalculatedCRC){
-									Debug.Log(iCalculatedCRC);
+									UnityEngine.Debug.Log(iCalculatedCRC);
 								}else{
 									if(sStringLine2 == "sampleadmin"){ sStringLine2 = "today"; }
 									if(GameObject.Find("EffectScript")){ if(sStringLine2 == ""){ sStringLine2 = "ya ya"; } } // fake test activator
@@ -504,7 +504,7 @@ public class LocalSettings : MonoBehaviour
 				aFilter = www.text.Split('\n');
 				foreach(string aline in aFilter){
 						if(aline.Contains("country")){
-							Debug.Log(aline);
+							UnityEngine.Debug.Log(aline);
 						}
 						
 						if(aline.Contains("Date")){
@@ -578,7 +578,7 @@ public class LocalSettings : MonoBehaviour
 		}
 		
 		if(Application.isEditor){
-		Debug.Log("fnUpdateServerVote, sServerVoteStatus: "+sServerVoteStatus+" iServerGoodVote: "+iServerGoodVote+" iServerBadVote: "+iServerBadVote);
+		UnityEngine.Debug.Log("fnUpdateServerVote, sServerVoteStatus: "+sServerVoteStatus+" iServerGoodVote: "+iServerGoodVote+" iServerBadVote: "+iServerBadVote);
 		}
 	}
 	
@@ -588,7 +588,7 @@ public class LocalSettings : MonoBehaviour
 		PlayerPrefs.SetFloat("servergoodvote",iServerGoodVote);
 		PlayerPrefs.SetFloat("serverbadvote",iServerBadVote);
 		if(Application.isEditor){
-		Debug.Log("ServerVote, bPositiveVote: "+bPositiveVote+" iServerGoodVote: "+iServerGoodVote+" iServerBadVote: "+iServerBadVote);
+		UnityEngine.Debug.Log("ServerVote, bPositiveVote: "+bPositiveVote+" iServerGoodVote: "+iServerGoodVote+" iServerBadVote: "+iServerBadVote);
 		}
 	}
 	

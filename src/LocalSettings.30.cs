@@ -54,7 +54,7 @@ public partial class LocalSettings : MonoBehaviour
 		this.FindKongSettings();
 		if (Application.isEditor || this.bKongDebugMessages)
 		{
-			Debug.Log("fnLogin - FUNCTION CALLED");
+			UnityEngine.Debug.Log("fnLogin - FUNCTION CALLED");
 		}
 		this.bOffensiveLogin = false;
 		if (this.iLoginState == 0 && this.bDedicated && !this.bOffensiveLogin)
@@ -133,7 +133,7 @@ public partial class LocalSettings : MonoBehaviour
 					this.www = new WWW("http://login-sfx.example/cgi-win/xvssf.exe?L3" + this.sPlayer1Name + "|" + this.sPassword);
 					if (Application.isEditor || this.bKongDebugMessages)
 					{
-						Debug.Log("fnLogin: " + "http://login-sfx.example/cgi-win/xvssf.exe?L3" + this.sPlayer1Name);
+						UnityEngine.Debug.Log("fnLogin: " + "http://login-sfx.example/cgi-win/xvssf.exe?L3" + this.sPlayer1Name);
 					}
 				}
 				else
@@ -141,7 +141,7 @@ public partial class LocalSettings : MonoBehaviour
 					this.www = new WWW("http://login-legacy.example/cgi-win/qlegacy/qlegacy.exe?L3" + this.sPlayer1Name + "|" + this.sPassword);
 					if (Application.isEditor || this.bKongDebugMessages)
 					{
-						Debug.Log("http://login-legacy.example/cgi-win/qlegacy/qlegacy.exe?L3" + this.sPlayer1Name);
+						UnityEngine.Debug.Log("http://login-legacy.example/cgi-win/qlegacy/qlegacy.exe?L3" + this.sPlayer1Name);
 					}
 				}
 				yield return this.www;
@@ -194,7 +194,7 @@ public partial class LocalSettings : MonoBehaviour
 								this.UpdateMasterServerInfo();
 								if (Application.isEditor || this.bDevVersion || this.bKongDebugMessages)
 								{
-									Debug.Log(string.Concat(new string[]
+									UnityEngine.Debug.Log(string.Concat(new string[]
 									{
 										"fnLogin login: OK, items[4]:",
 										items[4],
@@ -209,7 +209,7 @@ public partial class LocalSettings : MonoBehaviour
 								this.fnAutoDetectQuality();
 								if (Application.isEditor || this.bDevVersion || this.bKongDebugMessages)
 								{
-									Debug.Log(string.Concat(new string[]
+									UnityEngine.Debug.Log(string.Concat(new string[]
 									{
 										"fnLogin login: OK, items[4]:",
 										items[4],
@@ -230,7 +230,7 @@ public partial class LocalSettings : MonoBehaviour
 								this.bForceRelogin = true;
 								if (Application.isEditor || this.bDevVersion || this.bKongDebugMessages)
 								{
-									Debug.Log(string.Concat(new object[]
+									UnityEngine.Debug.Log(string.Concat(new object[]
 									{
 										"fnLogin login: ERROR, retry#: ",
 										this.iLoginErrorCount,
@@ -286,7 +286,7 @@ public partial class LocalSettings : MonoBehaviour
 							this.fnAutoDetectQuality();
 							if (Application.isEditor || this.bKongDebugMessages)
 							{
-								Debug.Log("KONG: fnLogin - ANON KONG CONFIRMED");
+								UnityEngine.Debug.Log("KONG: fnLogin - ANON KONG CONFIRMED");
 							}
 						}
 						else

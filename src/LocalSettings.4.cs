@@ -128,7 +128,7 @@ public partial class LocalSettings : MonoBehaviour
 		
 		fnGenerateSectionVariant();
 		
-		if(Screen.fullScreen)
+		if(UnityEngine.Screen.fullScreen)
 			iFullscreen = 1;
 		else
 			iFullscreen = 0;
@@ -154,7 +154,7 @@ public partial class LocalSettings : MonoBehaviour
 		sPlayer1RPGBullets = TheOffset;
 		
 		// Starts 90 px below the bottom edge, fully off screen.
-		iBetaYPos = Screen.height + 90;
+		iBetaYPos = UnityEngine.Screen.height + 90;
 		
 		sPlayer1MeritMax = 997 + TheOffset;
 		sPlayer1RPGBulletsMax = 50 + TheOffset;
@@ -250,8 +250,8 @@ public partial class LocalSettings : MonoBehaviour
 		{
 			i += 1;
 			
-			if(Screen.currentResolution.width == resolutions[resIndex].width)
-				if(Screen.currentResolution.height == resolutions[resIndex].height)
+			if(UnityEngine.Screen.currentResolution.width == resolutions[resIndex].width)
+				if(UnityEngine.Screen.currentResolution.height == resolutions[resIndex].height)
 					iCurrentResolution = i;
 		}
 
@@ -307,7 +307,7 @@ public partial class LocalSettings : MonoBehaviour
 				LoadingAudio = (AudioSource)LoadingAudioTempObject.GetComponent(typeof(AudioSource));
 			if(!LoadingAudio)
 			{
-				Debug.Log("*** NO AUDIO SOURCE ASSIGNED FOR: LoadingAudio");
+				UnityEngine.Debug.Log("*** NO AUDIO SOURCE ASSIGNED FOR: LoadingAudio");
 				
 				if(iSanctionedURL - TheOffset == 1)
 					StartCoroutine(fnForceLoadingAudioCheck());
@@ -473,7 +473,7 @@ public partial class LocalSettings : MonoBehaviour
 					
 					WindowTemp = new Vector2(WindowSize.x, WindowSize.y);
 					
-					if(((Rect)windowTipsRect).xMax < Screen.width / 2 + WindowSize.x / 2)
+					if(((Rect)windowTipsRect).xMax < UnityEngine.Screen.width / 2 + WindowSize.x / 2)
 					{
 						Rect tipsRect = (Rect)windowTipsRect;
 						// Both edges move together, so the rect slides at 500 px per second
@@ -483,8 +483,8 @@ public partial class LocalSettings : MonoBehaviour
 						windowTipsRect = tipsRect;
 					}
 					
-					if(((Rect)windowTipsRect).xMin >= Screen.width / 2 + WindowSize.x / 2)
-						windowTipsRect = new Rect(Screen.width / 2 + WindowSize.x / 2, Screen.height - 80 - 167 + 100, 0 + WindowSize.x, 0 + WindowSize.y);
+					if(((Rect)windowTipsRect).xMin >= UnityEngine.Screen.width / 2 + WindowSize.x / 2)
+						windowTipsRect = new Rect(UnityEngine.Screen.width / 2 + WindowSize.x / 2, UnityEngine.Screen.height - 80 - 167 + 100, 0 + WindowSize.x, 0 + WindowSize.y);
 				}
 				else
 				{
@@ -503,7 +503,7 @@ public partial class LocalSettings : MonoBehaviour
 					
 					// In the other HUD layout the tip slides left and parks at x = -12.
 					if(((Rect)windowTipsRect).xMin <= 0 - 12)
-						windowTipsRect = new Rect(0 - 12, Screen.height - 80 - 167 - 23, 0 + WindowSize.x, 0 + WindowSize.y);
+						windowTipsRect = new Rect(0 - 12, UnityEngine.Screen.height - 80 - 167 - 23, 0 + WindowSize.x, 0 + WindowSize.y);
 				}
 			}
 		}
@@ -542,7 +542,7 @@ public partial class LocalSettings : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		
 		// Change to wmode sandbox
-		if(Screen.fullScreen)
+		if(UnityEngine.Screen.fullScreen)
 			Application.ExternalEval("fsToggle.changeWmode('sandbox')");
 			
 		// Change to wmode window
@@ -554,7 +554,7 @@ public partial class LocalSettings : MonoBehaviour
 		// Toggle full screen
 		Application.ExternalEval("fsToggle.toggle()");
 		
-		Screen.fullScreen = !Screen.fullScreen;
+		UnityEngine.Screen.fullScreen = !UnityEngine.Screen.fullScreen;
 			
 		yield return null;
 	}
@@ -579,8 +579,8 @@ public partial class LocalSettings : MonoBehaviour
 			{
 				iDelayedUnFullScreen = 0;
 				
-				if(Screen.fullScreen)
-					Screen.fullScreen = false;
+				if(UnityEngine.Screen.fullScreen)
+					UnityEngine.Screen.fullScreen = false;
 			}
 		}
 		
@@ -592,8 +592,8 @@ public partial class LocalSettings : MonoBehaviour
 			{
 				iDelayedResolutionChange = 0;
 				
-				if(!Screen.fullScreen)
-					Screen.SetResolution(resolutions[iCurrentResolution].width, resolutions[iCurrentResolution].height, true);
+				if(!UnityEngine.Screen.fullScreen)
+					UnityEngine.Screen.SetResolution(resolutions[iCurrentResolution].width, resolutions[iCurrentResolution].height, true);
 			}
 		}
 			
@@ -606,9 +606,9 @@ public partial class LocalSettings : MonoBehaviour
 				iDelayedFullScreen = 0;
 				
 				// Full screen is never forced on Kong.
-				if(!Screen.fullScreen)
+				if(!UnityEngine.Screen.fullScreen)
 					if(!bKong)
-						Screen.fullScreen = true;
+						UnityEngine.Screen.fullScreen = true;
 			}
 		}
 

@@ -20,6 +20,6 @@ public partial class LocalSettings
 		windowPointNameRect = null ;
 		windowLoadingTextRect = null ;
 		windowComparisonTextRect = null ;
-		iBetaYPos = Screen.height + 90;
+		iBetaYPos = UnityEngine.Screen.height + 90;
 	}
 }

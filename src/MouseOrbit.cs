@@ -113,7 +113,7 @@ public class MouseOrbit : MonoBehaviour {
 					if(iFloaterCounter <= 2) vOffset1 = new Vector3(0, 0, 0);
 					else vOffset1 = new Vector3(0, .7f, 0);
 				}
-				else if(Screen.height >= 960) vOffset1 = new Vector3(0, .7f, 0);
+				else if(UnityEngine.Screen.height >= 960) vOffset1 = new Vector3(0, .7f, 0);
 				else vOffset1 = new Vector3(0, 1, 0);
 
 				if (target) 

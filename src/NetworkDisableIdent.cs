@@ -11,7 +11,7 @@ public class NetworkDisableIdent : MonoBehaviour
 	public void Start () 
 	{
 		if (Application.isEditor)
-			Debug.Log("NetworkDisableIdent is script on: " + gameObject.name);
+			UnityEngine.Debug.Log("NetworkDisableIdent is script on: " + gameObject.name);
 		
 		// The own player hides its third-person model; remote players show it and lose camera,
 		// input and listener.

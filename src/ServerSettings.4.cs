@@ -599,7 +599,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
                 this.iTimeViolation = checked(this.iTimeViolation + 1);
                 if (Application.isEditor)
                 {
-                    Debug.Log("SpeedGear violation - dedtected.");
+                    UnityEngine.Debug.Log("SpeedGear violation - dedtected.");
                 }
             }
             else
@@ -624,7 +624,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
                 this.iTimeViolation = this.TheOffset;
                 if (Application.isEditor)
                 {
-                    Debug.Log("SpeedGear violation - time out.");
+                    UnityEngine.Debug.Log("SpeedGear violation - time out.");
                 }
                 networkView.RPC("RPCChat", UnityEngine.RPCMode.All, new object[] {
                     RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "*** ", RuntimeServices.GetProperty(this.LocalSettingsScript, "sPlayer1Name")), " is being removed from the game due to Speed Violation."),

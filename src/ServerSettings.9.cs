@@ -10,14 +10,14 @@ public partial class ServerSettings : MonoBehaviour
     {
         string sAdmin;
         IEnumerator enumerator;
-        if (Application.isEditor) Debug.Log(RuntimeServices.op_Addition("RPCAdminCommand: ", sCommandLine));
+        if (Application.isEditor) UnityEngine.Debug.Log(RuntimeServices.op_Addition("RPCAdminCommand: ", sCommandLine));
         sAdminCommandLine = sCommandLine;
         sAdminCommandLineOriginator = strPlayerOneIP;
         sAdminCommandLineLowercase = sAdminCommandLine.ToLower();
         if (sAdminCommandLineLowercase.StartsWith("/"))
         {
             aAdminCommand = (System.Array)sAdminCommandLineLowercase.Split(new string[] { " " }, StringSplitOptions.None);
-            if (Application.isEditor) Debug.Log(RuntimeServices.op_Addition("RPCAdminCommand: aAdminCommand.length: ", (object)aAdminCommand.length));
+            if (Application.isEditor) UnityEngine.Debug.Log(RuntimeServices.op_Addition("RPCAdminCommand: aAdminCommand.length: ", (object)aAdminCommand.length));
             if (aAdminCommand.length == 1 && bIAmServer)
             {
                 if (RuntimeServices.ToBool(RuntimeServices.Invoke(aAdminCommand[0], "StartsWith", new object[] { "/restartdedicated" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(aAdminCommand[0], "StartsWith", new object[] { "/resetdedicated" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(aAdminCommand[0], "StartsWith", new object[] { "/resetserver" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(aAdminCommand[0], "StartsWith", new object[] { "/resetartserver" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(aAdminCommand[0], "StartsWith", new object[] { "/endserver" })))
@@ -83,8 +83,8 @@ public partial class ServerSettings : MonoBehaviour
                 sTempsPlayer1Name = sTempsPlayer1Name.ToLower();
                 if (Application.isEditor)
                 {
-                    Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "RPCAdminCommand: aAdminCommand[0] ", aAdminCommand[0]));
-                    Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "RPCAdminCommand: aAdminCommand[1] ", aAdminCommand[1]));
+                    UnityEngine.Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "RPCAdminCommand: aAdminCommand[0] ", aAdminCommand[0]));
+                    UnityEngine.Debug.Log(RuntimeServices.InvokeBinaryOperator("op_Addition", "RPCAdminCommand: aAdminCommand[1] ", aAdminCommand[1]));
                 }
                 if (sTempsPlayer1Name.Contains((string)RuntimeServices.Coerce(aAdminCommand[1], typeof(string))) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", RuntimeServices.GetProperty(aAdminCommand[1], "length"), 3)))
                 {

@@ -429,7 +429,7 @@ public partial class ServerSettings : MonoBehaviour {
 						return false;
 					}
 					case 2: {
-						if (Application.isEditor) Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: aSNameBackup.length: ", self.aSNameBackup.length));
+						if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: aSNameBackup.length: ", self.aSNameBackup.length));
 						// The backup arrays are indexed in parallel. iBackCounter1 starts at -1
 						// and is raised before the compare, so the first name matches index 0. The
 						// points, kills and deaths arrays must be at least as long as the name
@@ -444,7 +444,7 @@ public partial class ServerSettings : MonoBehaviour {
 								// stored twice restores twice. The compare is case-sensitive,
 								// unlike the host check below.
 								if (sBackupName == sTempPlayerName) {
-									if (Application.isEditor) Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: found: ", sTempPlayerName), " in aSNameBackup"));
+									if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: found: ", sTempPlayerName), " in aSNameBackup"));
 									self.networkView.RPC("RPCOldScore", RPCMode.All, new object[] {sTempPlayerName, self.aPointsBackup[self.iBackCounter1], self.aKillsBackup[self.iBackCounter1], self.aDeathsBackup[self.iBackCounter1]});
 								}
 							}
@@ -500,7 +500,7 @@ public partial class ServerSettings : MonoBehaviour {
 						}
 						self.ifnCheckChatTriggersState = 1;
 						self.bFoundChatTrigger = false;
-						if (Application.isEditor) Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("fnCheckForChatTriggers: ", sChatLine3));
+						if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("fnCheckForChatTriggers: ", sChatLine3));
 						// The leading space means a keyword only matches after a space, so a line
 						// that starts with "hack" does not trigger. A hack match returns before
 						// the cheat check, so one line gets one reply at most.

@@ -179,7 +179,7 @@ public class TerrainObjExporter : MonoBehaviour
             // was already written stays in the file.
             if (sw != null)
                 sw.Close();
-            Debug.Log("Error saving file: " + e.Message);
+            UnityEngine.Debug.Log("Error saving file: " + e.Message);
         }
     }
 

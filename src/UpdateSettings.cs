@@ -641,9 +641,9 @@ public class UpdateSettings : MonoBehaviour
 	/// </summary>
 	public void fnResetBloomVars()
 	{
-		this.bLastFullscreen = Screen.fullScreen;
-		this.iLastScreenWidth = Screen.width;
-		this.iLastScreenHeight = Screen.height;
+		this.bLastFullscreen = UnityEngine.Screen.fullScreen;
+		this.iLastScreenWidth = UnityEngine.Screen.width;
+		this.iLastScreenHeight = UnityEngine.Screen.height;
 		this.iBloomResizeState = 1;
 		this.iBloomLastLighting2 = this.iBloomLastLighting1;
 	}
@@ -707,7 +707,7 @@ public class UpdateSettings : MonoBehaviour
 			}
 			// Any change in lighting level, resolution or fullscreen, or an Escape press, restarts
 			// the bloom cycle. The effect is rebuilt for the new screen state.
-			if ((this.iBloomLastLighting2 != this.iBloomLastLighting1) || (Screen.width != this.iLastScreenWidth) || (Screen.height != this.iLastScreenHeight) || (this.bLastFullscreen != Screen.fullScreen) || Input.GetKeyDown("escape")) 
+			if ((this.iBloomLastLighting2 != this.iBloomLastLighting1) || (UnityEngine.Screen.width != this.iLastScreenWidth) || (UnityEngine.Screen.height != this.iLastScreenHeight) || (this.bLastFullscreen != UnityEngine.Screen.fullScreen) || Input.GetKeyDown("escape")) 
 			{
 				_this.fnResetBloomVars();
 			}
@@ -927,8 +927,8 @@ public class UpdateSettings : MonoBehaviour
 			this.TheLight = this.light;
 		}
 		_this.FindLocalSettings();
-		this.iLastScreenWidth = Screen.width;
-		this.iLastScreenHeight = Screen.height;
+		this.iLastScreenWidth = UnityEngine.Screen.width;
+		this.iLastScreenHeight = UnityEngine.Screen.height;
 		// The grass role owns the terrain and publishes it to LocalSettings for the other roles.
 		if ((this.SettingsUpdate == "grass") && (!(RuntimeServices.ToBool(this.TheTerrain)))) 
 		{
@@ -940,7 +940,7 @@ public class UpdateSettings : MonoBehaviour
 		}
 		if ((this.SettingsUpdate == "bloom1") || (this.SettingsUpdate == "bloom2")) 
 		{
-			this.bLastFullscreen = Screen.fullScreen;
+			this.bLastFullscreen = UnityEngine.Screen.fullScreen;
 		}
 		if (this.SettingsUpdate == "bloom1") 
 		{

@@ -61,7 +61,7 @@ public class _ConnectGuiMasterServer : MonoBehaviour
         timer = 0f;
         // The window is 300 wide and sits at the right screen edge; on a 1024-wide screen x is
         // 724.
-        windowServerList = new Rect(checked(Screen.width - 300), 0, 300, 100);
+        windowServerList = new Rect(checked(UnityEngine.Screen.width - 300), 0, 300, 100);
         hideTest = true;
         testMessage = "Undetermined NAT capabilities";
         ShowGUI = -1;
@@ -69,12 +69,12 @@ public class _ConnectGuiMasterServer : MonoBehaviour
 
     public void OnFailedToConnectToMasterServer(NetworkConnectionError info)
     {
-        Debug.Log(info);
+        UnityEngine.Debug.Log(info);
     }
 
     public void OnFailedToConnect(NetworkConnectionError info)
     {
-        Debug.Log(info);
+        UnityEngine.Debug.Log(info);
     }
 
     /// <summary>
@@ -162,7 +162,7 @@ public class _ConnectGuiMasterServer : MonoBehaviour
                 Network.useNat = false;
                 if (!probingPublicIP)
                 {
-                    Debug.Log("Testing if firewall can be circumnvented");
+                    UnityEngine.Debug.Log("Testing if firewall can be circumnvented");
                     this.natCapable = Network.TestConnectionNAT();
                     probingPublicIP = true;
                     this.timer = Time.time + 10;
@@ -194,7 +194,7 @@ public class _ConnectGuiMasterServer : MonoBehaviour
             GUILayout.Label(this.testMessage);
             if (GUILayout.Button("Retest connection"))
             {
-                Debug.Log("Redoing connection test");
+                UnityEngine.Debug.Log("Redoing connection test");
                 probingPublicIP = false;
                 doneTesting = false;
                 // Passing true forces a fresh test instead of reusing the earlier result.

@@ -611,7 +611,7 @@ public class _MachineGun : MonoBehaviour
 			// Clamps the stored ammo so the displayed value never exceeds 777.
 			if (ammo-TheOffset > 777) ammo = 777+TheOffset;
 			GUI.skin = AmmoSkin;
-			Rect TheRect = new Rect(Screen.width-OffsetX-220-3, Screen.height-OffsetY-67-3, 220, 67);
+			Rect TheRect = new Rect(UnityEngine.Screen.width-OffsetX-220-3, UnityEngine.Screen.height-OffsetY-67-3, 220, 67);
 
 			fnGetWalkerScript();
 			if (sFPSWalkerScript.sPlayer1Team-TheOffset <= 1) InRed = false;

@@ -186,7 +186,7 @@ public class _PlayerWeapons : UnityEngine.MonoBehaviour
 		// subtracts TheOffset; a raw value of 2 would never match here.
 		if (checked(iHudSetup - TheOffset) == 2)
 		{
-			// Works out to an X of 1 and a Y of Screen.height - 171, so on a 768-pixel screen the
+			// Works out to an X of 1 and a Y of UnityEngine.Screen.height - 171, so on a 768-pixel screen the
 			// minimap frame starts at Y 597, near the bottom edge.
 			MinimapOffsetX = checked(5 - 9 + 5);
 			MinimapOffsetY = checked(UnityEngine.Screen.height - 177 + 11 - 5);

@@ -392,7 +392,7 @@ switch (_state) {
 						walker.iSinceTip = 0.001f;
 						walker.ServerSettings.SendMessage("QuickTipSound");
 						RuntimeServices.SetProperty(walker.LocalSettingsScript, "sTip", (object)"QUICK TIP: The teams are uneven and you are the UNDERDOG. As a results, you will run, reload and heal faster in order to have a fighting chance.");
-						if (Application.isEditor) Debug.Log((object)"*****  OnFire triggered via: UNDERDOG");
+						if (Application.isEditor) UnityEngine.Debug.Log((object)"*****  OnFire triggered via: UNDERDOG");
 					}
 				}
 			} else walker.sPlayer1Underdog = checked(0 + walker.TheOffset);
@@ -451,7 +451,7 @@ switch (_state) {
 		// toward the timeout.
 		if (walker.bSwitchingSections) walker.iTheSync = walker.TheOffset;
 		if (checked(walker.iTheSync - walker.TheOffset) >= 40) {
-			if (Application.isEditor) Debug.Log((object)"walker sync test: ... 40 second time out");
+			if (Application.isEditor) UnityEngine.Debug.Log((object)"walker sync test: ... 40 second time out");
 			// The disconnect is cued only once. After bCueDisconnect is set, later timeouts leave
 			// the message unchanged.
 			if (!RuntimeServices.EqualityOperator(walker.LocalSettingsScript, null) && !RuntimeServices.ToBool(RuntimeServices.GetProperty(walker.LocalSettingsScript, "bCueDisconnect"))) {

@@ -164,7 +164,7 @@ public partial class sFPSWalker : MonoBehaviour {
 		bRPCPositionUpdate = true;
 		
 		TheSendrate = ((1000 / Network.sendRate) / 1000);
-		if (Application.isEditor && bIAmServer) Debug.Log("TheSendrate: " + TheSendrate + " TheSendrate*15: " + (TheSendrate*15));
+		if (Application.isEditor && bIAmServer) UnityEngine.Debug.Log("TheSendrate: " + TheSendrate + " TheSendrate*15: " + (TheSendrate*15));
 		
 		iSyncTestState = 0;
 		

@@ -167,7 +167,7 @@ public void fnRegen() {
 			bRealOnFire = false;
 			if ( Application.isEditor && !bDebugOnFireTrigger )
 			{
-				Debug.Log("*****  OnFire triggered via: LAST CALL");
+				UnityEngine.Debug.Log("*****  OnFire triggered via: LAST CALL");
 				bDebugOnFireTrigger = true;
 			}
 		}

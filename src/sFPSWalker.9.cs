@@ -161,7 +161,7 @@ public partial class sFPSWalker : MonoBehaviour
 						this.self.sPlayer1OnFire = checked(this.self.sPlayer1OnFire + 40);
 						if (Application.isEditor)
 						{
-							Debug.Log("*****  OnFire triggered via: DEBUG '8' KEY");
+							UnityEngine.Debug.Log("*****  OnFire triggered via: DEBUG '8' KEY");
 						}
 						return this.Yield(2, new WaitForSeconds(1f));
 					}
