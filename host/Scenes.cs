@@ -29,10 +29,8 @@ namespace Host
         static void Map()
         {
             var cam = Camera("Main Camera", null);
-            MapParts(cam);
+            Effects(cam);
         }
-
-        static partial void MapParts(GameObject mainCamera);
 
         public static GameObject Camera(string name, Transform parent)
         {
