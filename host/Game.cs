@@ -16,10 +16,15 @@ namespace Host
         public int Seed = 1;
         /// The master server's host list, shared by every instance on this machine.
         public string HostList = Path.Combine(Path.GetTempPath(), "standin-hostlist.txt");
+        /// Whether the game's web servers answer (the stand-in in stubs/WebServer.cs); without them
+        /// every web request fails as with no network.
+        public bool Web = true;
     }
 
     public static class Game
     {
+        static StandIn.WebServer web;
+
         public static void Start(Options o)
         {
             StandIn.Engine.Reset();
@@ -30,6 +35,8 @@ namespace Host
             UnityEngine.Random.seed = o.Seed;
             if (o.DataFolder != null) PlayerPrefs.UseFolder(o.DataFolder);
             MasterServer.HostListFile = o.HostList;
+            if (o.Web) web ??= StandIn.WebServer.Start(o.DataFolder);
+            StandIn.Web.BaseAddress = o.Web ? web.BaseAddress : null;
             StandIn.Engine.LevelCount = Scenes.LevelCount;
             StandIn.Engine.LevelBuilder = Scenes.Build;
             StandIn.Engine.BuildLevel(0);

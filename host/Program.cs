@@ -23,8 +23,9 @@ namespace Host
                     case "--data": options.DataFolder = Next(); break;
                     case "--hostlist": options.HostList = Next(); break;
                     case "--seed": options.Seed = int.Parse(Next()); break;
+                    case "--no-web": options.Web = false; break;
                     case "-h": case "--help":
-                        Console.WriteLine("usage: host [--screen WxH] [--platform NAME] [--url URL] [--stream SECONDS] [--data FOLDER] [--seed N] [--hostlist FILE] [play-script]");
+                        Console.WriteLine("usage: host [--screen WxH] [--platform NAME] [--url URL] [--stream SECONDS] [--data FOLDER] [--seed N] [--hostlist FILE] [--no-web] [play-script]");
                         Console.WriteLine("play-script commands: " + Script.Help);
                         return 0;
                     default: script = a; break;

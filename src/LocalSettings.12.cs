@@ -6,28 +6,5 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	public IEnumerator fnQuickKillCleanup ()
-	{
-		// Unless a false alarm is forced, waits one frame first.
-		if( !bForceFalseAlarm ) 
-		yield return 0 ;
-
-		// Clears when iQuickCount0 + 1 exceeds the length minus 7; with 10 entries, once the count
-		// is 3 or more.
-		if( iQuickCount0+1 > ( aHudKillArray0.length - 7 ) ) 
-		{
-			if( iShowSpawn - TheOffset > 0 ) 
-			iQuickCount1 = 0 ;
-			bForceFalseAlarm = false ;
-
-			aHudKillArray0.Clear() ;
-
-			iQuickCount0 = 0;
-			aHudKillArray0 = new UnityScript.Lang.Array() ;
-			sQuickLine0 = " ";
-		}
-
-		bForceFalseAlarm = false ;
-		yield return 0 ;
-	}
+	public IEnumerator fnQuickKillCleanup() { return new QuickKillCoroutine(this).GetEnumerator(); }
 }

@@ -6,7 +6,6 @@ using Boo.Lang.Runtime;
 
 public partial class LocalSettings
 {
-	public bool bShowJoinGameMenu ;
 
 	public void  Update ()
 	{
@@ -73,7 +72,7 @@ public partial class LocalSettings
 				bFoundKongScript = false ;
 				playerQ.FindKongSettings() ;
 			}
-			StartCoroutine( playerQ.fnReconnectKong() ) ;
+			StartCoroutine( "fnReconnectKong" ) ; // by name: its body (Boo generator ch) exists nowhere, see unbuilt/LocalSettings.2.cs
 		}
 
 		if( bKong )

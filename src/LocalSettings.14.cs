@@ -505,11 +505,7 @@ public partial class LocalSettings : MonoBehaviour
     }
    }
 
-      public IEnumerator fnTimedListRefresh()
-      {
-        yield return new WaitForSeconds(1.0f);
-      
-      }   
+      public IEnumerator fnTimedListRefresh() { return new TimedListRefreshCoroutine(this).GetEnumerator(); }
 
 
 

@@ -111,10 +111,10 @@ public partial class LocalSettings : MonoBehaviour {
 					if (iNewServerListData <= 0){ iTotalServers+=1; }
 					if (iShownServersCount < iShowMaxServers){
 						if (iNewServerListData >= 1){
-							iPlayerLimit = aMSPlayerLimit[aMSServerType[iServerLoop]];
-							iConnectedPlayers = aMSConnectedPlayers[aMSServerType[iServerLoop]];
-							sGameName = aMSGameName[aMSServerType[iServerLoop]];
-							sComment = aMSComment[aMSServerType[iServerLoop]];
+							iPlayerLimit = (int)aMSPlayerLimit[(int)aMSServerType[iServerLoop]];
+							iConnectedPlayers = (int)aMSConnectedPlayers[(int)aMSServerType[iServerLoop]];
+							sGameName = (string)aMSGameName[(int)aMSServerType[iServerLoop]];
+							sComment = (string)aMSComment[(int)aMSServerType[iServerLoop]];
 						} else {
 							element = ServerData[iServerLoop];
 							iPlayerLimit = element.playerLimit;
@@ -168,7 +168,7 @@ public partial class LocalSettings : MonoBehaviour {
 								
 								GUILayout.BeginHorizontal();
 									fnCountryFlags (); 
-									GUILayout.Label(aJoinComment[0]);
+									GUILayout.Label((string)aJoinComment[0]);
 									GUILayout.FlexibleSpace();
 									// Resetting here stops the previous row's field 4 from showing
 									// on a row that has no fifth field.
@@ -233,7 +233,7 @@ public partial class LocalSettings : MonoBehaviour {
 													sNewServerListDebug = "iServerLoop: " + iServerLoop;
 													// The button fires during this row's pass, so
 													// iServerLoop still points at the clicked row.
-													if (aMSUseNat[(int)aMSServerType[iServerLoop]]){ sNewServerListDebug += ", UseNat = TRUE "; }
+													if ((bool)aMSUseNat[(int)aMSServerType[iServerLoop]]){ sNewServerListDebug += ", UseNat = TRUE "; }
 													else { sNewServerListDebug += ", UseNat = FALSE "; }
 													sNewServerListDebug = sNewServerListDebug + ", IP: "+ aMSIP[(int)aMSServerType[iServerLoop]];
 													sNewServerListDebug = sNewServerListDebug + ", IP: "+ aMSPort[(int)aMSServerType[iServerLoop]];
@@ -249,8 +249,8 @@ public partial class LocalSettings : MonoBehaviour {
 													Network.Connect(element.ip, element.port); 
 												} else {
 													if (Application.isEditor){ UnityEngine.Debug.Log("Joining Game via: ARRAY"); }
-													Network.useNat = aMSUseNat[(int)aMSServerType[iServerLoop]];
-													Network.Connect(aMSIP[(int)aMSServerType[iServerLoop]], aMSPort[(int)aMSServerType[iServerLoop]]); 
+													Network.useNat = (bool)aMSUseNat[(int)aMSServerType[iServerLoop]];
+													Network.Connect((string)aMSIP[(int)aMSServerType[iServerLoop]], (int)aMSPort[(int)aMSServerType[iServerLoop]]); 
 												} 
 											} else { // iNewServerListData = 0
 												// element is the ServerData entry loaded for this
@@ -319,15 +319,6 @@ public partial class LocalSettings : MonoBehaviour {
 	
 	
 	
-	/// <summary>
-	/// Runs until the coroutine is stopped. It only raises the refresh flag every 5 seconds, and
-	/// only while automatic refresh is on.
-	/// </summary>
-	public IEnumerator fnTimedMasterServerPoll(){
-		while (true){
-			yield return new WaitForSeconds(5);
-			if (AutomaticMasterServerRefresh){ iRefreshMasterServerList = 1; } // touch this to trigger a refresh of masteserver list
-		}
-	}
+	public IEnumerator fnTimedMasterServerPoll() { return new TimedMasterServerPollCoroutine(this).GetEnumerator(); }
 
 }

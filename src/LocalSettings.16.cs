@@ -508,30 +508,9 @@ public partial class LocalSettings : MonoBehaviour
         }
     }
 
-    public IEnumerator fnLoadingAudio()
-    {
-        // The do-while always waits at least one 0.1 s step, even if three seconds of game time
-        // have already passed. After that it ends once Time.time reaches 3.
-        do
-        {
-            yield return new WaitForSeconds(0.1f);
-        }
-        while (Time.time < 3f);
-    }
+    public IEnumerator fnLoadingAudio() { return new LoadingAudioCoroutine(this).GetEnumerator(); }
 
-    public IEnumerator fnChatFloodControl()
-    {
-        // Each run removes one unit of flood after a one-second wait, and the count never drops
-        // below zero.
-        yield return new WaitForSeconds(1f);
-        if (iChatFlood > 0)
-        {
-            UnityEngine.Debug.Log(">> ftm INFO: ");
-            UnityEngine.Debug.Log(iChatFlood);
-            iChatFlood--;
-            UnityEngine.Debug.Log(iChatFlood);
-        }
-    }
+    public IEnumerator fnChatFloodControl() { return new ChatFloodControlCoroutine(this).GetEnumerator(); }
 
     public void fnPickBestWeapon()
     {

@@ -26,9 +26,9 @@ public partial class LocalSettings : MonoBehaviour
 
             // The strip is green when the message contains "kong".
             if (sPleaseWaitMSG.Contains("kong"))
-                GUI.DrawTexture(new Rect(0, (0 + 70), (windowPleaseWaitRect.xMax - windowPleaseWaitRect.xMin), 70), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, (0 + 70), (windowPleaseWaitRect.Value.xMax - windowPleaseWaitRect.Value.xMin), 70), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
             else
-                GUI.DrawTexture(new Rect(0, (0 + 70), (windowPleaseWaitRect.xMax - windowPleaseWaitRect.xMin), 70), WindowTexture, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, (0 + 70), (windowPleaseWaitRect.Value.xMax - windowPleaseWaitRect.Value.xMin), 70), WindowTexture, ScaleMode.StretchToFill, true, 0);
 
             TempButtonY = (TempButtonStart + (TempButtonOffset * TempButtonCounter));
             TempButtonLabel1 = sPleaseWaitMSG;
@@ -45,11 +45,11 @@ public partial class LocalSettings : MonoBehaviour
             {
                 GUI.skin = SChatSkin;
                 if ((iPointNameColor - TheOffset > 1))
-                    GUI.DrawTexture(new Rect(0, 0, (windowPointNameRect.xMax - windowPointNameRect.xMin), (windowPointNameRect.yMax - windowPointNameRect.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
+                    GUI.DrawTexture(new Rect(0, 0, (windowPointNameRect.Value.xMax - windowPointNameRect.Value.xMin), (windowPointNameRect.Value.yMax - windowPointNameRect.Value.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
                 else
-                    GUI.DrawTexture(new Rect(0, 0, (windowPointNameRect.xMax - windowPointNameRect.xMin), (windowPointNameRect.yMax - windowPointNameRect.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
+                    GUI.DrawTexture(new Rect(0, 0, (windowPointNameRect.Value.xMax - windowPointNameRect.Value.xMin), (windowPointNameRect.Value.yMax - windowPointNameRect.Value.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
                 GUI.skin = SanctionedSkinRedText;
-                GUI.Label(new Rect(+37, +2, (windowPointNameRect.xMax - windowPointNameRect.xMin - 73), (windowPointNameRect.yMax - windowPointNameRect.yMin)), sPointName3);
+                GUI.Label(new Rect(+37, +2, (windowPointNameRect.Value.xMax - windowPointNameRect.Value.xMin - 73), (windowPointNameRect.Value.yMax - windowPointNameRect.Value.yMin)), sPointName3);
             }
         }
         else if ((windowID == 19) && (windowTipsRect != null))
@@ -62,42 +62,42 @@ public partial class LocalSettings : MonoBehaviour
                 // below is 70 px narrower to leave room for it.
                 if (bAchieveTip)
                 {
-                    GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowAchieveTrans, ScaleMode.StretchToFill, true, 0);
+                    GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowAchieveTrans, ScaleMode.StretchToFill, true, 0);
                     if (AchieveTemp)
                         GUI.DrawTexture(new Rect((297 + 1), 8, 64, 64), AchieveTemp, ScaleMode.StretchToFill, true, 0);
                 }
                 else if ((sPlayer1Team - TheOffset > 1))
                 {
                     if (sTipColor == "green")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
                     else if (sTipColor == "yellow")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Yellow, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Yellow, ScaleMode.StretchToFill, true, 0);
                     else if (sTipColor == "orange")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Orange, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Orange, ScaleMode.StretchToFill, true, 0);
                     else if (bTipWarning)
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
                     else
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
                 }
                 else
                 {
                     if (sTipColor == "green")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Green, ScaleMode.StretchToFill, true, 0);
                     else if (sTipColor == "yellow")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Yellow, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Yellow, ScaleMode.StretchToFill, true, 0);
                     else if (sTipColor == "orange")
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans_Orange, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans_Orange, ScaleMode.StretchToFill, true, 0);
                     else if (bTipWarning)
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans2, ScaleMode.StretchToFill, true, 0);
                     else
-                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.xMax - windowTipsRect.xMin), (windowTipsRect.yMax - windowTipsRect.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), WindowTextureTrans, ScaleMode.StretchToFill, true, 0);
 
                 }
                 GUI.skin = SanctionedSkinRedText;
                 if (bAchieveTip)
-                    GUI.Label(new Rect(+37, +3, (windowTipsRect.xMax - windowTipsRect.xMin - 73 - 70), (windowTipsRect.yMax - windowTipsRect.yMin)), sTip2);
+                    GUI.Label(new Rect(+37, +3, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin - 73 - 70), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), sTip2);
                 else
-                    GUI.Label(new Rect(+37, +3, (windowTipsRect.xMax - windowTipsRect.xMin - 73), (windowTipsRect.yMax - windowTipsRect.yMin)), sTip2);
+                    GUI.Label(new Rect(+37, +3, (windowTipsRect.Value.xMax - windowTipsRect.Value.xMin - 73), (windowTipsRect.Value.yMax - windowTipsRect.Value.yMin)), sTip2);
             }
         }
         else if ((windowID == 18) && (windowChatRect != null))
@@ -122,16 +122,16 @@ public partial class LocalSettings : MonoBehaviour
                 if (iShowChat - TheOffset >= 2)
                 {
                     if ((sPlayer1Team - TheOffset <= 1))
-                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.xMax - windowChatRect.xMin), (windowChatRect.yMax - windowChatRect.yMin)), ChatWindowBlue, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.Value.xMax - windowChatRect.Value.xMin), (windowChatRect.Value.yMax - windowChatRect.Value.yMin)), ChatWindowBlue, ScaleMode.StretchToFill, true, 0);
                     else
-                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.xMax - windowChatRect.xMin), (windowChatRect.yMax - windowChatRect.yMin)), ChatWindowRed, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.Value.xMax - windowChatRect.Value.xMin), (windowChatRect.Value.yMax - windowChatRect.Value.yMin)), ChatWindowRed, ScaleMode.StretchToFill, true, 0);
                 }
                 else
                 {
                     if ((sPlayer1Team - TheOffset <= 1))
-                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.xMax - windowChatRect.xMin), (windowChatRect.yMax - windowChatRect.yMin)), ChatWindowTransBlue, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.Value.xMax - windowChatRect.Value.xMin), (windowChatRect.Value.yMax - windowChatRect.Value.yMin)), ChatWindowTransBlue, ScaleMode.StretchToFill, true, 0);
                     else
-                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.xMax - windowChatRect.xMin), (windowChatRect.yMax - windowChatRect.yMin)), ChatWindowTransRed, ScaleMode.StretchToFill, true, 0);
+                        GUI.DrawTexture(new Rect(0, 0, (windowChatRect.Value.xMax - windowChatRect.Value.xMin), (windowChatRect.Value.yMax - windowChatRect.Value.yMin)), ChatWindowTransRed, ScaleMode.StretchToFill, true, 0);
                 }
                 if (iNewChat == 2)
                 {
@@ -373,24 +373,24 @@ public partial class LocalSettings : MonoBehaviour
             // A level requirement at or below -1, relative to TheOffset, marks a weapon that
             // cannot be chosen at all. Any other value is the merit level needed. Both cases clear
             // iAllowAccept, so the accept button becomes "select available".
-            if ((aWeapLevelReq[sPlayer1Weapon - TheOffset] - TheOffset <= -1))
+            if (((int)aWeapLevelReq[sPlayer1Weapon - TheOffset] - TheOffset <= -1))
             {
                 iAllowAccept = (0 + TheOffset);
                 bDevWeapon = true;
             }
-            else if ((iTempMeritLevel < (aWeapLevelReq[sPlayer1Weapon - TheOffset] - TheOffset)))
+            else if ((iTempMeritLevel < ((int)aWeapLevelReq[sPlayer1Weapon - TheOffset] - TheOffset)))
             {
                 iAllowAccept = (0 + TheOffset);
                 bLockedWeapon = true;
             }
             bLockedSecWeapon = false;
             bDevSecWeapon = false;
-            if ((aSecLevelReq[sPlayer1SecWeapon - TheOffset] - TheOffset <= -1))
+            if (((int)aSecLevelReq[sPlayer1SecWeapon - TheOffset] - TheOffset <= -1))
             {
                 iAllowAccept = (0 + TheOffset);
                 bDevSecWeapon = true;
             }
-            else if ((sPlayer1Captures - (TheOffset) < (aSecLevelReq[sPlayer1SecWeapon - TheOffset] - TheOffset)))
+            else if ((sPlayer1Captures - (TheOffset) < ((int)aSecLevelReq[sPlayer1SecWeapon - TheOffset] - TheOffset)))
             {
                 iAllowAccept = (0 + TheOffset);
                 bLockedSecWeapon = true;
@@ -399,7 +399,7 @@ public partial class LocalSettings : MonoBehaviour
             if (sPlayer1Team - TheOffset < 2)
             {
                 InRed = false;
-                GUI.DrawTexture(new Rect(0, 0, (windowSpawnRect.xMax - windowSpawnRect.xMin), (windowSpawnRect.yMax - windowSpawnRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, 0, (windowSpawnRect.Value.xMax - windowSpawnRect.Value.xMin), (windowSpawnRect.Value.yMax - windowSpawnRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
                 GUI.DrawTexture(outter, InnerBlue);
                 GUI.DrawTexture(team, TeamBlue);
                 GUI.DrawTexture(tilt, TiltBlue);
@@ -417,19 +417,19 @@ public partial class LocalSettings : MonoBehaviour
                 // Blue draws usable weapons from the first texture set and locked or dev ones from
                 // the second. The red branch swaps the two sets.
                 if ((!(bLockedWeapon)) && (!(bDevWeapon)))
-                    GUI.DrawTexture(barl1, aWeapTexture1[sPlayer1Weapon - TheOffset]);
+                    GUI.DrawTexture(barl1, (Texture)aWeapTexture1[sPlayer1Weapon - TheOffset]);
                 else
-                    GUI.DrawTexture(barl1, aWeapTexture2[sPlayer1Weapon - TheOffset]);
+                    GUI.DrawTexture(barl1, (Texture)aWeapTexture2[sPlayer1Weapon - TheOffset]);
                 GUI.skin = SanctionedSkinMSG;
                 if ((!(bLockedSecWeapon)) && (!(bDevSecWeapon)))
-                    GUI.DrawTexture(l3, aSecTexture1[sPlayer1SecWeapon - TheOffset]);
+                    GUI.DrawTexture(l3, (Texture)aSecTexture1[sPlayer1SecWeapon - TheOffset]);
                 else
-                    GUI.DrawTexture(l3, aSecTexture2[sPlayer1SecWeapon - TheOffset]);
+                    GUI.DrawTexture(l3, (Texture)aSecTexture2[sPlayer1SecWeapon - TheOffset]);
             }
             else if (sPlayer1Team - TheOffset == 2)
             {
                 InRed = true;
-                GUI.DrawTexture(new Rect(0, 0, (windowSpawnRect.xMax - windowSpawnRect.xMin), (windowSpawnRect.yMax - windowSpawnRect.yMin)), WindowTexture2, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, 0, (windowSpawnRect.Value.xMax - windowSpawnRect.Value.xMin), (windowSpawnRect.Value.yMax - windowSpawnRect.Value.yMin)), WindowTexture2, ScaleMode.StretchToFill, true, 0);
                 GUI.DrawTexture(outter, InnerRed);
                 GUI.DrawTexture(team, TeamRed);
                 GUI.DrawTexture(tilt, TiltRed);
@@ -445,30 +445,30 @@ public partial class LocalSettings : MonoBehaviour
                         GUI.DrawTexture(l1, BlakumaRed);
                 }
                 if ((!(bLockedWeapon)) && (!(bDevWeapon)))
-                    GUI.DrawTexture(barl1, aWeapTexture2[sPlayer1Weapon - TheOffset]);
+                    GUI.DrawTexture(barl1, (Texture)aWeapTexture2[sPlayer1Weapon - TheOffset]);
                 else
-                    GUI.DrawTexture(barl1, aWeapTexture1[sPlayer1Weapon - TheOffset]);
+                    GUI.DrawTexture(barl1, (Texture)aWeapTexture1[sPlayer1Weapon - TheOffset]);
                 GUI.skin = SanctionedSkinMSG;
                 if ((!(bLockedSecWeapon)) && (!(bDevSecWeapon)))
-                    GUI.DrawTexture(l3, aSecTexture2[sPlayer1SecWeapon - TheOffset]);
+                    GUI.DrawTexture(l3, (Texture)aSecTexture2[sPlayer1SecWeapon - TheOffset]);
                 else
-                    GUI.DrawTexture(l3, aSecTexture1[sPlayer1SecWeapon - TheOffset]);
+                    GUI.DrawTexture(l3, (Texture)aSecTexture1[sPlayer1SecWeapon - TheOffset]);
             }
             // Labels are read after the wraps and lock checks, so they match what is drawn. The
             // lock messages below replace the description.
-            sPrimaryWeapLabel = aWeapLevelDecription[sPlayer1Weapon - (TheOffset)];
-            sPrimaryWeapFullName = aWeapFullName[sPlayer1Weapon - (TheOffset)];
+            sPrimaryWeapLabel = (string)aWeapLevelDecription[sPlayer1Weapon - (TheOffset)];
+            sPrimaryWeapFullName = (string)aWeapFullName[sPlayer1Weapon - (TheOffset)];
             // A requirement of 3 shows as "L3". Weapons with a negative requirement get no level
             // text.
-            if (aWeapLevelReq[sPlayer1Weapon - (TheOffset)] - TheOffset >= 0)
-                sPrimaryWeapLevel = ("L" + ((aWeapLevelReq[sPlayer1Weapon - (TheOffset)] - TheOffset)).ToString());
+            if ((int)aWeapLevelReq[sPlayer1Weapon - (TheOffset)] - TheOffset >= 0)
+                sPrimaryWeapLevel = ("L" + (((int)aWeapLevelReq[sPlayer1Weapon - (TheOffset)] - TheOffset)).ToString());
             else
                 sPrimaryWeapLevel = string.Empty;
-            sSecWeapLabel = aSecDescription[sPlayer1SecWeapon - (TheOffset)];
-            sSecWeapFullName = aSecFullName[sPlayer1SecWeapon - (TheOffset)];
-            sSecWeapLevel = (aSecLevelReq[sPlayer1SecWeapon - (TheOffset)] - TheOffset);
-            sPlayer1Scope = aSecScope[sPlayer1SecWeapon - (TheOffset)];
-            sPlayer1RPG = aSecRPG[sPlayer1SecWeapon - (TheOffset)];
+            sSecWeapLabel = (string)aSecDescription[sPlayer1SecWeapon - (TheOffset)];
+            sSecWeapFullName = (string)aSecFullName[sPlayer1SecWeapon - (TheOffset)];
+            sSecWeapLevel = ((int)aSecLevelReq[sPlayer1SecWeapon - (TheOffset)] - TheOffset);
+            sPlayer1Scope = (int)aSecScope[sPlayer1SecWeapon - (TheOffset)];
+            sPlayer1RPG = (int)aSecRPG[sPlayer1SecWeapon - (TheOffset)];
             if ((bLockedSecWeapon))
                 sSecWeapLabel = "capture " + sSecWeapLevel + " checkpoints to unlock this weapon";
             if ((bLockedWeapon))
@@ -708,13 +708,13 @@ public partial class LocalSettings : MonoBehaviour
             {
                 TempButtonTexture = ButtonTexture3;
                 if (!(ServerSettingsScript == null))
-                    iTempTeamSpawn = ServerSettingsScript.Team2Spawn;
+                    iTempTeamSpawn = ((dynamic)ServerSettingsScript).Team2Spawn;
             }
             else
             {
                 TempButtonTexture = ButtonTexture;
                 if (!(ServerSettingsScript == null))
-                    iTempTeamSpawn = ServerSettingsScript.Team1Spawn;
+                    iTempTeamSpawn = ((dynamic)ServerSettingsScript).Team1Spawn;
             }
 
             // Character 2 also blocks accept when sPlayer1Status is at or below TheOffset or bSFX
@@ -805,12 +805,12 @@ public partial class LocalSettings : MonoBehaviour
         else if ((windowID == 22) && (windowLoadingTextRect != null))
         {
             GUI.skin = SanctionedSkin_LoadingText;
-            GUI.DrawTexture(new Rect(0, 0, (windowLoadingTextRect.xMax - windowLoadingTextRect.xMin), (windowLoadingTextRect.yMax - windowLoadingTextRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(0, 0, (windowLoadingTextRect.Value.xMax - windowLoadingTextRect.Value.xMin), (windowLoadingTextRect.Value.yMax - windowLoadingTextRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             // The wheel moves 50 px per axis unit. The sign is negated so the wheel direction maps
             // onto the scroll view's y.
             scrollPositionLoadingText.y = (scrollPositionLoadingText.y + Input.GetAxis("Mouse ScrollWheel") * 50 * -1);
             // The content is 2001 px tall so the 2000 px label fits.
-            scrollPositionLoadingText = GUI.BeginScrollView(new Rect(60 - 25, 50 - 10 + +0, (windowLoadingTextRect.xMax - windowLoadingTextRect.xMin - 125) + 57, (windowLoadingTextRect.yMax - windowLoadingTextRect.yMin - 140) + 58), scrollPositionLoadingText, new Rect(0, 0, (windowLoadingTextRect.xMax - windowLoadingTextRect.xMin - 125) + 125, (1925) + 76), true, true);
+            scrollPositionLoadingText = GUI.BeginScrollView(new Rect(60 - 25, 50 - 10 + +0, (windowLoadingTextRect.Value.xMax - windowLoadingTextRect.Value.xMin - 125) + 57, (windowLoadingTextRect.Value.yMax - windowLoadingTextRect.Value.yMin - 140) + 58), scrollPositionLoadingText, new Rect(0, 0, (windowLoadingTextRect.Value.xMax - windowLoadingTextRect.Value.xMin - 125) + 125, (1925) + 76), true, true);
             GUI.Label(new Rect(0, 0, 240, 2000), TheLoadingText);
             GUI.EndScrollView();
             GUI.DragWindow();
@@ -818,7 +818,7 @@ public partial class LocalSettings : MonoBehaviour
         else if ((windowID == 23) && (windowComparisonTextRect != null))
         {
             GUI.skin = SanctionedSkinMSG;
-            GUI.DrawTexture(new Rect(0, 0, (windowComparisonTextRect.xMax - windowComparisonTextRect.xMin), (windowComparisonTextRect.yMax - windowComparisonTextRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(0, 0, (windowComparisonTextRect.Value.xMax - windowComparisonTextRect.Value.xMin), (windowComparisonTextRect.Value.yMax - windowComparisonTextRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             Rect inner = new Rect(new Rect((+124 - 47), (+73 - 30), 819, 461));
             GUI.DrawTexture(inner, ComparisonShot);
             RectArrowTexture = new Rect(new Rect((+330 - 90 - 80 + 312 - 15), (250 - 15 + 50 + 23 + 16 + (60)), 183, 91));
@@ -836,16 +836,16 @@ public partial class LocalSettings : MonoBehaviour
         else if (windowID == 15)
         {
             GUI.skin = SanctionedSkin;
-            GUI.DrawTexture(new Rect(0, 0, (windowServerListRect.xMax - windowServerListRect.xMin), (windowServerListRect.yMax - windowServerListRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(0, 0, (windowServerListRect.Value.xMax - windowServerListRect.Value.xMin), (windowServerListRect.Value.yMax - windowServerListRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             scrollPositionList.y = (scrollPositionList.y + Input.GetAxis("Mouse ScrollWheel") * 50 * -1);
             // Content height is 400 plus 20 px per shown server, so 10 servers give 600.
-            scrollPositionList = GUI.BeginScrollView(new Rect(60, 40, (windowServerListRect.xMax - windowServerListRect.xMin - 125), (windowServerListRect.yMax - windowServerListRect.yMin - 135)), scrollPositionList, new Rect(0, 20, (windowServerListRect.xMax - windowServerListRect.xMin - 125), (400 + iShownServersCount * 20)), true, true);
+            scrollPositionList = GUI.BeginScrollView(new Rect(60, 40, (windowServerListRect.Value.xMax - windowServerListRect.Value.xMin - 125), (windowServerListRect.Value.yMax - windowServerListRect.Value.yMin - 135)), scrollPositionList, new Rect(0, 20, (windowServerListRect.Value.xMax - windowServerListRect.Value.xMin - 125), (400 + iShownServersCount * 20)), true, true);
             aip.fnBuildListData();
             GUI.EndScrollView();
             GUI.skin = SanctionedSkin;
             TempButtonCounter = 1;
-            TempButtonX = (int)(windowServerListRect.xMax - windowServerListRect.xMin - 125 - 140);
-            TempButtonStart = (int)(windowServerListRect.yMax - windowServerListRect.yMin - 130 - 45);
+            TempButtonX = (int)(windowServerListRect.Value.xMax - windowServerListRect.Value.xMin - 125 - 140);
+            TempButtonStart = (int)(windowServerListRect.Value.yMax - windowServerListRect.Value.yMin - 130 - 45);
             TempButtonOffset = 43;
             TempButtonWidth = 200;
             TempButtonHeight = 54;
@@ -881,7 +881,7 @@ public partial class LocalSettings : MonoBehaviour
         else if ((windowID == 1) && (windowMSGRect != null))
         {
             GUI.skin = SanctionedSkinMSG;
-            GUI.DrawTexture(new Rect(0, 0, (windowMSGRect.xMax - windowMSGRect.xMin), (windowMSGRect.yMax - windowMSGRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(0, 0, (windowMSGRect.Value.xMax - windowMSGRect.Value.xMin), (windowMSGRect.Value.yMax - windowMSGRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             TempButtonCounter = 0;
             TempButtonStart = 0;
             TempButtonX = 0;
@@ -934,7 +934,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonOffset = 43;
                 TempButtonWidth = 200;
                 TempButtonHeight = 54;
-                GUI.DrawTexture(new Rect(0, (0 + 70), (windowLoginRect.xMax - windowLoginRect.xMin), 70), WindowTexture, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, (0 + 70), (windowLoginRect.Value.xMax - windowLoginRect.Value.xMin), 70), WindowTexture, ScaleMode.StretchToFill, true, 0);
             }
             else
             {
@@ -946,7 +946,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonOffset = 43;
                 TempButtonWidth = 200;
                 TempButtonHeight = 54;
-                GUI.DrawTexture(new Rect(0, 0, (windowLoginRect.xMax - windowLoginRect.xMin), (windowLoginRect.yMax - windowLoginRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+                GUI.DrawTexture(new Rect(0, 0, (windowLoginRect.Value.xMax - windowLoginRect.Value.xMin), (windowLoginRect.Value.yMax - windowLoginRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             }
             if (!(bLoadingAudioPlaying))
             {
@@ -1182,7 +1182,7 @@ public partial class LocalSettings : MonoBehaviour
         }
         else if (windowID == 10)
         {
-            GUI.DrawTexture(new Rect(0, 0, (windowMainRect.xMax - windowMainRect.xMin), (windowMainRect.yMax - windowMainRect.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(0, 0, (windowMainRect.Value.xMax - windowMainRect.Value.xMin), (windowMainRect.Value.yMax - windowMainRect.Value.yMin)), WindowTexture, ScaleMode.StretchToFill, true, 0);
             TempButtonStart = 33;
             TempButtonOffset = (38 + 7);
             TempButtonCounter = -1;

@@ -817,13 +817,6 @@ public partial class LocalSettings : MonoBehaviour
 		}
 	}
 	
-	/// <summary>
-	/// Each call builds a new object, so every StartCoroutine run begins from the first step.
-	/// </summary>
-	public IEnumerator fnReconnectKong()
-	{
-		return new LocalSettings.ch(this).GetEnumerator();
-	}
 	
 	public void FindKongSettings()
 	{

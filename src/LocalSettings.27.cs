@@ -10,6 +10,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     {
         internal sealed partial class cm : GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
+            // Owner field and constructor completed as the sibling generators have them.
+            internal LocalSettings ru;
+            public cm(LocalSettings self_)
+            {
+                ru = self_;
+            }
             public override bool MoveNext()
             {
                 // State 0 starts a request. State 2 resumes once the yielded WWW has finished.
@@ -54,7 +60,19 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
                 return false;
             }
         }
+    
+        // Owner field, constructor and GetEnumerator completed as the sibling generators have them.
+        internal LocalSettings rt;
+        public cl(LocalSettings self_)
+        {
+            rt = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
+        {
+            return new cm(rt);
+        }
     }
+
 
     /// <summary>
     /// Generator for the SFX filter download. Each GetEnumerator call makes a fresh enumerator

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public partial class LocalSettings : MonoBehaviour
 {
-	private System.Collections.IEnumerator fnDisconnectMe()
+	private System.Collections.IEnumerator fnDisconnect() // written fnDisconnectMe; callers use fnDisconnect
 	{
 		yield return new WaitForSeconds(0f);
 		if (this.iDisconnectState != 0)

@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections;
 
 public partial class LocalSettings : MonoBehaviour {
-	IEnumerator fnLogin() {
+	IEnumerator fnCreateNew() { // written fnLogin: this is the account creation that Update starts as fnCreateNew
 		bFoundNewAccountError = false;
 		bFoundIllegalChar = 0;
 		bJustCreateNewAccount = false;
@@ -171,7 +171,7 @@ public partial class LocalSettings : MonoBehaviour {
 		bLoadingAudioPlaying = true;
 	}
 	
-	IEnumerator fnSitBackAndDebug() {
+	IEnumerator CriticalMenuFPSCount() { // written fnSitBackAndDebug; Update starts it as CriticalMenuFPSCount
 		if (bLoggedIn == true && iCriticalMenuFPSCountState == 0 && (iShowServerList == TheOffset || ShowGUI <= TheOffset)) {
 			iCriticalMenuFPSCountState = 1;
 			yield return new WaitForSeconds(iFPSWait);
@@ -185,7 +185,7 @@ public partial class LocalSettings : MonoBehaviour {
 					MinHighQualityDistance = MinHighQualityDistance -2; 
 				}
 			}
-			if (ServerSettingsScript.bIAmServer == true) if (iHostType == 1) { if (iFPS <= 11) iVeryLowFPSCount += iFPSWait; else iVeryLowFPSCount -= iFPSWait; } else { if (iFPS <= 15) iVeryLowFPSCount += iFPSWait; else iVeryLowFPSCount -= iFPSWait; }
+			if (((dynamic)ServerSettingsScript).bIAmServer == true) if (iHostType == 1) { if (iFPS <= 11) iVeryLowFPSCount += iFPSWait; else iVeryLowFPSCount -= iFPSWait; } else { if (iFPS <= 15) iVeryLowFPSCount += iFPSWait; else iVeryLowFPSCount -= iFPSWait; }
 			else { if (iFPS <= 10) iVeryLowFPSCount += iFPSWait; else iVeryLowFPSCount -= iFPSWait; }
 			if (iVeryLowFPSCount < 0) iVeryLowFPSCount = 0;
 			if (iVeryLowFPSCount >= 10) { 
@@ -202,7 +202,7 @@ public partial class LocalSettings : MonoBehaviour {
 		if (MinHighQualityDistance > 45) MinHighQualityDistance = 45;
 	}
 	
-	IEnumerator fnCommitFullScreenChanges() {
+	IEnumerator fnFullscreenToggle() { // written fnCommitFullScreenChanges; Update starts it as fnFullscreenToggle
 		if (ifnFullscreenToggleState == 0) {
 			ifnFullscreenToggleState = 1;
 			fnRestWindowPositions();
@@ -218,7 +218,7 @@ public partial class LocalSettings : MonoBehaviour {
 			MasterServer.UnregisterHost ();
 			yield return new WaitForSeconds(2f);
 			fnUpdateServerName();
-			if (ServerSettingsScript.bGoodServerProblemFound == false) {
+			if (((dynamic)ServerSettingsScript).bGoodServerProblemFound == false) {
 				sServerVariables = sServerVoteStatus+"|"+iServerGoodVote.ToString()+"|"+iServerBadVote.ToString();
 				if (bKong == true) sServerVariables += "|KONG"; else if (bSFX == true) sServerVariables += "|SFX"; else sServerVariables += "|SR";
 				if (TheCountry != string.Empty && iShowCountry >= 1) sServerVariables = sServerVariables + "|" + TheCountry;
@@ -227,7 +227,7 @@ public partial class LocalSettings : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator fnFixLostSync() {
+	IEnumerator fnLostSync() { // written fnFixLostSync; Update starts it as fnLostSync
 		if (ifnLostSyncSTate == 0) {
 			ifnLostSyncSTate = 1;
 			if (bCueDisconnect == true) {

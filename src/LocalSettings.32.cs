@@ -4,6 +4,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 	{
 		internal sealed partial class ep : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
+			// Owner field and constructor completed as the sibling generators have them.
+			internal LocalSettings vg;
+			public ep(LocalSettings self_)
+			{
+				vg = self_;
+			}
 			public override bool MoveNext()
 			{
 				// Each start runs one check and then waits 5 s. The state flag stays 1 during the
@@ -42,6 +48,16 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				Yield(1, null);
 				return false;
 			}
+		}
+		// Owner field, constructor and GetEnumerator completed as the sibling generators have them.
+		internal LocalSettings vf;
+		public eo(LocalSettings self_)
+		{
+			vf = self_;
+		}
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ep(vf);
 		}
 	}
 	[System.Serializable]
@@ -676,6 +692,8 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			}
 		}
 	}
+	// fnTeamBalance has no method of its own: its launcher runs TeamBalanceCoroutine.
+	public System.Collections.IEnumerator fnTeamBalance(bool bForceAutoBlance) { return new TeamBalanceCoroutine(bForceAutoBlance, this).GetEnumerator(); }
 	[System.Serializable]
 	internal sealed class TeamBalanceCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
@@ -921,16 +939,6 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				Yield(1, null);
 				return false;
 			}
-		}
-	}
-	[System.Serializable]
-	internal sealed partial class fm : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
-	{
-		internal LocalSettings wh;
-		
-		public fm(LocalSettings self_)
-		{
-			wh = self_;
 		}
 	}
 }

@@ -7,22 +7,5 @@ using UnityScript.Lang;
 public partial class LocalSettings
 {
 
-	public IEnumerator fnSuicide ()
-	{
-		yield return 0;
-
-		// Waits 3 seconds, or 10 with forced NAT, or none when iShowCountry is set; quits only if
-		// iSuicide is 1.
-		if( iShowCountry == 0 )
-		if( iForceNat == 0 )
-		yield return new WaitForSeconds( 3 ) ;
-		else
-		yield return new WaitForSeconds( 10 ) ; // Wait time for NAT
-		else
-		yield return new WaitForSeconds(0);
-
-		if( iSuicide == 1 ) 
-		Application.Quit();
-
-	}
+	public IEnumerator fnSuicide() { return new SuicideCoroutine(this).GetEnumerator(); }
 }

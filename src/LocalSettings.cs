@@ -8,7 +8,7 @@ using UnityScript.Lang;
 /// by its own rules, so this attribute does not change which fields it saves.
 /// </summary>
 [Serializable]
-public class LocalSettings : MonoBehaviour
+public partial class LocalSettings : MonoBehaviour
 {
     /// <summary>
     /// Scene references from here on are assigned in the Inspector. A slot left empty stays null at
@@ -141,20 +141,20 @@ public class LocalSettings : MonoBehaviour
     int SettingsRec1Width;
     int SettingsRec1Height;
     /// <summary>
-    /// A single declaration makes all four names type object. A Rect stored here is boxed. Reading
-    /// it back needs a cast such as (Rect)windowRect, and editing that copy does not change the
-    /// stored value unless it is assigned back.
+    /// A single declaration types all four names. Each holds a window's Rect, or null when the
+    /// window is to be placed again on its next draw, hence Rect? (UnityScript declared them
+    /// untyped). A Rect read out is a copy: editing it changes nothing until assigned back.
     /// </summary>
-    object windowRect,
+    Rect? windowRect,
      windowMainRect,
      windowLoginRect,
      windowPleaseWaitRect;
     String sPleaseWaitMSG;
     /// <summary>
-    /// All nine window names share the object type of this one declaration. The boxing and cast
-    /// rule above applies to each of them.
+    /// All nine window names share the Rect? type of this one declaration. The null and copy
+    /// rules above apply to each of them.
     /// </summary>
-    object windowMSGRect,
+    Rect? windowMSGRect,
      windowServerListRect,
      windowLoadingTextRect,
      windowComparisonTextRect,
@@ -531,18 +531,18 @@ public class LocalSettings : MonoBehaviour
     int iTServerType;
     bool bFullServer;
     /// <summary>
-    /// All three names are object, whatever their prefixes say. Numbers and strings stored here
-    /// come back boxed and need a cast or conversion.
+    /// A host's player limit and connected count, and its game name, as HostData gives them.
     /// </summary>
-    object iPlayerLimit,
-     iConnectedPlayers,
-     sGameName;
+    int iPlayerLimit,
+     iConnectedPlayers;
+    String sGameName;
     String levelname;
     /// <summary>
-    /// sComment and hostInfo are object as well, so reading text out of either needs a conversion.
+    /// sComment is a host's comment as HostData gives it; hostInfo is object, so reading text out
+    /// of it needs a conversion.
     /// </summary>
-    object sComment,
-     hostInfo;
+    String sComment;
+    object hostInfo;
     public int iGoodServersCount;
     public int iUnprovenCount;
     public int iShowMaxServers;
@@ -576,7 +576,7 @@ public class LocalSettings : MonoBehaviour
     public Texture2D FlagRussia;
     public Texture2D FlagUK;
     public Texture2D FlagUSA;
-    object element;
+    HostData element;
     int iServerDataTotal;
     /// <summary>
     /// These master-server lists are separate untyped Arrays. Nothing here keeps their lengths
@@ -756,7 +756,7 @@ public class LocalSettings : MonoBehaviour
     /// Inspector and starts null on every load.
     /// </summary>
     public object iTempDebug;
-    object aSet;
+    String[] aSet;
     int iTotCount;
     String sTempWidth;
     String sTempHeight;
@@ -1075,4 +1075,17 @@ public class LocalSettings : MonoBehaviour
     public String sNewServerListDebug;
     public String sMSTypeArrays;
     public bool bAutoSelectShowingAllServer;
+    /// <summary>
+    /// Used by methods in LocalSettings.26.cs (fnTimedRefreshList, InsantiatedFirePrefab,
+    /// fnSubmitKongScore), which have no other copy, but declared in no piece; typed from that use.
+    /// </summary>
+    int iRefresherState;
+    int iRefresherSpeed;
+    int iRLCounter;
+    int ParticlePrefabOwner;
+    public GameObject gunFire1FVisual;
+    public Transform SC;
+    int ifnSubmitKongScoreState;
+    String sPlayer1MeritCal;
+    String TheKongOpMached;
 }

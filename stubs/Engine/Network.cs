@@ -284,7 +284,9 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.SceneManagement { }
+// A namespace from another assembly exists for `using` only if it holds a type; the game's code
+// imports it (LocalSettings.15.cs) but calls nothing in it.
+namespace UnityEngine.SceneManagement { public static class SceneManager { } }
 
 namespace UnityEngine.Networking
 {
