@@ -30,6 +30,8 @@ namespace Host
         {
             var cam = Camera("Main Camera", null);
             Effects(cam);
+            Server(cam);
+            Settings(cam);
         }
 
         public static GameObject Camera(string name, Transform parent)

@@ -174,7 +174,7 @@ public partial class LocalSettings : MonoBehaviour {
 									// on a row that has no fifth field.
 									sJCTemp = string.Empty; // important
 									if (aJoinComment.Length>=5){ sJCTemp = (string)aJoinComment[4]; } 
-									if (aJoinComment[3]=="practice"){ if (sJCTemp.Contains("min")){ GUILayout.Label(numplayers + "  " + sJCTemp + "  (practice)");
+									if ((string)aJoinComment[3]=="practice"){ if (sJCTemp.Contains("min")){ GUILayout.Label(numplayers + "  " + sJCTemp + "  (practice)");
 									} else { GUILayout.Label(numplayers + "  (practice)"); } }
 									else { 
 										if (sJCTemp.Contains("min")){ GUILayout.Label(numplayers + "  players  " + sJCTemp);
@@ -213,13 +213,13 @@ public partial class LocalSettings : MonoBehaviour {
 										}
 									}
 									if (bFoundTimedOutServer3){
-										if (aJoinComment[3]=="practice"){ GUILayout.Label("-------- LOCKED PRACTICE --------");
+										if ((string)aJoinComment[3]=="practice"){ GUILayout.Label("-------- LOCKED PRACTICE --------");
 										} else { GUILayout.Label("----------- LOCKED  GAME -----------"); }
 									} else if (bFullServer){
-										if (aJoinComment[3]=="practice"){ GUILayout.Label("----------- FULL PRACTICE -----------");
+										if ((string)aJoinComment[3]=="practice"){ GUILayout.Label("----------- FULL PRACTICE -----------");
 										} else { GUILayout.Label("-------------- FULL  GAME --------------"); }
 									} else { 
-										if (aJoinComment[3]=="practice"){ sJoinButtonPrefix = "join " + sJoinButtonPrefix + " practice";
+										if ((string)aJoinComment[3]=="practice"){ sJoinButtonPrefix = "join " + sJoinButtonPrefix + " practice";
 										} else sJoinButtonPrefix = "join " + sJoinButtonPrefix + " game";
 										if(GUILayout.Button (sJoinButtonPrefix)) {
 											sJoinedServerName = (string)aJoinComment[0]; 

@@ -63,10 +63,10 @@ public partial class LocalSettings : MonoBehaviour
     public int sPlayer1NadeCounter;
     public String ServerName;
     public int serverPort;
-    int iMaxPlayers;
+    public int iMaxPlayers;
     public int iMaxPlayersAllowed;
     int iMaxPlayersMax;
-    int iForceSendrate;
+    public int iForceSendrate;
     public String masterIP;
     public String TheSettings;
     int iForceNat;
@@ -75,8 +75,8 @@ public partial class LocalSettings : MonoBehaviour
     public int sPlayer1Points;
     public int sPlayer1Deaths;
     public int sPlayer1Debug;
-    int sPlayer1OnFire;
-    int iZoomState;
+    public int sPlayer1OnFire;
+    public int iZoomState;
     public int iUnrated;
     public int iUnratedPathType;
     public int iPhysics;
@@ -85,21 +85,21 @@ public partial class LocalSettings : MonoBehaviour
     /// floats despite the i, and bFoundIllegalChar is an int. Go by the declaration.
     /// </summary>
     public float iPhysValue;
-    int iMouseSensitivity;
+    public int iMouseSensitivity;
     public int iMouseInvert;
     public int iFullscreen;
     public bool bAlive;
     public float iSinceSpawn;
     public Transform MainNode;
-    int iSinceKill;
-    int iCueSlowTaunt;
-    Transform ExplosionTransform;
+    public int iSinceKill;
+    public int iCueSlowTaunt;
+    public Transform ExplosionTransform;
     public AudioSource LoadingAudio;
     public float iLoadingAudioTime;
     bool bLoadedSettings;
     bool bLoadedOldDate;
     GameObject LoadingAudioTempObject;
-    int iDestorySelf;
+    public int iDestorySelf;
     int TheOffset;
     float TheOffset2;
     int TheShortOffset;
@@ -176,12 +176,12 @@ public partial class LocalSettings : MonoBehaviour
     bool PointNameToFront;
     Vector2 WindowTemp;
     Vector2 WindowSize;
-    bool btOldScore;
-    int btsPlayer1Points;
-    int btsPlayer1Kills;
-    int btsPlayer1Deaths;
-    int iHudSetup;
-    int iHud;
+    public bool btOldScore;
+    public int btsPlayer1Points;
+    public int btsPlayer1Kills;
+    public int btsPlayer1Deaths;
+    public int iHudSetup;
+    public int iHud;
     int iHud2;
     int sPlayer1MeritMax;
     int sPlayer1RPGBulletsMax;
@@ -189,11 +189,11 @@ public partial class LocalSettings : MonoBehaviour
     String sPassword;
     String sEmail;
     bool bAnonymous;
-    bool bDedicated;
-    bool bMute;
+    public bool bDedicated;
+    public bool bMute;
     int TheVersionType;
     public int ShowGUI;
-    int ChangeShowGUI;
+    public int ChangeShowGUI;
     public int iShowLogin;
     public int iShowPleaseWait;
     public int iShowMain;
@@ -209,8 +209,8 @@ public partial class LocalSettings : MonoBehaviour
     public int iShowComparisonText;
     public int iShowSettings;
     public int iShowServerList;
-    int iLastMusic;
-    GameObject ServerSettings;
+    public int iLastMusic;
+    public GameObject ServerSettings;
     object ServerSettingsScript;
     int ifnReconnectKongState;
     String sTempWWWString;
@@ -222,7 +222,7 @@ public partial class LocalSettings : MonoBehaviour
     String sUsernameFilter;
     int ifnGetUsernameFilterState;
     WWW wwwCleanFilter;
-    String sCleanFilter;
+    public String sCleanFilter;
     int ifnGetCleanFilterState;
     WWW wwwSFXFilter;
     String sSFXFilter;
@@ -259,7 +259,7 @@ public partial class LocalSettings : MonoBehaviour
     String sDevTeamFilter;
     int ifnGetDevTeamFilterState;
     WWW wwwCountry;
-    String TheCountry;
+    public String TheCountry;
     int ifnGetCountryState;
     int iMaxGetCountry;
     bool bLoadedCountry;
@@ -278,19 +278,19 @@ public partial class LocalSettings : MonoBehaviour
     float iServerBadVote;
     float iServerGoodVote2;
     float iServerBadVote2;
-    String sServerVoteStatus;
+    public String sServerVoteStatus;
     int iServerMaxPlayersAllowed;
     int iServerMaxPlayers;
-    int iServerTime;
+    public int iServerTime;
     String sTempAbsoluteURL;
     int iForceRenegadesTeam;
     int iSanctionedURL;
-    bool bSFX;
+    public bool bSFX;
     bool bDevVersion;
-    String sDomain;
+    public String sDomain;
     bool bForceMaxPlayers;
-    int iCustomSkins;
-    bool bCustomSkinsAllowed;
+    public int iCustomSkins;
+    public bool bCustomSkinsAllowed;
     int sCRCOut;
     /// <summary>
     /// Typed object, so it is not serialized and needs a cast on every use.
@@ -305,26 +305,26 @@ public partial class LocalSettings : MonoBehaviour
     int iFPS3;
     int iFPS4;
     int iFPS5;
-    int iFPS;
-    int iCueLowFPS;
-    int iCueSuicide;
-    int iLowFpsMax1;
+    public int iFPS;
+    public int iCueLowFPS;
+    public int iCueSuicide;
+    public int iLowFpsMax1;
     public int iSinceSuicide;
-    bool bSwitchingSections;
+    public bool bSwitchingSections;
     int iTempFPS;
     bool bShowFPS;
     int iConnected1;
     int iConnected2;
     int iCriticalMenuFPSCountState;
     int iFPSWait;
-    String sTip;
+    public String sTip;
     String sTip2;
-    bool bAchieveTip;
-    bool bTipWarning;
-    String sTipColor;
+    public bool bAchieveTip;
+    public bool bTipWarning;
+    public String sTipColor;
     float iTipsSecondsCount;
-    bool bIsKillTip;
-    bool bRemoveTip;
+    public bool bIsKillTip;
+    public bool bRemoveTip;
     int ifnFullscreenToggleState;
     int iDelayedExtraEffects;
     int iDelayedExtraEffects2;
@@ -337,50 +337,50 @@ public partial class LocalSettings : MonoBehaviour
     int ifnRemovePleaseWaitState;
     String sServerVariables;
     int ifnLostSyncSTate;
-    bool bDontShowLostSyncMessage;
-    float iSinceEscape;
-    bool bCueDisconnect;
-    bool bCueDisconnectIdle;
+    public bool bDontShowLostSyncMessage;
+    public float iSinceEscape;
+    public bool bCueDisconnect;
+    public bool bCueDisconnectIdle;
     int iCueStartServer;
-    bool bCueReRegisterMasterServer;
-    float iSinceExplosion;
+    public bool bCueReRegisterMasterServer;
+    public float iSinceExplosion;
     /// <summary>
     /// Until assigned, this is the enum's zero member, AudioVelocityUpdateMode.Auto.
     /// </summary>
-    AudioVelocityUpdateMode TheAudioVelocityUpdateMode;
-    int iSinceJoinedGame;
+    public AudioVelocityUpdateMode TheAudioVelocityUpdateMode;
+    public int iSinceJoinedGame;
     float iForceQualitySettingsAgain;
-    float iSinceChat;
+    public float iSinceChat;
     int iStatefnNameCRCCheck;
     int sPlayer1NameCRCTemp;
-    String sEjectLogLine;
-    bool bSpeedVionationWhileHosting;
-    bool bSpeedVionation;
+    public String sEjectLogLine;
+    public bool bSpeedVionationWhileHosting;
+    public bool bSpeedVionation;
     int iSpeedIntPef;
     int iSpeedIntPefHosting;
     float iFGHTempHealth;
     String sTempPointName;
     int ifnPointNameCount;
-    bool bPointAtAllowAccuracy;
+    public bool bPointAtAllowAccuracy;
     int ifnSuicideState;
     int ifnSuicideDelay;
     int ifnDedicatedState;
     int iFDedicatedOffline;
-    int iFDedicatedEmptyServer;
+    public int iFDedicatedEmptyServer;
     int iTotalPlayers;
     int iDWait;
     String sDedicatedURL;
     bool bFirstDedicatedQuality;
     float iSinceDedicatedLocked;
     float iSinceDedicatedTotal;
-    int iDedicatedMaxHours;
+    public int iDedicatedMaxHours;
     int iLastScreenWidth;
     int iLastScreenHeight;
     /// <summary>
     /// Both kill lists come from one declaration and share the untyped Array type. Code that
     /// indexes one of them gets no bounds relation to the other.
     /// </summary>
-    UnityScript.Lang.Array aHudKillArray1,
+    public UnityScript.Lang.Array aHudKillArray1,
      aHudKillArray2;
     String sQuickLine1;
     int iQuickWidth;
@@ -523,7 +523,7 @@ public partial class LocalSettings : MonoBehaviour
     String TempButtonTool;
     String TempPWLabel;
     String sMSGBoxMessage;
-    String SMSGBufferedMessage;
+    public String SMSGBufferedMessage;
     bool bRefreshedListOnce;
     int iTimedListRefreshSate;
     String numplayers;
@@ -633,7 +633,7 @@ public partial class LocalSettings : MonoBehaviour
     String TempLastCollider;
     bool InRed;
     int iAllowAccept;
-    int iAccept;
+    public int iAccept;
     Rect AmmmoRect1;
     Rect AmmmoRect2;
     Rect AmmmoRect3;
@@ -678,11 +678,11 @@ public partial class LocalSettings : MonoBehaviour
     String sChatLine2;
     String sChatLineNoSpaces;
     String sChatPrefix;
-    UnityScript.Lang.Array aChat;
-    UnityScript.Lang.Array aFire;
+    public UnityScript.Lang.Array aChat;
+    public UnityScript.Lang.Array aFire;
     int ifnChatFloodControlState;
     int iTeamBalanceState;
-    int iTotalSpawns;
+    public int iTotalSpawns;
     bool bDoAutoBalance;
     int iTeamChatTemp;
     bool bSetFocusToControl;
@@ -691,45 +691,45 @@ public partial class LocalSettings : MonoBehaviour
     int iTempTeamSpawn;
     bool bFirstTimeSpawn;
     int iLastFocusControl;
-    String sPointName;
+    public String sPointName;
     String sPointName2;
     String sPointName3;
-    int iPointNameColor;
-    bool bPointIsAlive;
-    int iPointNameHealth;
-    int iPointOnFire;
-    int iPointUnderdog;
+    public int iPointNameColor;
+    public bool bPointIsAlive;
+    public int iPointNameHealth;
+    public int iPointOnFire;
+    public int iPointUnderdog;
     int iScoresVertOffset;
-    float iPointAngle;
-    float iPointDistance;
-    String sPointAnimState;
-    int iTeam1TotalPlayers;
-    int iTeam2TotalPlayers;
+    public float iPointAngle;
+    public float iPointDistance;
+    public String sPointAnimState;
+    public int iTeam1TotalPlayers;
+    public int iTeam2TotalPlayers;
     bool bShowLoginButton;
     bool bEnterChat;
-    int iNewChat;
+    public int iNewChat;
     String sChatLineNoSpaceChars;
     float iSinceChatCommand;
     int iSwitchTeamWait;
     bool bForceLongerSwitch;
     Rect RectSecWeapFullName;
     Rect RectArrowTexture;
-    String KeyForward;
-    String KeyBack;
-    String KeyRight;
-    String KeyLeft;
+    public String KeyForward;
+    public String KeyBack;
+    public String KeyRight;
+    public String KeyLeft;
     int UseArrowKeys;
-    String ArrowUp;
-    String ArrowDown;
-    String ArrowLeft;
-    String ArrowRight;
-    String KeyFire1;
-    String KeyZoom;
-    String KeyRPG;
-    String KeyReload;
-    String KeyAction;
-    String KeyScores;
-    String KeyChat;
+    public String ArrowUp;
+    public String ArrowDown;
+    public String ArrowLeft;
+    public String ArrowRight;
+    public String KeyFire1;
+    public String KeyZoom;
+    public String KeyRPG;
+    public String KeyReload;
+    public String KeyAction;
+    public String KeyScores;
+    public String KeyChat;
     String KeyTeamChat;
     String KeyEscape;
     String KeyFullscreen;
@@ -826,27 +826,27 @@ public partial class LocalSettings : MonoBehaviour
     public int iTextureActualQuality;
     int iQuality;
     int iQualityMax;
-    int iGrass;
-    int iBuildings;
-    int iWaterQuality;
-    int iLighting;
-    int iExtraEffects;
-    int iCrosshair;
-    int iRadar;
-    int iCameraMotion;
-    int iSky;
-    int iTerrain;
+    public int iGrass;
+    public int iBuildings;
+    public int iWaterQuality;
+    public int iLighting;
+    public int iExtraEffects;
+    public int iCrosshair;
+    public int iRadar;
+    public int iCameraMotion;
+    public int iSky;
+    public int iTerrain;
     /// <summary>
     /// TheTerrain is typed object, so Terrain members are reachable only after a cast.
     /// </summary>
-    object TheTerrain;
-    int iTips;
-    int iParticles;
-    int iViewDistance;
-    int iWeaponQuality;
+    public object TheTerrain;
+    public int iTips;
+    public int iParticles;
+    public int iViewDistance;
+    public int iWeaponQuality;
     int iWeaponQualityMax;
-    int iLastCallMusic;
-    int iShowCountry;
+    public int iLastCallMusic;
+    public int iShowCountry;
     int iPhysicsLast;
     public int iTrees;
     public int iObjects;
@@ -897,13 +897,13 @@ public partial class LocalSettings : MonoBehaviour
     /// Private floats, so every visibility distance starts at 0f until code sets it. A distance of
     /// 0 would cut everything it governs.
     /// </summary>
-    float MaxVisibilityDistance;
-    float TreeMaxVisibilityDistance;
+    public float MaxVisibilityDistance;
+    public float TreeMaxVisibilityDistance;
     float MinMaxVisibilityDistance;
     float TreeMinMaxVisibilityDistance;
     float MaxMaxVisibilityDistance;
     float TreeMaxMaxVisibilityDistance;
-    float MinHighQualityDistance;
+    public float MinHighQualityDistance;
     /// <summary>
     /// Public FPS counters can be preset in the Inspector. Whatever value is saved in the scene is
     /// what they start with.
@@ -956,11 +956,11 @@ public partial class LocalSettings : MonoBehaviour
     int sPlayer1CRC;
     int sPlayer1CRC2;
     int sPlayer1CRCScores;
-    int sPlayer1KillsScore;
-    int sPlayer1DeathsScore;
+    public int sPlayer1KillsScore;
+    public int sPlayer1DeathsScore;
     int sPlayer1CapturesScore;
-    int sPlayer1HitScore;
-    int sPlayer1MissScore;
+    public int sPlayer1HitScore;
+    public int sPlayer1MissScore;
     String sPlayer1ScoreLine;
     int sPlayer1ScoreOffset;
     public float sPlayer1AccuracyScore;
@@ -1023,7 +1023,7 @@ public partial class LocalSettings : MonoBehaviour
     public bool bKongWasConnected;
     public float iSinceUpdate;
     public bool bLoadingAudioPlaying;
-    bool bLoggedIn;
+    public bool bLoggedIn;
     public GameObject KongSettings;
     /// <summary>
     /// Both script references are object and therefore not serialized even though public. They

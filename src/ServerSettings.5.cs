@@ -5,12 +5,127 @@ using System;
 
 public partial class ServerSettings : MonoBehaviour
 {
+    public IEnumerator fnRewind()
+    {
+        return new ServerSettings.hg(this).GetEnumerator();
+    }
 
+    [UnityEngine.RPC]
+    public IEnumerator RPCTemporalIncursion()
+    {
+        return new ServerSettings.hi(this).GetEnumerator();
+    }
+
+    public IEnumerator fnUpdatebIamServer()
+    {
+        return new ServerSettings.hk(this).GetEnumerator();
+    }
+
+    public IEnumerator funCueSwitchEnd()
+    {
+        return new ServerSettings.hm(this).GetEnumerator();
+    }
+
+    public IEnumerator fnResetCheckpoint()
+    {
+        return new ServerSettings.ho(this).GetEnumerator();
+    }
+
+    public IEnumerator fnCheckSections()
+    {
+        return new ServerSettings.hq(this).GetEnumerator();
+    }
+
+    /// <summary>
+    /// Generator for fnSyncDelay, the throttle of fnSyncInfo: iSyncState stays up for one second,
+    /// so the owner sends the full state (TheInfo) once a second.
+    /// </summary>
+    [System.Serializable]
+    internal sealed class ha : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    {
+        internal ServerSettings owner;
+        public ha(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.ha.hb(owner); }
+        [System.Serializable]
+        internal sealed class hb : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal ServerSettings owner;
+            public hb(ServerSettings self_) { owner = self_; }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        owner.iSyncState = 0;
+                        Yield(1, null);
+                        return false;
+                }
+                owner.iSyncState = 1;
+                return Yield(2, new UnityEngine.WaitForSeconds(1f));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Generator for fnRewind, the rewind sequence each peer runs on RPCRewind. The rewind sound
+    /// plays; iRewindEffect and iRewind rise to TheOffset + 1 for 5 seconds (slow motion, the
+    /// player's rewind effect, broken objects play their recording back); then iRepair rises to
+    /// TheOffset + 1 for 1 second (objects still broken are repaired), and all three are back at
+    /// TheOffset. ifnRewindState is 1 while it runs and 2 when done; callers set it to 0 first.
+    /// </summary>
+    [System.Serializable]
+    internal sealed class hg : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    {
+        internal ServerSettings owner;
+        public hg(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hg.hh(owner); }
+        [System.Serializable]
+        internal sealed class hh : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal ServerSettings owner;
+            public hh(ServerSettings self_) { owner = self_; }
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        owner.iRewind = owner.TheOffset;
+                        owner.iRewindEffect = owner.TheOffset;
+                        owner.iRepair = checked(1 + owner.TheOffset);
+                        return Yield(3, new UnityEngine.WaitForSeconds(1f));
+                    case 3:
+                        owner.iRepair = owner.TheOffset;
+                        owner.ifnRewindState = 2;
+                        Yield(1, null);
+                        return false;
+                }
+                if (owner.ifnRewindState != 0)
+                {
+                    Yield(1, null);
+                    return false;
+                }
+                owner.ifnRewindState = 1;
+                owner.fnRewindSound();
+                owner.iRewindEffect = checked(1 + owner.TheOffset);
+                owner.iRewind = checked(1 + owner.TheOffset);
+                return Yield(2, new UnityEngine.WaitForSeconds(5f));
+            }
+        }
+    }
 
     internal sealed partial class hi : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
+        internal ServerSettings yy;
+        public hi(ServerSettings self_) { yy = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hi.hj(yy); }
         internal sealed partial class hj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
+            internal ServerSettings yz;
+            public hj(ServerSettings self_) { yz = self_; }
             /// <summary>
             /// Resumes the rewind coroutine. State 1 means finished, so every later call returns
             /// false. State 2 follows the two-second wait after the sound, and then starts the

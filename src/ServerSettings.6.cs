@@ -6,6 +6,31 @@ using UnityEngine;
 
 public partial class ServerSettings : MonoBehaviour
 	{
+		public System.Collections.IEnumerator fnNewMissionSamples()
+		{
+			return new ServerSettings.hw(this).GetEnumerator();
+		}
+
+		public System.Collections.IEnumerator fnRequiresCaptureSounds()
+		{
+			return new ServerSettings.hy(this).GetEnumerator();
+		}
+
+		public System.Collections.IEnumerator fnCheckpointCaptureSounds()
+		{
+			return new ServerSettings.ia(this).GetEnumerator();
+		}
+
+		public System.Collections.IEnumerator fnRestartDedicated()
+		{
+			return new ServerSettings.ic(this).GetEnumerator();
+		}
+
+		public System.Collections.IEnumerator fnSendRate()
+		{
+			return new ServerSettings.ig(this).GetEnumerator();
+		}
+
 		internal sealed partial class hu : GenericGenerator<WaitForSeconds>
 		{
 			/// <summary>

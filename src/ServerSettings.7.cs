@@ -2,8 +2,20 @@ using System;
 using Boo.Lang.Runtime;
 
 public partial class ServerSettings : UnityEngine.MonoBehaviour {
-	internal sealed partial class _fnRestartMasterServer_ig : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		internal sealed partial class _fnRestartMasterServer_ih : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+	public System.Collections.IEnumerator fnServerSpeedCheckPHP() {
+		return new ServerSettings._fnServerSpeedCheckPHP_ii(this).GetEnumerator();
+	}
+
+	public System.Collections.IEnumerator fnServerTime() {
+		return new ServerSettings._fnIncrementServerTime_ik(this).GetEnumerator();
+	}
+
+	public System.Collections.IEnumerator fnSectionEnd(int iTempTeam) {
+		return new ServerSettings.im(iTempTeam, this).GetEnumerator();
+	}
+
+	internal sealed partial class ig : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+		internal sealed partial class ih : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			public override bool MoveNext() {
 				switch (_state) {
 				case 1: {
@@ -451,12 +463,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 	}
 
 	[Serializable]
-	internal sealed partial class _fnFixIsServerLinux_im : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed partial class im : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal int _iTempTeam_33_23;
 
 		internal ServerSettings _self_;
 
-		public _fnFixIsServerLinux_im(int iTempTeam, ServerSettings self_)
+		public im(int iTempTeam, ServerSettings self_)
 		{
 			_iTempTeam_33_23 = iTempTeam;
 			this._self_ = self_;
@@ -464,19 +476,19 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new _fnFixIsServerLinux_io(_iTempTeam_33_23, _self_);
+			return new io(_iTempTeam_33_23, _self_);
 		}
 
 		[Serializable]
-		internal sealed partial class _fnFixIsServerLinux_io : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-			internal int _iTempTeam_33_23;
+		internal sealed partial class io : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+			internal int aan;
 
-			internal ServerSettings _self_;
+			internal ServerSettings aao;
 
-			public _fnFixIsServerLinux_io(int iTempTeam, ServerSettings self_)
+			public io(int iTempTeam, ServerSettings self_)
 			{
-				_iTempTeam_33_23 = iTempTeam;
-				this._self_ = self_;
+				aan = iTempTeam;
+				this.aao = self_;
 			}
 		}
 	}

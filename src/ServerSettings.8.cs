@@ -7,6 +7,36 @@ using UnityScript.Lang;
 
 public partial class ServerSettings : MonoBehaviour {
 
+	[RPC]
+	public IEnumerator RPCRequirePointSound1(int iTBTeam, int iTBPoint) {
+		return new ServerSettings.ji(iTBTeam, iTBPoint, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator RPCRequirePointSound2(int iTBTeam, int iTBPoint) {
+		return new ServerSettings.jk(iTBTeam, iTBPoint, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator SCSound(int sCSoundSate, Vector3 vCSVec, int iTCheck, float iTPer) {
+		return new ServerSettings.jm(sCSoundSate, vCSVec, iTCheck, iTPer, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator RPCLastCallWarning(int tiLastCallAlarmLast) {
+		return new ServerSettings.jo(tiLastCallAlarmLast, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator RPCLastCall(int tiLastCallMusicLast, int tiLastCallTeamFavor) {
+		return new ServerSettings.jq(tiLastCallMusicLast, tiLastCallTeamFavor, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator RPCLastCallEnd() {
+		return new ServerSettings.js(this).GetEnumerator();
+	}
+
 	internal sealed partial class ji : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
@@ -658,52 +688,6 @@ public partial class ServerSettings : MonoBehaviour {
 				this.owner.AudioSource10Pitch = this.owner.AudioSource10.pitch;
 				this.owner.AudioSource10.Play();
 				return Yield(2, new UnityEngine.WaitForSeconds(3f));
-			}
-		}
-	}
-
-	[SerializableAttribute]
-	internal sealed partial class ju : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		
-		internal string adb;
-
-		internal string adc;
-
-		internal ServerSettings ade;
-
-		/// <summary>
-		/// Holds the admin command line and its originator for the command enumerator.
-		/// </summary>
-		public ju(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
-			this.adb = ttsAdminCommandLine;
-			this.adc = ttsAdminCommandLineOriginator;
-			this.ade = self_;
-		}
-
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.ju.jv(
-				this.adb, 
-				this.adc, 
-				this.ade);
-		}
-
-		[SerializableAttribute]
-		internal sealed partial class jv : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-			
-			internal string adf;
-
-			internal System.Collections.IEnumerator adg;
-
-			internal string adh;
-
-			internal string adi;
-
-			internal ServerSettings adj;
-
-			public jv(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
-				this.adh = ttsAdminCommandLine;
-				this.adi = ttsAdminCommandLineOriginator;
-				this.adj = self_;
 			}
 		}
 	}

@@ -6,7 +6,8 @@ using UnityScript.Lang;
 
 public partial class ServerSettings : MonoBehaviour
 {
-    private IEnumerator RPCAdminCommand(string sCommandLine, string strPlayerOneIP)
+    [RPC]
+    public IEnumerator RPCAdminCommand(string sCommandLine, string strPlayerOneIP)
     {
         string sAdmin;
         IEnumerator enumerator;
@@ -147,8 +148,8 @@ public partial class ServerSettings : MonoBehaviour
         }
     }
 
-    private
-    IEnumerator COROUTINEfnDedicatedServerReboot()
+    public
+    IEnumerator fnRestartDedicatedRunningTooLong()
     {
         iDedicatedMaxHours = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(LocalSettingsScript, "iDedicatedMaxHours"));
         networkView.RPC("RPCChat", RPCMode.All, new object[] { RuntimeServices.op_Addition(RuntimeServices.op_Addition("*** this DEDICATED server has been running for ", iDedicatedMaxHours.ToString()), " hours, and is in need of a restart in: 10 minutes."), -1, -1 });

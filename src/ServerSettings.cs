@@ -44,7 +44,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public int iMaxCheckpoints = 0;
 	public int iMaxSections = 1;
 
-	int iCheckpointDistance = 8;
+	public int iCheckpointDistance = 8;
 
 	public int iBeretsPointsTotal = 0;
 	public int iRenegadesPointsTotal = 0;
@@ -115,8 +115,8 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public object iCheck6Script;
 	public UnityEngine.GameObject iCheck6Object;
 
-	int ServerMaxLife = 70;
-	float ServerMultiplyHealth = 0f;
+	public int ServerMaxLife = 70;
+	public float ServerMultiplyHealth = 0f;
 
 	int TheOffset = 4310431;
 	float TheOffset2 = 4310431f;
@@ -225,7 +225,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	int iMaxPlayersTemp = 4;
 
 	UnityScript.Lang.Array aSName = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aSNameUnique = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aSNameUnique = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aTeam = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aPoints = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aKills = new UnityScript.Lang.Array();
@@ -235,7 +235,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 
 	string sTempPName = string.Empty;
 	string sTempPNameUnique = string.Empty;
-	object aPArray;
+	public object aPArray;
 
 	int ifnScoresState = 0;
 	int iSelf = -1;
@@ -260,24 +260,24 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	int iSCounter4 = 0;
 	int iTPoints = 0;
 
-	UnityScript.Lang.Array aSNameT1 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aSNameT1 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aSNameUniqueT1 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aTeamT1 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aPointsT1 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aKillsT1 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aDeathsT1 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aPingT1 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aKillsT1 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aDeathsT1 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aPingT1 = new UnityScript.Lang.Array();
 
-	UnityScript.Lang.Array aSNameT2 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aSNameT2 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aSNameUniqueT2 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aTeamT2 = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aPointsT2 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aKillsT2 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aDeathsT2 = new UnityScript.Lang.Array();
-	UnityScript.Lang.Array aPingT2 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aKillsT2 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aDeathsT2 = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array aPingT2 = new UnityScript.Lang.Array();
 
-	int iTeam1TotalPlayers = 0;
-	int iTeam2TotalPlayers = 0;
+	public int iTeam1TotalPlayers = 0;
+	public int iTeam2TotalPlayers = 0;
 
 	UnityScript.Lang.Array aSNameBackup = new UnityScript.Lang.Array();
 	UnityScript.Lang.Array aSNameUniqueBackup = new UnityScript.Lang.Array();
@@ -299,7 +299,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	int iUnrated = 0;
 	int iUnrated2 = -1;
 	string sTheFilter = string.Empty;
-	object aCLines;
+	public object aCLines;
 	int iTCLCount = 0;
 	bool bFoundProfanity = false;
 	bool bFoundProfanity2 = false;
@@ -447,7 +447,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	/// </summary>
 	float iSinceLastCallWarming = 420.0431f;
 	float iSinceLastCallMax = 720.0431f;
-	int iLastCallTeamFavor = 4310431;
+	public int iLastCallTeamFavor = 4310431;
 	float iLastCallMusicLength = 110.0001f;
 	bool bDidLastCallWarning = false;
 	int iLastCallAlarmLast = 0;
@@ -471,7 +471,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 
 	float iSinceSendrateRegisterMasterServer = 0.0001f;
 
-	bool bGoodServerProblemFound = false;
+	public bool bGoodServerProblemFound = false;
 	int iGoodServerProblemFound = 0;
 	int iMaxPlayersAllowed = 4310431;
 	int iFPS = 60;
@@ -537,7 +537,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	string sDomain = "game.example";
 	private UnityEngine.WWW wwwSEC;
 	string sPHPLine = string.Empty;
-	object aSec;
+	public object aSec;
 
 	public string sAdminCommandLine = string.Empty;
 	public string sAdminCommandLineOriginator = string.Empty;

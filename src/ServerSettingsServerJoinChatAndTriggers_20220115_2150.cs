@@ -2,6 +2,23 @@ using UnityEngine;
 using System.Collections;
 
 public partial class ServerSettings : MonoBehaviour {
+	public IEnumerator fnCheckpointLogicBuffer() {
+		return new ServerSettings.ip(this).GetEnumerator();
+	}
+
+	public IEnumerator fnFreshBlood() {
+		return new ServerSettings.iy(this).GetEnumerator();
+	}
+
+	public IEnumerator fnCheckForChatTriggers(string sChatLine3) {
+		return new ServerSettings.jc(sChatLine3, this).GetEnumerator();
+	}
+
+	[RPC]
+	public IEnumerator fnSectionEndSounds(int iTempWinningTeam) {
+		return new ServerSettings.jg(iTempWinningTeam, this).GetEnumerator();
+	}
+
 	internal sealed partial class im : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal sealed partial class io : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			public override bool MoveNext() {

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
@@ -5,7 +6,18 @@ using Boo.Lang.Runtime;
 public partial class sFPSWalker : MonoBehaviour
 {
 internal sealed partial class mg : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sFPSWalker agl;
+public mg(sFPSWalker self_) {
+agl = self_;
+}
+public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
+return new mh(agl);
+}
 internal sealed partial class mh : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sFPSWalker agl;
+public mh(sFPSWalker self_) {
+agl = self_;
+}
 /// <summary>
 /// The ifn flag is a reentrancy guard. A run only proceeds when it is 0, sets it to 1, and the flag
 /// is cleared only after the 15 second wait. Starting this routine again inside that window ends at
@@ -40,6 +52,7 @@ return returnValue;
 }
 }
 }
+public IEnumerator fnScores() { return new mi(this).GetEnumerator(); }
 [System.Serializable]
 internal sealed class mi : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
@@ -107,6 +120,7 @@ return returnValue;
 }
 }
 }
+public IEnumerator fnNadeWarning() { return new mk(this).GetEnumerator(); }
 [System.Serializable]
 internal sealed class mk : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;

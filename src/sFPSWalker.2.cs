@@ -182,7 +182,7 @@ public partial class sFPSWalker : MonoBehaviour {
 		}
 		
 		if (CameraNode1 != null) {
-			Camera1 = CameraNode1.GetComponent("Camera");
+			Camera1 = (Camera)CameraNode1.GetComponent("Camera");
 			Camera2 = CameraNode2.GetComponent("Camera");
 			Camera3 = CameraNode3.GetComponent("Camera");
 			Camera1Transform = CameraNode1.transform;
@@ -386,18 +386,7 @@ public partial class sFPSWalker : MonoBehaviour {
 	
 	
 	
-	public IEnumerator fnDebug() {
-	
-		while(true) {
-			// if velocity is greater than 5.0 then reduce it to 5.0, if it is less than 5.0 then do nothing
-			if(TheRigidBody.velocity.magnitude > 5.0f) TheRigidBody.velocity = (TheRigidBody.velocity.normalized * 5.0f);
-		
-			Vector3 direction = (TheTransform.position - TheRigidBody.position).normalized;
-			TheRigidBody.angularVelocity = Vector3.Cross(TheRigidBody.transform.forward, direction.normalized) * 10;
-	
-			yield return new WaitForEndOfFrame();
-		}
-	}
+	public IEnumerator fnDebug() { return new DebugKeysGenerator(this).GetEnumerator(); }
 	
 
 	public void OnGUI() {

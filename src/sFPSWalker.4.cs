@@ -672,7 +672,7 @@ public partial class sFPSWalker : MonoBehaviour
         }
         if (ServerSettings != null && ServerSettingsScript == null)
         {
-            ServerSettingsScript = ServerSettings.GetComponent("ServerSettings");
+            ServerSettingsScript = (global::ServerSettings)ServerSettings.GetComponent("ServerSettings");
         }
     }
 
@@ -690,7 +690,7 @@ public partial class sFPSWalker : MonoBehaviour
             {
                 if (LocalSettingsScript == null)
                 {
-                    LocalSettingsScript = LocalSettings.GetComponent("LocalSettings");
+                    LocalSettingsScript = (global::LocalSettings)LocalSettings.GetComponent("LocalSettings");
                 }
                 if (!(LocalSettingsScript == null))
                 {

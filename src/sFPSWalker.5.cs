@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-[System.Serializable]
 public partial class sFPSWalker : MonoBehaviour
 {
 	/// <summary>
@@ -28,8 +27,8 @@ public partial class sFPSWalker : MonoBehaviour
 					{
 						sPlayer1Health -= 5;
 					}
-					// Resetting iSinceFire to TheOffset is what starts the burn ticks in fnOnFire,
-					// which counts seconds from this value.
+					// Resetting iSinceFire to TheOffset holds back regeneration in fnRegen, which
+					// counts seconds from this value.
 					iSinceFire = TheOffset;
 				}
 			}
@@ -67,7 +66,7 @@ public partial class sFPSWalker : MonoBehaviour
 				iRewindTargetBlur = 0;
 				if (!MotionBlurScript && CameraNode2)
 				{
-					MotionBlurScript = CameraNode2.GetComponent("MotionBlur");
+					MotionBlurScript = (MotionBlur)CameraNode2.GetComponent("MotionBlur");
 				}
 				if (RewindObject)
 				{
@@ -300,7 +299,7 @@ public partial class sFPSWalker : MonoBehaviour
 		{
 			if (!MotionBlurScript && CameraNode2)
 			{
-				MotionBlurScript = CameraNode2.GetComponent("MotionBlur");
+				MotionBlurScript = (MotionBlur)CameraNode2.GetComponent("MotionBlur");
 			}
 			if (!(iExplosionRenderState > TheOffset))
 			{
@@ -550,7 +549,7 @@ public partial class sFPSWalker : MonoBehaviour
 	public void Update()
 	{
 		iSinceStart = iSinceStart + 1;
-		// Capped at 100; fnUnderdog treats anything below 100 as the startup period.
+		// Capped at 100; fnPlayerModel waits for 31 and fnCheckpoints for 30.
 		if (iSinceStart > 100)
 		{
 			iSinceStart = 100;
@@ -608,87 +607,11 @@ public partial class sFPSWalker : MonoBehaviour
 		StartCoroutine(UpdateRigidBodyDrag());
 	}
 
-	public IEnumerator fnUnderdog()
-	{
-		if (networkView.isMine)
-		{
-			// A zero count resets the timer so it starts fresh the next time the count rises.
-			if (iUnderdogCount > 0)
-			{
-				if (iSinceStart < 100)
-				{
-					iSinceLastUnderdog = 1.0f / iUnderdogCount;
-				}
-				if (iSinceLastUnderdog >= 1.0f / iUnderdogCount)
-				{
-					networkView.RPC("AddUnderdogPoint", RPCMode.Others);
-				}
-				iSinceLastUnderdog += 1.001f * Time.deltaTime;
-			}
-			else
-			{
-				iSinceLastUnderdog = 0;
-			}
-		}
-		yield return null;
-	}
+	public IEnumerator fnUnderdog() { return new mo(this).GetEnumerator(); }
 
-	public IEnumerator fnOnFire()
-	{
-		// Burning lasts while less than 3 s have passed since the last fire contact. Ticks remove
-		// 1 health every 0.7 to 1.05 s and never take health minus TheOffset2 to 1 or below. The
-		// first tick of a burn is skipped because bPlayerBurning is set only after it.
-		if (iSinceFire <= 3)
-		{
-			iFireCountdown -= 1.001f * Time.deltaTime;
-			if (iFireCountdown <= 0)
-			{
-				iFireCountdown = 0.7f * UnityEngine.Random.Range(1f, 1.5f);
-				if (sPlayer1Health - TheOffset2 > 1 && bPlayerBurning)
-				{
-					sPlayer1Health--;
-				}
-			}
-			bPlayerBurning = true;
-		}
-		else
-		{
-			if (!bPlayerBurning)
-			{
-				// The timer advances only on a frame where the player was already not burning, and
-				// it is capped at 20.
-				iSinceFire += 1.0001f * Time.deltaTime;
-				if (iSinceFire > 20)
-				{
-					iSinceFire = 20;
-				}
-			}
-			if (LocalSettingsScript)
-			{
-				LocalSettingsScript.bPlayerBurning = false;
-			}
-			bPlayerBurning = false;
-		}
-		yield return null;
-	}
+	public IEnumerator fnOnFire() { return new mm(this).GetEnumerator(); }
 
-	public IEnumerator fnSyncTest()
-	{
-		// Position handshake: every 200 frames the owner pings. The owner then sends its position,
-		// and the server replies with RCPAddSync3, which resets the owner counter. Until a reply
-		// arrives the counter stays at 200, so the ping repeats every frame.
-		if (iTheSync >= 200 && bIAmOwner)
-		{
-			networkView.RPC("RCPAddSync1", RPCMode.Others);
-			iTheSync = 0 + TheOffset;
-		}
-		iTheSync = iTheSync + 1;
-		if (iTheSync > 200)
-		{
-			iTheSync = 200;
-		}
-		yield return null;
-	}
+	public IEnumerator fnSyncTest() { return new mq(this).GetEnumerator(); }
 
 	[RPC]
 	public void RCPAddSync1()
@@ -735,13 +658,7 @@ public partial class sFPSWalker : MonoBehaviour
 		}
 	}
 
-	public IEnumerator fnForceAnim()
-	{
-		yield return null;
-	}
+	public IEnumerator fnForceAnim() { return new mu(this).GetEnumerator(); }
 
-	public IEnumerator fnSincePlayerAnim()
-	{
-		yield return null;
-	}
+	public IEnumerator fnSincePlayerAnim() { return new mw(this).GetEnumerator(); }
 }

@@ -73,110 +73,18 @@ public void PlayAnim(string tanimstate) {
             }
         CharRigNode.SendMessage("PlayerNodeAnim", tanimstate, SendMessageOptions.DontRequireReceiver);
     }
-public System.Collections.IEnumerator fnLowerTauntCount() {
-        // One call lowers ShotCount by one frame's worth at 4.5 per second. It only runs while
-        // ShotCount is above the 1e-07 floor.
-        if (ShotCount > 1e-07f) {
-                ShotCount -= (4.5f * Time.deltaTime);
-            }
-        yield break;
-    }
-public System.Collections.IEnumerator fnSameTeamTrigger(string sTTUniqueName) {
-        // This is sent to all peers, including this one, so each peer runs the team check against
-        // its own player list.
-        networkView.RPC("RPCSameTeam", RPCMode.All, new object[] {sTTUniqueName});
-        yield break;
-    }
+public IEnumerator fnLowerTauntCount() { return new mg(this).GetEnumerator(); }
+public IEnumerator fnSameTeamTrigger(string sTTUniqueName) { return new SameTeamTriggerGenerator(sTTUniqueName, this).GetEnumerator(); }
 [RPC]
-public System.Collections.IEnumerator RPCSameTeam(string sTUniqueName) {
-        bool BoolSameTeam = false;
-        GameObject[] AllPlayers = GameObject.FindGameObjectsWithTag("Player");
-        GameObject[] arrayGameObject = AllPlayers;
-        for ( int i = 0; i < arrayGameObject.Length; i++ ) {
-                GameObject APlayer = (GameObject)arrayGameObject[i];
-                // The match uses each player's LocalSettings sPlayer1Scope, looked up dynamically
-                // by name. Every player whose value equals the given name gets
-                // TCESameTeamDetected, so several may match.
-                if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(APlayer.GetComponent("LocalSettings"), "sPlayer1Scope"), sTUniqueName)) {
-                        BoolSameTeam = true;
-                        APlayer.SendMessage("TCESameTeamDetected", SendMessageOptions.DontRequireReceiver);
-                    }
-            }
-        yield break;
-    }
-public System.Collections.IEnumerator fnTaunt() {
-        // Taunts are allowed only when standing still with no input at all.
-        if (bNothingIsPressed && ((YDirection == 0) && (XDirection == 0))) {
-                if (PlayerPrefs.GetInt("TauntPackIndex") == 0) {
-                        // Pack 0 plays a random taunt from fnTaunt0 to fnTaunt2 (the integer
-                        // Random.Range excludes 3) when sTauntCount is above 0. Otherwise, once
-                        // the count is below 1e-07, it is reset to 10.
-                        if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount"), 0))) {
-                                CharRigNode.SendMessage("fnTaunt" + Random.Range(0, 3).ToString(), SendMessageOptions.DontRequireReceiver);
-                                RuntimeServices.SetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount", 0.0001f);
-                            } else {
-                                if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.GetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount"), 1e-07f))) {
-                                        RuntimeServices.SetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount", 10f);
-                                    }
-                            }
-                    } else {
-                        // Packs 1 and 2 are ready only when the rig's TauntID matches the pack
-                        // number. Pack 3 is always ready. Keys 7, 8 and 9 then pick taunts 0, 1
-                        // and 2.
-                        bool BoolTauntReady = false;
-                        if ((PlayerPrefs.GetInt("TauntPackIndex") == 1) && RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "TauntID"), 1)) {
-                                BoolTauntReady = true;
-                            }
-                        if ((PlayerPrefs.GetInt("TauntPackIndex") == 2) && RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "TauntID"), 2)) {
-                                BoolTauntReady = true;
-                            }
-                        if (PlayerPrefs.GetInt("TauntPackIndex") == 3) {
-                                BoolTauntReady = true;
-                            }
-                        if (BoolTauntReady) {
-                                if (UnityEngine.Input.GetKeyDown(KeyCode.Alpha7)) {
-                                        CharRigNode.SendMessage("fnTaunt0", SendMessageOptions.DontRequireReceiver);
-                                    }
-                                if (UnityEngine.Input.GetKeyDown(KeyCode.Alpha8)) {
-                                        CharRigNode.SendMessage("fnTaunt1", SendMessageOptions.DontRequireReceiver);
-                                    }
-                                if (UnityEngine.Input.GetKeyDown(KeyCode.Alpha9)) {
-                                        CharRigNode.SendMessage("fnTaunt2", SendMessageOptions.DontRequireReceiver);
-                                    }
-                            }
-                    }
-            }
-        yield break;
-    }
-public System.Collections.IEnumerator fnSlowTaunt() {
-        // The random taunt fires one second after this starts.
-        yield return new WaitForSeconds(1);
-        CharRigNode.SendMessage("fnTaunt" + Random.Range(0, 3).ToString(), SendMessageOptions.DontRequireReceiver);
-        RuntimeServices.SetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount", 0.0001f);
-    }
-public System.Collections.IEnumerator fnCheckMotionOption() {
-        if (PlayerPrefs.GetInt("MotionState") == 0) {
-                iCameraMotion = 0;
-            } else {
-                iCameraMotion = 1;
-            }
-        yield break;
-    }
-public System.Collections.IEnumerator fnZoom() {
-        // This toggles between 1 (zoomed) and -1. It compares against raw 0 and 1, not TheOffset.
-        if (iZoomState < 1) {
-                iZoomState = 1;
-            } else {
-                if (iZoomState > 0) {
-                        iZoomState = -1;
-                    }
-            }
-        yield break;
-    }
+public IEnumerator RPCSameTeam(string sTUniqueName) { return new my(sTUniqueName, this).GetEnumerator(); }
+public IEnumerator fnTaunt() { return new na(this).GetEnumerator(); }
+public IEnumerator fnSlowTaunt() { return new nc(this).GetEnumerator(); }
+public IEnumerator fnCheckMotionOption() { return new ne(this).GetEnumerator(); }
+public IEnumerator fnZoom() { return new ng(this).GetEnumerator(); }
 public void fnCameraMotion() {
         if (RuntimeServices.EqualityOperator(Camera1, null)) {
                 if (CameraNode1 != null) {
-                        Camera1 = CameraNode1.GetComponent("Camera");
+                        Camera1 = (Camera)CameraNode1.GetComponent("Camera");
                     }
             }
         if (RuntimeServices.EqualityOperator(Camera2, null)) {
@@ -295,7 +203,7 @@ public void fnCameraMotion() {
             }
         iCamFOV = RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(Camera1, "fieldOfView"));
         StartCoroutine_Auto(fnCheckMotionOption());
-        // Motion effects run only when camera motion is enabled in PlayerPrefs and neither zoom
+        // Motion effects run only when camera motion is enabled in the settings and neither zoom
         // state is active.
         if (!(iCameraMotion < 1) && !((iZoomState - TheOffset) > 0) && !((ifnZoomState - TheOffset) > 0)) {
                 // Reload2Count2 follows Reload2Count at 3 per second, while Reload2Count decays at
@@ -394,10 +302,6 @@ public void fnCameraMotion() {
                 RuntimeServices.SetProperty(Camera3, "fieldOfView", RuntimeServices.GetProperty(Camera2, "fieldOfView"));
             }
     }
-public System.Collections.IEnumerator UpdateRigidBodyDrag() {
-        yield break;
-    }
-public System.Collections.IEnumerator fnUpdateFPSSpeed() {
-        yield break;
-    }
+public IEnumerator UpdateRigidBodyDrag() { return new ms(this).GetEnumerator(); }
+public IEnumerator fnUpdateFPSSpeed() { return new ni(this).GetEnumerator(); }
 }

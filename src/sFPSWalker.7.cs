@@ -348,14 +348,7 @@ public partial class sFPSWalker : MonoBehaviour {
             TheRigidBody.useGravity = false;
     }
     
-    /// <summary>
-    /// The wait after sending has no effect on the caller; a new coroutine is started every physics
-    /// step while bRPCPositionUpdate is set.
-    /// </summary>
-    public IEnumerator ManualPositionUpdate(){
-        GetComponent<NetworkView>().RPC("RPCMBoth", RPCMode.Others, transform.position, transform.rotation, TheRigidBody.velocity, TheRigidBody.angularVelocity);
-        yield return new WaitForSeconds(0.5f);
-    }
+    public IEnumerator ManualPositionUpdate() { return new nk(this).GetEnumerator(); }
 
     [RPC]
     public void RPCMCameraRotation(float tMCamRot){

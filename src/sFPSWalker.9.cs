@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
@@ -378,6 +379,8 @@ public partial class sFPSWalker : MonoBehaviour
 		}
 	}
 
+	public IEnumerator fnSpawnWindow() { return new SpawnWindowGenerator(this).GetEnumerator(); }
+
 	[Serializable]
 	internal sealed class SpawnWindowGenerator : GenericGenerator<WaitForSeconds>
 	{
@@ -453,6 +456,8 @@ public partial class sFPSWalker : MonoBehaviour
 			internal sFPSWalker self;
 		}
 	}
+
+	public IEnumerator fnCheckForHighPing() { return new CheckForHighPingGenerator(this).GetEnumerator(); }
 
 	[Serializable]
 	internal sealed class CheckForHighPingGenerator : GenericGenerator<WaitForSeconds>
@@ -631,6 +636,8 @@ public partial class sFPSWalker : MonoBehaviour
 		}
 	}
 
+	public IEnumerator fnSyncInfo() { return new SyncInfoGenerator(this).GetEnumerator(); }
+
 	[Serializable]
 	internal sealed class SyncInfoGenerator : GenericGenerator<WaitForSeconds>
 	{
@@ -716,33 +723,6 @@ public partial class sFPSWalker : MonoBehaviour
 				// Name and ping are synced at most once a second. Calls while iSyncInfo is 1
 				// return without doing anything.
 				return this.Yield(2, new WaitForSeconds(1f));
-			}
-
-			internal sFPSWalker self;
-		}
-	}
-
-	[Serializable]
-	internal sealed partial class PendingRoutineGenerator : GenericGenerator<WaitForSeconds>
-	{
-		public PendingRoutineGenerator(sFPSWalker self_)
-		{
-			this.self = self_;
-		}
-
-		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
-		{
-			return new sFPSWalker.PendingRoutineGenerator.PendingRoutineEnumerator(this.self);
-		}
-
-		internal sFPSWalker self;
-
-		[Serializable]
-		internal sealed partial class PendingRoutineEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
-		{
-			public PendingRoutineEnumerator(sFPSWalker self_)
-			{
-				this.self = self_;
 			}
 
 			internal sFPSWalker self;

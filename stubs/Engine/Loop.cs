@@ -158,7 +158,7 @@ namespace StandIn
         static string FirstFrame(Exception e)
         {
             var st = e.StackTrace ?? "";
-            var line = st.Split('\n').FirstOrDefault(l => !l.Contains(" StandIn.") && !l.Contains("System.")) ?? "";
+            var line = st.Split('\n').FirstOrDefault(l => !l.Contains(" StandIn.") && !l.Contains("System.") && !l.Contains("CallSite.")) ?? "";
             return line.Trim();
         }
 

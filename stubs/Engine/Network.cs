@@ -89,7 +89,7 @@ namespace UnityEngine
         public static bool isServer { get { return peer == NetworkPeerType.Server; } }
         public static bool isClient { get { return peer == NetworkPeerType.Client; } }
         public static bool useNat;
-        public static int sendRate = 15;
+        public static float sendRate = 15;
         public static int maxConnections;
         public static bool isMessageQueueRunning = true;
         public static string natFacilitatorIP = "", connectionTesterIP = "", proxyIP = "", incomingPassword = "";

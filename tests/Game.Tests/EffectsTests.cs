@@ -91,6 +91,8 @@ namespace Game.Tests
             h.Run("frames 10");
             // 60 frames a second: (int)(1 / (1/60f)) truncates 59.999996 to 59.
             Assert.Contains("box: 59", h.Gui());
+            // ServerSettings (on _Server_Universe) eases Time.timeScale back to 1 every frame.
+            Harness.Get<ServerSettings>("_Server_Universe").enabled = false;
             Time.timeScale = 0.5f;
             h.Run("frames 3");
             Assert.Contains("box: 119", h.Gui());

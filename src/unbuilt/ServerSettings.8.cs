@@ -1,0 +1,59 @@
+// Copies of ServerSettings members not built (see README.md). Moved here unchanged from
+// src/ServerSettings.8.cs; src/unbuilt/ is not compiled.
+// Not built: ju/jv is the Boo shell of the admin-command generator (fields, no MoveNext); the
+// built copy is RPCAdminCommand in ServerSettings.9.cs.
+using System;
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+public partial class ServerSettings
+{
+	[SerializableAttribute]
+	internal sealed partial class ju : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+		
+		internal string adb;
+
+		internal string adc;
+
+		internal ServerSettings ade;
+
+		/// <summary>
+		/// Holds the admin command line and its originator for the command enumerator.
+		/// </summary>
+		public ju(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
+			this.adb = ttsAdminCommandLine;
+			this.adc = ttsAdminCommandLineOriginator;
+			this.ade = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
+			return new ServerSettings.ju.jv(
+				this.adb, 
+				this.adc, 
+				this.ade);
+		}
+
+		[SerializableAttribute]
+		internal sealed partial class jv : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+			
+			internal string adf;
+
+			internal System.Collections.IEnumerator adg;
+
+			internal string adh;
+
+			internal string adi;
+
+			internal ServerSettings adj;
+
+			public jv(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
+				this.adh = ttsAdminCommandLine;
+				this.adi = ttsAdminCommandLineOriginator;
+				this.adj = self_;
+			}
+		}
+	}
+}
