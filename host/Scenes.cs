@@ -32,6 +32,8 @@ namespace Host
             Effects(cam);
             Server(cam);
             Settings(cam);
+            Distructo(cam);
+            Player(cam);
         }
 
         public static GameObject Camera(string name, Transform parent)

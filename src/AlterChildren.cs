@@ -90,7 +90,7 @@ public class AlterChildren : MonoBehaviour
 	private bool bCam35 = false;
 	private int iFPS = 0;
 	private int tMatCount = 0;
-	private object tSharedMat;
+	public object tSharedMat;
 	private int iSectionTemp = 0;
 	public void Start() {	
 		// Appending a space guarantees the last section number in InSection is followed by a

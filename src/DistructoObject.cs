@@ -371,7 +371,7 @@ public class DistructoObject : MonoBehaviour
 
 	public Transform TreeBone3;
 
-	private float TreeBone3Scale;
+	public float TreeBone3Scale;
 
 	private Quaternion Treebone3Quaternion1;
 

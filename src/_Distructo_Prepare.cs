@@ -43,12 +43,12 @@ public partial class _Distructo_Prepare : MonoBehaviour
     public bool DontAlterShields = false;
     private bool bFirst = true;
     private GameObject DistructoHub;
-    private System.Object DistructoHubScript;
+    private global::DistructoHub DistructoHubScript;
     private System.Object AlterChildrenScript;
     private GameObject LocalSettings;
     private System.Object LocalSettingsScript;
     private int iTempCount = 0;
-    private System.Object GameObjectArray;
+    private UnityEngine.Object[] GameObjectArray;
     private GameObject TheGameObject;
     private Animation TheAnimation;
     private MeshRenderer TheMeshRenderer;
@@ -87,7 +87,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
     private int iTDistroCount = 0;
     private string sTDistroCount = string.Empty;
     private string sDistroName = string.Empty;
-    private System.Object aName;
+    private string[] aName;
     private GameObject aGameObject;
     private RaycastHit hit;
     private System.Object direction;
@@ -98,7 +98,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
     private float tDistance = 100.001f;
     private System.Object tMat;
     private int tMatCount = 0;
-    private System.Object tSharedMat;
+    public System.Object tSharedMat;
     private bool bFirstTimeReset = false;
     private float iTempScale = 0.0001f;
     private float iTempOriginal = 0.0001f;
@@ -262,7 +262,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
         // The script is fetched by type name only after the hub is found, and is not fetched again
         // once set.
         if ((bool) (UnityEngine.Object) this.DistructoHub && RuntimeServices.EqualityOperator(DistructoHubScript, null))
-            DistructoHubScript = this.DistructoHub.GetComponent("DistructoHub");
+            DistructoHubScript = (global::DistructoHub)this.DistructoHub.GetComponent("DistructoHub");
     }
 
     public void SetLocalScript()

@@ -38,7 +38,9 @@ public partial class sFPSWalker : MonoBehaviour {
 				// aHitRingCounter, aHitRing and aHitRingPlayerObject are read by the same index,
 				// so they must stay the same length and order.
 				iHC = -1;
-				foreach (string i in aHitRingPlayer) {
+				// Walked by index as UnityScript's for-in does, so freeing a slot below keeps the walk going.
+				for (IEnumerator rings = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(aHitRingPlayer); rings.MoveNext();) {
+					string i = (string)rings.Current;
 					iHC++;
 					// "nil" marks a free slot, and its ring is kept hidden.
 					if (i != "nil") {

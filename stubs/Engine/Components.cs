@@ -435,9 +435,11 @@ namespace UnityEngine
     {
         public string text { get; set; } = "";
         public Material material { get; set; }
+        /// No font here: the text's rect is 7 pixels a character wide, one 16-pixel line high.
+        public new Rect GetScreenRect() { return new Rect(screenRect.x, screenRect.y, text.Length * 7, 16); }
     }
 
-    // ---- Physics state (no simulation here) ----
+    // ---- Physics state (the simulation is in Physics.cs) ----
 
     public class Rigidbody : Component
     {
@@ -454,6 +456,8 @@ namespace UnityEngine
         public Vector3 centerOfMass { get; set; }
         // Forces and torques added since the physics step last consumed them.
         public Vector3 accumulatedForce;
+        // The static colliders touched at the last physics step (for OnCollisionEnter/Stay/Exit).
+        [NonSerialized] internal List<Collider> contacts = new List<Collider>();
         public Vector3 accumulatedTorque;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -526,6 +530,8 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public PhysicMaterial material { get; set; }
+        // A trigger's colliders inside it at the last physics step (for OnTriggerEnter/Stay/Exit).
+        [NonSerialized] internal List<Collider> triggered = new List<Collider>();
 
         public Rigidbody attachedRigidbody
         {
@@ -615,8 +621,9 @@ namespace UnityEngine
 
         public virtual CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
-            return CollisionFlags.None;
+            var flags = Physics.Move(this, motion);
+            isGrounded = (flags & CollisionFlags.Below) != 0;
+            return flags;
         }
     }
 

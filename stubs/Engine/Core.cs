@@ -79,6 +79,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf = true;
+        /// A prefab asset's object (StandIn.Prefab): inactive here, its clone gets this flag.
+        internal bool? assetActive;
         public int layer;
         public string tag = "Untagged";
 

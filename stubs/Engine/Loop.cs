@@ -327,6 +327,20 @@ namespace StandIn
         }
     }
 
+    /// Prefab assets, which the host builds in code: kept out of the scene (inactive, so they get no
+    /// callbacks and Find does not see them); Instantiate gives each cloned object the active flag
+    /// it was kept with, as a clone of a prefab asset comes out active.
+    public static class Prefab
+    {
+        /// Makes a new object (before its components are added) part of a prefab asset.
+        public static GameObject Keep(GameObject go, bool activeInClone = true)
+        {
+            go.assetActive = activeInClone;
+            go.active = false;
+            return go;
+        }
+    }
+
     /// SendMessage and callbacks by reflection: 0 or 1 argument, numbers converted to the
     /// parameter type, a method returning IEnumerator started as a coroutine.
     public static class Messages
@@ -368,7 +382,8 @@ namespace StandIn
         internal static object Call(MonoBehaviour b, string name, object value = null)
         {
             var m = Method(b.GetType(), name, value == null ? 0 : 1);
-            if (m == null || m.DeclaringType.Assembly == typeof(Engine).Assembly) return null;
+            // The engine's own classes get no callbacks; the standard-asset stand-ins (global namespace) do.
+            if (m == null || (m.DeclaringType.Assembly == typeof(Engine).Assembly && m.DeclaringType.Namespace != null)) return null;
             return Invoke(b, m, value);
         }
 
@@ -416,6 +431,7 @@ namespace StandIn
             newRoot.gameObject.objectName = rootGo.objectName + "(Clone)";
             foreach (var (src, dst) in pairs) CopyFields(src, dst, map, src.GetType().Assembly == typeof(Engine).Assembly);
             newRoot.parentT = null;
+            newRoot.Walk(t => { var g = t.gameObject; if (g.assetActive.HasValue) g.activeSelf = g.assetActive.Value; g.assetActive = null; });
             if (position.HasValue) newRoot.localPosition = position.Value;
             if (rotation.HasValue) newRoot.localRotation = rotation.Value;
             if (!position.HasValue && rootGo.transform.parentT == null) newRoot.localPosition = rootGo.transform.localPosition;

@@ -71,6 +71,7 @@ namespace UnityEngine
 
         public void RPC(string name, RPCMode mode, params object[] args)
         {
+            StandIn.Rpc.Sent?.Invoke(this, name, mode, args);
             bool here = mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer);
             if (!here) return;
             StandIn.Rpc.Call(gameObject, name, args);
@@ -337,6 +338,9 @@ namespace StandIn
 
     public static class Rpc
     {
+        /// Every RPC sent, with its mode (what the other peers would receive); set by tests.
+        public static Action<NetworkView, string, RPCMode, object[]> Sent;
+
         public static void Call(GameObject go, string name, object[] args)
         {
             bool found = false;

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine's physics, the least that lets the game run: rigidbodies
-// integrate velocity, forces and gravity; Raycast and OverlapSphere test the scene's colliders as
+// integrate velocity, forces and gravity; bodies and CharacterController.Move stop on static
+// colliders (boxes, spheres and capsules as their bounds), and bodies get OnCollisionEnter/Stay/Exit;
+// triggers get OnTriggerEnter/Stay/Exit; Raycast and OverlapSphere test the scene's colliders as
 // bounds.
 using System.Collections.Generic;
 using System.Linq;
@@ -54,10 +56,12 @@ namespace UnityEngine
             return Colliders(layerMask).Where(c => Vector3.Distance(c.bounds.ClosestPoint(position), position) <= radius).ToArray();
         }
 
-        /// One physics step: rigidbodies that are not kinematic move under gravity, forces and velocity.
+        /// One physics step: rigidbodies that are not kinematic move under gravity, forces and
+        /// velocity, stopping on static colliders; then collision and trigger messages.
         internal static void Step()
         {
             float dt = Time.deltaTime;
+            var all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
             foreach (Rigidbody rb in Object.FindObjectsOfType(typeof(Rigidbody)))
             {
                 if (rb.isKinematic) { rb.accumulatedForce = Vector3.zero; continue; }
@@ -66,9 +70,107 @@ namespace UnityEngine
                 v += rb.accumulatedForce * (dt / (rb.mass <= 0 ? 1 : rb.mass));
                 v *= 1 / (1 + rb.drag * dt);
                 rb.accumulatedForce = Vector3.zero;
+                var own = all.Where(c => !c.isTrigger && c.attachedRigidbody == rb).ToList();
+                var statics = Statics(all, rb.transform);
+                var moved = v * dt;
+                if (own.Count > 0)
+                {
+                    moved = Sweep(Union(own), moved, statics, out _);
+                    for (int i = 0; i < 3; i++) if (moved[i] != v[i] * dt) v[i] = 0;
+                }
                 rb.velocity = v;
-                rb.transform.position += v * dt;
+                rb.transform.position += moved;
+                // Touching within the contact offset counts as a contact, as a resting body's does.
+                var touching = own.Count == 0 ? new List<Collider>() : Touching(Union(own), statics);
+                Contacts(rb.gameObject, rb.contacts, touching, "OnCollision", c => new Collision { collider = c, relativeVelocity = -v });
+                rb.contacts = touching;
             }
+            foreach (var t in all.Where(c => c.isTrigger))
+            {
+                var inside = all.Where(c => c != t && c.gameObject != t.gameObject && !c.isTrigger
+                        && (t.attachedRigidbody || c.attachedRigidbody || c is CharacterController)
+                        && Overlap(t.bounds, c.bounds, 0)).ToList();
+                foreach (var c in inside)
+                    Send(c.gameObject, (t.triggered.Contains(c) ? "OnTriggerStay" : "OnTriggerEnter"), t);
+                foreach (var c in t.triggered.Where(c => !inside.Contains(c))) Send(c.gameObject, "OnTriggerExit", t);
+                Contacts(t.gameObject, t.triggered, inside, "OnTrigger", c => c);
+                t.triggered = inside;
+            }
+        }
+
+        const float ContactOffset = 0.01f;
+
+        static void Contacts(GameObject go, List<Collider> before, List<Collider> now, string prefix, System.Func<Collider, object> arg)
+        {
+            foreach (var c in now) Send(go, prefix + (before.Contains(c) ? "Stay" : "Enter"), arg(c));
+            foreach (var c in before.Where(c => c && !now.Contains(c))) Send(go, prefix + "Exit", arg(c));
+        }
+        static void Send(GameObject go, string message, object arg)
+        {
+            if (go && go.active) StandIn.Messages.Send(new[] { go }, message, arg, SendMessageOptions.DontRequireReceiver);
+        }
+
+        /// Colliders that stop a moving body: solid ones with no rigidbody, outside the body's own hierarchy.
+        static List<Collider> Statics(IEnumerable<Collider> all, Transform mover)
+        {
+            var root = mover.root;
+            return all.Where(c => !c.isTrigger && !(c is CharacterController) && !c.attachedRigidbody && !c.transform.IsChildOf(root)).ToList();
+        }
+
+        static Bounds Union(List<Collider> colliders)
+        {
+            var b = colliders[0].bounds;
+            foreach (var c in colliders.Skip(1)) b.Encapsulate(c.bounds);
+            return b;
+        }
+
+        /// Whether two boxes overlap by more than 'margin' on every axis (a negative margin: come within it).
+        static bool Overlap(Bounds a, Bounds b, float margin)
+        {
+            for (int i = 0; i < 3; i++)
+                if (a.max[i] - b.min[i] <= margin || b.max[i] - a.min[i] <= margin) return false;
+            return true;
+        }
+
+        static List<Collider> Touching(Bounds b, List<Collider> statics)
+        {
+            return statics.Where(s => Overlap(b, s.bounds, -ContactOffset)).ToList();
+        }
+
+        /// Moves a box by 'motion', one axis at a time (height first), stopping it against the
+        /// static boxes it would enter; a box already inside one is not held by it.
+        internal static Vector3 Sweep(Bounds b, Vector3 motion, List<Collider> statics, out CollisionFlags flags)
+        {
+            flags = CollisionFlags.None;
+            var done = Vector3.zero;
+            foreach (int axis in new[] { 1, 0, 2 })
+            {
+                float d = motion[axis];
+                if (d == 0) continue;
+                var step = Vector3.zero; step[axis] = d;
+                var to = new Bounds(b.center + step, b.size);
+                foreach (var s in statics)
+                {
+                    var sb = s.bounds;
+                    if (!Overlap(to, sb, 1e-4f) || Overlap(b, sb, 1e-4f)) continue;
+                    float limit = d > 0 ? sb.min[axis] - b.max[axis] : sb.max[axis] - b.min[axis];
+                    d = d > 0 ? Mathf.Max(0, Mathf.Min(d, limit)) : Mathf.Min(0, Mathf.Max(d, limit));
+                    flags |= axis == 1 ? (motion[axis] < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+                }
+                done[axis] = d;
+                step[axis] = d;
+                b.center += step;
+            }
+            return done;
+        }
+
+        /// CharacterController.Move: the controller's box stops on the static colliders.
+        internal static CollisionFlags Move(CharacterController cc, Vector3 motion)
+        {
+            var all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled);
+            var moved = Sweep(cc.bounds, motion, Statics(all, cc.transform), out var flags);
+            cc.transform.position += moved;
+            return flags;
         }
     }
 }
