@@ -35,16 +35,14 @@ namespace Host
             waves.audio.loop = true;
             waves.audio.Play();
 
-            // The lobby camera and the map's element root.
+            // The lobby camera and the map's element root. (The server object _Server_Universe, which
+            // LocalSettings sends its chat and join/leave messages to, is the server part's.)
             Obj("LobbyCam", null, typeof(Camera));
             Obj("MapElements", null);
-            // The server object LocalSettings sends its chat and join/leave messages to (ServerSettings
-            // is not built yet: the object stands here without it, and the messages find no receiver).
-            if (GameObject.Find("_Server_Universe") == null) Obj("_Server_Universe", null);
 
             go.active = true;
 
-            Intro(ls);
+            Intro();
             GraphicsRoles();
             // The lobby window (Server Controls), shown while LocalSettings.ShowGUI is on. Its game
             // name is the game's, as the master server keeps one host list: a second name would
@@ -54,7 +52,7 @@ namespace Host
         }
 
         /// The intro: a camera sweep, ambient sounds, the music and three characters, started on login.
-        static void Intro(LocalSettings ls)
+        static void Intro()
         {
             var root = Obj("Intro", null);
             var loading = Obj("LoadingCamera", root.transform, typeof(Camera));

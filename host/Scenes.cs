@@ -31,6 +31,7 @@ namespace Host
             var cam = Camera("Main Camera", null);
             Effects(cam);
             Server(cam);
+            Web(cam);
             Settings(cam);
             Distructo(cam);
             Player(cam);

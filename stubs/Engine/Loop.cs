@@ -144,6 +144,8 @@ namespace StandIn
             live.Clear(); doomed.Clear();
             Time.Reset(); Input.Reset(); GUI.Reset(); PlayerPrefs.Reset();
             Network.Reset(); QuitRequested = false; PendingLevel = -1; LoadedLevel = 0;
+            QualitySettings.currentLevel = QualityLevel.Good; AudioListener.volume = 1; AudioListener.pause = false;
+            UnityEngine.Screen.fullScreen = UnityEngine.Screen.lockCursor = false; Application.runInBackground = false;
         }
 
         public static void Log(string line) { Output?.Invoke("[" + Time.frameCount + "] " + line); }

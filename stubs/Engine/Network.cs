@@ -104,7 +104,11 @@ namespace UnityEngine
         public static ConnectionTesterStatus TesterStatus = ConnectionTesterStatus.PublicIPIsConnectable;
         internal static string connectedTo;
 
-        internal static void Reset() { peer = NetworkPeerType.Disconnected; Peers.Clear(); connectedTo = null; sendRate = 15; }
+        internal static void Reset()
+        {
+            peer = NetworkPeerType.Disconnected; Peers.Clear(); connectedTo = null; sendRate = 15; useNat = false;
+            MasterServer.ClearHostList();
+        }
 
         static void Broadcast(string message, object arg = null)
         {
@@ -393,7 +397,11 @@ namespace StandIn
             return BaseAddress.TrimEnd('/') + "/" + host + rest;
         }
 
-        internal static async Task<(byte[], string)> Get(string url)
+        /// The request is answered before the frame goes on (a server on this machine answers at once),
+        /// so a run does not depend on how fast frames go.
+        internal static Task<(byte[], string)> Get(string url) { return Task.FromResult(Fetch(url).GetAwaiter().GetResult()); }
+
+        static async Task<(byte[], string)> Fetch(string url)
         {
             var target = Route(url);
             if (target == null) return (null, "Could not resolve host: no network");

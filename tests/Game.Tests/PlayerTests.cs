@@ -47,12 +47,17 @@ namespace Game.Tests
             if (practice) h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2", "click practice", "seconds 3");
             else
             {
-                h.Run("seconds 1", "click new account", "seconds 1", "type 0 tester", "type 1 secret1", "type 2 t@example.com", "frames 2",
-                    "click create account", "seconds 3", "click close", "frames 2", "click host server");
-                for (int i = 0; i < 40 && !h.Gui().Contains("  [accept]"); i++) h.Run("seconds 1");
+                h.Run("seconds 1", "click new account", "seconds 1", "type 0 tester", "type 1 secret1", "type 2 t@example.com", "frames 2", "click create account");
+                Until(h, "  [host server]", 20); // the web server's reply takes real time
+                h.Run("seconds 1", "click close", "frames 2", "click host server");
+                Until(h, "  [accept]", 40);
             }
             h.Run("click accept", "frames 2");
             return h;
+        }
+        static void Until(Harness h, string line, int seconds)
+        {
+            for (int i = 0; i < seconds * 10 && !h.Gui().Contains(line); i++) h.Run("frames 6");
         }
         static IEnumerable<sFPSWalker> Walkers()
         {
@@ -66,8 +71,8 @@ namespace Game.Tests
             var go = (GameObject)Object.Instantiate(prefab.gameObject, new Vector3(300, 95, 300), Quaternion.identity);
             go.networkView.isMine = false;
             var w = go.GetComponent<sFPSWalker>();
-            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, Off, true, Off, Off + 100, Off, Off, Off, Off, true, false, go.transform.position, 0, Off, Off, 1 + Off, 2 + Off);
             Play.Frames(2);
+            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, Off, true, Off, Off + 100, Off, Off, Off, Off, true, false, go.transform.position, 0, Off, Off, 1 + Off, 2 + Off);
             return w;
         }
         static Vector3 Spawn(sFPSWalker w)
@@ -261,6 +266,15 @@ namespace Game.Tests
             h.Run("seconds 3");
             for (int i = 1; i <= 4; i++) System.Console.WriteLine("cp" + i + " " + Script.Value(Ss, "iCheck" + i + "Transform1") + " pct=" + (Field<float>(Ss, "iCheck" + i + "Percent") - Off) + " team=" + Field<int>(Ss, "iCheck" + i + "Team"));
             h.Run("seconds 5");
+            System.Console.WriteLine("kills " + Ls.sPlayer1Kills + " pts " + Ls.sPlayer1Points + " ks " + Ls.sPlayer1KillsScore + " merit " + Ls.sPlayer1Merit + " min " + Ls.sPlayer1MinutesScore + " cap " + Ls.sPlayer1CaptureCount);
+            Rpc.Call(bob.gameObject, "RPCKill", new object[] { Ls.sPlayer1Name2, Ls.sPlayer1Name2, "rpg", "rpg", Ls.sPlayer1Name, Ls.sPlayer1Name });
+            var enemy = Enumerable.Range(1, 4).Where(n => Field<int>(Ss, "iCheck" + n + "Team") != me.sPlayer1Team - Off);
+            int cp = me.sPlayer1Team - Off == 1 ? enemy.Max() : enemy.Min(); // the front one; the others are locked
+            me.transform.position = Field<Transform>(Ss, "iCheck" + cp + "Transform1").position;
+            for (int i = 0; i < 12; i++) {
+            h.Run("seconds 5");
+            System.Console.WriteLine("kills " + Ls.sPlayer1Kills + " pts " + Ls.sPlayer1Points + " ks " + Ls.sPlayer1KillsScore + " merit " + Ls.sPlayer1Merit + " min " + Ls.sPlayer1MinutesScore + " cap " + Ls.sPlayer1CaptureCount + " pct=" + (Field<float>(Ss, "iCheck" + cp + "Percent") - Off) + " alive=" + me.bAlive + " " + me.transform.position + " team=" + (me.sPlayer1Team - Off) + "/" + (Ls.sPlayer1Team - Off) + " t=" + Time.time);
+            }
             System.Console.WriteLine(string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aSName")).Cast<object>()) + " / " + string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aTeam")).Cast<object>()) + " / " + string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aSNameUnique")).Cast<object>()));
             System.Console.WriteLine("me " + me.transform.position + " scores=" + me.bScores + " t1=" + Ss.iTeam1TotalPlayers + " t2=" + Ss.iTeam2TotalPlayers + " max=" + Ss.iMaxPlayers + " spawn1=" + Ss.Team1Spawn+ " spawn2=" + Ss.Team2Spawn);
         }
