@@ -1,6 +1,7 @@
 // Map part: the player prefab that the SpawnPoint's _SpawnPrefab network-instantiates when a level
 // is loaded as a networked game, kept out of the scene as a prefab asset is (StandIn.Prefab); the
-// ground the player stands on; "Player 1 Info", which the walker's good-server vote finds by name.
+// ground the player stands on; an ammo box at each checkpoint; "Player 1 Info", which the walker's
+// good-server vote finds by name.
 // The prefab is shaped as the walker, PlayerNode, the weapons and the cameras index it:
 //   player (MainNode): sFPSWalker, NetworkView, Rigidbody + CapsuleCollider (the walker picks the
 //     rigidbody), AudioListener, AudioSource, MouseLook (yaw); NetworkDisableIdent and
@@ -31,6 +32,20 @@ namespace Host
             ground.transform.position = new Vector3(250, GroundTop - 5, 400);
             ((BoxCollider)ground.collider).size = new Vector3(2000, 10, 2000);
             Obj("Player 1 Info", null);
+
+            // An ammo box (a trigger with Ammo) 3 m in front of each checkpoint, shown with its section.
+            var server = GameObject.Find("_Server_Universe");
+            if (server != null)
+                foreach (var cp in server.GetComponentsInChildren(typeof(Checkpoint)))
+                {
+                    var box = new GameObject("AmmoBox");
+                    box.active = cp.gameObject.active;
+                    box.transform.parent = cp.transform;
+                    box.transform.localPosition = new Vector3(0, 0, 3);
+                    var trigger = (BoxCollider)box.AddComponent(typeof(BoxCollider));
+                    trigger.isTrigger = true; trigger.size = new Vector3(2, 2, 2);
+                    box.AddComponent(typeof(Ammo));
+                }
 
             var spawn = GameObject.Find("SpawnPoint") ?? Obj("SpawnPoint", null);
             spawn.transform.position = new Vector3(250, 120, 400);

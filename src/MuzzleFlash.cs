@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class MuzzleFlash : MonoBehaviour {
+public class MuzzleFlash : MuzzleFlashMessage {
 	public int TheActiveWeapon = 0;
 	public int LastActiveWeapon = 0;
 	public int MuzzleFlashState = 0; //0 off, 1 on
@@ -235,7 +235,7 @@ public class MuzzleFlash : MonoBehaviour {
 		}
 	}
 
-	//muzzle flash particles
+	//muzzle flash particles (the message "MuzzleFlash", joined through MuzzleFlashMessage below)
 	public IEnumerator wn ()
 	{
 		//start flash
@@ -269,3 +269,9 @@ public class MuzzleFlash : MonoBehaviour {
 	
 	public void Main () {}
 }
+
+/// <summary>
+/// C# forbids a method named like its class, so MuzzleFlash() became wn(); this base gives the
+/// message "MuzzleFlash" its receiver back.
+/// </summary>
+public abstract class MuzzleFlashMessage : MonoBehaviour { public IEnumerator MuzzleFlash() { return ((global::MuzzleFlash)this).wn(); } }

@@ -161,7 +161,7 @@ public class RagdollPart : MonoBehaviour
 				Destroy(GetComponent("CharacterJoint"));
 
 			if(TheRigidBody)
-				Destroy(GetComponent("TheRigidBody"));
+				Destroy(GetComponent("Rigidbody"));
 
 			if(TheCollider)
 				TheCollider.isTrigger = true;
@@ -239,6 +239,7 @@ public class RagdollPart : MonoBehaviour
 	}
 
 	// Is called globally
+	[RPC]
 	public void RPCTransform(Vector3 vTempPos, Quaternion qTempRot)
 	{
 		// RPCMode.All also reaches the sender, so the owner ignores its own update and keeps its

@@ -14,7 +14,7 @@ public class _MachineGun : MonoBehaviour
 	public int damage = 20;
 	public int bulletsPerClip = 30;
 	int clips = 5;
-	int ammo = 120;
+	public int ammo = 120;
 	public int AmmoMax = 120;
 	public int reloadTime = 3;
 	public int reloadTime2 = 5;
@@ -50,7 +50,7 @@ public class _MachineGun : MonoBehaviour
 	public float SprayOffset = 0.3f;
 	public Transform BulletOrigin;
 
-	int WeaponState = 0;
+	public int WeaponState = 0;
 
 	/// <summary>
 	/// TheOffset2 is the float twin of TheOffset, used for iSinceShotCount and SuperShotSeconds.

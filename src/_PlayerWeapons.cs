@@ -126,8 +126,8 @@ public class _PlayerWeapons : UnityEngine.MonoBehaviour
 	private UnityEngine.Vector3 RPGAngleVector = new UnityEngine.Vector3(0f, 0f, 0f);
 	private UnityEngine.Vector3 NadeAngleVector = new UnityEngine.Vector3(0f, 0f, 315f);
 	private int ifnFireNadeState = 0;
-	private UnityEngine.Quaternion TheTempShotRotation;
-	private float TheRandomRange;
+	public UnityEngine.Quaternion TheTempShotRotation;
+	public float TheRandomRange;
 	public string sLastWeaponName = String.Empty;
 	public int TheSound = 0;
 	private object sLastWeaponScript;

@@ -27,7 +27,7 @@ public class _Weapon : MonoBehaviour
     public int bulletsPerClip = 30;
     public int RPGInClip = 1;
     private int clips = 5;
-    private int ammo = 120;
+    public int ammo = 120;
     public int AmmoMax = 120;
     public float reloadTime = 3f;
     public float reloadTime2 = 5f;
@@ -224,7 +224,7 @@ public class _Weapon : MonoBehaviour
     private int iAnnoyedSoundState = 0;
     private int iReflectorType = 0;
     private int sPlayer1OnFire = 0;
-    private int TheSound = 0;
+    public int TheSound = 0;
     public string TempLastCollider = string.Empty;
     public float TempReloadTime = 5.0001f;
 
@@ -1758,6 +1758,7 @@ public void TheFireOneShot(string sTWeapName)
 /// Traces one shot on every peer from the shared rotation, applies hits, and spends a round. Ammo
 /// only goes down here, so remote copies keep their own counters in step.
 /// </summary>
+[RPC]
 public void FireOneShot(Quaternion TempShotRotation, float RandomRange)
 {
     FireShotPitch = RandomRange;
@@ -2476,6 +2477,7 @@ public void fnTheSound(string tSWeapName)
 /// Sound codes: 1 fast reload, 2 slow reload, 3 launcher reload, 4 rocket, 5 grenade, 6 special.
 /// Any unknown code, or a code whose clip is missing, falls back to the slow reload clip.
 /// </summary>
+[RPC]
 public void RPCSound(int sTempSound1)
 {
     if (sTempSound1 == 1 && snd_reload)

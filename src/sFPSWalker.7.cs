@@ -522,8 +522,11 @@ public partial class sFPSWalker : MonoBehaviour {
                 if(iSinceStart < 30){
                     iTooFarAwayFromCheckpoints = 0+TheOffset;
                 }
-            
+                // The next check waits 0.5 s (generator nm), so capture progress does not follow the frame rate.
+                StartCoroutine(fnCheckpointSend());
             }
         }
     }
+
+    public IEnumerator fnCheckpointSend() { return new nm(this).GetEnumerator(); }
 }

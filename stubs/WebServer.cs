@@ -83,7 +83,8 @@ namespace StandIn
         public string Answer(string rawUrl)
         {
             int q = rawUrl.IndexOf('?');
-            var query = q < 0 ? "" : Uri.UnescapeDataString(rawUrl.Substring(q + 1));
+            var rawQuery = q < 0 ? "" : rawUrl.Substring(q + 1);
+            var query = Uri.UnescapeDataString(rawQuery);
             var parts = Uri.UnescapeDataString(q < 0 ? rawUrl : rawUrl.Substring(0, q)).TrimStart('/').Split('/', 2);
             string host = parts[0].ToLowerInvariant(), path = "/" + (parts.Length > 1 ? parts[1] : "");
             lock (accounts)
@@ -91,7 +92,9 @@ namespace StandIn
                 if (path.EndsWith("xvssf.exe") || path.EndsWith("qlegacy.exe")) return Accounts(query);
                 if (path.EndsWith("settings.exe")) return SaveSettings(query);
                 if (path.EndsWith("/ip.html")) return Address();
-                if (path.EndsWith("/sfx.pl")) return Report(host, query);
+                // The report scripts read their query form-decoded ('+' is a space), as the game
+                // escapes the line with WWW.EscapeURL.
+                if (path.EndsWith("/sfx.pl")) return Report(host, Uri.UnescapeDataString(rawQuery.Replace('+', ' ')));
                 if (path == "/filters/date.php") return Date();
                 if (path == "/filters/sec.php") return Seconds();
                 if (path.StartsWith("/news/")) return News(path);

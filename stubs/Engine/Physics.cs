@@ -137,8 +137,12 @@ namespace UnityEngine
             return statics.Where(s => Overlap(b, s.bounds, -ContactOffset)).ToList();
         }
 
-        /// Moves a box by 'motion', one axis at a time (height first), stopping it against the
-        /// static boxes it would enter; a box already inside one is not held by it.
+        /// How far a box may sit inside a static box and still be pushed back out of the face it
+        /// came through (deeper, it is not held: a body placed inside a box falls out of it).
+        const float Skin = 0.2f;
+
+        /// Moves a box by 'motion', one axis at a time (height first), stopping it at the faces of
+        /// the static boxes in its way.
         internal static Vector3 Sweep(Bounds b, Vector3 motion, List<Collider> statics, out CollisionFlags flags)
         {
             flags = CollisionFlags.None;
@@ -147,21 +151,29 @@ namespace UnityEngine
             {
                 float d = motion[axis];
                 if (d == 0) continue;
-                var step = Vector3.zero; step[axis] = d;
-                var to = new Bounds(b.center + step, b.size);
                 foreach (var s in statics)
                 {
                     var sb = s.bounds;
-                    if (!Overlap(to, sb, 1e-4f) || Overlap(b, sb, 1e-4f)) continue;
-                    float limit = d > 0 ? sb.min[axis] - b.max[axis] : sb.max[axis] - b.min[axis];
-                    d = d > 0 ? Mathf.Max(0, Mathf.Min(d, limit)) : Mathf.Min(0, Mathf.Max(d, limit));
+                    if (!Across(b, sb, axis)) continue;
+                    // The room left before the face met: >= 0 moving up/on, <= 0 moving down/back.
+                    float gap = d > 0 ? sb.min[axis] - b.max[axis] : sb.max[axis] - b.min[axis];
+                    if (d > 0 ? (gap < -Skin || gap >= d) : (gap > Skin || gap <= d)) continue;
+                    d = gap;
                     flags |= axis == 1 ? (motion[axis] < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
                 }
                 done[axis] = d;
-                step[axis] = d;
+                var step = Vector3.zero; step[axis] = d;
                 b.center += step;
             }
             return done;
+        }
+
+        /// Whether two boxes overlap on the axes other than 'axis'.
+        static bool Across(Bounds a, Bounds b, int axis)
+        {
+            for (int i = 0; i < 3; i++)
+                if (i != axis && (a.max[i] - b.min[i] <= 1e-4f || b.max[i] - a.min[i] <= 1e-4f)) return false;
+            return true;
         }
 
         /// CharacterController.Move: the controller's box stops on the static colliders.

@@ -24,7 +24,7 @@ namespace Game.Tests
         void SoundDie() { Heard("SoundDie"); }
         void ApplyAddAmmo(int ammo) { Heard("ApplyAddAmmo " + ammo + " at " + Time.frameCount); }
         void ZoomAnim(int on) { Heard("ZoomAnim " + on); }
-        void GiveAmmo(int ammo) { Heard("GiveAmmo at " + Time.frameCount); }
+        void GiveAmmo(int ammo) { Heard("GiveAmmo " + ammo); }
         void OnFireOn() { Heard("OnFireOn"); }
         void QuickTipSound() { Heard("QuickTipSound"); }
         void HighPingSound() { Heard("HighPingSound"); }
@@ -41,13 +41,14 @@ namespace Game.Tests
 
         /// Logs in and hosts a game, then accepts the spawn window: a practice game (2 players,
         /// anonymous login) or a 4-player server (a new account; its first section takes a while).
+        static int accounts; // the web server keeps its accounts while the tests run
         static Harness Hosted(bool practice = true)
         {
             var h = new Harness(Opts(), toMap: true);
             if (practice) h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2", "click practice", "seconds 3");
             else
             {
-                h.Run("seconds 1", "click new account", "seconds 1", "type 0 tester", "type 1 secret1", "type 2 t@example.com", "frames 2", "click create account");
+                h.Run("seconds 1", "click new account", "seconds 1", "type 0 tester" + ++accounts, "type 1 secret1", "type 2 t@example.com", "frames 2", "click create account");
                 Until(h, "  [host server]", 20); // the web server's reply takes real time
                 h.Run("seconds 1", "click close", "frames 2", "click host server");
                 Until(h, "  [accept]", 40);
@@ -202,11 +203,13 @@ namespace Game.Tests
             var me = Me;
             h.Run("seconds 6");
             me.transform.position = new Vector3(250, 90, 900);
-            h.Run("seconds 1");
+            for (int i = 0; i < 240 && Health(me) == 99; i++) h.Run("frames 1");
             Assert.Equal(79, Health(me));
-            h.Run("seconds 3");
+            h.Run("seconds 2.9");
+            Assert.Equal(79, Health(me));
+            h.Run("seconds 0.2");
             Assert.Equal(59, Health(me));
-            h.Run("seconds 9");
+            h.Run("seconds 9.5");
             Assert.False(me.bAlive);
             Assert.Equal(Ls.sPlayer1Name + " has strayed too far from the checkpoints", Ls.aHudKillArray1[Ls.aHudKillArray1.length - 1]);
         }
@@ -256,27 +259,212 @@ namespace Game.Tests
             Assert.Equal(Spawn(me), me.transform.position);
         }
 
+        /// The enemy checkpoint a team attacks next (the others are locked): team 1 pushes from 4 to 1.
+        static int FrontCheckpoint(int team)
+        {
+            var enemy = Enumerable.Range(1, 4).Where(n => Field<int>(Ss, "iCheck" + n + "Team") != team);
+            return team == 1 ? enemy.Max() : enemy.Min();
+        }
+        static object Scoreboard(string column, string uniqueName)
+        {
+            var names = (UnityScript.Lang.Array)Script.Value(Ss, "aSNameUnique");
+            return ((UnityScript.Lang.Array)Script.Value(Ss, column))[names.Cast<object>().ToList().IndexOf(uniqueName)];
+        }
+
         [Fact]
-        public void Scratch()
+        public void P6_KillsPointsMinutesAndCapturesAreCountedAndReachTheScoreboard()
         {
             var h = Hosted(practice: false);
-            System.Console.WriteLine(Time.time + string.Join("\n", h.Log)+h.GuiText());
             var me = Me;
-            var bob = Remote("bob", 2);
+            int team = me.sPlayer1Team - Off;
+            var bob = Remote("bob", 3 - team);
             h.Run("seconds 3");
-            for (int i = 1; i <= 4; i++) System.Console.WriteLine("cp" + i + " " + Script.Value(Ss, "iCheck" + i + "Transform1") + " pct=" + (Field<float>(Ss, "iCheck" + i + "Percent") - Off) + " team=" + Field<int>(Ss, "iCheck" + i + "Team"));
-            h.Run("seconds 5");
-            System.Console.WriteLine("kills " + Ls.sPlayer1Kills + " pts " + Ls.sPlayer1Points + " ks " + Ls.sPlayer1KillsScore + " merit " + Ls.sPlayer1Merit + " min " + Ls.sPlayer1MinutesScore + " cap " + Ls.sPlayer1CaptureCount);
-            Rpc.Call(bob.gameObject, "RPCKill", new object[] { Ls.sPlayer1Name2, Ls.sPlayer1Name2, "rpg", "rpg", Ls.sPlayer1Name, Ls.sPlayer1Name });
-            var enemy = Enumerable.Range(1, 4).Where(n => Field<int>(Ss, "iCheck" + n + "Team") != me.sPlayer1Team - Off);
-            int cp = me.sPlayer1Team - Off == 1 ? enemy.Max() : enemy.Min(); // the front one; the others are locked
-            me.transform.position = Field<Transform>(Ss, "iCheck" + cp + "Transform1").position;
-            for (int i = 0; i < 12; i++) {
-            h.Run("seconds 5");
-            System.Console.WriteLine("kills " + Ls.sPlayer1Kills + " pts " + Ls.sPlayer1Points + " ks " + Ls.sPlayer1KillsScore + " merit " + Ls.sPlayer1Merit + " min " + Ls.sPlayer1MinutesScore + " cap " + Ls.sPlayer1CaptureCount + " pct=" + (Field<float>(Ss, "iCheck" + cp + "Percent") - Off) + " alive=" + me.bAlive + " " + me.transform.position + " team=" + (me.sPlayer1Team - Off) + "/" + (Ls.sPlayer1Team - Off) + " t=" + Time.time);
-            }
-            System.Console.WriteLine(string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aSName")).Cast<object>()) + " / " + string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aTeam")).Cast<object>()) + " / " + string.Join(",", ((UnityScript.Lang.Array)Script.Value(Ss, "aSNameUnique")).Cast<object>()));
-            System.Console.WriteLine("me " + me.transform.position + " scores=" + me.bScores + " t1=" + Ss.iTeam1TotalPlayers + " t2=" + Ss.iTeam2TotalPlayers + " max=" + Ss.iMaxPlayers + " spawn1=" + Ss.Team1Spawn+ " spawn2=" + Ss.Team2Spawn);
+            Assert.True(me.bScores); // both teams have players
+            int minutes = Ls.sPlayer1MinutesScore;
+            int kills = Ls.sPlayer1Kills, points = Ls.sPlayer1Points, killsScore = Ls.sPlayer1KillsScore, merit = Ls.sPlayer1Merit;
+            // bob's peer reports that our player killed him (both last hits were ours).
+            Rpc.Call(bob.gameObject, "RPCKill", new object[] { me.sPlayer1Name2, me.sPlayer1Name2, "rpg", "rpg", me.sPlayer1Name, me.sPlayer1Name });
+            Assert.Equal(kills + 1, Ls.sPlayer1Kills);
+            Assert.Equal(points + 2, Ls.sPlayer1Points);
+            Assert.Equal(killsScore + 1, Ls.sPlayer1KillsScore);
+            Assert.Equal(merit + 1, Ls.sPlayer1Merit);
+            h.Run("seconds 3");
+            Assert.Equal(Ls.sPlayer1Kills, Scoreboard("aKills", me.sPlayer1Name2));
+            Assert.Equal(Ls.sPlayer1Points, Scoreboard("aPoints", me.sPlayer1Name2));
+            Assert.Equal(team + Off, Scoreboard("aTeam", me.sPlayer1Name2));
+
+            int captures = Ls.sPlayer1Captures;
+            me.transform.position = Field<Transform>(Ss, "iCheck" + FrontCheckpoint(team) + "Transform1").position;
+            h.Run("seconds 30"); // the point turns from the enemy's to ours
+            Assert.Equal(captures + 1, Ls.sPlayer1Captures);
+
+            h.Run("seconds 30");
+            Assert.Equal(minutes + 1, Ls.sPlayer1MinutesScore);
+        }
+
+        [Fact]
+        public void P7_TheLoneTeamAgainstTwoBecomesTheUnderdogArmouredAndOnFire()
+        {
+            var h = Hosted(practice: false);
+            var me = Me;
+            var server = Probe(Harness.Find("_Server_Universe"));
+            int team = me.sPlayer1Team - Off;
+            Remote("bob", 3 - team);
+            Remote("carl", 3 - team);
+            h.Run("seconds 10");
+            Assert.Equal(0.5f, me.sPlayer1UnderdogArmor);
+            Assert.Equal(0, me.sPlayer1Underdog - Off);
+            h.Run("seconds 12");
+            Assert.Equal(1, me.sPlayer1Underdog - Off);
+            Assert.InRange(me.sPlayer1OnFire - Off, 40, 45);
+            Assert.True(me.PrismBlur_TintRenderer_2k9.enabled);
+            Assert.Contains("OnFireOn", server.Got);
+            Assert.StartsWith("QUICK TIP: The teams are uneven and you are the UNDERDOG.", Field<string>(Ls, "sTip2"));
+            HitByBob(me, 40);
+            Assert.Equal(79, Health(me), 2);
+        }
+
+        [Fact]
+        public void P8_MovesAndCameraPitchGoOutAtTheSendRateAndTheServerChecksEachPlayersSync()
+        {
+            var h = Hosted();
+            var me = Me;
+            Assert.Matches("^player_" + Ls.sPlayer1Name + "_[0-8]{4}$", me.sPlayer1Name2);
+            Assert.Equal(me.sPlayer1Name2, Ls.sPlayer1Name2);
+            var copy = Remote(Ls.sPlayer1Name, 1); // this player as another peer holds it
+            var bob = Remote("bob", 2);
+            h.Run("seconds 1");
+            var sent = Sent();
+            h.Run("seconds 1");
+            Assert.DoesNotContain(sent, s => s.on == me.gameObject && s.name.StartsWith("RPCM")); // only changes go out
+            Assert.InRange(sent.Count(s => s.on == me.gameObject && s.name == "ThePlayerInfo"), 1, 2);
+
+            h.Run("hold w", "axis Mouse Y 0.1", "seconds 1", "axis Mouse Y 0", "release w", "frames 1");
+            var moves = sent.Where(s => s.on == me.gameObject && s.name.StartsWith("RPCM")).ToList();
+            int rate = (int)Network.sendRate; // the server's send rate (S12)
+            Assert.InRange(moves.Count(s => s.name == "RPCMPosition" || s.name == "RPCMBoth"), rate - 1, rate + 1);
+            Assert.InRange(moves.Count(s => s.name == "RPCMCameraRotation"), rate - 1, rate + 1);
+            foreach (var m in moves) Rpc.Call(copy.gameObject, m.name, m.args);
+            Assert.True(Vector3.Distance(me.transform.position, copy.transform.position) < 0.5f);
+            Assert.Equal(me.FirstCameraNode.transform.localEulerAngles.x, copy.FirstCameraNode.transform.localEulerAngles.x, 0);
+
+            // The server asks every other player for its position; one within 35 units is confirmed.
+            h.Run("seconds 4");
+            Assert.Contains(sent, s => s.on == bob.gameObject && s.name == "RCPAddSync1");
+            sent.Clear();
+            Rpc.Call(bob.gameObject, "RCPAddSync2", new object[] { bob.transform.position + new Vector3(30, 0, 0) });
+            Assert.Contains(sent, s => s.on == bob.gameObject && s.name == "RCPAddSync3");
+            sent.Clear();
+            Rpc.Call(bob.gameObject, "RCPAddSync2", new object[] { bob.transform.position + new Vector3(40, 0, 0) });
+            Assert.DoesNotContain(sent, s => s.name == "RCPAddSync3");
+        }
+
+        [Fact]
+        public void P8_AMinuteOfVeryHighPingGivesTheHostALatencyNotice()
+        {
+            var h = Hosted();
+            var me = Me;
+            var server = Probe(Harness.Find("_Server_Universe"));
+            me.sPlayer1Ping = 450 + Off;
+            h.Run("seconds 58");
+            Assert.DoesNotContain("HighPingSound", server.Got);
+            h.Run("seconds 8");
+            Assert.Contains("HighPingSound", server.Got);
+            Assert.StartsWith("NOTICE: Your server latency is EXTREMELY high.", Field<string>(Ls, "sTip2"));
+        }
+
+        [Fact]
+        public void P9_TheHurtScreenFollowsHealthAnExplosionBlursAndTheMinimapShowsTeamDots()
+        {
+            var h = Hosted();
+            var me = Me;
+            var mate = Remote("mate", 1);
+            var bob = Remote("bob", 2);
+            h.Run("seconds 6");
+            Assert.True(me.DotBluePlayer.active);
+            Assert.False(me.DotBlue.active || me.DotRed.active || me.DotRedPlayer.active);
+            Assert.True(mate.DotBlue.active);
+            Assert.False(bob.DotRed.active); // an enemy shows only just after a hit
+            bob.iSinceHit = Off + 1;
+            h.Run("frames 1");
+            Assert.True(bob.DotRed.active);
+
+            Assert.False(me.Hurt1.active);
+            HitByBob(me, 45);
+            h.Run("frames 1");
+            Assert.True(me.Hurt1.active && me.Hurt2.active && !me.Hurt3.active);
+            Assert.True(me.HurtAnimation.enabled);
+            HitByBob(me, 30);
+            h.Run("frames 1");
+            Assert.True(me.Hurt3.active);
+
+            var blast = new GameObject("Blast").transform;
+            blast.position = me.transform.position + new Vector3(10, 0, 0);
+            Ls.ExplosionTransform = blast;
+            h.Run("frames 10");
+            var blur = me.CameraNode2.GetComponent<MotionBlur>();
+            Assert.True(blur.enabled && blur.extraBlur);
+            Assert.InRange(blur.blurAmount, 0.3f, 0.8f);
+            Assert.True(me.ExplosionRenderRender2.enabled);
+            h.Run("seconds 1");
+            Assert.False(blur.enabled);
+            Assert.False(me.ExplosionRenderRender2.enabled);
+        }
+
+        [Fact]
+        public void P10_VoiceLinesReachTheRigAndTipsTheSettings()
+        {
+            var h = Hosted();
+            var me = Me;
+            var rig = Probe(me.CharRigNode);
+            var server = Probe(Harness.Find("_Server_Universe"));
+            var mate = Remote("mate", 1);
+            mate.transform.position = me.transform.position + new Vector3(5, 0, 0);
+            // The action key taunts (once per 5 s): just after spawning the spawn line, later the
+            // taunt; the count drops by one every 15 s, and at 5 the player is told to stop talking.
+            h.Run("press space", "frames 2");
+            Assert.Equal(new[] { "SoundSpawn" }, rig.Got);
+            for (int i = 0; i < 7; i++) h.Run("seconds 5.1", "press space", "frames 2");
+            Assert.Equal(new[] { "SoundSpawn" }.Concat(Enumerable.Repeat("SoundTaunt", 6)).Concat(new[] { "SoundStopTalking" }), rig.Got);
+            Assert.Equal("This is practice game server. Your score and game progress will NOT be counted.", Field<string>(Ls, "sTip2"));
+            Assert.Contains("QuickTipSound", server.Got);
+            rig.Got.Clear();
+
+            // Hitting a teammate does no harm and tells his peer; a teammate's shot within 10 units
+            // makes this player complain.
+            var sent = Sent();
+            Hit(mate, 30, 1);
+            Assert.Equal(99, Health(mate));
+            Assert.Contains(sent, s => s.on == mate.gameObject && s.name == "RPCSameTeam" && (string)s.args[0] == me.sPlayer1Name2);
+            Rpc.Call(me.gameObject, "RPCSameTeam", new object[] { mate.name });
+            Assert.Equal(new[] { "SoundSameTeam" }, rig.Got);
+
+            // An enemy grenade within 9 units.
+            var nade = new GameObject("Nade").transform;
+            nade.position = me.transform.position + new Vector3(0, 0, 8);
+            me.TheNadeTransform = nade;
+            me.TheNadeTeam = 2 + Off;
+            h.Run("frames 6");
+            Assert.Contains("SoundNade", rig.Got);
+        }
+
+        [Fact]
+        public void P11_AnAmmoBoxGivesAmmoOncePerSecondWhileThePlayerStandsInIt()
+        {
+            var h = Hosted();
+            var me = Me;
+            var got = Probe(me.gameObject);
+            var weapons = Probe(me.WeaponGameObject);
+            h.Run("seconds 3", "hold w", "seconds 0.5", "release w", "seconds 4.5"); // after the section's checkpoint reset
+            var gives = got.Got.Where(g => g.StartsWith("GiveAmmo")).ToList();
+            Assert.InRange(gives.Count, 4, 5);
+            Assert.All(gives, g => Assert.Equal("GiveAmmo " + (10 + Off), g));
+            var applied = weapons.Got.Where(g => g.StartsWith("ApplyAddAmmo 10 ")).ToList();
+            Assert.InRange(applied.Count, 2, 3); // the walker takes one every 2 s
+            me.transform.position += new Vector3(0, 0, 10);
+            got.Got.Clear();
+            h.Run("seconds 2");
+            Assert.DoesNotContain(got.Got, g => g.StartsWith("GiveAmmo"));
         }
     }
 }
