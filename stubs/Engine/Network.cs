@@ -65,8 +65,10 @@ namespace UnityEngine
         public NetworkStateSynchronization stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
         public NetworkViewID viewID;
         public int group;
-        /// Scene views and the views this peer instantiated are its own; the host marks a remote player's view.
-        public bool isMine = true;
+        /// Network.Instantiate here makes a view this peer's own; a scene view belongs to the server
+        /// (so not to a client); the host marks a remote player's copy.
+        internal bool? mine;
+        public bool isMine { get { return mine ?? !Network.isClient; } set { mine = value; } }
         public NetworkPlayer owner { get { return Network.player; } }
 
         public void RPC(string name, RPCMode mode, params object[] args)

@@ -62,6 +62,9 @@ namespace UnityEngine
         {
             float dt = Time.deltaTime;
             var all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
+            var body = all.ToDictionary(c => c, c => c.attachedRigidbody);
+            // Solid colliders with no rigidbody: they stop bodies (bounds taken once a step).
+            var solid = all.Where(c => !c.isTrigger && !(c is CharacterController) && !body[c]).Select(c => (c, b: c.bounds)).ToList();
             foreach (Rigidbody rb in Object.FindObjectsOfType(typeof(Rigidbody)))
             {
                 if (rb.isKinematic) { rb.accumulatedForce = Vector3.zero; continue; }
@@ -70,29 +73,39 @@ namespace UnityEngine
                 v += rb.accumulatedForce * (dt / (rb.mass <= 0 ? 1 : rb.mass));
                 v *= 1 / (1 + rb.drag * dt);
                 rb.accumulatedForce = Vector3.zero;
-                var own = all.Where(c => !c.isTrigger && c.attachedRigidbody == rb).ToList();
-                var statics = Statics(all, rb.transform);
+                var own = all.Where(c => !c.isTrigger && body[c] == rb).ToList();
+                var root = rb.transform.root;
+                var statics = solid.Where(s => !s.c.transform.IsChildOf(root)).ToList();
                 var moved = v * dt;
                 if (own.Count > 0)
                 {
-                    moved = Sweep(Union(own), moved, statics, out _);
+                    moved = Sweep(Union(own), moved, statics.Select(s => s.b), out _);
                     for (int i = 0; i < 3; i++) if (moved[i] != v[i] * dt) v[i] = 0;
                 }
                 rb.velocity = v;
                 rb.transform.position += moved;
                 // Touching within the contact offset counts as a contact, as a resting body's does.
-                var touching = own.Count == 0 ? new List<Collider>() : Touching(Union(own), statics);
+                var touching = new List<Collider>();
+                if (own.Count > 0)
+                {
+                    var b = Union(own);
+                    touching = statics.Where(s => Overlap(b, s.b, -ContactOffset)).Select(s => s.c).ToList();
+                }
                 Contacts(rb.gameObject, rb.contacts, touching, "OnCollision", c => new Collision { collider = c, relativeVelocity = -v });
                 rb.contacts = touching;
             }
-            foreach (var t in all.Where(c => c.isTrigger))
+            var triggers = all.Where(c => c.isTrigger).ToList();
+            if (triggers.Count == 0) return;
+            var others = all.Where(c => !c.isTrigger).Select(c => (c, b: c.bounds)).ToList();
+            foreach (var t in triggers)
             {
-                var inside = all.Where(c => c != t && c.gameObject != t.gameObject && !c.isTrigger
-                        && (t.attachedRigidbody || c.attachedRigidbody || c is CharacterController)
-                        && Overlap(t.bounds, c.bounds, 0)).ToList();
+                var tb = t.bounds;
+                bool moving = body[t];
+                var inside = others.Where(o => o.c.gameObject != t.gameObject && (moving || body[o.c] || o.c is CharacterController)
+                        && Overlap(tb, o.b, 0)).Select(o => o.c).ToList();
                 foreach (var c in inside)
                     Send(c.gameObject, (t.triggered.Contains(c) ? "OnTriggerStay" : "OnTriggerEnter"), t);
-                foreach (var c in t.triggered.Where(c => !inside.Contains(c))) Send(c.gameObject, "OnTriggerExit", t);
+                foreach (var c in t.triggered.Where(c => c && !inside.Contains(c))) Send(c.gameObject, "OnTriggerExit", t);
                 Contacts(t.gameObject, t.triggered, inside, "OnTrigger", c => c);
                 t.triggered = inside;
             }
@@ -110,13 +123,6 @@ namespace UnityEngine
             if (go && go.active) StandIn.Messages.Send(new[] { go }, message, arg, SendMessageOptions.DontRequireReceiver);
         }
 
-        /// Colliders that stop a moving body: solid ones with no rigidbody, outside the body's own hierarchy.
-        static List<Collider> Statics(IEnumerable<Collider> all, Transform mover)
-        {
-            var root = mover.root;
-            return all.Where(c => !c.isTrigger && !(c is CharacterController) && !c.attachedRigidbody && !c.transform.IsChildOf(root)).ToList();
-        }
-
         static Bounds Union(List<Collider> colliders)
         {
             var b = colliders[0].bounds;
@@ -132,18 +138,13 @@ namespace UnityEngine
             return true;
         }
 
-        static List<Collider> Touching(Bounds b, List<Collider> statics)
-        {
-            return statics.Where(s => Overlap(b, s.bounds, -ContactOffset)).ToList();
-        }
-
         /// How far a box may sit inside a static box and still be pushed back out of the face it
         /// came through (deeper, it is not held: a body placed inside a box falls out of it).
         const float Skin = 0.2f;
 
         /// Moves a box by 'motion', one axis at a time (height first), stopping it at the faces of
         /// the static boxes in its way.
-        internal static Vector3 Sweep(Bounds b, Vector3 motion, List<Collider> statics, out CollisionFlags flags)
+        internal static Vector3 Sweep(Bounds b, Vector3 motion, IEnumerable<Bounds> statics, out CollisionFlags flags)
         {
             flags = CollisionFlags.None;
             var done = Vector3.zero;
@@ -151,9 +152,8 @@ namespace UnityEngine
             {
                 float d = motion[axis];
                 if (d == 0) continue;
-                foreach (var s in statics)
+                foreach (var sb in statics)
                 {
-                    var sb = s.bounds;
                     if (!Across(b, sb, axis)) continue;
                     // The room left before the face met: >= 0 moving up/on, <= 0 moving down/back.
                     float gap = d > 0 ? sb.min[axis] - b.max[axis] : sb.max[axis] - b.min[axis];
@@ -179,8 +179,11 @@ namespace UnityEngine
         /// CharacterController.Move: the controller's box stops on the static colliders.
         internal static CollisionFlags Move(CharacterController cc, Vector3 motion)
         {
-            var all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled);
-            var moved = Sweep(cc.bounds, motion, Statics(all, cc.transform), out var flags);
+            var root = cc.transform.root;
+            var statics = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>()
+                .Where(c => c.enabled && !c.isTrigger && !(c is CharacterController) && !c.attachedRigidbody && !c.transform.IsChildOf(root))
+                .Select(c => c.bounds).ToList();
+            var moved = Sweep(cc.bounds, motion, statics, out var flags);
             cc.transform.position += moved;
             return flags;
         }

@@ -194,6 +194,10 @@ namespace Game.Tests
             Assert.InRange(Health(me), 79, 89);
             h.Run("seconds 5");
             Assert.Equal(99, Health(me));
+            // The water's drowning: 15 a breath.
+            for (int i = 0; i < 7; i++) me.SendMessage("Drown");
+            Assert.False(me.bAlive);
+            Assert.Matches(Ls.sPlayer1Name + " (has gobbled down his last batch of sea water|decided to drown himself)$", (string)Ls.aHudKillArray1[Ls.aHudKillArray1.length - 1]);
         }
 
         [Fact]
@@ -409,6 +413,16 @@ namespace Game.Tests
             h.Run("seconds 1");
             Assert.False(blur.enabled);
             Assert.False(me.ExplosionRenderRender2.enabled);
+
+            // The server's rewind (temporal incursion) plays its overlay until it ends.
+            Ss.iRewindEffect = 1 + Off;
+            h.Run("seconds 1");
+            Assert.True(me.RewindObject.active && me.RewindRenderer.enabled);
+            Assert.Equal(2, me.iRewindState - Off); // past the intro frames, looping
+            Ss.iRewindEffect = Off;
+            h.Run("seconds 2");
+            Assert.False(me.RewindObject.active);
+            Assert.Equal(0, me.iRewindState - Off);
         }
 
         [Fact]
@@ -465,6 +479,26 @@ namespace Game.Tests
             got.Got.Clear();
             h.Run("seconds 2");
             Assert.DoesNotContain(got.Got, g => g.StartsWith("GiveAmmo"));
+        }
+
+        [Fact]
+        public void P12_AServersPlayerDeadForThreeMinutesLosesItsTeamAndTheSettingsCanDestroyIt()
+        {
+            var h = Hosted();
+            var me = Me;
+            h.Run("seconds 6");
+            HitByBob(me, 50);
+            HitByBob(me, 50);
+            h.Run("seconds 179");
+            Assert.Equal(1, me.sPlayer1Team - Off);
+            h.Run("seconds 2");
+            Assert.Equal(0, me.sPlayer1Team - Off); // no team: a spectator until the next spawn
+            Assert.False(me.DotBluePlayer.active);
+
+            Ls.iDestorySelf = 431 + Off;
+            h.Run("frames 1");
+            Assert.True(me == null);
+            Assert.Equal(Off, Ls.iDestorySelf);
         }
     }
 }

@@ -25,7 +25,12 @@ namespace Game.Tests
         readonly string folder = Directory.CreateTempSubdirectory("webtests-").FullName;
         WebServer web;
 
-        public void Dispose() { web?.Stop(); StandIn.Web.BaseAddress = null; }
+        public void Dispose()
+        {
+            web?.Stop();
+            StandIn.Web.BaseAddress = null;
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
 
         /// Starts the game on this test's data folder and web server (started on first use, so a
         /// second start finds the accounts of the first) and runs it to the login window.
@@ -92,7 +97,7 @@ namespace Game.Tests
             Assert.False(Ls.bLoggedIn);
             Assert.Contains("  [login]", h.Gui());
 
-            // A wrong password: two retries 5 s apart, then the message.
+            // A wrong password: three retries 5 s apart, then the message.
             Login(h, "tester7", "wrong1");
             Until(h, () => Shows(h, "Error logging into the game server. Check your Username or Password and try again."), 20);
             Assert.False(Ls.bLoggedIn);
