@@ -24,6 +24,7 @@ namespace Host
     public static class Game
     {
         static StandIn.WebServer web;
+        static string webFolder;
 
         public static void Start(Options o)
         {
@@ -35,7 +36,11 @@ namespace Host
             UnityEngine.Random.seed = o.Seed;
             if (o.DataFolder != null) PlayerPrefs.UseFolder(o.DataFolder);
             MasterServer.HostListFile = o.HostList;
-            if (o.Web) web ??= StandIn.WebServer.Start(o.DataFolder);
+            if (o.Web && (web == null || webFolder != o.DataFolder))
+            {
+                web?.Stop();
+                web = StandIn.WebServer.Start(webFolder = o.DataFolder);
+            }
             StandIn.Web.BaseAddress = o.Web ? web.BaseAddress : null;
             StandIn.Engine.LevelCount = Scenes.LevelCount;
             StandIn.Engine.LevelBuilder = Scenes.Build;

@@ -186,6 +186,7 @@ public partial class LocalSettings : MonoBehaviour
 								this.sPlayer1RPGBullets = 20 + this.TheOffset;
 							}
 							this.UpdateMasterServerInfo();
+							this.bJustCreateNewAccount = false;
 						}
 						else
 						{

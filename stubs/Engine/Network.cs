@@ -110,6 +110,7 @@ namespace UnityEngine
         {
             peer = NetworkPeerType.Disconnected; Peers.Clear(); connectedTo = null; sendRate = 15; useNat = false;
             MasterServer.ClearHostList();
+            StandIn.Rpc.Sent = null;
         }
 
         static void Broadcast(string message, object arg = null)
