@@ -33,7 +33,8 @@ namespace Host
             ((BoxCollider)ground.collider).size = new Vector3(2000, 10, 2000);
             Obj("Player 1 Info", null);
 
-            // An ammo box (a trigger with Ammo) 3 m in front of each checkpoint, shown with its section.
+            // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m
+            // behind it) and the point, shown with its section.
             var server = GameObject.Find("_Server_Universe");
             if (server != null)
                 foreach (var cp in server.GetComponentsInChildren(typeof(Checkpoint)))
@@ -41,9 +42,9 @@ namespace Host
                     var box = new GameObject("AmmoBox");
                     box.active = cp.gameObject.active;
                     box.transform.parent = cp.transform;
-                    box.transform.localPosition = new Vector3(0, 0, 3);
+                    box.transform.localPosition = new Vector3(0, 0, -1);
                     var trigger = (BoxCollider)box.AddComponent(typeof(BoxCollider));
-                    trigger.isTrigger = true; trigger.size = new Vector3(2, 2, 2);
+                    trigger.isTrigger = true; trigger.size = new Vector3(8, 2, 2);
                     box.AddComponent(typeof(Ammo));
                 }
 
@@ -116,9 +117,9 @@ namespace Host
             w.HitRingNode = Node("HitRingNode", c1, true);
             for (int i = 0; i < 6; i++) Overlay("HitRing" + i, w.HitRingNode.transform, true);
             w.UnderWaterNode = Overlay("UnderWater", c1).transform;
-            w.PrismBlurSimple = Node("PrismBlurSimple", c1, true, typeof(Camera));
-            w.PrismBlur128 = Node("PrismBlur128", c1, true, typeof(Camera));
-            w.PrismBlur256 = Node("PrismBlur256", c1, true, typeof(Camera));
+            w.PrismBlurSimple = Node("PrismBlurSimple", c1, true);
+            w.PrismBlur128 = Node("PrismBlur128", c1, true);
+            w.PrismBlur256 = Node("PrismBlur256", c1, true);
             w.PrismBlur_Object = Node("PrismBlur_Object", c1, true);
             w.PrismBlur_TintRenderer_2k9 = Overlay("PrismBlur_Tint", w.PrismBlur_Object.transform);
             w.PrismBlur_RefractRenderer_2k9 = Overlay("PrismBlur_Refract", w.PrismBlur_Object.transform);
@@ -142,6 +143,9 @@ namespace Host
             w.DotBlue = dots[0]; w.DotRed = dots[1]; w.DotBluePlayer = dots[2]; w.DotRedPlayer = dots[3];
             w.DistructoHighlight = Node("DistructoHighlight", root.transform, true, typeof(Light)).light;
             w.DistructoTreeHighlight = Node("DistructoTreeHighlight", root.transform, true, typeof(Light)).light;
+            Water(root);
+            Model(root);
+            Weapons(root);
             return root;
         }
     }

@@ -34,7 +34,9 @@ namespace Host
             Web(cam);
             Settings(cam);
             Distructo(cam);
+            Detail(cam);
             Player(cam);
+            WaterMap(cam);
         }
 
         public static GameObject Camera(string name, Transform parent)

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class ChangeLayer : MonoBehaviour
+public class ChangeLayer : ChangeLayerMessage
 {
 	public bool LayerParent = false;
 	public GameObject DisableNode1;
@@ -27,6 +27,7 @@ public class ChangeLayer : MonoBehaviour
 	private int iSinceStart = 0;
 	private bool bDedicated = false;
 	private int iDelay2State = 0;
+	// The message "ChangeLayer" (the converter's of), joined through ChangeLayerMessage below.
 	public void of(int TempLayer)
 	{
 		if ( !TheGameObject )
@@ -230,3 +231,5 @@ public class ChangeLayer : MonoBehaviour
 		return;
 	}
 }
+
+public abstract class ChangeLayerMessage : MonoBehaviour { public void ChangeLayer(int TempLayer) { ((global::ChangeLayer)this).of(TempLayer); } }

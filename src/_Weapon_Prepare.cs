@@ -15,12 +15,12 @@ public class _Weapon_Prepare : MonoBehaviour {
 	private UnityScript.Lang.Array aDestoryArray;
 	private object sMeshFilter;
 	private object aLight;
-	private object aSkinMesh;
+	private SkinnedMeshRenderer aSkinMesh;
 	private object WeaponScript;
 	private NetworkView TheNetworkView;
-	private object AudioSource1;
-	private object AudioSource2;
-	private object TheAnimation;
+	private AudioSource AudioSource1;
+	private AudioSource AudioSource2;
+	private Animation TheAnimation;
 	private object WeaponLightLight;
 
 	public _Weapon_Prepare () {
@@ -45,7 +45,7 @@ public class _Weapon_Prepare : MonoBehaviour {
 			((WeaponScript as MonoBehaviour) as dynamic).ParentNetworkView = ((WeaponScript as MonoBehaviour) as dynamic).MainNode.gameObject.GetComponent(typeof(NetworkView));
 			((WeaponScript as MonoBehaviour) as dynamic).PlayerWeaponTransform = this.transform.parent.transform;
 			((WeaponScript as MonoBehaviour) as dynamic).BulletOrigin = this.transform.parent.transform.parent.GetChild(3).transform;
-			TheAnimation = this.gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(Animation));
+			TheAnimation = (Animation)this.gameObject.transform.GetChild(0).gameObject.GetComponent(typeof(Animation));
 			if (!ReferenceEquals(TheAnimation, null)) ((WeaponScript as MonoBehaviour) as dynamic).TheAnimation = TheAnimation;
 			TheNetworkView = ((NetworkView)this.gameObject.GetComponent(typeof(NetworkView)));
 			if (TheNetworkView == null) TheNetworkView = ((NetworkView)this.gameObject.AddComponent(typeof(NetworkView)));
@@ -64,10 +64,10 @@ public class _Weapon_Prepare : MonoBehaviour {
 			// Both sources are added together only when none exists, so a weapon that already has
 			// one AudioSource keeps the reload source it had.
 			if (ReferenceEquals(AudioSource1, null)) {
-				AudioSource1 = this.gameObject.GetComponent(typeof(AudioSource));
+				AudioSource1 = (AudioSource)this.gameObject.GetComponent(typeof(AudioSource));
 				if (ReferenceEquals(AudioSource1, null)) {
-					AudioSource1 = this.gameObject.AddComponent(typeof(AudioSource));
-					AudioSource2 = this.gameObject.AddComponent(typeof(AudioSource));
+					AudioSource1 = (AudioSource)this.gameObject.AddComponent(typeof(AudioSource));
+					AudioSource2 = (AudioSource)this.gameObject.AddComponent(typeof(AudioSource));
 				}
 			}
 			if (!ReferenceEquals(AudioSource1, null)) {
@@ -126,7 +126,7 @@ public class _Weapon_Prepare : MonoBehaviour {
 							a.layer = LayerMask.NameToLayer("playerweapon");
 						}
 					}
-					aSkinMesh = a.GetComponent(typeof(SkinnedMeshRenderer));
+					aSkinMesh = (SkinnedMeshRenderer)a.GetComponent(typeof(SkinnedMeshRenderer));
 					if (!ReferenceEquals(aSkinMesh, null)) {
 						// Parts named with "low" or "muzzle" start hidden. The weapon script
 						// enables them when needed through the renderers it is handed below.
@@ -195,10 +195,10 @@ public class _Weapon_Prepare : MonoBehaviour {
 							((WeaponScript as MonoBehaviour) as dynamic).LocalMuzzleFlash = a.transform;
 						}
 						if (a.name == "muzzle_flash") {
-							((WeaponScript as MonoBehaviour) as dynamic).LocalMuzzleFlashSkin = a.GetComponent(typeof(SkinnedMeshRenderer));
+							((WeaponScript as MonoBehaviour) as dynamic).LocalMuzzleFlashSkin = (SkinnedMeshRenderer)a.GetComponent(typeof(SkinnedMeshRenderer));
 						}
 						if (a.name == "muzzle_flash_refract") {
-							((WeaponScript as MonoBehaviour) as dynamic).LocalMuzzleFlashRefractSkin = a.GetComponent(typeof(SkinnedMeshRenderer));
+							((WeaponScript as MonoBehaviour) as dynamic).LocalMuzzleFlashRefractSkin = (SkinnedMeshRenderer)a.GetComponent(typeof(SkinnedMeshRenderer));
 						}
 						if (a.name == "weapon_light") {
 							((WeaponScript as MonoBehaviour) as dynamic).WeaponLight = a;

@@ -31,6 +31,8 @@ public class Ammo : MonoBehaviour
 
         public void ResetCheckpoint()
         {
+        	// A give-out still waiting would clear the state again in the middle of the next one.
+        	StopAllCoroutines();
         	iGiveAmmoState = 0;
         }
 

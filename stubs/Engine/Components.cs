@@ -337,6 +337,7 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
         public bool isPlaying { get { return playing; } }
+        public bool IsPlaying(string name) { return playing && current == name; }
 
         public bool Play() { playing = true; current = clip is null ? null : clip.name; return true; }
         public bool Play(string animation) { playing = true; current = animation; return true; }

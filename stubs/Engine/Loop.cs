@@ -136,7 +136,8 @@ namespace StandIn
         public static bool QuitRequested;
         public static int PendingLevel = -1;
 
-        public static IEnumerable<GameObject> Live() { return live.Where(g => !g.destroyed).ToList(); }
+        /// The scene's objects (prefab assets, StandIn.Prefab, are not in the scene).
+        public static IEnumerable<GameObject> Live() { return live.Where(g => !g.destroyed && g.assetActive == null).ToList(); }
         internal static void Register(GameObject go) { live.Add(go); }
 
         public static void Reset()

@@ -172,7 +172,7 @@ namespace UnityEngine
         {
             var o = Object.Instantiate(prefab, position, rotation);
             var go = o is Component c ? c.gameObject : o as GameObject;
-            if (go != null) foreach (var v in go.GetComponents(typeof(NetworkView))) ((NetworkView)v).isMine = true;
+            if (go != null) foreach (var v in go.GetComponentsInChildren(typeof(NetworkView))) ((NetworkView)v).isMine = true; // every view of the hierarchy
             return o;
         }
         public static void Destroy(GameObject go) { Object.Destroy(go); }

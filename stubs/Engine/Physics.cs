@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics, the least that lets the game run: rigidbodies
 // integrate velocity, forces and gravity; bodies and CharacterController.Move stop on static
-// colliders (boxes, spheres and capsules as their bounds), and bodies get OnCollisionEnter/Stay/Exit;
+// colliders (boxes, spheres and capsules as their bounds; bodies also on kinematic bodies), and
+// bodies get OnCollisionEnter/Stay/Exit;
 // triggers get OnTriggerEnter/Stay/Exit; Raycast and OverlapSphere test the scene's colliders as
 // bounds.
 using System.Collections.Generic;
@@ -28,7 +29,8 @@ namespace UnityEngine
             bool any = false;
             foreach (var c in Colliders(layerMask))
             {
-                if (c.isTrigger) continue;
+                // A ray starting inside a collider does not hit it.
+                if (c.isTrigger || c.bounds.Contains(origin)) continue;
                 if (c.bounds.IntersectRay(ray, out var d) && d <= best)
                 {
                     best = d; any = true;
@@ -63,8 +65,8 @@ namespace UnityEngine
             float dt = Time.deltaTime;
             var all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
             var body = all.ToDictionary(c => c, c => c.attachedRigidbody);
-            // Solid colliders with no rigidbody: they stop bodies (bounds taken once a step).
-            var solid = all.Where(c => !c.isTrigger && !(c is CharacterController) && !body[c]).Select(c => (c, b: c.bounds)).ToList();
+            // Solid colliders with no rigidbody or a kinematic one: they stop bodies (bounds taken once a step).
+            var solid = all.Where(c => !c.isTrigger && !(c is CharacterController) && (!body[c] || body[c].isKinematic)).Select(c => (c, b: c.bounds)).ToList();
             foreach (Rigidbody rb in Object.FindObjectsOfType(typeof(Rigidbody)))
             {
                 if (rb.isKinematic) { rb.accumulatedForce = Vector3.zero; continue; }

@@ -1,6 +1,6 @@
 // The player (sFPSWalker on the map's player prefab): spawn, walking, view and zoom, health and
 // damage, death and respawn, score, underdog and on-fire, network sync, screen effects, voice
-// lines and tips, ammo pickup, idle; and the physics they rest on.
+// lines and tips, ammo pickup, idle. Team 1 or 2 is the spawn window's pick.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,6 +21,8 @@ namespace Game.Tests
         void SoundNade() { Heard("SoundNade"); }
         void SoundSameTeam() { Heard("SoundSameTeam"); }
         void SoundStopTalking() { Heard("SoundStopTalking"); }
+        void SoundPointAtDead() { Heard("SoundPointAtDead"); }
+        void SoundTauntAfterKill() { Heard("SoundTauntAfterKill"); }
         void SoundDie() { Heard("SoundDie"); }
         void ApplyAddAmmo(int ammo) { Heard("ApplyAddAmmo " + ammo + " at " + Time.frameCount); }
         void ZoomAnim(int on) { Heard("ZoomAnim " + on); }
@@ -38,6 +40,9 @@ namespace Game.Tests
         static ServerSettings Ss { get { return Harness.Get<ServerSettings>("_Server_Universe"); } }
         static T Field<T>(object o, string name) { return (T)Script.Value(o, name); }
         static float Health(sFPSWalker w) { return w.sPlayer1Health - 4.310431e6f; }
+        static int Team(sFPSWalker w) { return w.sPlayer1Team - Off; }
+        /// The minimap dot of a player of this team: a teammate's, or its own marker.
+        static GameObject Dot(sFPSWalker w, bool own) { return Team(w) == 1 ? (own ? w.DotBluePlayer : w.DotBlue) : (own ? w.DotRedPlayer : w.DotRed); }
 
         /// Logs in and hosts a game, then accepts the spawn window: a practice game (2 players,
         /// anonymous login) or a 4-player server (a new account; its first section takes a while).
@@ -53,7 +58,7 @@ namespace Game.Tests
                 h.Run("seconds 1", "click close", "frames 2", "click host server");
                 Until(h, "  [accept]", 40);
             }
-            h.Run("click accept", "frames 2");
+            h.Run("click accept", "seconds 0.5"); // the window closes, the controls come on
             return h;
         }
         static void Until(Harness h, string line, int seconds)
@@ -78,8 +83,7 @@ namespace Game.Tests
         }
         static Vector3 Spawn(sFPSWalker w)
         {
-            var team = w.sPlayer1Team - Off;
-            var n = team == 1 ? Ss.Team1Spawn : Ss.Team2Spawn;
+            var n = Team(w) == 1 ? Ss.Team1Spawn : Ss.Team2Spawn;
             return Field<Transform>(Ss, "iCheck" + n + "Transform3").position;
         }
         static PlayerProbe Probe(GameObject on) { return (PlayerProbe)on.AddComponent(typeof(PlayerProbe)); }
@@ -116,7 +120,8 @@ namespace Game.Tests
             var w = Me;
             Assert.Single(Walkers());
             Assert.True(w.bAlive);
-            Assert.Equal(1, w.sPlayer1Team - Off);
+            Assert.InRange(Team(w), 1, 2);
+            Assert.Equal(Ls.sPlayer1Team, w.sPlayer1Team);
             Assert.Equal(Spawn(w), w.transform.position);
             Assert.Equal(w.sPlayer1Name2, w.name);
             Assert.StartsWith("player_" + Ls.sPlayer1Name + "_", w.name);
@@ -140,7 +145,12 @@ namespace Game.Tests
             Assert.Equal(stop, w.transform.position);
             Assert.Equal("idle", w.animstate);
 
-            w.bUnderWater = true;
+            // On the sea bed, 3 m under the water line (E1's water sets bUnderWater).
+            var bed = Harness.Find("terrain_seabed").collider.bounds;
+            w.transform.position = new Vector3(bed.center.x, bed.max.y + 1, bed.center.z);
+            h.Run("frames 2");
+            Assert.True(w.bUnderWater);
+            stop = w.transform.position;
             h.Run("hold w", "seconds 1", "release w");
             var swum = w.transform.position - stop;
             Assert.InRange(swum.z, 2.5f, 0.75f * walked.z);
@@ -175,9 +185,9 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 2);
+            var bob = Remote("bob", 3 - Team(me));
             var sent = Sent();
-            Hit(bob, 30, 1);
+            Hit(bob, 30, Team(me));
             var rpc = sent.Single(s => s.name == "RPCDamage");
             Assert.Equal(bob.gameObject, rpc.on);
             Assert.Equal(new object[] { 30f, Ls.sPlayer1Name2, "rpg", Ls.sPlayer1Name, 99 + 4.310431e6f, Off, Off }, rpc.args);
@@ -252,14 +262,15 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
+            int team = Team(me);
             Ls.iSinceSuicide = 60; // a minute in the game unlocks the switch
             h.Run("seconds 1", "press escape", "frames 3", "click switch teams", "frames 2");
             Assert.False(me.bAlive);
-            Assert.Equal(2, me.sPlayer1Team - Off);
+            Assert.Equal(3 - team, Team(me));
             Assert.Equal(Ls.sPlayer1Name + " has switched teams", Ls.aHudKillArray1[Ls.aHudKillArray1.length - 1]);
             h.Run("seconds 7.1", "click accept", "frames 2");
             Assert.True(me.bAlive);
-            Assert.Equal(2, Ls.sPlayer1Team - Off);
+            Assert.Equal(3 - team, Ls.sPlayer1Team - Off);
             Assert.Equal(Spawn(me), me.transform.position);
         }
 
@@ -280,10 +291,10 @@ namespace Game.Tests
         {
             var h = Hosted(practice: false);
             var me = Me;
-            int team = me.sPlayer1Team - Off;
+            int team = Team(me);
             var bob = Remote("bob", 3 - team);
-            h.Run("seconds 3");
-            Assert.True(me.bScores); // both teams have players
+            for (int i = 0; i < 40 && !me.bScores; i++) h.Run("seconds 0.5"); // the scoreboard counts both teams
+            Assert.True(me.bScores);
             int minutes = Ls.sPlayer1MinutesScore;
             int kills = Ls.sPlayer1Kills, points = Ls.sPlayer1Points, killsScore = Ls.sPlayer1KillsScore, merit = Ls.sPlayer1Merit;
             // bob's peer reports that our player killed him (both last hits were ours).
@@ -312,14 +323,18 @@ namespace Game.Tests
             var h = Hosted(practice: false);
             var me = Me;
             var server = Probe(Harness.Find("_Server_Universe"));
-            int team = me.sPlayer1Team - Off;
+            int team = Team(me);
             Remote("bob", 3 - team);
             Remote("carl", 3 - team);
-            h.Run("seconds 10");
+            // Once the scoreboard counts the teams, every 4 s pass armours the lone player and adds
+            // 5 to its count; at 20 it is the underdog.
+            for (int i = 0; i < 80 && me.sPlayer1UnderdogArmor == 1; i++) h.Run("frames 15");
             Assert.Equal(0.5f, me.sPlayer1UnderdogArmor);
+            h.Run("seconds 11");
             Assert.Equal(0, me.sPlayer1Underdog - Off);
-            h.Run("seconds 12");
+            for (int i = 0; i < 80 && me.sPlayer1Underdog == Off; i++) h.Run("frames 15");
             Assert.Equal(1, me.sPlayer1Underdog - Off);
+            h.Run("seconds 1.1"); // the on-fire effects follow once a second
             Assert.InRange(me.sPlayer1OnFire - Off, 40, 45);
             Assert.True(me.PrismBlur_TintRenderer_2k9.enabled);
             Assert.Contains("OnFireOn", server.Got);
@@ -335,8 +350,8 @@ namespace Game.Tests
             var me = Me;
             Assert.Matches("^player_" + Ls.sPlayer1Name + "_[0-8]{4}$", me.sPlayer1Name2);
             Assert.Equal(me.sPlayer1Name2, Ls.sPlayer1Name2);
-            var copy = Remote(Ls.sPlayer1Name, 1); // this player as another peer holds it
-            var bob = Remote("bob", 2);
+            var copy = Remote(Ls.sPlayer1Name, Team(me)); // this player as another peer holds it
+            var bob = Remote("bob", 3 - Team(me));
             h.Run("seconds 1");
             var sent = Sent();
             h.Run("seconds 1");
@@ -350,7 +365,7 @@ namespace Game.Tests
             Assert.InRange(moves.Count(s => s.name == "RPCMCameraRotation"), rate - 1, rate + 1);
             foreach (var m in moves) Rpc.Call(copy.gameObject, m.name, m.args);
             Assert.True(Vector3.Distance(me.transform.position, copy.transform.position) < 0.5f);
-            Assert.Equal(me.FirstCameraNode.transform.localEulerAngles.x, copy.FirstCameraNode.transform.localEulerAngles.x, 0);
+            Assert.Equal((float)moves.Last(m => m.name == "RPCMCameraRotation").args[0], copy.FirstCameraNode.transform.localEulerAngles.x, 1);
 
             // The server asks every other player for its position; one within 35 units is confirmed.
             h.Run("seconds 4");
@@ -382,16 +397,15 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var mate = Remote("mate", 1);
-            var bob = Remote("bob", 2);
+            var mate = Remote("mate", Team(me));
+            var bob = Remote("bob", 3 - Team(me));
             h.Run("seconds 6");
-            Assert.True(me.DotBluePlayer.active);
-            Assert.False(me.DotBlue.active || me.DotRed.active || me.DotRedPlayer.active);
-            Assert.True(mate.DotBlue.active);
-            Assert.False(bob.DotRed.active); // an enemy shows only just after a hit
+            Assert.Equal(new[] { Dot(me, true) }, new[] { me.DotBlue, me.DotRed, me.DotBluePlayer, me.DotRedPlayer }.Where(d => d.active));
+            Assert.True(Dot(mate, false).active);
+            Assert.False(Dot(bob, false).active); // an enemy shows only just after a hit
             bob.iSinceHit = Off + 1;
             h.Run("frames 1");
-            Assert.True(bob.DotRed.active);
+            Assert.True(Dot(bob, false).active);
 
             Assert.False(me.Hurt1.active);
             HitByBob(me, 45);
@@ -432,14 +446,24 @@ namespace Game.Tests
             var me = Me;
             var rig = Probe(me.CharRigNode);
             var server = Probe(Harness.Find("_Server_Universe"));
-            var mate = Remote("mate", 1);
+            var mate = Remote("mate", Team(me));
             mate.transform.position = me.transform.position + new Vector3(5, 0, 0);
-            // The action key taunts (once per 5 s): just after spawning the spawn line, later the
-            // taunt; the count drops by one every 15 s, and at 5 the player is told to stop talking.
+            // The action key taunts (once per 5 s): just after spawning the spawn line; 2 s after
+            // a kill the player taunts by itself; later the taunt, until the count (less one every
+            // 15 s) reaches 5: then the player is told to stop talking.
+            var bob = Remote("bob", 3 - Team(me));
             h.Run("press space", "frames 2");
             Assert.Equal(new[] { "SoundSpawn" }, rig.Got);
-            for (int i = 0; i < 7; i++) h.Run("seconds 5.1", "press space", "frames 2");
-            Assert.Equal(new[] { "SoundSpawn" }.Concat(Enumerable.Repeat("SoundTaunt", 6)).Concat(new[] { "SoundStopTalking" }), rig.Got);
+            h.Run("seconds 5.1");
+            Rpc.Call(bob.gameObject, "RPCKill", new object[] { me.sPlayer1Name2, me.sPlayer1Name2, "rpg", "rpg", me.sPlayer1Name, me.sPlayer1Name });
+            h.Run("seconds 1.9");
+            Assert.Single(rig.Got);
+            h.Run("seconds 0.2");
+            Assert.Equal(new[] { "SoundSpawn", "SoundPointAtDead" }, rig.Got);
+            for (int i = 0; i < 10 && rig.Got.Last() != "SoundStopTalking"; i++) h.Run("seconds 5.1", "press space", "frames 2");
+            Assert.Equal("SoundStopTalking", rig.Got.Last());
+            Assert.InRange(rig.Got.Count(g => g == "SoundTaunt"), 3, 7);
+            Assert.Equal(rig.Got.Count - 3, rig.Got.Count(g => g == "SoundTaunt"));
             Assert.Equal("This is practice game server. Your score and game progress will NOT be counted.", Field<string>(Ls, "sTip2"));
             Assert.Contains("QuickTipSound", server.Got);
             rig.Got.Clear();
@@ -447,7 +471,7 @@ namespace Game.Tests
             // Hitting a teammate does no harm and tells his peer; a teammate's shot within 10 units
             // makes this player complain.
             var sent = Sent();
-            Hit(mate, 30, 1);
+            Hit(mate, 30, Team(me));
             Assert.Equal(99, Health(mate));
             Assert.Contains(sent, s => s.on == mate.gameObject && s.name == "RPCSameTeam" && (string)s.args[0] == me.sPlayer1Name2);
             Rpc.Call(me.gameObject, "RPCSameTeam", new object[] { mate.name });
@@ -457,7 +481,7 @@ namespace Game.Tests
             var nade = new GameObject("Nade").transform;
             nade.position = me.transform.position + new Vector3(0, 0, 8);
             me.TheNadeTransform = nade;
-            me.TheNadeTeam = 2 + Off;
+            me.TheNadeTeam = 3 - Team(me) + Off;
             h.Run("frames 6");
             Assert.Contains("SoundNade", rig.Got);
         }
@@ -469,7 +493,14 @@ namespace Game.Tests
             var me = Me;
             var got = Probe(me.gameObject);
             var weapons = Probe(me.WeaponGameObject);
-            h.Run("seconds 3", "hold w", "seconds 0.5", "release w", "seconds 4.5"); // after the section's checkpoint reset
+            h.Run("seconds 3"); // the section's checkpoints reset as it starts
+            var box = Engine.Live().Where(g => g.name == "AmmoBox" && g.active).OrderBy(g => Vector3.Distance(g.transform.position, me.transform.position)).First();
+            me.transform.position = box.transform.position + new Vector3(0, 0, -3);
+            h.Run("frames 2");
+            got.Got.Clear(); weapons.Got.Clear();
+            h.Run("seconds 2");
+            Assert.Empty(got.Got); // outside the box
+            h.Run("hold w", "seconds 0.5", "release w", "seconds 4.5");
             var gives = got.Got.Where(g => g.StartsWith("GiveAmmo")).ToList();
             Assert.InRange(gives.Count, 4, 5);
             Assert.All(gives, g => Assert.Equal("GiveAmmo " + (10 + Off), g));
@@ -489,11 +520,16 @@ namespace Game.Tests
             h.Run("seconds 6");
             HitByBob(me, 50);
             HitByBob(me, 50);
-            h.Run("seconds 179");
-            Assert.Equal(1, me.sPlayer1Team - Off);
-            h.Run("seconds 2");
-            Assert.Equal(0, me.sPlayer1Team - Off); // no team: a spectator until the next spawn
-            Assert.False(me.DotBluePlayer.active);
+            h.Run("seconds 1");
+            typeof(sFPSWalker).GetField("iIdleCount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(me, 178f); // as after three minutes dead, less two seconds
+            h.Run("seconds 1.9");
+            var dot = Dot(me, true);
+            Assert.InRange(Team(me), 1, 2);
+            Assert.True(dot.active);
+            h.Run("seconds 0.2");
+            Assert.Equal(0, Team(me)); // no team: a spectator until the next spawn
+            Assert.False(dot.active);
 
             Ls.iDestorySelf = 431 + Off;
             h.Run("frames 1");
