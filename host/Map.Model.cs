@@ -46,7 +46,7 @@ namespace Host
             firstCamera.AddComponent(typeof(NetworkView));
             ((MouseOrbit)firstCamera.AddComponent(typeof(MouseOrbit))).enabled = false;
 
-            // The bones; each parent's part is named as PlayerNode's field that holds it.
+            // The bones and model parts, each named as the PlayerNode field that holds it (if one does).
             var pn = (PlayerNode)Placeholders(rig.AddComponent(typeof(PlayerNode)));
             GameObject Part(string name, Transform parent, float x, float y, float z, params System.Type[] components)
             {

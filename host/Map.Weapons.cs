@@ -14,8 +14,9 @@
 //     CharacterJoint; the rig's NetworkView).
 //   The projectiles (prefab assets): rpg_bullet (rocket, flies straight) and nade_bullet
 //     (grenade, Nade 1, falls and bounces until its fuse), each RPG_Bullet with Rigidbody and
-//     CapsuleCollider, model, trails, smoke, explosion and the hadouken models; the fire they
-//     leave on what they hit; the shot and reload sound prefabs.
+//     CapsuleCollider, model, trails, smoke, explosion and the hadouken models, and the map's fire
+//     prefab to leave on what they hit; the shot and reload sound prefabs; the blood puff a hit
+//     body part shows (ParticleRagdoll).
 using System;
 using UnityEngine;
 
@@ -43,7 +44,8 @@ namespace Host
 
             var fire = SoundPrefab("snd_fire_prefab");
             var reload = SoundPrefab("snd_reload_prefab");
-            var particleFire = ParticleFire();
+            var particleFire = ParticleFirePrefab(); // the map's fire (Map.Water.cs)
+            var particleRagdoll = Node("ParticleRagdoll", null, true, typeof(ParticleEmitter)).transform;
 
             var view = (NetworkView)weapons.AddComponent(typeof(NetworkView));
             view.stateSynchronization = NetworkStateSynchronization.Off;
@@ -60,7 +62,7 @@ namespace Host
             for (int i = 0; i < WeaponNames.Length; i++)
             {
                 if (i == MachineGunIndex) MachineGun(root, weapons.transform, bulletOrigin, fire, reload);
-                else FirstPersonWeapon(WeaponNames[i], weapons.transform, fire, reload);
+                else FirstPersonWeapon(WeaponNames[i], weapons.transform, fire, reload, particleRagdoll);
             }
             ThirdPersonWeapons(root, rig.transform);
             Ragdoll(w.HipNode.transform, rig.networkView);
@@ -72,17 +74,9 @@ namespace Host
             return Node(name, null, true, typeof(AudioSource), typeof(DestroySelfAudioPrefab)).transform;
         }
 
-        /// The fire an explosion leaves on what it hits (found by the "particle" in its name).
-        static Transform ParticleFire()
-        {
-            var go = Node("particle_fire", null, true, typeof(AudioSource));
-            Node("fire", go.transform, true, typeof(ParticleEmitter));
-            return go.transform;
-        }
-
         /// A first-person weapon driven by _Weapon: built as the editor left it, then kept as part
         /// of the prefab.
-        static void FirstPersonWeapon(string name, Transform weapons, Transform fire, Transform reload)
+        static void FirstPersonWeapon(string name, Transform weapons, Transform fire, Transform reload, Transform particleRagdoll)
         {
             var go = Obj(name, weapons);
             var weapon = (_Weapon)Placeholders(go.AddComponent(typeof(_Weapon)));
@@ -90,7 +84,7 @@ namespace Host
             weapon.WeaponName = name;
             weapon.snd_fire_prefab = fire;
             weapon.snd_reload_prefab = reload;
-            weapon.ParticleRagdoll = Node("ParticleRagdoll", null, true, typeof(ParticleEmitter)).transform;
+            weapon.ParticleRagdoll = particleRagdoll;
             if (name == "sump") weapon.damage = 9; // the old value, which Start raises
             var rigNode = Obj("fps_rig", go.transform, typeof(Animation));
             rigNode.animation.clip = new AnimationClip { name = "idle" };

@@ -98,7 +98,7 @@ namespace Game.Tests
                 return string.Join(" ", parts.Where(g => g.active).Select(g => g.name));
             }
             void CameraAt(float distance) { MainCamera.position = at + new Vector3(0, 0, -distance); h.Run("seconds 0.5"); }
-            CameraAt(60);
+            CameraAt(60); // far, then near: a change of distance band applies the detail
             CameraAt(10);
             Assert.Equal("Body1 Cloth1 TyroneHead", Shown(Model(bob)));
             Assert.Equal("MatClothRenengades", Model(bob).Cloth1.renderer.sharedMaterial.name);

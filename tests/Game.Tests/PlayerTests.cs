@@ -53,7 +53,7 @@ namespace Game.Tests
             if (practice) h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2", "click practice", "seconds 3");
             else
             {
-                h.Run("seconds 1", "click new account", "seconds 1", "type 0 tester" + ++accounts, "type 1 secret1", "type 2 t@example.com", "frames 2", "click create account");
+                h.Run("seconds 1", "click new account", "seconds 1", "type 0 walker" + ++accounts, "type 1 secret1", "type 2 t@example.com", "frames 2", "click create account");
                 Until(h, "  [host server]", 20); // the web server's reply takes real time
                 h.Run("seconds 1", "click close", "frames 2", "click host server");
                 Until(h, "  [accept]", 40);

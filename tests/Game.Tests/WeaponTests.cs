@@ -77,10 +77,9 @@ namespace Game.Tests
             var h = Hosted();
             var me = Me;
             var weapons = Weapons(me);
-            int first = Selected(me);
-            Assert.Equal(2, first);
+            Assert.Equal(2, Selected(me)); // the loadout's smg
             var sent = Sent();
-            h.Run("press 3", "frames 2");
+            h.Run("press 3", "frames 2"); // the next weapon
             int next = 3;
             Assert.Equal(next, Selected(me));
             Assert.Contains(sent, s => s.name == "SelectWeapon" && (int)s.args[0] == next);
@@ -135,6 +134,8 @@ namespace Game.Tests
             var bob = Remote("bob", 3 - Team(me), me.transform.position + new Vector3(0, 0, 6));
             var rig = Probe(me.CharRigNode);
             var sent = Sent();
+            h.Run("frames 7");
+            Assert.Equal("bob", Ls.sPointName); // the aim ray names the player in front
             h.Run("hold mouse 0", "frames 30", "release mouse 0", "frames 1");
             int shots = 30 - (smg.bulletsLeft - Off);
             Assert.InRange(shots, 3, 4); // one each 0.15 s
