@@ -213,7 +213,7 @@ namespace UnityEngine
             foreach (var line in File.ReadAllLines(HostListFile))
             {
                 var p = line.Split('\t');
-                if (p.Length < 8) continue;
+                if (p.Length < 8 || Gone(p[0])) continue;
                 list.Add(new HostData
                 {
                     guid = p[0], gameType = Uri.UnescapeDataString(p[1]), gameName = Uri.UnescapeDataString(p[2]),
@@ -222,6 +222,12 @@ namespace UnityEngine
                 });
             }
             return list;
+        }
+        /// A host whose program has ended is dropped, as the master server drops a host it no longer hears.
+        static bool Gone(string guid)
+        {
+            if (!int.TryParse(guid.Split(':')[0], out var pid)) return false;
+            try { return System.Diagnostics.Process.GetProcessById(pid).HasExited; } catch (ArgumentException) { return true; }
         }
         static string Me { get { return Environment.ProcessId + ":" + Environment.CurrentManagedThreadId; } }
         static void Write(List<HostData> hosts)

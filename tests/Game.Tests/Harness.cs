@@ -19,7 +19,7 @@ namespace Game.Tests
         public Harness(Options options = null, bool toMap = false)
         {
             options ??= new Options { StreamSeconds = 0 };
-            options.HostList ??= Path.GetTempFileName();
+            if (options.HostList == new Options().HostList) options.HostList = Path.GetTempFileName();
             var writer = new StringWriter();
             script = new Script(writer);
             Engine.Output = Log.Add;
