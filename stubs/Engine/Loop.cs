@@ -137,7 +137,9 @@ namespace StandIn
         public static int PendingLevel = -1;
 
         /// The scene's objects (prefab assets, StandIn.Prefab, are not in the scene).
-        public static IEnumerable<GameObject> Live() { return live.Where(g => !g.destroyed && g.assetActive == null).ToList(); }
+        /// The scene's live objects, read as they are: a caller that may create or destroy objects
+        /// while it goes through them takes a copy (ToList) first.
+        public static IEnumerable<GameObject> Live() { return live.Where(g => !g.destroyed && g.assetActive == null); }
         internal static void Register(GameObject go) { live.Add(go); }
 
         public static void Reset()
@@ -423,7 +425,7 @@ namespace StandIn
             if (!(original is GameObject) && !(original is Component))
             {
                 var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, new Dictionary<Object, Object>(), true);
+                CopyFields(original, copy, new Dictionary<Object, Object>());
                 copy.objectName = original.objectName + "(Clone)";
                 return copy;
             }
@@ -432,7 +434,7 @@ namespace StandIn
             var pairs = new List<(Component src, Component dst)>();
             var newRoot = CloneTree(rootGo.transform, null, map, pairs);
             newRoot.gameObject.objectName = rootGo.objectName + "(Clone)";
-            foreach (var (src, dst) in pairs) CopyFields(src, dst, map, src.GetType().Assembly == typeof(Engine).Assembly);
+            foreach (var (src, dst) in pairs) CopyFields(src, dst, map);
             newRoot.parentT = null;
             newRoot.Walk(t => { var g = t.gameObject; if (g.assetActive.HasValue) g.activeSelf = g.assetActive.Value; g.assetActive = null; });
             if (position.HasValue) newRoot.localPosition = position.Value;
@@ -475,7 +477,7 @@ namespace StandIn
             Engine.Register(go);
         }
 
-        static void CopyFields(object src, object dst, Dictionary<Object, Object> map, bool engineType)
+        static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
             for (var t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
             {
