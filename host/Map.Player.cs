@@ -1,7 +1,7 @@
 // Map part: the player prefab that the SpawnPoint's _SpawnPrefab network-instantiates when a level
 // is loaded as a networked game, kept out of the scene as a prefab asset is (StandIn.Prefab); the
 // ground the player stands on; an ammo box at each checkpoint; "Player 1 Info", which the walker's
-// good-server vote finds by name.
+// good-server vote finds by name; a pond to go under water in.
 // The prefab is shaped as the walker, PlayerNode, the weapons and the cameras index it:
 //   player (MainNode): sFPSWalker, NetworkView, Rigidbody + CapsuleCollider (the walker picks the
 //     rigidbody), AudioListener, AudioSource, MouseLook (yaw); NetworkDisableIdent and
@@ -27,10 +27,18 @@ namespace Host
 
         static void Player(GameObject mainCamera)
         {
-            // The ground: the checkpoints stand on it (y 90), just above the water line (88.98789).
-            var ground = Obj("Ground", null, typeof(BoxCollider));
-            ground.transform.position = new Vector3(250, GroundTop - 5, 400);
-            ((BoxCollider)ground.collider).size = new Vector3(2000, 10, 2000);
+            // The ground: the checkpoints stand on it (y 90), just above the water line (88.98789),
+            // round a pond behind the first section's points (x 150..350, z 20..60) whose bed lies
+            // 3 m under the line.
+            foreach (var (name, x0, z0, x1, z1, top) in new[] {
+                ("Ground", -750f, 60f, 1250f, 1400f, GroundTop), ("Ground", -750f, -600f, 1250f, 20f, GroundTop),
+                ("Ground", -750f, 20f, 150f, 60f, GroundTop), ("Ground", 350f, 20f, 1250f, 60f, GroundTop),
+                ("PondBed", 150f, 20f, 350f, 60f, 86f) })
+            {
+                var ground = Obj(name, null, typeof(BoxCollider));
+                ground.transform.position = new Vector3((x0 + x1) / 2, top - 5, (z0 + z1) / 2);
+                ((BoxCollider)ground.collider).size = new Vector3(x1 - x0, 10, z1 - z0);
+            }
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m
