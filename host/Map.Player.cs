@@ -28,17 +28,24 @@ namespace Host
         static void Player(GameObject mainCamera)
         {
             // The ground: the checkpoints stand on it (y 90), just above the water line (88.98789),
-            // round a pond behind the first section's points (x 150..350, z 20..60) whose bed lies
-            // 3 m under the line.
-            foreach (var (name, x0, z0, x1, z1, top) in new[] {
-                ("Ground", -750f, 60f, 1250f, 1400f, GroundTop), ("Ground", -750f, -600f, 1250f, 20f, GroundTop),
-                ("Ground", -750f, 20f, 150f, 60f, GroundTop), ("Ground", 350f, 20f, 1250f, 60f, GroundTop),
-                ("PondBed", 150f, 20f, 350f, 60f, 86f) })
+            // round two ponds 40 to 80 m behind the first and the last section's points (x 150..350),
+            // their beds 3 m under the line.
+            void Ground(string name, float x0, float z0, float x1, float z1, float top)
             {
                 var ground = Obj(name, null, typeof(BoxCollider));
                 ground.transform.position = new Vector3((x0 + x1) / 2, top - 5, (z0 + z1) / 2);
                 ((BoxCollider)ground.collider).size = new Vector3(x1 - x0, 10, z1 - z0);
             }
+            float from = -600;
+            foreach (var pond in new[] { 20f, 620f })
+            {
+                Ground("Ground", -750, from, 1250, pond, GroundTop);
+                Ground("Ground", -750, pond, 150, pond + 40, GroundTop);
+                Ground("Ground", 350, pond, 1250, pond + 40, GroundTop);
+                Ground("PondBed", 150, pond, 350, pond + 40, 86);
+                from = pond + 40;
+            }
+            Ground("Ground", -750, from, 1250, 1400, GroundTop);
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m

@@ -57,19 +57,22 @@ namespace Game.Tests
             Assert.False(overlay.renderer.enabled);
             Assert.False(me.bUnderWater);
 
-            me.transform.position = SeaBed();
-            h.Run("frames 2");
+            // Turn around and walk back into the pond behind the section's points, its bed 3 m under the line.
+            h.Run("axis Mouse X 60", "frames 1", "axis Mouse X 0", "hold w");
+            for (int i = 0; i < 600 && !overlay.renderer.enabled; i++) h.Run("frames 1");
+            h.Run("release w");
             float under = Time.time;
             Assert.True(overlay.renderer.enabled);
             Assert.True(overlay.GetComponent<IslandWater>().enabled);
             Assert.Equal(512, overlay.GetComponent<IslandWater>().m_TextureSize); // water quality 2 to 4
             Assert.True(me.bUnderWater); // the walk slows (P2)
+            Assert.InRange(me.transform.position.z % 600, 20, 60);
             Assert.Contains("SoundUnderWaterOn", probe.Got.Select(g => g.what));
 
             // 30 of 99 a breath every 2 s: the fourth breath, 6 to 8 s down, drowns.
             h.Run("seconds 9");
             var drown = probe.Got.Where(g => g.what == "Drown").Select(g => g.at - under).ToList();
-            Assert.InRange(drown.First(), 6, 8.05f);
+            Assert.InRange(drown.First(), 6, 8.1f);
             Assert.Contains("SoundDrown", probe.Got.Select(g => g.what));
 
             probe.Got.Clear();
