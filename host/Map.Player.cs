@@ -28,8 +28,9 @@ namespace Host
         static void Player(GameObject mainCamera)
         {
             // The ground: the checkpoints stand on it (y 90), just above the water line (88.98789),
-            // round two ponds 40 to 80 m behind the first and the last section's points (x 150..350),
-            // their beds 3 m under the line.
+            // round the destructibles' island behind the first section's points (Distructo) and a
+            // pond 40 to 80 m behind the last section's, both at x 150..350; the pond's bed, as the
+            // island's sea bed, lies 3 m under the line.
             void Ground(string name, float x0, float z0, float x1, float z1, float top)
             {
                 var ground = Obj(name, null, typeof(BoxCollider));
@@ -37,15 +38,15 @@ namespace Host
                 ((BoxCollider)ground.collider).size = new Vector3(x1 - x0, 10, z1 - z0);
             }
             float from = -600;
-            foreach (var pond in new[] { 20f, 620f })
+            foreach (var (z0, z1) in new[] { (-140f, 60f), (620f, 660f) })
             {
-                Ground("Ground", -750, from, 1250, pond, GroundTop);
-                Ground("Ground", -750, pond, 150, pond + 40, GroundTop);
-                Ground("Ground", 350, pond, 1250, pond + 40, GroundTop);
-                Ground("PondBed", 150, pond, 350, pond + 40, 86);
-                from = pond + 40;
+                Ground("Ground", -750, from, 1250, z0, GroundTop);
+                Ground("Ground", -750, z0, 150, z1, GroundTop);
+                Ground("Ground", 350, z0, 1250, z1, GroundTop);
+                from = z1;
             }
             Ground("Ground", -750, from, 1250, 1400, GroundTop);
+            Ground("PondBed", 150, 620, 350, 660, 86);
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m

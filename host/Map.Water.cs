@@ -4,7 +4,7 @@
 // the prefab's root is its MasterTransform, which gets the walker's bUnderWater and the drowning
 // messages (SoundOWater, SoundUnderWaterOn/Off, SoundDrown, Drown).
 // On the map (WaterMap): the water plane (IslandWater and WaterCameraScript, which follows the main
-// camera's height) at the water line over the sea bed off the destructibles' island (a player
+// camera's height) at the water line over the sea bed by the destructibles' island (a player
 // standing on that bed, 3 m below the line, is under water); the fire prefab (Particle_Fire with
 // its emitters, crackle and sizzle, and the heat-haze wave: ParticleFirePrefab(), which the
 // rockets can take too); a one-shot sound (DestroySelfAudioPrefab) as the map opens; the
@@ -29,7 +29,7 @@ namespace Host
 
         static void WaterMap(GameObject mainCamera)
         {
-            // The water plane over the sea bed off the destructibles' island (Distructo).
+            // The water plane over the sea bed by the destructibles' island (Distructo).
             var bed = GameObject.Find("terrain_seabed").collider.bounds;
             var sea = Obj("SeaWater", null, typeof(MeshRenderer), typeof(IslandWater), typeof(WaterCameraScript));
             sea.transform.position = new Vector3(bed.center.x, WaterLine, bed.center.z);

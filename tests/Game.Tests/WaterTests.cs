@@ -40,7 +40,7 @@ namespace Game.Tests
             return (h, me);
         }
 
-        /// Where a player stands on the sea bed off the destructibles' island, 3 m under the water line.
+        /// Where a player stands on the sea bed by the destructibles' island, 3 m under the water line.
         static Vector3 SeaBed()
         {
             var bed = Harness.Find("terrain_seabed").collider.bounds;
@@ -57,7 +57,7 @@ namespace Game.Tests
             Assert.False(overlay.renderer.enabled);
             Assert.False(me.bUnderWater);
 
-            // Turn around and walk back into the pond behind the section's points, its bed 3 m under the line.
+            // Turn around and walk back into the water behind the section's points, its bed 3 m under the line.
             h.Run("axis Mouse X 60", "frames 1", "axis Mouse X 0", "hold w");
             for (int i = 0; i < 600 && !overlay.renderer.enabled; i++) h.Run("frames 1");
             h.Run("release w");
