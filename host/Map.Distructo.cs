@@ -6,7 +6,7 @@
 // four poles carrying the floor, a wall, a shield, a lamp, a balcony floor on pole 04 with its
 // roof), a palm (skins, the trunk proxy, the crown root_top_palm_1 with two leaves bn_pl_a whose
 // bones bn_pl_b/bn_pl_c sway) and a lighthouse (base and turning beam). They stand on an island
-// behind the first section's points, whose colliders on layer 12 the preparer places them on: a
+// behind the last section's points, whose colliders on layer 12 the preparer places them on: a
 // beach at y 89 and, under the shack, a sea bed at y 86, below the water line, with a water
 // trigger up to it.
 // The effect prefabs the parts instantiate are blank placeholders.
@@ -31,18 +31,18 @@ namespace Host
         {
             Obj("_Distructo_Hub", null, typeof(NetworkView), typeof(DistructoHub));
 
-            // An island in a gap of the main ground behind the first section's points (x 150..350,
-            // z -140..60): the beach, the sea bed toward the points, the water over it.
-            foreach (var (name, z, top) in new[] { ("terrain_beach", -90f, 89f), ("terrain_seabed", 10f, 86f) })
+            // An island in a gap of the main ground behind the last section's points (x 150..350,
+            // z 610..690): the beach, the sea bed toward the points, the water over it.
+            foreach (var (name, z, top) in new[] { ("terrain_beach", 630f, 89f), ("terrain_seabed", 670f, 86f) })
             {
                 var ground = Obj(name, null, typeof(BoxCollider));
                 ground.layer = 12;
                 ground.transform.position = new Vector3(250, top - 0.5f, z);
-                ((BoxCollider)ground.collider).size = new Vector3(200, 1, 100);
+                ((BoxCollider)ground.collider).size = new Vector3(200, 1, 40);
             }
             var water = Obj("water_trigger", null, typeof(BoxCollider));
-            water.transform.position = new Vector3(250, WaterLine - 5, 10);
-            ((BoxCollider)water.collider).size = new Vector3(200, 10, 100);
+            water.transform.position = new Vector3(250, WaterLine - 5, 670);
+            ((BoxCollider)water.collider).size = new Vector3(200, 10, 40);
             water.collider.isTrigger = true;
 
             // The effect prefabs, kept out of the scene.
@@ -52,7 +52,7 @@ namespace Host
             var level = Obj("Level_9degrees", GameObject.Find("NewDistructoObjects")?.transform, typeof(Level_9degrees_prepare));
             var down = Quaternion.Euler(-90, 0, 0); // local -z pointing down, as the preparer casts
 
-            var shack = Prepared("shack_01", level.transform, new Vector3(230, 92, 10), effects);
+            var shack = Prepared("shack_01", level.transform, new Vector3(230, 92, 670), effects);
             var all = Child("root_all", Child("scale", shack), typeof(MeshRenderer));
             Skins(all, "southern_wood_combined", "southern_straw_main");
             var floor = Child("proxy_floor", all, typeof(MeshRenderer), typeof(MeshFilter));
@@ -65,7 +65,7 @@ namespace Host
             Part("bn_pole_04", floor, new Vector3(5, 0, 0), down);
             Part("bn_balcony_roof_01", floor, new Vector3(4, 2.5f, 0), Quaternion.identity);
 
-            var palm = Prepared("tree_palm_01", level.transform, new Vector3(270, 95, -90), effects);
+            var palm = Prepared("tree_palm_01", level.transform, new Vector3(270, 95, 630), effects);
             var root = Child("root_palm_1", Child("scale", palm));
             root.localRotation = down;
             Skins(root, "tree_batch-palm_trunk_4", "tree_batch-combined_palms");
@@ -79,7 +79,7 @@ namespace Host
                 Part("bn_pl_c_0" + i, b, new Vector3(-0.3f, 0, 0), Quaternion.identity);
             }
 
-            var lighthouse = Prepared("lighthouse_01", level.transform, new Vector3(220, 89, -110), effects);
+            var lighthouse = Prepared("lighthouse_01", level.transform, new Vector3(220, 89, 620), effects);
             var lAll = Child("root_all", Child("scale", lighthouse), typeof(MeshRenderer));
             Part("bn_lhouse_base_01", lAll, Vector3.zero, Quaternion.identity);
             Part("bn_lhouse_beam_01", lAll, new Vector3(0, 15, 0), Quaternion.identity);

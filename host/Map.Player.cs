@@ -28,9 +28,9 @@ namespace Host
         static void Player(GameObject mainCamera)
         {
             // The ground: the checkpoints stand on it (y 90), just above the water line (88.98789),
-            // round the destructibles' island behind the first section's points (Distructo) and a
-            // pond 40 to 80 m behind the last section's, both at x 150..350; the pond's bed, as the
-            // island's sea bed, lies 3 m under the line.
+            // round a pond 40 to 80 m behind the first section's points and the destructibles'
+            // island behind the last section's (Distructo), both at x 150..350; the pond's bed, as
+            // the island's sea bed, lies 3 m under the line.
             void Ground(string name, float x0, float z0, float x1, float z1, float top)
             {
                 var ground = Obj(name, null, typeof(BoxCollider));
@@ -38,7 +38,7 @@ namespace Host
                 ((BoxCollider)ground.collider).size = new Vector3(x1 - x0, 10, z1 - z0);
             }
             float from = -600;
-            foreach (var (z0, z1) in new[] { (-140f, 60f), (620f, 660f) })
+            foreach (var (z0, z1) in new[] { (20f, 60f), (610f, 690f) })
             {
                 Ground("Ground", -750, from, 1250, z0, GroundTop);
                 Ground("Ground", -750, z0, 150, z1, GroundTop);
@@ -46,7 +46,7 @@ namespace Host
                 from = z1;
             }
             Ground("Ground", -750, from, 1250, 1400, GroundTop);
-            Ground("PondBed", 150, 620, 350, 660, 86);
+            Ground("PondBed", 150, 20, 350, 60, 86);
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m

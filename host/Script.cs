@@ -12,7 +12,7 @@ namespace Host
     public class Script
     {
         public const string Help = "frames N | seconds S | press KEY | hold KEY | release KEY | axis NAME VALUE | click TEXT | "
-            + "type INDEX TEXT | gui | show OBJECT [Component.field] | quit | # comment";
+            + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | quit | # comment";
         readonly TextWriter output;
 
         public Script(TextWriter output)
@@ -63,11 +63,13 @@ namespace Host
             return true;
         }
 
-        /// "show OBJECT [Component.field]": position and active flag, and a field of a component.
+        /// "show OBJECT[/CHILD/...] [Component.field]": position and active flag, and a field of a component.
         public static string Show(string what)
         {
             var parts = what.Split(' ');
-            var go = Engine.Live().FirstOrDefault(g => g.name == parts[0]);
+            var path = parts[0].Split('/', 2);
+            var go = Engine.Live().FirstOrDefault(g => g.name == path[0]);
+            if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
             if (go == null) return "show: no object " + parts[0];
             var text = go.name + " active=" + go.active + " position=" + go.transform.position;
             if (parts.Length > 1)

@@ -66,7 +66,7 @@ namespace Game.Tests
             Assert.True(overlay.GetComponent<IslandWater>().enabled);
             Assert.Equal(512, overlay.GetComponent<IslandWater>().m_TextureSize); // water quality 2 to 4
             Assert.True(me.bUnderWater); // the walk slows (P2)
-            Assert.InRange(me.transform.position.z % 600, 20, 60);
+            Assert.True(me.transform.position.y < Scenes.WaterLine); // on the bed
             Assert.Contains("SoundUnderWaterOn", probe.Got.Select(g => g.what));
 
             // 30 of 99 a breath every 2 s: the fourth breath, 6 to 8 s down, drowns.
@@ -134,6 +134,25 @@ namespace Game.Tests
             Assert.False(fire);
             Assert.False(sea);
             Assert.Equal(1, Ls.TotalActiveParticles);
+        }
+
+        [Fact]
+        public void E4_AnIncendiaryRocketOnTheShackSetsItsPartsAlight_OneFallenInTheSeaSteams()
+        {
+            var (h, me) = Hosted();
+            Ls.sPlayer1RPG = 3 + Off; // the incendiary RPG
+            me.transform.position = new Vector3(228, 90, 695); // by the island, facing its shack's third pole
+            me.transform.eulerAngles = new Vector3(0, 180, 0);
+            h.Run("seconds 2", "press g", "seconds 1.5");
+            var (pole, shield) = (Harness.Find("bn_pole_03-4").transform, Harness.Find("bn_shield_01-7").transform);
+            Assert.True(pole.GetComponent<DistructoObject>().hitPoints < 0);
+            Assert.True(Ls.TotalActiveParticles >= 2);
+            var (onPole, onShield) = ((Particle_Fire)pole.GetComponentInChildren(typeof(Particle_Fire)), (Particle_Fire)shield.GetComponentInChildren(typeof(Particle_Fire)));
+            h.Run("seconds 3"); // the broken shield falls into the sea
+            Assert.True(shield.position.y < Scenes.WaterLine);
+            Assert.True(onShield.FireSteam.emit && !onShield.Fire1.emit);
+            Assert.True(onShield.TheSizzleAudioSource.isPlaying);
+            Assert.True(onPole.Fire1.emit && !onPole.FireSteam.emit);
         }
 
         [Fact]
