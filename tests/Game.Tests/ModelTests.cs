@@ -2,7 +2,6 @@
 // NetworkDisableIdent, NetworkRestartAnimation, CharacterVoice, MouseOrbit on the player prefab).
 // A remote copy is another peer's player as this peer holds it: every view of it not ours.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -19,7 +18,7 @@ namespace Game.Tests
         /// Logs in anonymously, hosts a practice game and accepts the spawn window.
         static Harness Hosted()
         {
-            var h = new Harness(new Options { StreamSeconds = 0, HostList = Path.GetTempFileName() }, toMap: true);
+            var h = new Harness(new Options { StreamSeconds = 0 }, toMap: true);
             h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2",
                 "click practice", "seconds 3", "click accept", "frames 2");
             return h;

@@ -2,7 +2,6 @@
 // damage, death and respawn, score, underdog and on-fire, network sync, screen effects, voice
 // lines and tips, ammo pickup, idle. Team 1 or 2 is the spawn window's pick.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -35,7 +34,7 @@ namespace Game.Tests
     public class PlayerTests
     {
         const int Off = 4310431;
-        static Options Opts() { return new Options { StreamSeconds = 0, HostList = Path.GetTempFileName() }; }
+        static Options Opts() { return new Options { StreamSeconds = 0 }; }
         static LocalSettings Ls { get { return Harness.Get<LocalSettings>("_Local_Settings"); } }
         static ServerSettings Ss { get { return Harness.Get<ServerSettings>("_Server_Universe"); } }
         static T Field<T>(object o, string name) { return (T)Script.Value(o, name); }

@@ -3,7 +3,6 @@
 // life cycle, steam and burns (Particle_Fire), the one-shot sound (DestroySelfAudioPrefab), the
 // terrain's caustic texture (TerrainCausticTextureAnim) and the mesh test keys (test_2k9_mesh_shack).
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -33,7 +32,7 @@ namespace Game.Tests
         /// Logs in anonymously, hosts a practice game and accepts the spawn window.
         static (Harness h, sFPSWalker me) Hosted()
         {
-            var h = new Harness(new Options { StreamSeconds = 0, HostList = Path.GetTempFileName() }, toMap: true);
+            var h = new Harness(new Options { StreamSeconds = 0 }, toMap: true);
             h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2",
                 "click practice", "seconds 3", "click accept", "frames 2");
             var me = Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).First(w => w != null && w.networkView.isMine);

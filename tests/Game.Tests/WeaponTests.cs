@@ -3,7 +3,6 @@
 // rockets and grenades (RPG_Bullet), the muzzle flashes (MuzzleFlash) and the ragdoll bones
 // (RagdollPart). Counters are kept with the offset 4310431 added.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -33,7 +32,7 @@ namespace Game.Tests
         /// Logs in anonymously, hosts a practice game and spawns with the smg; debug on (the weapon keys).
         static Harness Hosted()
         {
-            var h = new Harness(new Options { StreamSeconds = 0, HostList = Path.GetTempFileName() }, toMap: true);
+            var h = new Harness(new Options { StreamSeconds = 0 }, toMap: true);
             h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2", "click practice", "seconds 3");
             Ls.sPlayer1Weapon = 2 + Off;
             h.Run("click accept", "seconds 2");

@@ -36,7 +36,7 @@ namespace Game.Tests
         /// second start finds the accounts of the first) and runs it to the login window.
         Harness Start(string url = null, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
         {
-            var o = new Options { StreamSeconds = 0, HostList = Path.GetTempFileName(), DataFolder = folder, Web = false, Platform = platform, Url = url ?? "" };
+            var o = new Options { StreamSeconds = 0, DataFolder = folder, Web = false, Platform = platform, Url = url ?? "" };
             var h = new Harness(o);
             web ??= WebServer.Start(folder);
             StandIn.Web.BaseAddress = web.BaseAddress;
