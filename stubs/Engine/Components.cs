@@ -220,6 +220,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        /// The first enabled camera tagged "MainCamera".
         public static Camera main
         {
             get
@@ -227,7 +228,7 @@ namespace UnityEngine
                 foreach (var o in FindObjectsOfType(typeof(Camera)))
                 {
                     var c = (Camera)o;
-                    if (c.gameObject.tag == "MainCamera") return c;
+                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
                 }
                 return null;
             }
