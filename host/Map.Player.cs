@@ -49,14 +49,15 @@ namespace Host
             Ground("PondBed", 150, 20, 350, 60, 86);
             Obj("Player 1 Info", null);
 
-            // An ammo box (a trigger with Ammo) at each checkpoint, between its spawn line (4 m
-            // behind it) and the point, shown with its section.
+            // An ammo box (a trigger with Ammo, on the layer rays pass through) at each checkpoint,
+            // between its spawn line (4 m behind it) and the point, shown with its section.
             var server = GameObject.Find("_Server_Universe");
             if (server != null)
                 foreach (var cp in server.GetComponentsInChildren(typeof(Checkpoint)))
                 {
                     var box = new GameObject("AmmoBox");
                     box.active = cp.gameObject.active;
+                    box.layer = 2;
                     box.transform.parent = cp.transform;
                     box.transform.localPosition = new Vector3(0, 0, -1);
                     var trigger = (BoxCollider)box.AddComponent(typeof(BoxCollider));

@@ -29,8 +29,8 @@ namespace UnityEngine
             bool any = false;
             foreach (var c in Colliders(layerMask))
             {
-                // A ray starting inside a collider does not hit it.
-                if (c.isTrigger || c.bounds.Contains(origin)) continue;
+                // A ray starting inside a collider does not hit it; triggers are hit, as in Unity 3.
+                if (c.bounds.Contains(origin)) continue;
                 if (c.bounds.IntersectRay(ray, out var d) && d <= best)
                 {
                     best = d; any = true;
