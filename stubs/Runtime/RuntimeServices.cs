@@ -405,57 +405,29 @@ namespace Boo.Lang.Runtime
         static object NumericBinary(string op, object a, object b)
         {
             Type ta = a.GetType(), tb = b.GetType();
+            var c = CultureInfo.InvariantCulture;
             if (ta == typeof(double) || tb == typeof(double) || ta == typeof(decimal) || tb == typeof(decimal))
-            {
-                double x = Convert.ToDouble(a, CultureInfo.InvariantCulture), y = Convert.ToDouble(b, CultureInfo.InvariantCulture);
-                switch (op)
-                {
-                    case "op_Addition": return x + y;
-                    case "op_Subtraction": return x - y;
-                    case "op_Multiply": return x * y;
-                    case "op_Division": return x / y;
-                    case "op_Modulus": return x % y;
-                }
-                return Compare(op, x.CompareTo(y), x == y);
-            }
+                return Arithmetic(op, Convert.ToDouble(a, c), Convert.ToDouble(b, c));
             if (ta == typeof(float) || tb == typeof(float))
-            {
-                float x = Convert.ToSingle(a, CultureInfo.InvariantCulture), y = Convert.ToSingle(b, CultureInfo.InvariantCulture);
-                switch (op)
-                {
-                    case "op_Addition": return x + y;
-                    case "op_Subtraction": return x - y;
-                    case "op_Multiply": return x * y;
-                    case "op_Division": return x / y;
-                    case "op_Modulus": return x % y;
-                }
-                return Compare(op, x.CompareTo(y), x == y);
-            }
+                return Arithmetic(op, Convert.ToSingle(a, c), Convert.ToSingle(b, c));
             if (NumericRank(ta) < 4 && NumericRank(tb) < 4 && ta != typeof(uint) && tb != typeof(uint))
+                return Arithmetic(op, Convert.ToInt32(a, c), Convert.ToInt32(b, c));
+            return Arithmetic(op, Convert.ToInt64(a, c), Convert.ToInt64(b, c));
+        }
+
+        /// One operator on two numbers of one type; adding, subtracting and multiplying integers
+        /// overflow-checked (floating-point ones have no checked form).
+        static object Arithmetic<T>(string op, T x, T y) where T : System.Numerics.INumber<T>
+        {
+            switch (op)
             {
-                int x = Convert.ToInt32(a, CultureInfo.InvariantCulture), y = Convert.ToInt32(b, CultureInfo.InvariantCulture);
-                switch (op)
-                {
-                    case "op_Addition": return checked(x + y);
-                    case "op_Subtraction": return checked(x - y);
-                    case "op_Multiply": return checked(x * y);
-                    case "op_Division": return x / y;
-                    case "op_Modulus": return x % y;
-                }
-                return Compare(op, x.CompareTo(y), x == y);
+                case "op_Addition": return checked(x + y);
+                case "op_Subtraction": return checked(x - y);
+                case "op_Multiply": return checked(x * y);
+                case "op_Division": return x / y;
+                case "op_Modulus": return x % y;
             }
-            {
-                long x = Convert.ToInt64(a, CultureInfo.InvariantCulture), y = Convert.ToInt64(b, CultureInfo.InvariantCulture);
-                switch (op)
-                {
-                    case "op_Addition": return checked(x + y);
-                    case "op_Subtraction": return checked(x - y);
-                    case "op_Multiply": return checked(x * y);
-                    case "op_Division": return x / y;
-                    case "op_Modulus": return x % y;
-                }
-                return Compare(op, x.CompareTo(y), x == y);
-            }
+            return Compare(op, x.CompareTo(y), x == y);
         }
 
         static object Compare(string op, int c, bool equal)
