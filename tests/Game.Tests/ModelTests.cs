@@ -7,6 +7,7 @@ using Host;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
@@ -22,27 +23,6 @@ namespace Game.Tests
             h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2",
                 "click practice", "seconds 3", "click accept", "frames 2");
             return h;
-        }
-        static sFPSWalker Me
-        {
-            get { return Engine.Live().Select(g => g.GetComponent<sFPSWalker>()).First(w => w != null && w.gameObject.active && w.networkView.isMine); }
-        }
-        static sFPSWalker Remote(string name, int team, Vector3 at, int character = 0)
-        {
-            var prefab = (Transform)Script.Value(Harness.Get<_SpawnPrefab>("SpawnPoint"), "playerPrefab");
-            var go = (GameObject)Object.Instantiate(prefab.gameObject, at, Quaternion.identity);
-            foreach (NetworkView v in go.GetComponentsInChildren(typeof(NetworkView))) v.isMine = false;
-            var w = go.GetComponent<sFPSWalker>();
-            Play.Frames(2);
-            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, character + Off, true, Off,
-                Off + 100, Off, Off, Off, Off, true, false, at, 0, Off, Off, 1 + Off, 2 + Off);
-            return w;
-        }
-        static List<(GameObject on, string name, object[] args)> Sent()
-        {
-            var sent = new List<(GameObject, string, object[])>();
-            Rpc.Sent = (view, name, mode, args) => sent.Add((view.gameObject, name, args));
-            return sent;
         }
         static Animation Anim(sFPSWalker w) { return w.CharRigNode.animation; }
         static PlayerNode Model(sFPSWalker w) { return w.CharRigNode.GetComponent<PlayerNode>(); }

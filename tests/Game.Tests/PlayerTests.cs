@@ -7,6 +7,7 @@ using Host;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
@@ -68,18 +69,8 @@ namespace Game.Tests
         {
             return Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).Where(w => w != null);
         }
-        static sFPSWalker Me { get { return Walkers().First(w => w.networkView.isMine); } }
-        /// Another peer's player as this peer holds it: a copy of the prefab whose view is not ours.
-        static sFPSWalker Remote(string name, int team)
-        {
-            var prefab = (Transform)Script.Value(Harness.Get<_SpawnPrefab>("SpawnPoint"), "playerPrefab");
-            var go = (GameObject)Object.Instantiate(prefab.gameObject, new Vector3(300, 95, 300), Quaternion.identity);
-            go.networkView.isMine = false;
-            var w = go.GetComponent<sFPSWalker>();
-            Play.Frames(2);
-            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, Off, true, Off, Off + 100, Off, Off, Off, Off, true, false, go.transform.position, 0, Off, Off, 1 + Off, 2 + Off);
-            return w;
-        }
+        /// Another peer's player (Harness.Remote), away from this one.
+        static sFPSWalker Remote(string name, int team) { return Harness.Remote(name, team, new Vector3(300, 95, 300)); }
         static Vector3 Spawn(sFPSWalker w)
         {
             var n = Team(w) == 1 ? Ss.Team1Spawn : Ss.Team2Spawn;
@@ -98,13 +89,6 @@ namespace Game.Tests
             go.SendMessage("DamageByOnFire", Off);
             go.SendMessage("DamageByUnderdog", Off);
             go.SendMessage("ApplyOwnerDamage", damage);
-        }
-        /// The RPCs sent from here on (what the other peers receive).
-        static List<(GameObject on, string name, object[] args)> Sent()
-        {
-            var sent = new List<(GameObject, string, object[])>();
-            Rpc.Sent = (view, name, mode, args) => sent.Add((view.gameObject, name, args));
-            return sent;
         }
         /// bob's weapon hits this peer's player: the RPCDamage his peer sends arrives here.
         static void HitByBob(sFPSWalker me, float damage)

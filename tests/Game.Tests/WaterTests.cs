@@ -35,8 +35,7 @@ namespace Game.Tests
             var h = new Harness(new Options { StreamSeconds = 0 }, toMap: true);
             h.Run("seconds 1", "click anonymous access", "frames 3", "click ok", "frames 2", "click close", "frames 2",
                 "click practice", "seconds 3", "click accept", "frames 2");
-            var me = Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).First(w => w != null && w.networkView.isMine);
-            return (h, me);
+            return (h, Harness.Me);
         }
 
         /// Where a player stands on the sea bed by the destructibles' island, 3 m under the water line.

@@ -8,6 +8,7 @@ using Host;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
@@ -39,35 +40,20 @@ namespace Game.Tests
             Ls.sPlayer1Debug = 431 + Off;
             return h;
         }
-        static sFPSWalker Me
-        {
-            get { return Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).First(w => w != null && w.networkView.isMine); }
-        }
         static _PlayerWeapons Weapons(sFPSWalker w) { return w.WeaponGameObject.GetComponent<_PlayerWeapons>(); }
         static Transform Weapon(sFPSWalker w, int index) { return w.WeaponGameObject.transform.GetChild(index); }
         static int Selected(sFPSWalker w)
         {
             return Enumerable.Range(0, Scenes.WeaponNames.Length).Single(i => Weapon(w, i).gameObject.active);
         }
-        /// Another peer's player as this peer holds it: every view of the copy is that peer's.
+        /// Another peer's player (Harness.Remote), a frame on: alive, its body is solid again.
         static sFPSWalker Remote(string name, int team, Vector3 position)
         {
-            var prefab = (Transform)Script.Value(Harness.Get<_SpawnPrefab>("SpawnPoint"), "playerPrefab");
-            var go = (GameObject)Object.Instantiate(prefab.gameObject, position, Quaternion.identity);
-            foreach (NetworkView v in go.GetComponentsInChildren(typeof(NetworkView))) v.isMine = false;
-            var w = go.GetComponent<sFPSWalker>();
-            Play.Frames(2);
-            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, Off, true, Off, Off + 100, Off, Off, Off, Off, true, false, position, 0, Off, Off, 1 + Off, 2 + Off);
-            Play.Frames(1); // alive: its body is solid again
+            var w = Harness.Remote(name, team, position);
+            Play.Frames(1);
             return w;
         }
         static int Team(sFPSWalker w) { return w.sPlayer1Team - Off; }
-        static List<(GameObject on, string name, object[] args)> Sent()
-        {
-            var sent = new List<(GameObject, string, object[])>();
-            Rpc.Sent = (view, name, mode, args) => sent.Add((view.gameObject, name, args));
-            return sent;
-        }
         static WeaponProbe Probe(GameObject on) { return (WeaponProbe)on.AddComponent(typeof(WeaponProbe)); }
 
         [Fact]
