@@ -12,7 +12,8 @@ namespace Host
     public class Script
     {
         public const string Help = "frames N | seconds S | press KEY | hold KEY | release KEY | axis NAME VALUE | click TEXT | "
-            + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | quit | # comment";
+            + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | join NAME TEAM X Y Z [CHARACTER] | "
+            + "rpc PEER OBJECT[/CHILD] METHOD [ARG|\"TEXT\" ...] | quit | # comment";
         readonly TextWriter output;
 
         public Script(TextWriter output)
@@ -57,6 +58,15 @@ namespace Host
                     output.WriteLine("---");
                     break;
                 case "show": output.WriteLine(Show(rest)); break;
+                case "join":
+                    var j = rest.Split(' ');
+                    float F(int i) => float.Parse(j[i], CultureInfo.InvariantCulture);
+                    Peers.Join(j[0], int.Parse(j[1]), new Vector3(F(2), F(3), F(4)), j.Length > 5 ? int.Parse(j[5]) : 0); break;
+                case "rpc":
+                    var r = System.Text.RegularExpressions.Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
+                    var to = Find(r[1]);
+                    if (to == null) output.WriteLine("rpc: no object " + r[1]);
+                    else Peers.Send(r[0], to, r[2], r.Skip(3).ToArray<object>()); break;
                 case "quit": return false;
                 default: output.WriteLine("unknown command: " + line + " (commands: " + Help + ")"); break;
             }
@@ -67,9 +77,7 @@ namespace Host
         public static string Show(string what)
         {
             var parts = what.Split(' ');
-            var path = parts[0].Split('/', 2);
-            var go = Engine.Live().FirstOrDefault(g => g.name == path[0]);
-            if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;
+            var go = Find(parts[0]);
             if (go == null) return "show: no object " + parts[0];
             var text = go.name + " active=" + go.active + " position=" + go.transform.position;
             if (parts.Length > 1)
@@ -80,6 +88,14 @@ namespace Host
                 if (cf.Length > 1) text += " " + parts[1] + "=" + Value(c, cf[1]);
             }
             return text;
+        }
+
+        /// "OBJECT[/CHILD/...]": the first object of that name (a name ending in * : that begins so), or a child under it.
+        static GameObject Find(string name)
+        {
+            var path = name.Split('/', 2);
+            var go = Engine.Live().FirstOrDefault(g => path[0].EndsWith('*') ? g.name.StartsWith(path[0].TrimEnd('*')) : g.name == path[0]);
+            return go != null && path.Length > 1 ? go.transform.Find(path[1])?.gameObject : go;
         }
 
         public static object Value(object target, string member)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's legacy networking (Network, NetworkView, RPC, MasterServer) and
 // web requests (WWW, UnityWebRequest). The network is in-process: a server or client here changes
-// peerType and sends the On... callbacks; an RPC runs on this peer where its mode says it does. The
+// peerType and sends the On... callbacks; an RPC runs on this peer where its mode says it does, and
+// what only other peers act on is printed while one is connected (the host adds them). The
 // master server's host list is a file on this machine, so another running instance sees it. Web
 // requests are real HTTP, sent to a base address on this machine; with none set, they fail as with
 // no network.
@@ -74,6 +75,7 @@ namespace UnityEngine
         public void RPC(string name, RPCMode mode, params object[] args)
         {
             StandIn.Rpc.Sent?.Invoke(this, name, mode, args);
+            if (mode == RPCMode.Others || mode == RPCMode.OthersBuffered || !isMine) StandIn.Rpc.Print(this, name, mode.ToString(), args);
             bool here = mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer);
             if (!here) return;
             StandIn.Rpc.Call(gameObject, name, args);
@@ -81,6 +83,7 @@ namespace UnityEngine
         public void RPC(string name, NetworkPlayer target, params object[] args)
         {
             if (target == Network.player) StandIn.Rpc.Call(gameObject, name, args);
+            else StandIn.Rpc.Print(this, name, "player " + target, args);
         }
     }
 
@@ -99,8 +102,16 @@ namespace UnityEngine
         public static int natFacilitatorPort, connectionTesterPort, proxyPort;
         public static double time { get { return Time.realtimeSinceStartup; } }
         public static NetworkPlayer player { get { return new NetworkPlayer(peer == NetworkPeerType.Client ? 1 : 0); } }
-        /// Other peers connected to this one: none in-process unless the host adds them.
+        /// Other peers connected to this one: none in-process unless the host adds them (AddPeer).
         public static List<NetworkPlayer> Peers = new List<NetworkPlayer>();
+        /// Another peer connects: it is listed in connections, and a server hears OnPlayerConnected.
+        public static NetworkPlayer AddPeer()
+        {
+            var p = new NetworkPlayer(Peers.Count + 2); // 0 is the server, 1 this peer as a client
+            Peers.Add(p);
+            if (isServer) Broadcast("OnPlayerConnected", p);
+            return p;
+        }
         public static NetworkPlayer[] connections { get { return Peers.ToArray(); } }
         /// What TestConnection reports (a host option).
         public static ConnectionTesterStatus TesterStatus = ConnectionTesterStatus.PublicIPIsConnectable;
@@ -354,7 +365,17 @@ namespace StandIn
         /// Every RPC sent, with its mode (what the other peers would receive); set by tests.
         public static Action<NetworkView, string, RPCMode, object[]> Sent;
 
-        public static void Call(GameObject go, string name, object[] args)
+        /// What this peer sends to others only (to Others, to another player, or on another peer's
+        /// object, whose owner acts on it) is printed while another peer is connected.
+        internal static void Print(NetworkView view, string name, string to, object[] args)
+        {
+            if (Network.Peers.Count > 0)
+                Engine.Log("RPC to " + to + ": " + view.gameObject.name + " " + name + "(" + string.Join(", ", args.Select(a => Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture))) + ")");
+        }
+
+        /// Runs the named [RPC] method here, as sent by `sender` (this peer when not given); arguments
+        /// written as text (a play script's) are converted to the parameter types.
+        public static void Call(GameObject go, string name, object[] args, NetworkPlayer? sender = null)
         {
             bool found = false;
             foreach (var c in go.components.ToList())
@@ -369,7 +390,7 @@ namespace StandIn
                         if (real != args.Length) continue;
                         var call = new object[ps.Length];
                         for (int i = 0; i < real; i++) call[i] = Conv(args[i], ps[i].ParameterType);
-                        if (real < ps.Length) call[real] = new NetworkMessageInfo { sender = Network.player, networkView = b.networkView };
+                        if (real < ps.Length) call[real] = new NetworkMessageInfo { sender = sender ?? Network.player, networkView = b.networkView };
                         found = true;
                         object r = null;
                         try { r = m.Invoke(b, call); } catch (Exception e) { Engine.Error(e); }
@@ -382,7 +403,12 @@ namespace StandIn
         static object Conv(object v, Type t)
         {
             if (v == null || t.IsInstanceOfType(v)) return v;
-            if (v is IConvertible && t.IsPrimitive) return Convert.ChangeType(v, t);
+            if (v is string s && t == typeof(Vector3))
+            {
+                var n = s.Trim('(', ')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(n[0], n[1], n[2]);
+            }
+            if (v is IConvertible && t.IsPrimitive) return Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
             return v;
         }
     }

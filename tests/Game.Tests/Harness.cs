@@ -40,21 +40,6 @@ namespace Game.Tests
             get { return Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).First(w => w != null && w.networkView.isMine); }
         }
 
-        /// Another peer's player as this peer holds it: a copy of the prefab whose views are all
-        /// that peer's, told its name, team and character as that peer's player would tell it.
-        public static sFPSWalker Remote(string name, int team, Vector3 at, int character = 0)
-        {
-            const int Off = 4310431;
-            var prefab = (Transform)Script.Value(Get<_SpawnPrefab>("SpawnPoint"), "playerPrefab");
-            var go = (GameObject)Object.Instantiate(prefab.gameObject, at, Quaternion.identity);
-            foreach (NetworkView v in go.GetComponentsInChildren(typeof(NetworkView))) v.isMine = false;
-            var w = go.GetComponent<sFPSWalker>();
-            Play.Frames(2);
-            w.ThePlayerInfo(name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, character + Off, true, Off,
-                Off + 100, Off, Off, Off, Off, true, false, at, 0, Off, Off, 1 + Off, 2 + Off);
-            return w;
-        }
-
         /// The RPCs sent from here on (what the other peers receive).
         public static List<(GameObject on, string name, object[] args)> Sent()
         {

@@ -33,7 +33,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 1, me.transform.position + new Vector3(5, 0, 0));
+            var bob = Peers.Join("bob", 1, me.transform.position + new Vector3(5, 0, 0));
             var sent = Sent();
             h.Run("seconds 1", "hold w", "seconds 0.5");
             Assert.Equal("forward", Script.Value(me.GetComponent<PlayerAnimation>(), "lastanimstate"));
@@ -52,7 +52,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 1, me.transform.position + new Vector3(5, 0, 0));
+            var bob = Peers.Join("bob", 1, me.transform.position + new Vector3(5, 0, 0));
             GameObject Child(sFPSWalker w, string name) { return w.GetComponentsInChildren(typeof(Transform)).Select(t => t.gameObject).First(g => g.name == name); }
             Assert.False(Child(me, "PlayerModel").active);
             Assert.True(me.CameraNode1.active && me.CharRigNode.active);
@@ -69,8 +69,8 @@ namespace Game.Tests
         {
             var h = Hosted();
             var at = Me.transform.position + new Vector3(0, 0, 20);
-            var bob = Remote("bob", 2, at);
-            var ann = Remote("ann", 1, at + new Vector3(1, 0, 0), character: 1);
+            var bob = Peers.Join("bob", 2, at);
+            var ann = Peers.Join("ann", 1, at + new Vector3(1, 0, 0), character: 1);
             string Shown(PlayerNode m)
             {
                 var parts = new[] { m.Body1, m.Body2, m.Body3, m.Cloth1, m.Cloth2, m.Cloth3, m.TyroneHead, m.AndyHead };
@@ -93,7 +93,7 @@ namespace Game.Tests
         public void P13_NetworkRestartAnimationRestartsIdlingWhenTheNetworkLevelIsLoaded()
         {
             var h = Hosted();
-            var bob = Remote("bob", 1, Me.transform.position + new Vector3(5, 0, 0));
+            var bob = Peers.Join("bob", 1, Me.transform.position + new Vector3(5, 0, 0));
             h.Run("seconds 1");
             Rpc.Call(bob.gameObject, "PlayAnim", new object[] { "left" });
             Assert.True(Anim(bob).IsPlaying("left"));
@@ -106,7 +106,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 1, me.transform.position + new Vector3(5, 0, 0));
+            var bob = Peers.Join("bob", 1, me.transform.position + new Vector3(5, 0, 0));
             var sent = Sent();
             h.Run("press space", "frames 2"); // the action key: the walker's SoundSpawn
             var line = sent.Single(s => s.name == "InstantCharSound");
@@ -140,7 +140,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 2, me.transform.position + new Vector3(30, 0, 0));
+            var bob = Peers.Join("bob", 2, me.transform.position + new Vector3(30, 0, 0));
             h.Run("seconds 6", "hold w", "seconds 1", "release w", "frames 10"); // past the spawn immunity
             for (int i = 0; i < 2; i++)
                 Rpc.Call(me.gameObject, "RPCDamage", new object[] { 50f, "player_bob_1234", "rpg", "bob", 99 + 4.310431e6f, Off, Off });
@@ -165,7 +165,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
-            var bob = Remote("bob", 2, me.transform.position + new Vector3(0, 0, 20));
+            var bob = Peers.Join("bob", 2, me.transform.position + new Vector3(0, 0, 20));
             h.Run("seconds 6", "hold w", "seconds 1", "release w", "frames 10");
             var sent = Sent();
             for (int i = 0; i < 2; i++)

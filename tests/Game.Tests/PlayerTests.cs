@@ -69,8 +69,8 @@ namespace Game.Tests
         {
             return Engine.Live().Where(g => g.active).Select(g => g.GetComponent<sFPSWalker>()).Where(w => w != null);
         }
-        /// Another peer's player (Harness.Remote), away from this one.
-        static sFPSWalker Remote(string name, int team) { return Harness.Remote(name, team, new Vector3(300, 95, 300)); }
+        /// Another peer's player (Peers.Join), away from this one.
+        static sFPSWalker Remote(string name, int team) { return Peers.Join(name, team, new Vector3(300, 95, 300)); }
         static Vector3 Spawn(sFPSWalker w)
         {
             var n = Team(w) == 1 ? Ss.Team1Spawn : Ss.Team2Spawn;
@@ -93,7 +93,7 @@ namespace Game.Tests
         /// bob's weapon hits this peer's player: the RPCDamage his peer sends arrives here.
         static void HitByBob(sFPSWalker me, float damage)
         {
-            Rpc.Call(me.gameObject, "RPCDamage", new object[] { damage, "player_bob_1234", "rpg", "bob", 99 + 4.310431e6f, Off, Off });
+            Peers.Send("bob", me.gameObject, "RPCDamage", damage, "player_bob_1234", "rpg", "bob", 99 + 4.310431e6f, Off, Off);
         }
 
         [Fact]
@@ -191,6 +191,21 @@ namespace Game.Tests
             for (int i = 0; i < 7; i++) me.SendMessage("Drown");
             Assert.False(me.bAlive);
             Assert.Matches(Ls.sPlayer1Name + " (has gobbled down his last batch of sea water|decided to drown himself)$", (string)Ls.aHudKillArray1[Ls.aHudKillArray1.length - 1]);
+        }
+
+        [Fact]
+        public void P4_APeerJoinsFromThePlayScriptItsRpcHurtsThisPlayerAndTheHitOnItsPlayerIsPrinted()
+        {
+            var h = Hosted();
+            var me = Me;
+            h.Run("seconds 5", "join bob " + (3 - Team(me)) + " 300 95 300");
+            Assert.Single(Network.connections);
+            var bob = Harness.Get<sFPSWalker>("player_bob_1234");
+            Assert.Equal(3 - Team(me), Team(bob));
+            h.Run("rpc bob " + me.name + " RPCDamage 30 player_bob_1234 rpg bob 4310530 4310431 4310431");
+            Assert.Equal(69, Health(me));
+            Hit(bob, 30, Team(me));
+            Assert.Contains(h.Log, l => l.EndsWith("RPC to All: player_bob_1234 RPCDamage(30, " + Ls.sPlayer1Name2 + ", rpg, " + Ls.sPlayer1Name + ", 4310530, 4310431, 4310431)"));
         }
 
         [Fact]

@@ -46,10 +46,10 @@ namespace Game.Tests
         {
             return Enumerable.Range(0, Scenes.WeaponNames.Length).Single(i => Weapon(w, i).gameObject.active);
         }
-        /// Another peer's player (Harness.Remote), a frame on: alive, its body is solid again.
+        /// Another peer's player (Peers.Join), a frame on: alive, its body is solid again.
         static sFPSWalker Remote(string name, int team, Vector3 position)
         {
-            var w = Harness.Remote(name, team, position);
+            var w = Peers.Join(name, team, position);
             Play.Frames(1);
             return w;
         }
