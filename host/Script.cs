@@ -64,9 +64,12 @@ namespace Host
         }
 
         /// "show OBJECT[/CHILD/...] [Component.field]": position and active flag, and a field of a component.
+        /// A name with spaces is quoted: show "Main Camera" Camera.fieldOfView.
         public static string Show(string what)
         {
-            var parts = what.Split(' ');
+            var q = what.StartsWith("\"") ? what.IndexOf('"', 1) : -1;
+            var parts = q < 0 ? what.Split(' ')
+                : new[] { what.Substring(1, q - 1) }.Concat(what.Substring(q + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)).ToArray();
             var path = parts[0].Split('/', 2);
             var go = Engine.Live().FirstOrDefault(g => g.name == path[0]);
             if (go != null && path.Length > 1) go = go.transform.Find(path[1])?.gameObject;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIContent, GUIUtility):
 // each frame's labels, buttons, boxes, window titles and text fields are recorded as text lines;
-// a button or toggle returns true when the play script clicks one whose text matches, and a text
-// field returns what the play script typed into it.
+// a button or toggle returns true when the play script clicks one whose text matches (a button
+// also by its place, "#N"), and a text field returns what the play script typed into it.
 using System;
 using System.Collections.Generic;
 
@@ -51,7 +51,7 @@ namespace UnityEngine
         public static List<string> LastFrame = new List<string>();
         internal static readonly List<(string text, int frames)> clicks = new List<(string, int)>();
         internal static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
-        static int indent, fieldIndex;
+        static int indent, fieldIndex, buttonIndex;
         static string nextControlName, focused = "";
 
         internal static void Reset()
@@ -59,7 +59,7 @@ namespace UnityEngine
             frame = new List<string>(); LastFrame = new List<string>(); clicks.Clear(); typed.Clear();
             skin = null; enabled = true; focused = ""; nextControlName = null;
         }
-        internal static void BeginFrame() { frame = new List<string>(); indent = 0; fieldIndex = 0; }
+        internal static void BeginFrame() { frame = new List<string>(); indent = 0; fieldIndex = 0; buttonIndex = 0; }
         internal static void EndFrame()
         {
             LastFrame = frame;
@@ -88,8 +88,11 @@ namespace UnityEngine
         }
         internal static bool Button(string text)
         {
-            Record("[" + text + "]");
-            var hit = enabled && Clicked(text);
+            // A button is also clicked by its place among the frame's buttons, "#N", which the
+            // listing shows for one with no text.
+            var place = "#" + buttonIndex++;
+            Record("[" + (string.IsNullOrEmpty(text) ? place : text) + "]");
+            var hit = enabled && (Clicked(text) || Clicked(place));
             nextControlName = null;
             return hit;
         }

@@ -13,7 +13,7 @@ namespace StandIn
         public static void Hold(string key) { var k = Key(key); if (Input.held.Add(k)) Input.down.Add(k); }
         public static void Release(string key) { var k = Key(key); if (Input.held.Remove(k)) Input.up.Add(k); }
         public static void Axis(string name, float value) { Input.axes[name] = value; }
-        /// Clicks the next button or toggle drawn with this text.
+        /// Clicks the next button or toggle drawn with this text (or the button at place "#N").
         public static void Click(string text) { GUI.clicks.Add((text.Trim(), 0)); }
         /// Types text into the text field with this index (in the order drawn) in the next frame.
         public static void Type(int field, string text) { GUI.typed[field] = text; }
