@@ -1,7 +1,7 @@
 // Map part: the player prefab that the SpawnPoint's _SpawnPrefab network-instantiates when a level
 // is loaded as a networked game, kept out of the scene as a prefab asset is (StandIn.Prefab); the
 // ground the player stands on; an ammo box at each checkpoint; "Player 1 Info", which the walker's
-// good-server vote finds by name; a pond to go under water in.
+// good-server vote finds by name; a pond to go under water in, with a shore to walk out of it.
 // The prefab is shaped as the walker, PlayerNode, the weapons and the cameras index it:
 //   player (MainNode): sFPSWalker, NetworkView, Rigidbody + CapsuleCollider (the walker picks the
 //     rigidbody), AudioListener, AudioSource, MouseLook (yaw); NetworkDisableIdent and
@@ -47,6 +47,9 @@ namespace Host
             }
             Ground("Ground", -750, from, 1250, 1400, GroundTop);
             Ground("PondBed", 150, 20, 350, 60, 86);
+            // Its shore toward the points: steps of 0.15 m over 10 m, walked down and up as a slope.
+            for (int i = 1; i < 20; i++)
+                Ground("PondShore", 150, 60 - (20 - i) * 0.5f, 350, 60, 86 + i * 0.15f);
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo, on the layer rays pass through) at each checkpoint,

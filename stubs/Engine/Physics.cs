@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's physics, the least that lets the game run: rigidbodies
 // integrate velocity, forces and gravity; bodies and CharacterController.Move stop on static
-// colliders (boxes, spheres and capsules as their bounds; bodies also on kinematic bodies), and
-// bodies get OnCollisionEnter/Stay/Exit;
+// colliders (boxes, spheres and capsules as their bounds; bodies also on kinematic bodies) and ride
+// up low steps, a body sunk in one sticks there, and bodies get OnCollisionEnter/Stay/Exit;
 // triggers get OnTriggerEnter/Stay/Exit; Raycast and OverlapSphere test the scene's colliders as
 // bounds.
 using System.Collections.Generic;
@@ -81,7 +81,9 @@ namespace UnityEngine
                 var moved = v * dt;
                 if (own.Count > 0)
                 {
-                    moved = Sweep(Union(own), moved, statics.Select(s => s.b), out _);
+                    // A body sunk in a static box (deeper than the skin) is stuck there.
+                    var ob = Union(own);
+                    moved = statics.Any(s => Overlap(ob, s.b, Skin)) ? Vector3.zero : Sweep(ob, moved, statics.Select(s => s.b), out _);
                     for (int i = 0; i < 3; i++) if (moved[i] != v[i] * dt) v[i] = 0;
                 }
                 rb.velocity = v;
@@ -141,7 +143,7 @@ namespace UnityEngine
         }
 
         /// How far a box may sit inside a static box and still be pushed back out of the face it
-        /// came through (deeper, it is not held: a body placed inside a box falls out of it).
+        /// came through (deeper, a body is stuck in it).
         const float Skin = 0.2f;
 
         /// Moves a box by 'motion', one axis at a time (height first), stopping it at the faces of
@@ -157,6 +159,8 @@ namespace UnityEngine
                 foreach (var sb in statics)
                 {
                     if (!Across(b, sb, axis)) continue;
+                    // A step no higher than the skin is ridden up (the next height pass lifts the box).
+                    if (axis != 1 && sb.max.y - b.min.y <= Skin) continue;
                     // The room left before the face met: >= 0 moving up/on, <= 0 moving down/back.
                     float gap = d > 0 ? sb.min[axis] - b.max[axis] : sb.max[axis] - b.min[axis];
                     if (d > 0 ? (gap < -Skin || gap >= d) : (gap > Skin || gap <= d)) continue;

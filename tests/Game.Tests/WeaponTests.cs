@@ -213,6 +213,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void W4_ARocketFiredAtThePlayersFeetSticksInTheGroundAndBurstsThereOwningThePlayer()
+        {
+            var h = Hosted();
+            Ls.sPlayer1RPG = 2 + Off;
+            Ls.sPlayer1RPGBullets = 10 + Off;
+            var sent = Sent();
+            h.Run("axis Mouse Y -20", "frames 1", "axis Mouse Y 0", "press g", "seconds 1"); // 60 degrees down
+            var at = Harness.Find("rpg_bullet_" + Ls.sPlayer1Name2 + "_1").transform.position;
+            Assert.True(at.y < Scenes.GroundTop - 1, "left 3 m ahead, in the ground: " + at);
+            h.Run("seconds 19.5"); // its life (20 s) ends
+            Assert.Equal(at, (Vector3)sent.Single(s => s.name == "RPCNadeBoth" && (int)s.args[6] == 1).args[1]);
+            Assert.False(Ls.bAlive);
+            Assert.Contains("owned himself", h.GuiText());
+        }
+
+        [Fact]
         public void W4_AGrenadeIsThrownBurstsWhenItsFuseEndsAndAnEnemysGrenadeWarnsThePlayer()
         {
             var h = Hosted();
