@@ -7,8 +7,9 @@
 //     rigidbody), AudioListener, AudioSource, MouseLook (yaw); NetworkDisableIdent and
 //     PlayerAnimation go here
 //     0 FirstCameraNode: MouseLook (pitch), AudioListener (the spectator's); MouseOrbit goes here
-//       0 CameraNode1: the first-person camera, with the screen overlays in front of it (hurt
-//         screen, hit rings, underwater plane, on-fire blurs, rewind, explosion render)
+//       0 CameraNode1: the first-person camera, tagged MainCamera, with the screen overlays in
+//         front of it (hurt screen, hit rings, underwater plane, on-fire blurs, rewind, explosion
+//         render)
 //       1 CameraNode2: the second camera, with MotionBlur; CameraNode3 under it
 //       2 Weapons (WeaponGameObject): _PlayerWeapons goes here, the weapons as its children
 //       3 BulletOrigin
@@ -102,6 +103,7 @@ namespace Host
             firstCamera.transform.localPosition = new Vector3(0, 0.5f, 0);
             firstCamera.GetComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
             var camera1 = Node("CameraNode1", firstCamera.transform, true, typeof(Camera), typeof(FlareLayer));
+            camera1.tag = "MainCamera";
             var camera2 = Node("CameraNode2", firstCamera.transform, true, typeof(Camera), typeof(MotionBlur));
             var camera3 = Node("CameraNode3", camera2.transform, true, typeof(Camera));
             camera3.camera.enabled = false;

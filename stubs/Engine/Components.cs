@@ -220,17 +220,18 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        /// The first enabled camera tagged "MainCamera".
+        /// The newest enabled camera tagged "MainCamera" (a spawned player's before the map's).
         public static Camera main
         {
             get
             {
+                Camera main = null;
                 foreach (var o in FindObjectsOfType(typeof(Camera)))
                 {
                     var c = (Camera)o;
-                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
+                    if (c.enabled && c.gameObject.tag == "MainCamera") main = c;
                 }
-                return null;
+                return main;
             }
         }
 

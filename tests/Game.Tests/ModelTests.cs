@@ -56,6 +56,7 @@ namespace Game.Tests
             GameObject Child(sFPSWalker w, string name) { return w.GetComponentsInChildren(typeof(Transform)).Select(t => t.gameObject).First(g => g.name == name); }
             Assert.False(Child(me, "PlayerModel").active);
             Assert.True(me.CameraNode1.active && me.CharRigNode.active);
+            Assert.Same(me.CameraNode1.camera, Camera.main); // the owner's first-person camera, not the map's
             Assert.True(me.GetComponent<PlayerAnimation>().enabled && me.GetComponent<AudioListener>().enabled);
             Assert.True(Child(bob, "PlayerModel").active);
             Assert.True(bob.FirstCameraNode.active && bob.CharRigNode.active);
