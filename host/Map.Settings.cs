@@ -19,6 +19,10 @@ namespace Host
             var dedicated = Obj("DedicatedCamera", null, typeof(Camera));
             dedicated.active = false;
             ls.DedicatedCamera = dedicated;
+            // What a refracting fire now and then instantiates over the network
+            // (InsantiatedFirePrefab): a blank prefab with its NetworkView, at a point of the map.
+            ls.gunFire1FVisual = Node("gunFire1FVisual", null, true, typeof(NetworkView));
+            ls.SC = Obj("SC", null).transform;
 
             // Found by name (findAudioListeners): the intro listeners and the two music tracks.
             Obj("a_TempCamera", null, typeof(Camera), typeof(AudioListener));
