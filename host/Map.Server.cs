@@ -47,11 +47,13 @@ namespace Host
             // Start turns the old destructibles off and the new ones on.
             ss.OldDistructoObjects = Obj("OldDistructoObjects", null).transform;
             ss.NewDistructoObjects = Obj("NewDistructoObjects", null).transform;
-            // The minimap waves it instantiates at a point: prefabs, kept out of the scene (inactive).
+            // The minimap waves it instantiates at a point: prefabs, kept out of the scene, whose
+            // MinimapObject fades and widens the wave and removes it after 3 s.
             foreach (var wave in new[] { "WaveBluePrefab", "WaveRedPrefab" })
             {
-                var prefab = Obj(wave, null);
-                prefab.active = false;
+                var prefab = Node(wave, null, true, typeof(MeshRenderer), typeof(MinimapObject));
+                var mo = prefab.GetComponent<MinimapObject>();
+                mo.FadeOutPerSecond = 0.5f; mo.FadeWait = 1; mo.ScaleOutPerSecond = 20; mo.MaxLife = 3;
                 typeof(ServerSettings).GetField(wave).SetValue(ss, prefab.transform);
             }
         }

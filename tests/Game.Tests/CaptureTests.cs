@@ -104,17 +104,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C3_AFadingMarkerFadesAfterItsWaitAndIsGoneAfterItsLife()
+        public void C3_AMinimapWaveFadesAfterItsWaitWidensAndIsGoneAfterItsLife()
         {
-            // The map's marker, set up as a minimap wave and instantiated at a point, as the server does.
+            // The server's wave, instantiated at a point as the server does.
             var h = new Harness(toMap: true);
-            var original = Harness.Get<MinimapObject>("MinimapMarker");
-            original.FadeWait = 1; original.FadeOutPerSecond = 0.5f; original.MaxLife = 3;
-            var marker = (GameObject)Object.Instantiate(original.gameObject, new Vector3(5, 90, 5), Quaternion.identity);
+            var marker = ((Transform)Object.Instantiate(SS.WaveBluePrefab, new Vector3(5, 90, 5), Quaternion.identity)).gameObject;
             h.Run("seconds 0.9");
             Assert.Equal(1f, marker.renderer.material.color.a);
             h.Run("seconds 1.1");
             Assert.InRange(marker.renderer.material.color.a, 0.45f, 0.55f);
+            Assert.InRange(marker.transform.localScale.x, 40, 42); // 20 a second
             h.Run("seconds 1.1");
             Assert.False(marker);
         }
