@@ -1,14 +1,15 @@
 // Map part: the player prefab that the SpawnPoint's _SpawnPrefab network-instantiates when a level
 // is loaded as a networked game, kept out of the scene as a prefab asset is (StandIn.Prefab); the
 // ground the player stands on; an ammo box at each checkpoint; "Player 1 Info", which the walker's
-// good-server vote finds by name; a pond to go under water in.
+// good-server vote finds by name; a pond to go under water in, with a shore to walk out of it.
 // The prefab is shaped as the walker, PlayerNode, the weapons and the cameras index it:
 //   player (MainNode): sFPSWalker, NetworkView, Rigidbody + CapsuleCollider (the walker picks the
 //     rigidbody), AudioListener, AudioSource, MouseLook (yaw); NetworkDisableIdent and
 //     PlayerAnimation go here
 //     0 FirstCameraNode: MouseLook (pitch), AudioListener (the spectator's); MouseOrbit goes here
-//       0 CameraNode1: the first-person camera, with the screen overlays in front of it (hurt
-//         screen, hit rings, underwater plane, on-fire blurs, rewind, explosion render)
+//       0 CameraNode1: the first-person camera, tagged MainCamera, with the screen overlays in
+//         front of it (hurt screen, hit rings, underwater plane, on-fire blurs, rewind, explosion
+//         render)
 //       1 CameraNode2: the second camera, with MotionBlur; CameraNode3 under it
 //       2 Weapons (WeaponGameObject): _PlayerWeapons goes here, the weapons as its children
 //       3 BulletOrigin
@@ -47,6 +48,9 @@ namespace Host
             }
             Ground("Ground", -750, from, 1250, 1400, GroundTop);
             Ground("PondBed", 150, 20, 350, 60, 86);
+            // Its shore toward the points: steps of 0.15 m over 10 m, walked down and up as a slope.
+            for (int i = 1; i < 20; i++)
+                Ground("PondShore", 150, 60 - (20 - i) * 0.5f, 350, 60, 86 + i * 0.15f);
             Obj("Player 1 Info", null);
 
             // An ammo box (a trigger with Ammo, on the layer rays pass through) at each checkpoint,
@@ -99,6 +103,7 @@ namespace Host
             firstCamera.transform.localPosition = new Vector3(0, 0.5f, 0);
             firstCamera.GetComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
             var camera1 = Node("CameraNode1", firstCamera.transform, true, typeof(Camera), typeof(FlareLayer));
+            camera1.tag = "MainCamera";
             var camera2 = Node("CameraNode2", firstCamera.transform, true, typeof(Camera), typeof(MotionBlur));
             var camera3 = Node("CameraNode3", camera2.transform, true, typeof(Camera));
             camera3.camera.enabled = false;

@@ -11,7 +11,7 @@ namespace Host
 {
     public class Script
     {
-        public const string Help = "frames N | seconds S | press KEY | hold KEY | release KEY | axis NAME VALUE | click TEXT | "
+        public const string Help = "frames N | seconds S | press KEY | hold KEY | release KEY | axis NAME VALUE | click TEXT|#N | "
             + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | join NAME TEAM X Y Z [CHARACTER] | "
             + "rpc PEER OBJECT[/CHILD] METHOD [ARG|\"TEXT\" ...] | quit | # comment";
         readonly TextWriter output;
@@ -63,7 +63,7 @@ namespace Host
                     float F(int i) => float.Parse(j[i], CultureInfo.InvariantCulture);
                     Peers.Join(j[0], int.Parse(j[1]), new Vector3(F(2), F(3), F(4)), j.Length > 5 ? int.Parse(j[5]) : 0); break;
                 case "rpc":
-                    var r = System.Text.RegularExpressions.Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
+                    var r = Words(rest);
                     var to = Find(r[1]);
                     if (to == null) output.WriteLine("rpc: no object " + r[1]);
                     else Peers.Send(r[0], to, r[2], r.Skip(3).ToArray<object>()); break;
@@ -74,9 +74,10 @@ namespace Host
         }
 
         /// "show OBJECT[/CHILD/...] [Component.field]": position and active flag, and a field of a component.
+        /// A name with spaces is quoted: show "Main Camera" Camera.fieldOfView.
         public static string Show(string what)
         {
-            var parts = what.Split(' ');
+            var parts = Words(what);
             var go = Find(parts[0]);
             if (go == null) return "show: no object " + parts[0];
             var text = go.name + " active=" + go.active + " position=" + go.transform.position;
@@ -88,6 +89,12 @@ namespace Host
                 if (cf.Length > 1) text += " " + parts[1] + "=" + Value(c, cf[1]);
             }
             return text;
+        }
+
+        /// The words of a command; a word with spaces is quoted.
+        static string[] Words(string s)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(s, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
         }
 
         /// "OBJECT[/CHILD/...]": the first object of that name (a name ending in * : that begins so), or a child under it.
