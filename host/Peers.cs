@@ -1,6 +1,6 @@
-// Other peers in the game this program hosts or joined (the play commands `join` and `rpc`, and the
-// tests): a peer connects as the stand-in network lets one, its player arrives as that peer's
-// Network.Instantiate would, and what it sends arrives here as an RPC from it.
+// Other peers in the game this program hosts or joined (the play commands `join`, `leave` and `rpc`,
+// and the tests): a peer connects as the stand-in network lets one, its player arrives as that
+// peer's Network.Instantiate would, what it sends arrives here as an RPC from it, and it can leave.
 using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
@@ -19,7 +19,7 @@ namespace Host
             joined[name] = Network.AddPeer();
             var prefab = (Transform)Script.Value(GameObject.Find("SpawnPoint").GetComponent<_SpawnPrefab>(), "playerPrefab");
             var go = (GameObject)Object.Instantiate(prefab.gameObject, at, Quaternion.identity);
-            foreach (NetworkView v in go.GetComponentsInChildren(typeof(NetworkView))) v.isMine = false;
+            foreach (NetworkView v in go.GetComponentsInChildren(typeof(NetworkView))) v.owner = joined[name];
             var w = go.GetComponent<sFPSWalker>();
             Play.Frames(2);
             Send(name, go, "ThePlayerInfo", name, "player_" + name + "_1234", team + Off, Off, 99 + 4.310431e6f, 2 + Off, character + Off, true, Off,
@@ -27,10 +27,18 @@ namespace Host
             return w;
         }
 
-        /// An RPC that peer sent arrives on `to`.
+        /// That peer disconnects.
+        public static void Leave(string name)
+        {
+            if (joined.Remove(name, out var p)) Network.RemovePeer(p);
+            else Engine.Log("leave: no peer " + name);
+        }
+
+        /// An RPC that peer (or, on a client, "server": the server of the game it joined) sent arrives on `to`.
         public static void Send(string peer, GameObject to, string method, params object[] args)
         {
-            if (joined.TryGetValue(peer, out var from)) Rpc.Call(to, method, args, from);
+            if (peer == "server" && Network.isClient) Rpc.Call(to, method, args, new NetworkPlayer(0));
+            else if (joined.TryGetValue(peer, out var from)) Rpc.Call(to, method, args, from);
             else Engine.Log("rpc: no peer " + peer);
         }
     }

@@ -12,8 +12,8 @@ namespace Host
     public class Script
     {
         public const string Help = "frames N | seconds S | press KEY | hold KEY | release KEY | axis NAME VALUE | click TEXT|#N | "
-            + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | join NAME TEAM X Y Z [CHARACTER] | "
-            + "rpc PEER OBJECT[/CHILD] METHOD [ARG|\"TEXT\" ...] | quit | # comment";
+            + "type INDEX TEXT | gui | show OBJECT[/CHILD] [Component.field] | join NAME TEAM X Y Z [CHARACTER] | leave NAME | "
+            + "rpc PEER|server OBJECT[/CHILD] METHOD [ARG|\"TEXT\" ...] | quit | # comment";
         readonly TextWriter output;
 
         public Script(TextWriter output)
@@ -62,6 +62,7 @@ namespace Host
                     var j = rest.Split(' ');
                     float F(int i) => float.Parse(j[i], CultureInfo.InvariantCulture);
                     Peers.Join(j[0], int.Parse(j[1]), new Vector3(F(2), F(3), F(4)), j.Length > 5 ? int.Parse(j[5]) : 0); break;
+                case "leave": Peers.Leave(rest); break;
                 case "rpc":
                     var r = Words(rest);
                     var to = Find(r[1]);

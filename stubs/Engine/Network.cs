@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's legacy networking (Network, NetworkView, RPC, MasterServer) and
 // web requests (WWW, UnityWebRequest). The network is in-process: a server or client here changes
 // peerType and sends the On... callbacks; an RPC runs on this peer where its mode says it does, and
-// what only other peers act on is printed while one is connected (the host adds them). The
+// what only other peers act on is printed while one is connected (the host adds and removes them). The
 // master server's host list is a file on this machine, so another running instance sees it. Web
 // requests are real HTTP, sent to a base address on this machine; with none set, they fail as with
 // no network.
@@ -67,10 +67,13 @@ namespace UnityEngine
         public NetworkViewID viewID;
         public int group;
         /// Network.Instantiate here makes a view this peer's own; a scene view belongs to the server
-        /// (so not to a client); the host marks a remote player's copy.
+        /// (so not to a client); a remote player's copy is not (its owner, set by the host).
         internal bool? mine;
         public bool isMine { get { return mine ?? !Network.isClient; } set { mine = value; } }
-        public NetworkPlayer owner { get { return Network.player; } }
+        NetworkPlayer? by;
+        /// The peer whose Network.Instantiate made the view (the host sets another peer's, which
+        /// makes the view not this peer's); this peer's otherwise.
+        public NetworkPlayer owner { get { return by ?? Network.player; } set { by = value; mine = value == Network.player; } }
 
         public void RPC(string name, RPCMode mode, params object[] args)
         {
@@ -111,6 +114,11 @@ namespace UnityEngine
             Peers.Add(p);
             if (isServer) Broadcast("OnPlayerConnected", p);
             return p;
+        }
+        /// That peer disconnects: it leaves connections, and a server hears OnPlayerDisconnected.
+        public static void RemovePeer(NetworkPlayer p)
+        {
+            if (Peers.Remove(p) && isServer) Broadcast("OnPlayerDisconnected", p);
         }
         public static NetworkPlayer[] connections { get { return Peers.ToArray(); } }
         /// What TestConnection reports (a host option).
@@ -171,7 +179,7 @@ namespace UnityEngine
         }
         public static void CloseConnection(NetworkPlayer target, bool sendDisconnectionNotification)
         {
-            if (Peers.Remove(target)) Broadcast("OnPlayerDisconnected", target);
+            RemovePeer(target);
         }
 
         public static ConnectionTesterStatus TestConnection() { return TesterStatus; }
@@ -188,7 +196,11 @@ namespace UnityEngine
         }
         public static void Destroy(GameObject go) { Object.Destroy(go); }
         public static void Destroy(NetworkViewID id) { }
-        public static void DestroyPlayerObjects(NetworkPlayer p) { }
+        public static void DestroyPlayerObjects(NetworkPlayer p)
+        {
+            foreach (NetworkView v in Object.FindObjectsOfType(typeof(NetworkView)))
+                if (v.owner == p && v.gameObject != null) Object.Destroy(v.gameObject);
+        }
         public static void RemoveRPCs(NetworkPlayer p) { }
         public static void RemoveRPCs(NetworkPlayer p, int group) { }
         public static void RemoveRPCsInGroup(int group) { }
@@ -403,10 +415,10 @@ namespace StandIn
         static object Conv(object v, Type t)
         {
             if (v == null || t.IsInstanceOfType(v)) return v;
-            if (v is string s && t == typeof(Vector3))
+            if (v is string s && (t == typeof(Vector3) || t == typeof(Quaternion)))
             {
                 var n = s.Trim('(', ')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-                return new Vector3(n[0], n[1], n[2]);
+                return t == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : new Quaternion(n[0], n[1], n[2], n[3]);
             }
             if (v is IConvertible && t.IsPrimitive) return Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
             return v;

@@ -206,6 +206,8 @@ namespace Game.Tests
             Assert.Equal(69, Health(me));
             Hit(bob, 30, Team(me));
             Assert.Contains(h.Log, l => l.EndsWith("RPC to All: player_bob_1234 RPCDamage(30, " + Ls.sPlayer1Name2 + ", rpg, " + Ls.sPlayer1Name + ", 4310530, 4310431, 4310431)"));
+            h.Run("leave bob", "frames 1");
+            Assert.False(bob); // the server's own OnPlayerDisconnected removed his player
         }
 
         [Fact]

@@ -116,6 +116,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void S1_TheJoinedServersInfoIsTakenByTheClient_ItsTimeOutCountsFromThatInfo()
+        {
+            var g = new Game(host: false);
+            Network.Connect("127.0.0.1", 25000);
+            g.Run("seconds 45"); // the client's own section has switched in; 15 s of silence counted
+            var ss = SS;
+            Assert.InRange((float)Field(ss, "iSinceServerInfo"), 10, 20);
+            g.Run("rpc server _Server_Universe TheInfo 300 4310432 " + ss.iSection + " 70 0 2 2 4310435 4310438 4310531 True (100,90,100) 2 "
+                + "4310531 False (200,90,100) 2 4310331 False (300,90,100) 1 4310331 True (400,90,100) 1 0 False (0,0,0) 0 0 False (0,0,0) 0 "
+                + "3 2 4310431 4310431 2 4310431 4310431 5 0 2 unproven 1 -300");
+            Assert.Equal(0f, Field(ss, "iSinceServerInfo"));
+            Assert.Equal(new object[] { 4310531f, 2, 3, 2 }, new object[] { ss.iCheck1Percent, ss.iCheck1Team, ss.Team1Spawn, ss.Team2Spawn });
+            g.Run("seconds 29.5");
+            Assert.False(LS.bCueDisconnect);
+            g.Run("seconds 1");
+            Assert.True(LS.bCueDisconnect);
+        }
+
+        [Fact]
         public void S9_ChatWindowLinesAreRelayedOnceFilteredAndWrapped()
         {
             var g = new Game(host: false);
