@@ -198,8 +198,8 @@ namespace UnityEngine
         public static void Destroy(NetworkViewID id) { }
         public static void DestroyPlayerObjects(NetworkPlayer p)
         {
-            foreach (NetworkView v in Object.FindObjectsOfType(typeof(NetworkView)))
-                if (v.owner == p && v.gameObject != null) Object.Destroy(v.gameObject);
+            foreach (var go in StandIn.Engine.Live().ToList()) // inactive ones too, as the engine destroys them
+                if (go.components.Any(c => c is NetworkView v && v.owner == p)) Object.Destroy(go);
         }
         public static void RemoveRPCs(NetworkPlayer p) { }
         public static void RemoveRPCs(NetworkPlayer p, int group) { }
