@@ -255,9 +255,9 @@ public class AlterChildren : MonoBehaviour
 		// section numbers relative to this offset; with the default offset, a server iSection of
 		// 4310436 gives "5 " as the key.
 		this.iSectionTemp = (int)(checked(this.iSection-this.TheOffset));
-		// The trailing space makes the key a whole token, so section 1 looks for "1 " and does not
-		// match inside "11 ". Start appends a space to InSection so that its last entry also ends
-		// with one.
+		// The trailing space, and a leading one put before InSection where it is matched, make the
+		// key a whole token, so section 1 looks for " 1 " and does not match inside " 11 ". Start
+		// appends a space to InSection so that its last entry also ends with one.
 		this.sTSecName = this.iSectionTemp.ToString() + " ";
 		// The section, variant and grass values are cached by the "Last" fields, so the costly
 		// child activation below runs only when one of them changes. iGrass2 is never updated
@@ -284,12 +284,12 @@ public class AlterChildren : MonoBehaviour
 			} else {
 				this.InSectionIsBlank = false;
 			}
-			if(this.InSection.Contains(this.sTSecName)) {
+			if((" " + this.InSection).Contains(" " + this.sTSecName)) {
 				this.InSectionContainsTemp = true;
 			} else {
 				this.InSectionContainsTemp = false;
 			}
-			if(this.InSection==" "||this.InSection==""||this.InSection.Contains(this.sTSecName)) {
+			if(this.InSection==" "||this.InSection==""||(" " + this.InSection).Contains(" " + this.sTSecName)) {
 				this.bActive = true;
 			} else {
 				this.bActive = false;
