@@ -652,7 +652,7 @@ public class CharacterVoice : MonoBehaviour {
 		if (sSoundPrefix=="annoyed")
 		{
 			if (iCustomChar==1)
-				StempSound=fnPickClip(iTempClipNumber, BAnnoyed1, BAnnoyed2, BAnnoyed3, BAnnoyed4, BAnnoyed5, BAnnoyed6, BAnnoyed7, BAnnoyed8, BAnnoyed9, BAnnoyed10);
+				StempSound=fnPickClip(iTempClipNumber, BAnnoyed1, BAnnoyed2, BAnnoyed3, BAnnoyed4, BAnnoyed5, BAnnoyed6, BAnnoyed7, BAnnoyed8, BAnnoyed9, BAnnoyed10, BAnnoyed11, BAnnoyed12, BAnnoyed13, BAnnoyed14, BAnnoyed15);
 			else
 				StempSound=fnPickClip(iTempClipNumber, Annoyed1, Annoyed2, Annoyed3, Annoyed4, Annoyed5, Annoyed6, Annoyed7, Annoyed8, Annoyed9, Annoyed10, Annoyed11, Annoyed12, Annoyed13, Annoyed14, Annoyed15, Annoyed16, Annoyed17, Annoyed18, Annoyed19, Annoyed20);
 		}
