@@ -212,7 +212,7 @@ public class Checkpoint : MonoBehaviour {
                         // Raises the shared checkpoint count to at least this point's designation.
                         // Both values carry TheOffset, so the comparison works on the raw numbers.
                         if (RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(ServerSettingsScript, "iMaxCheckpoints")) - TheOffset < Designation - TheOffset) {
-                            RuntimeServices.SetProperty(ServerSettingsScript, "iMaxCheckpoints", Designation + TheOffset);
+                            RuntimeServices.SetProperty(ServerSettingsScript, "iMaxCheckpoints", Designation);
                         }
                         // fnProcess runs before fnTheUpdate so the percent published this cycle
                         // already includes this cycle's drift and hits.
