@@ -181,8 +181,8 @@ public class DistructoHub : MonoBehaviour
 			if(!bIAmServer && DistroTransform && tiRewindState == TheOffset && iRewind == TheOffset && iRepair == TheOffset)
 			{
 				// Pose is local, so it is applied only under a parent of the expected name; a
-				// missing parent throws here.
-				if(DistroTransform.parent.transform.name == tvTDistroParentName && DistroTransform.name == tSDistroName)
+				// missing parent skips it.
+				if(DistroTransform.parent && DistroTransform.parent.transform.name == tvTDistroParentName && DistroTransform.name == tSDistroName)
 				{
 					DistroTransform.localPosition = tMPosition;
 					DistroTransform.localRotation = tMRotation;
