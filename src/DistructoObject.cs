@@ -1816,7 +1816,7 @@ public class DistructoObject : MonoBehaviour
 			// because BroadcastMessage includes the node it is sent from.
 			this.TempMaxDamage = 710000;
 			this.TempTransform = ((this.ChildrenNode != null) ? this.ChildrenNode : null);
-			((!(this.TempTransform != null)) ? null : this.TempTransform).BroadcastMessage("ApplyDamage", TempMaxDamage, SendMessageOptions.DontRequireReceiver);
+			((!(this.TempTransform != null)) ? null : this.TempTransform).BroadcastMessage("ApplyDamage", (float)TempMaxDamage, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
