@@ -229,8 +229,8 @@ public partial class LocalSettings : MonoBehaviour
                 iQuality = 0;
                 if (!(Event.current.button > 0)) iLighting = iLighting + 1; else iLighting = iLighting - 1;
                 if (!(iLighting > 0)) iLighting = 4;
-                // Lighting 2 is never kept; stepping up from 1 lands on 3.
-                if (iLighting == 2) iLighting = 3;
+                // Lighting 2 is never kept; stepping up from 1 lands on 3, and down from 3 on 1.
+                if (iLighting == 2) if (!(Event.current.button > 0)) iLighting = 3; else iLighting = 1;
                 if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer) {
                     if (iLighting > 4) iLighting = 1;
                 } else if (iLighting > 4) iLighting = 1;
