@@ -35,7 +35,7 @@ public class MouseOrbit : MonoBehaviour {
 	public void GetLocalSettings() 
 	{
 		// Only the locally owned view reads local settings, so LocalSettingsScript stays null
-		// elsewhere and LateUpdate will dereference null.
+		// elsewhere and LateUpdate then only follows the target.
 		if(!networkView.isMine) return;
 	    if(LocalSettings == null) LocalSettings = GameObject.Find("_Local_Settings");
 	    if(LocalSettings != null && (LocalSettingsScript == null)) 
@@ -73,7 +73,7 @@ public class MouseOrbit : MonoBehaviour {
 		if(TheTransform == null) TheTransform = transform;
 		// iShowSpawn is stored with the same offset added, so this checks the real value is zero
 		// or less.
-		if(LocalSettingsScript.ShowGUI <= 0 && (LocalSettingsScript.iShowSpawn - TheOffset <= 0))
+		if(LocalSettingsScript != null && LocalSettingsScript.ShowGUI <= 0 && (LocalSettingsScript.iShowSpawn - TheOffset <= 0))
 		{
  				//get us where we need to go
 				if(sTarget != null && sTarget != "nil")
