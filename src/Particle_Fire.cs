@@ -71,7 +71,8 @@ public class Particle_Fire : MonoBehaviour
 		// refraction wave are multiplied by it, so a wave scale of 2 with a size of 0.5 becomes 1.
 		iRandomSize = Random.Range(MinSize,MaxSize);	//added randomness to size
 		
-		iFPS = LocalSettingsScript.iFPS;
+		if (LocalSettingsScript)
+			iFPS = LocalSettingsScript.iFPS;
 		// Refraction is dropped below 30 FPS. Because RefractAir stays false, Update also keeps
 		// the wave hidden.
 		if (iFPS<30)
@@ -133,7 +134,7 @@ public class Particle_Fire : MonoBehaviour
 		
 		// Once the cap of active fire prefabs is reached, this fire never shows refraction. Only
 		// fires that actually refract are reported to LocalSettings.
-		if (LocalSettingsScript.ActiveFirePrefabs>=LocalSettingsScript.MaxActiveFirePrefabs)
+		if ((LocalSettingsScript) && (LocalSettingsScript.ActiveFirePrefabs>=LocalSettingsScript.MaxActiveFirePrefabs))
 			bForceRefractOff = true;
 		
 		else
@@ -387,7 +388,8 @@ public class Particle_Fire : MonoBehaviour
 		if (ifnHurtPlayerState==0)
 			{
 			ifnHurtPlayerState=1;
-			LocalSettingsScript.aFire.Add(TheTransform.position);
+			if (LocalSettingsScript)
+				LocalSettingsScript.aFire.Add(TheTransform.position);
 			yield return new WaitForSeconds(1);
 			ifnHurtPlayerState=0;
 			}
