@@ -132,7 +132,7 @@ public class PlayerNode : MonoBehaviour {
 	private int ifnFPSState = 0;
 	private float iFPSWait = 0.1f;
 	
-	private int iLowFPSCount = 0;
+	private float iLowFPSCount = 0;
 	private int iVeryLowFPSCount = 0;
 	private int iLowFpsMax1 = 20;
 	
@@ -911,10 +911,10 @@ public class PlayerNode : MonoBehaviour {
 				if (!TheCamera || iCameraCounter1 == 100) if (Camera.main) TheCamera = Camera.main;
 				if (!(iCameraCounter1 < 100 )) iCameraCounter1 = 0; 
 				if (!bSwitchingSections) {
-					// Adding or subtracting 0.1 and then casting to int truncates back to the same
-					// integer, so iLowFPSCount does not change here.
-					if (iFPS < 15) iLowFPSCount = (int)(iLowFPSCount + iFPSWait); else iLowFPSCount = (int)(iLowFPSCount - iFPSWait);
-					LocalSettingsScript.iLowFPSCount = iLowFPSCount;
+					// The count is the time in seconds spent below 15 FPS, kept between 0 and
+					// iLowFpsMax1 below; LocalSettings gets its whole part.
+					if (iFPS < 15) iLowFPSCount += iFPSWait; else iLowFPSCount -= iFPSWait;
+					LocalSettingsScript.iLowFPSCount = (int)iLowFPSCount;
 					LocalSettingsScript.iLowFpsMax1 = iLowFpsMax1;
 					if (iLowFPSCount < 0) iLowFPSCount = 0;
 					if ((iLowFPSCount <= 0) && (iFPS >= 25)) {
