@@ -545,7 +545,10 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 			}
 			iMaxSections += TheOffset;
 		}
-		iMaxSections = 7 + TheOffset;
+		else
+		{
+			iMaxSections = 7 + TheOffset;
+		}
 	}
 
 	public void FindLocalSettings()
