@@ -25,7 +25,7 @@ public class TerrainObjExporter : MonoBehaviour
         // skipMul 4.
         var skipMul = Mathf.Pow(2f, (float) UnityBuiltins.parseInt((int) saveResolution));
 
-        size = checked(new Vector3(size.x/(width - 1), size.y/skipMul, size.z/(height - 1)));
+        size = checked(new Vector3(size.x/(width - 1)*skipMul, size.y, size.z/(height - 1)*skipMul));
         // A UV is the source sample index divided by (samples - 1), so UVs span 0 to 1 across the
         // heightmap at any resolution.
         var uvScale = checked(new Vector2(1f/(width - 1), 1f/(height - 1)));
