@@ -61,11 +61,10 @@ public class UpdateSettings : MonoBehaviour
 		this.ZoomShadowsAdjust = true;
 		this.ZoomTerrainAdjust = true;
 		// -1 never matches a stored level, so the first ApplySettings call always applies grass,
-		// terrain, lighting, effects, view distance and sky. Water starts at 0 instead, so a
-		// stored water level of 0 is not applied on the first call.
+		// terrain, water, lighting, effects, view distance and sky.
 		this.iGrass = -1;
 		this.iTerrain = -1;
-		this.iWaterQuality = 0;
+		this.iWaterQuality = -1;
 		this.iLighting = -1;
 		this.iExtraEffects1 = -1;
 		this.iExtraEffects2 = -1;
@@ -166,7 +165,8 @@ public class UpdateSettings : MonoBehaviour
 			}
 			else if (this.SettingsUpdate == "bloom2") 
 			{
-				if (!(RuntimeServices.EqualityOperator(this.iExtraEffects2, RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects")))) 
+				if ((!(RuntimeServices.EqualityOperator(this.iExtraEffects2, RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects")))) || 
+					(!(RuntimeServices.EqualityOperator(this.iCrosshair, RuntimeServices.GetProperty(this.LocalSettingsScript, "iCrosshair"))))) 
 				{
 					this.iExtraEffects2 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
 					this.iCrosshair = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iCrosshair"));
