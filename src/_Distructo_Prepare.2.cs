@@ -34,6 +34,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
 	
 	public void fnPrepareInfo() {
 		iTempCount = 0;
+		bFirstTimeReset = false;
 		
 		// Scans every GameObject in the scene and keeps only those under this transform.
 		GameObjectArray = FindObjectsOfType(typeof(GameObject));
@@ -95,13 +96,12 @@ public partial class _Distructo_Prepare : MonoBehaviour
 			if (o.name.StartsWith("bn_walkway"))
 			Walkway = o;
 			
-		// Runs for each child, so the flag and the scale fix reflect the detach transform found so
-		// far.
-		bFirstTimeReset = false;
+		// Runs for each child; the flag stays set once a detach transform with y below 1 has been
+		// seen, and the scale fix applies to the detach transform found so far.
 
 		if (DetachTransform) {
 			
-				if (DetachTransform.localScale.y < 1) 
+				if (DetachTransform.localScale.y < 1 || bFirstTimeReset) 
 					bFirstTimeReset = true;
 				else
 					bFirstTimeReset = false;
