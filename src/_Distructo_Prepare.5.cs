@@ -9,9 +9,9 @@ public partial class _Distructo_Prepare : MonoBehaviour
     /// <summary>
     /// Positions every GameObject under this transform by its name prefix: trees, palms and fences
     /// are dropped onto layer 12, while poles and main lights are stretched along their local -Z to
-    /// reach it. A prefix match runs its block, and one object can match more than one prefix. Any
-    /// "scale" object must come before the items it applies to in enumeration order, or they use
-    /// the stale TheScale1.
+    /// reach it. A prefix match runs its block, and one object can match more than one prefix. A
+    /// "scale" object is read before any item is positioned, so items do not depend on where it
+    /// falls in enumeration order.
     /// </summary>
     public void fnPosition()
     {
@@ -20,6 +20,15 @@ public partial class _Distructo_Prepare : MonoBehaviour
         // positioned. The result is kept in a field, and the loop walks it in whatever order Unity
         // returns.
         GameObjectArray = UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+        IEnumerator scaleEnumerator = UnityRuntimeServices.GetEnumerator(GameObjectArray);
+        while (scaleEnumerator.MoveNext())
+        {
+            GameObject scaleObject = scaleEnumerator.Current as GameObject;
+            if (scaleObject != null && scaleObject.transform.IsChildOf(base.transform) && scaleObject.name.StartsWith("scale"))
+            {
+                TheScale1 = scaleObject.transform.localScale.x;
+            }
+        }
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObjectArray);
         while (enumerator.MoveNext())
         {
@@ -33,9 +42,9 @@ public partial class _Distructo_Prepare : MonoBehaviour
             }
             TheGameObject = (GameObject)RuntimeServices.Coerce(current, typeof(GameObject));
             UnityRuntimeServices.Update(enumerator, current);
-            // TheScale1 is carried between iterations and is never reset within this method. Every
-            // later item uses the last "scale" value read before it, and if none has been seen
-            // yet, whatever value the field already held.
+            // TheScale1 is first set by the pass above and carried between iterations. Every
+            // later item uses the last "scale" value read before it, and if no "scale" object
+            // exists, whatever value the field already held.
             if (RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "StartsWith", new object[1] { "scale" })))
             {
                 TheScale1 = RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(current, "transform"), "localScale"), "x"));
