@@ -253,11 +253,11 @@ public partial class sFPSWalker : MonoBehaviour {
 
 
 			// On a dedicated host, cameras 1 and 2 are turned off.
-			if (Convert.ToBoolean(fnLocalSetting("bDedicated")) && Camera1 != null) {
+			if (RuntimeServices.ToBool(LocalSettingsScript) && Convert.ToBoolean(fnLocalSetting("bDedicated")) && Camera1 != null) {
 				((Camera)Camera1).enabled = false;
 				((Camera)Camera2).enabled = false;
 			}
-			fnSetLocalSetting("iTotalSpawns", TheOffset); // used to see how many times a given player has spawned in this game
+			if (RuntimeServices.ToBool(LocalSettingsScript)) fnSetLocalSetting("iTotalSpawns", TheOffset); // used to see how many times a given player has spawned in this game
 
 
 			iSinceKill = 60 + TheOffset;
@@ -271,7 +271,7 @@ public partial class sFPSWalker : MonoBehaviour {
 			CameraRenderNode.SetActiveRecursively(false);
 			iSinceHit = TheOffset + 100;
 			iSinceFire = TheOffset + 100;
-			fnSetLocalSetting("ChangeShowGUI", 0);
+			if (RuntimeServices.ToBool(LocalSettingsScript)) fnSetLocalSetting("ChangeShowGUI", 0);
 
 			// Max and default health both get TheOffset2, and health then starts at the max.
 			sPlayer1HealthMax = sPlayer1HealthDefault + TheOffset2;
