@@ -58,10 +58,10 @@ public class test_2k9_mesh_shack : MonoBehaviour
         test_2k9_mesh_shack shack = this;
         // Recomputed every frame from the constructor value: 4310431 - 1 = 4310430.
         this.iTeamChatTemp = checked(-1 + this.TheOffset);
-        // GetKey is true on every frame the key is held, so the node switch and both chat messages
-        // repeat each frame. With several keys held, later blocks switch off earlier ones, so "l"
-        // wins over "k" and so on.
-        if (Input.GetKey("g"))
+        // GetKeyDown is true only on the frame the key goes down, so the node switch and both chat
+        // messages happen once per press. With several keys pressed in one frame, later blocks switch
+        // off earlier ones, so "l" wins over "k" and so on.
+        if (Input.GetKeyDown("g"))
         {
             // Switching everything off first leaves exactly one node active.
             shack.fnAllOff();
@@ -80,7 +80,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
                 new object[] {"SendChat", "01: old mesh, 40k poly", SendMessageOptions.DontRequireReceiver},
                 typeof(MonoBehaviour));
         }
-        if (Input.GetKey("h"))
+        if (Input.GetKeyDown("h"))
         {
             shack.fnAllOff();
             if (Node2)
@@ -96,7 +96,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
                 new object[] {"SendChat", "02: skin mesh, 40 copies, 40k poly", SendMessageOptions.DontRequireReceiver},
                 typeof(MonoBehaviour));
         }
-        if (Input.GetKey("j"))
+        if (Input.GetKeyDown("j"))
         {
             shack.fnAllOff();
             if (Node3)
@@ -113,7 +113,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
                     {"SendChat", "03: skin mesh, 40 copies, LOW RES, 20k poly", SendMessageOptions.DontRequireReceiver},
                 typeof(MonoBehaviour));
         }
-        if (Input.GetKey("k"))
+        if (Input.GetKeyDown("k"))
         {
             shack.fnAllOff();
             if (Node4)
@@ -129,7 +129,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
                 new object[] {"SendChat", "04: 5skins, 8 copies, 40k poly", SendMessageOptions.DontRequireReceiver},
                 typeof(MonoBehaviour));
         }
-        if (Input.GetKey("l"))
+        if (Input.GetKeyDown("l"))
         {
             shack.fnAllOff();
             if (Node5)
