@@ -676,12 +676,12 @@ public class _MachineGun : MonoBehaviour
 				hit.collider.SendMessageUpwards("DamageByOnFire", sFPSWalkerScript.sPlayer1OnFire, SendMessageOptions.DontRequireReceiver);
 				hit.collider.SendMessageUpwards("DamageByUnderdog", sFPSWalkerScript.sPlayer1Underdog, SendMessageOptions.DontRequireReceiver);
 				
-				hit.collider.SendMessageUpwards("ApplyOwnerDamage", damage-TheOffset, SendMessageOptions.DontRequireReceiver );
+				hit.collider.SendMessageUpwards("ApplyOwnerDamage", (float)(damage-TheOffset), SendMessageOptions.DontRequireReceiver );
 			}
 		}
 		else // HIT A NON PLAYER
 		{
-			hit.collider.SendMessageUpwards("ApplyDamage", damage-TheOffset, SendMessageOptions.DontRequireReceiver );
+			hit.collider.SendMessageUpwards("ApplyDamage", (float)(damage-TheOffset), SendMessageOptions.DontRequireReceiver );
 		}
 
 		if (hit.rigidbody && !TempLastCollider.Contains("player_"))

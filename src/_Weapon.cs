@@ -1640,7 +1640,7 @@ public void fnHitRay()
             UnityRuntimeServices.Invoke(hit.collider, "SendMessageUpwards", new object[] { "DamageByUnderdog",
                 RuntimeServices.GetProperty(sFPSWalkerScript, "sPlayer1Underdog"),
                 SendMessageOptions.DontRequireReceiver }, typeof(MonoBehaviour));
-            UnityRuntimeServices.Invoke(hit.collider, "SendMessageUpwards", new object[] { "ApplyOwnerDamage", damage - TheOffset,
+            UnityRuntimeServices.Invoke(hit.collider, "SendMessageUpwards", new object[] { "ApplyOwnerDamage", (float)(damage - TheOffset),
                 SendMessageOptions.DontRequireReceiver }, typeof(MonoBehaviour));
         }
 
@@ -1685,12 +1685,12 @@ public void fnHitRay()
     {
         if (bSendUpwards)
         {
-            UnityRuntimeServices.Invoke(hit.collider, "SendMessageUpwards", new object[] { "ApplyDamage", damage - TheOffset,
+            UnityRuntimeServices.Invoke(hit.collider, "SendMessageUpwards", new object[] { "ApplyDamage", (float)(damage - TheOffset),
                 SendMessageOptions.DontRequireReceiver }, typeof(MonoBehaviour));
         }
         else
         {
-            UnityRuntimeServices.Invoke(hit.collider, "SendMessage", new object[] { "ApplyDamage", damage - TheOffset,
+            UnityRuntimeServices.Invoke(hit.collider, "SendMessage", new object[] { "ApplyDamage", (float)(damage - TheOffset),
                 SendMessageOptions.DontRequireReceiver }, typeof(MonoBehaviour));
         }
     }
