@@ -169,6 +169,12 @@ namespace Game.Tests
             Assert.Equal(new[] { false, false, false }, Active(houses.transform));
             Assert.Equal(new[] { true, true }, Active(posts));
             Assert.Equal(new[] { 19, 18, 8 }, layers);
+
+            // A group listed for section 11 alone is not shown in section 1.
+            houses.InSection = "11 ";
+            ss.iSection = 1 + Offset;
+            View(Scenes.HousesNorth, 20);
+            Assert.Equal(new[] { false, false, false }, Active(houses.transform));
         }
     }
 }

@@ -200,6 +200,17 @@ namespace Game.Tests
             Assert.Equal("v 10 0 0", v[1]);
             Assert.Contains("f 1/1 34/34 2/2", lines);
             Assert.Equal("vt 1 1", lines.Last(l => l.StartsWith("vt ")));
+            // At half resolution every other sample is kept: twice the spacing, the same heights.
+            var half = go.AddComponent<TerrainObjExporter>();
+            half.terrain = exporter.terrain;
+            half.objName = file;
+            half.saveResolution = SaveResolution.Half;
+            h.Run("frames 1");
+            v = File.ReadAllLines(file).Where(l => l.StartsWith("v ")).ToList();
+            File.Delete(file);
+            Assert.Equal(17 * 17, v.Count);
+            Assert.Equal("v 20 0 0", v[1]);
+            Assert.Equal("v 160 50 160", v[8 * 17 + 8]);
         }
     }
 }

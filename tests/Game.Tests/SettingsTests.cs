@@ -340,6 +340,15 @@ namespace Game.Tests
             Assert.Equal(LightRenderMode.ForceVertex, sun.renderMode);
             Assert.Equal(LightShadows.None, sun.shadows);
             Assert.Equal(TerrainLighting.Lightmap, terrain.lighting);
+            // The crosshair alone changed (1 -> 0): the next apply turns the flare layer off with it.
+            // Lighting 2 is skipped both ways: a click goes from 1 to 3, a right-click from 3 to 1.
+            Assert.True(Harness.Get<FlareLayer>("EffectsCamera").enabled);
+            h.Run("click crosshair", "frames 2", "click lighting", "frames 2");
+            Assert.False(Harness.Get<FlareLayer>("EffectsCamera").enabled);
+            Assert.Equal(3, Ls.iLighting);
+            Event.current.button = 1;
+            try { h.Run("click lighting", "frames 2"); } finally { Event.current.button = 0; }
+            Assert.Equal(1, Ls.iLighting);
         }
 
         [Fact]

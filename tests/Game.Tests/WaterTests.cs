@@ -214,6 +214,12 @@ namespace Game.Tests
             Assert.Equal(Off - 1, chat.Single()[1]); // to everyone
             h.Run("press ;", "frames 1");
             Assert.All(nodes, n => Assert.False(n.active));
+            // A key held for several frames posts its line once.
+            chat.Clear();
+            Rpc.Sent = (view, name, mode, args) => { if (name == "RPCChat") chat.Add(args); };
+            h.Run("hold k", "frames 3", "release k");
+            Rpc.Sent = null;
+            Assert.Equal("04: 5skins, 8 copies, 40k poly", chat.Single()[0]);
         }
     }
 }
