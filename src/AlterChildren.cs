@@ -110,23 +110,22 @@ public class AlterChildren : MonoBehaviour
 	}
 	
 	public void fnInit() {
-		AlterChildren _self_ = this;
 		this.TheTransform = gameObject.transform;
 		if(!this.TheDistanceTransform) {
 			this.TheDistanceTransform = this.TheTransform;
 		}
 		this.TheGameObject = gameObject;
 		if(!RuntimeServices.ToBool(LocalSettingsScript)) {
-			_self_.SetLocalScript();
+			SetLocalScript();
 		}
 		if(this.UseServerMaxLife) {
-			_self_.FindServerSettings();
+			FindServerSettings();
 			if(!RuntimeServices.EqualityOperator(ServerSettingsScript,null)) {
 				this.SetMaxLife = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(ServerSettingsScript,"ServerMaxLife"));
 			}
 		}
 		if(this.UseServerHealth) {
-			_self_.FindServerSettings();
+			FindServerSettings();
 			if(!RuntimeServices.EqualityOperator(ServerSettingsScript,null)) {
 				this.MultiplyHealth = RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(ServerSettingsScript,"ServerMultiplyHealth"));
 			}
@@ -206,28 +205,25 @@ public class AlterChildren : MonoBehaviour
 	/// Intro objects are driven by this call instead of the section check timer.
 	/// </summary>
 	public void Nothing() {
-		AlterChildren _self_ = this;
 		if(this.IntroObject) {
 			if(!RuntimeServices.ToBool(LocalSettingsScript)) {
-				_self_.SetLocalScript();
+				SetLocalScript();
 			}
-			_self_.fnSectionCheck();
-			_self_.fnDistructoVisibility();
+			fnSectionCheck();
+			fnDistructoVisibility();
 		}
 	}
 
 	public void ApplySettings() {
-		AlterChildren _self_ = this;
 		if(!this.TheGameObject) {
 			this.TheGameObject = gameObject;
 		}
 		if(!this.TheGameObject.name.StartsWith("01_sanctioned_objects") && !this.TheGameObject.name.StartsWith("pole_") && !this.AlwaysVisible) {
-			_self_.fnDistructoVisibility();
+			fnDistructoVisibility();
 		}
 	}
 
 	public void fnSectionCheck() {
-		AlterChildren _self_ = this;
 		this.iLastSectionCheck = checked(this.iLastSectionCheck+1);
 		if(this.iLastSectionCheck > 10000) {
 			this.iLastSectionCheck = 10000;
@@ -242,10 +238,10 @@ public class AlterChildren : MonoBehaviour
 			this.TheGameObject = gameObject;
 		}
 		if(!RuntimeServices.ToBool(ServerSettingsScript)) {
-			_self_.FindServerSettings();
+			FindServerSettings();
 		}
 		if(!RuntimeServices.ToBool(LocalSettingsScript)) {
-			_self_.SetLocalScript();
+			SetLocalScript();
 		}
 		this.iGrass = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(LocalSettingsScript,"iGrass"));
 		this.bLoggedIn = RuntimeServices.UnboxBoolean(RuntimeServices.GetProperty(LocalSettingsScript,"bLoggedIn"));
@@ -377,9 +373,9 @@ public class AlterChildren : MonoBehaviour
 		// about 1.5 seconds. Intro objects run the check once, immediately.
 		if( this.bActive && this.bAlterVisibility && !this.AlwaysVisible ) {
 			if(!this.IntroObject) {
-				StartCoroutine(_self_.TimedDistructoVisibility());
+				StartCoroutine(TimedDistructoVisibility());
 			} else { 
-				_self_.fnDistructoVisibility();
+				fnDistructoVisibility();
 			}
 		}
 	}
@@ -455,10 +451,9 @@ public class AlterChildren : MonoBehaviour
 	/// applied values.
 	/// </summary>
 	public void fnDistructoVisibility() {
-		AlterChildren _self_ = this;
 		if(this.bActive && this.bAlterVisibility) {
 			if(!RuntimeServices.ToBool(LocalSettingsScript)) {
-				_self_.SetLocalScript();
+				SetLocalScript();
 			}
 			if(RuntimeServices.ToBool(LocalSettingsScript)) {
 				this.MaxVisibilityDistance = RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(LocalSettingsScript,"MaxVisibilityDistance"));
@@ -485,7 +480,7 @@ public class AlterChildren : MonoBehaviour
 				}
 				if(this.iLightingPatch2 != this.iLightingPatch) {
 					this.iLightingPatch2 = this.iLightingPatch;
-					StartCoroutine(_self_.fnPatchReflectiveLighting());
+					StartCoroutine(fnPatchReflectiveLighting());
 				}
 				if(RuntimeServices.ToBool(CamTransform)) {
 					this.iCamPosition = (Vector3)RuntimeServices.GetProperty(CamTransform,"position");
@@ -531,13 +526,13 @@ public class AlterChildren : MonoBehaviour
 					if(!(this.iTempCameraDistance > this.TempMaxVisibilityDistance)) {
 						if(!(this.iTempCameraDistance < this.MinHighQualityDistance)) {
 							if(!(this.iLighting < 3)) {
-								_self_.fnForceLowQualityVertexLitSurface(false);
+								fnForceLowQualityVertexLitSurface(false);
 							} else {
-								_self_.fnForceLowQualityVertexLitSurface(true);
+								fnForceLowQualityVertexLitSurface(true);
 							}
 							this.iVisibilityState = 1;
 						} else {
-							_self_.fnForceLowQualityVertexLitSurface(false);
+							fnForceLowQualityVertexLitSurface(false);
 							this.iVisibilityState = 2;
 							if(!(this.iBuildings > 1)) {
 								this.iVisibilityState = 1;
@@ -757,28 +752,27 @@ public class AlterChildren : MonoBehaviour
 	/// has moved.
 	/// </summary>
 	public IEnumerator TimedDistructoVisibility() {
-		AlterChildren _self_ = this;
-		_self_.fnDistructoVisibility();
+		fnDistructoVisibility();
 		yield return new WaitForSeconds(0.25f);
 		if(this.iVisibilityState < 2) {
-			_self_.fnDistructoVisibility();
+			fnDistructoVisibility();
 		}
 		yield return new WaitForSeconds(0.25f);
-		_self_.fnDistructoVisibility();
+		fnDistructoVisibility();
 		yield return new WaitForSeconds(0.25f);
 		if(this.iVisibilityState < 2) {
-			_self_.fnDistructoVisibility();
+			fnDistructoVisibility();
 		}
-		_self_.fnDistructoVisibility();
+		fnDistructoVisibility();
 		yield return new WaitForSeconds(0.25f);
 		if(this.iVisibilityState < 2) {
-			_self_.fnDistructoVisibility();
+			fnDistructoVisibility();
 		}
 		yield return new WaitForSeconds(0.25f);
-		_self_.fnDistructoVisibility();
+		fnDistructoVisibility();
 		yield return new WaitForSeconds(0.25f);
 		if(this.iVisibilityState < 2) {
-			_self_.fnDistructoVisibility();
+			fnDistructoVisibility();
 		}
 	}
 

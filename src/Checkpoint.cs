@@ -170,7 +170,6 @@ public class Checkpoint : MonoBehaviour {
     }
     
     public void Update () {
-        Checkpoint self_ = this;
         // Only the networkView owner runs the simulation below. Other peers just receive
         // RPCUpdateCheckInfo.
         if (networkView.isMine) {
@@ -186,7 +185,7 @@ public class Checkpoint : MonoBehaviour {
                 iSinceStart = 10;
             }
             if (iSinceStart >= 0) {
-                self_.fnUpdateCheckpointInfo();
+                fnUpdateCheckpointInfo();
             }
         }
     }
@@ -202,12 +201,11 @@ public class Checkpoint : MonoBehaviour {
     }
     
     public void fnUpdateCheckpointInfo () {
-        Checkpoint self_ = this;
         if (networkView.isMine) {
             if (Network.peerType != NetworkPeerType.Disconnected) {
                 if (iCheckpointUpdateState1 == 0) {
-                    self_.FindServerSettings();
-                    StartCoroutine_Auto(self_.fnCheckpointUpdateState1());
+                    FindServerSettings();
+                    StartCoroutine_Auto(fnCheckpointUpdateState1());
                     if (ServerSettingsScript != null) {
                         // Raises the shared checkpoint count to at least this point's designation.
                         // Both values carry TheOffset, so the comparison works on the raw numbers.
@@ -216,8 +214,8 @@ public class Checkpoint : MonoBehaviour {
                         }
                         // fnProcess runs before fnTheUpdate so the percent published this cycle
                         // already includes this cycle's drift and hits.
-                        self_.fnProcess();
-                        self_.fnTheUpdate();
+                        fnProcess();
+                        fnTheUpdate();
                         iMaxCheckpoints = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(ServerSettingsScript, "iMaxCheckpoints")) - TheOffset;
                     }
                 }
@@ -399,10 +397,9 @@ public class Checkpoint : MonoBehaviour {
     /// Runs at most once per 0.5 s gate, and only after the creation buffer has cleared.
     /// </summary>
     public void fnProcess () {
-        Checkpoint self_ = this;
         if (iCreationBuffer == 0) {
             if (iCheckpointUpdateState2 == 0) {
-                StartCoroutine_Auto(self_.fnCheckpointUpdateState2());
+                StartCoroutine_Auto(fnCheckpointUpdateState2());
                 if (bLocked) {
                     iCheckHit = 0;
                 }
@@ -425,7 +422,7 @@ public class Checkpoint : MonoBehaviour {
                 // cycle changes it by at most 8. Team 2 hits push positive and team 1 hits push
                 // negative.
                 if (iCheckHit != 0) {
-                    self_.SetLocalScript();
+                    SetLocalScript();
                     iPercent = iPercent + (iCheckHit * 4);
                     iCheckHit = 0;
                     iCheckPointAnimCount = 2;
@@ -444,7 +441,7 @@ public class Checkpoint : MonoBehaviour {
                     if (iCheckPointAnimCount != 0) {
                         iCheckPointAnimCount = 0;
                         if (networkView.isMine && Network.peerType != NetworkPeerType.Disconnected) {
-                            StartCoroutine_Auto(self_.fnPlayAnim(true));
+                            StartCoroutine_Auto(fnPlayAnim(true));
                         }
                     }
                 }
@@ -453,13 +450,13 @@ public class Checkpoint : MonoBehaviour {
                 if (iCheckPointAnimCount > 0) {
                     iCheckPointAnimCount--;
                     if (networkView.isMine && Network.peerType != NetworkPeerType.Disconnected) {
-                        StartCoroutine_Auto(self_.fnPlayAnim(true));
+                        StartCoroutine_Auto(fnPlayAnim(true));
                     }
                 } else {
                     iCheckPointAnimCount = 0;
                     if (networkView.isMine && Network.peerType != NetworkPeerType.Disconnected) {
                         if (IntroAnim == false) {
-                            StartCoroutine_Auto(self_.fnPlayAnim(false));
+                            StartCoroutine_Auto(fnPlayAnim(false));
                         }
                     }
                 }
@@ -532,7 +529,6 @@ public class Checkpoint : MonoBehaviour {
     }
     
     public void Start () {
-        Checkpoint self_ = this;
         if (bEditMode) {
             if (networkView) {
                 networkView.stateSynchronization = NetworkStateSynchronization.Off;
@@ -559,18 +555,18 @@ public class Checkpoint : MonoBehaviour {
             }
             // The order matters: the local settings are found before init and reset, and
             // ResetCheckpoint at the end overrides the state that init set up.
-            self_.SetLocalScript();
-            StartCoroutine_Auto(self_.fnCreationBuffer());
-            self_.fnInitCheckpoint();
-            self_.fnUpdateCheckpointInfo();
-            self_.PlayAnim();
+            SetLocalScript();
+            StartCoroutine_Auto(fnCreationBuffer());
+            fnInitCheckpoint();
+            fnUpdateCheckpointInfo();
+            PlayAnim();
             if (IntroAnim) {
                 if (networkView.isMine && Network.peerType != NetworkPeerType.Disconnected) {
                     networkView.RPC("RPCPlayAnim", RPCMode.All);
                 }
             }
             // Because of this reset, designations 1 to 4 start at ±100 and locked.
-            self_.ResetCheckpoint();
+            ResetCheckpoint();
             if (RuntimeServices.ToBool(LocalSettingsScript)) {
                 iHudSetup = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(LocalSettingsScript, "iHudSetup"));
             }
@@ -663,13 +659,11 @@ public class Checkpoint : MonoBehaviour {
     }
     
     public void OnEnable () {
-        Checkpoint self_ = this;
-        self_.ResetCheckpoint();
+        ResetCheckpoint();
     }
     
     public void ResetCheckpoint () {
-        Checkpoint self_ = this;
-        self_.FindServerSettings();
+        FindServerSettings();
         GotResetCheckpoint = GotResetCheckpoint + 1;
         // The reset counter stops at 10000 so it cannot overflow.
         if (GotResetCheckpoint > 10000) {
@@ -681,8 +675,8 @@ public class Checkpoint : MonoBehaviour {
         iCheckpointUpdateState1 = 0;
         iCheckpointUpdateState2 = 0;
         bLocked = false;
-        self_.SetLocalScript();
-        self_.fnInitCheckpoint();
+        SetLocalScript();
+        fnInitCheckpoint();
         iPercent = iPercentDefault;
         // Designations 1 and 2 reset fully to the positive side, and 3 and 4 fully to the negative
         // side. Other designations use iPercentDefault.

@@ -635,10 +635,9 @@ public class DistructoObject : MonoBehaviour
 
 	public void HitPosition(Vector3 TempPosition)
 	{
-		DistructoObject distructoObject = this;
 		if (!RuntimeServices.ToBool(this.LocalSettingsScript))
 		{
-			distructoObject.SetLocalScript();
+			SetLocalScript();
 		}
 		if (RuntimeServices.ToBool(this.LocalSettingsScript))
 		{
@@ -694,9 +693,8 @@ public class DistructoObject : MonoBehaviour
 
 	public void ApplyDamage(float damage)
 	{
-		DistructoObject distructoObject = this;
 		this.sDebugDamage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(damage.ToString(), " "), UnityEngine.Random.Range(1, 100).ToString());
-		distructoObject.StartCoroutine_Auto(distructoObject.fnWakeUp());
+		StartCoroutine_Auto(fnWakeUp());
 		((!(this.transform != null)) ? null : this.transform).BroadcastMessage("fnWakeUp", SendMessageOptions.DontRequireReceiver);
 		this.bGotHit = true;
 		this.iLastDamage = damage;
@@ -713,7 +711,7 @@ public class DistructoObject : MonoBehaviour
 				this.hitPoints = checked((int)(this.hitPoints - damage));
 			}
 		}
-		distructoObject.fnHitAnim();
+		fnHitAnim();
 		// Only the server decides on breaking. On that path it pushes a packet with
 		// iDistroInfoType 2 at once, instead of waiting for the periodic SendData.
 		if (this.bIAmServer)
@@ -742,7 +740,7 @@ public class DistructoObject : MonoBehaviour
 					}
 					if (!RuntimeServices.ToBool(this.DistructoHubScript))
 					{
-						distructoObject.FindDistructoHub();
+						FindDistructoHub();
 					}
 					RuntimeServices.SetProperty(this.DistructoHubScript, "vTDistroName", this.TheTransform.name);
 					if (!this.TheTransform)
@@ -787,7 +785,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void DepedentUpdate()
 	{
-		DistructoObject distructoObject = this;
 		if (this.Dependents > 0)
 		{
 			// TempDependents starts at -1, meaning not yet loaded. The first call copies
@@ -806,7 +803,7 @@ public class DistructoObject : MonoBehaviour
 					{
 						// 777777 is the one damage value that also passes the health guard in
 						// ApplyDamage.
-						distructoObject.ApplyDamage(777777f);
+						ApplyDamage(777777f);
 					}
 				}
 			}
@@ -914,7 +911,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void Start()
 	{
-		DistructoObject distructoObject = this;
 		// Light pieces with 400 or more health are capped at 300.
 		if (((!(this.gameObject != null)) ? null : this.gameObject).name.StartsWith("bn_main_light") || ((!(this.gameObject != null)) ? null : this.gameObject).name.StartsWith("bn_part_light"))
 		{
@@ -963,10 +959,10 @@ public class DistructoObject : MonoBehaviour
 		this.aRecPosition.Clear();
 		this.aRecRotation.Clear();
 		this.iLastScaleBeforeZero = new Vector3(0f, 0f, 0f);
-		distructoObject.FindServerSettings();
+		FindServerSettings();
 		if (!RuntimeServices.ToBool(this.DistructoHubScript))
 		{
-			distructoObject.FindDistructoHub();
+			FindDistructoHub();
 		}
 		if (RuntimeServices.ToBool(this.DistructoHubScript))
 		{
@@ -991,7 +987,7 @@ public class DistructoObject : MonoBehaviour
 		{
 			this.bAlwaysForceUpdate = true;
 		}
-		distructoObject.UniqueNameCheck();
+		UniqueNameCheck();
 		if (this.bEditMode)
 		{
 			if (this.networkView)
@@ -1002,7 +998,7 @@ public class DistructoObject : MonoBehaviour
 		}
 		if (this.bEditMode)
 		{
-			distructoObject.fnScriptPatch(this.sScriptPatchType);
+			fnScriptPatch(this.sScriptPatchType);
 		}
 		if (!this.bEditMode)
 		{
@@ -1012,7 +1008,7 @@ public class DistructoObject : MonoBehaviour
 			{
 				this.ForceUpdateSeconds = 30;
 			}
-			distructoObject.SetLocalScript();
+			SetLocalScript();
 			this.MaxVisibilityDistance = 50f;
 			this.TheDefaultLayer = ((!(this.TheGameObject != null)) ? null : this.TheGameObject).layer;
 			this.TheBoxCollider = (BoxCollider)((!(this.TheGameObject != null)) ? null : this.TheGameObject.GetComponent(typeof(BoxCollider)));
@@ -1092,7 +1088,7 @@ public class DistructoObject : MonoBehaviour
 		}
 		this.iSinceDeath = 0.0001f;
 		this.bFirstRewind = true;
-		distructoObject.fnInitTreeAnim();
+		fnInitTreeAnim();
 		if (this.KillChildren)
 		{
 			if (!this.ChildrenNode)
@@ -1104,7 +1100,7 @@ public class DistructoObject : MonoBehaviour
 		// Setting done before Repair makes Start use the same full reset path, including the
 		// rigidbody rebuild.
 		this.done = true;
-		distructoObject.Repair();
+		Repair();
 		if (((!(this.gameObject != null)) ? null : this.gameObject).name.StartsWith("bn_lhouse_beam"))
 		{
 			this.bAnimateLighthouseBeam = true;
@@ -1134,14 +1130,12 @@ public class DistructoObject : MonoBehaviour
 
 	public void fnScriptPatchNow()
 	{
-		DistructoObject distructoObject = this;
-		distructoObject.fnScriptPatch(this.sScriptPatchType);
+		fnScriptPatch(this.sScriptPatchType);
 	}
 
 	public void Update()
 	{
 		bool flag = true;
-		DistructoObject distructoObject = this;
 		this.iSinceRepaired += 1.0001f * UnityEngine.Time.deltaTime;
 		this.iSinceDistroPacket += 1.0001f * UnityEngine.Time.deltaTime;
 		this.iSinceCollision += 1.0001f * UnityEngine.Time.deltaTime;
@@ -1163,7 +1157,7 @@ public class DistructoObject : MonoBehaviour
 		if (this.bRecord && this.iSinceRecordSomething >= this.iSinceUpdatedMax)
 		{
 			this.iSinceRecordSomething = 0;
-			distructoObject.fnRecord();
+			fnRecord();
 		}
 		if (this.iSinceUpdatedSomething >= this.iSinceUpdatedMax)
 		{
@@ -1259,7 +1253,7 @@ public class DistructoObject : MonoBehaviour
 											{
 												if (!(this.iSinceDistroPacket < 20f))
 												{
-													distructoObject.SendData();
+													SendData();
 												}
 											}
 										}
@@ -1271,14 +1265,14 @@ public class DistructoObject : MonoBehaviour
 							// Random.Range on ints excludes its upper bound, so the extra delay is
 							// 1 to 19 whole seconds. With ForceUpdateSeconds 30, the next send
 							// comes after 31 to 49 seconds.
-							this.StartCoroutine_Auto(distructoObject.Delay(checked((float)this.ForceUpdateSeconds + UnityEngine.Random.Range(1, 20))));
+							this.StartCoroutine_Auto(Delay(checked((float)this.ForceUpdateSeconds + UnityEngine.Random.Range(1, 20))));
 						}
 					}
 				}
 			}
 			if (this.done)
 			{
-				this.StartCoroutine_Auto(distructoObject.fnBoyancyEnable());
+				this.StartCoroutine_Auto(fnBoyancyEnable());
 			}
 			// Objects whose health is exactly 777777 are buoyant, whether as a plain value or
 			// above TheOffset, and so are objects with bForceBoyancy. They are reset to default
@@ -1289,7 +1283,7 @@ public class DistructoObject : MonoBehaviour
 				{
 					if (this.bGotHit || this.bForceBoyancy)
 					{
-						this.StartCoroutine_Auto(distructoObject.fnBoyancyEnable());
+						this.StartCoroutine_Auto(fnBoyancyEnable());
 						if (RuntimeServices.ToBool(this.TheBoyancyScript))
 						{
 							RuntimeServices.SetProperty(this.TheBoyancyScript, "boyancy", RuntimeServices.GetProperty(this.TheBoyancyScript, "BoyancyDefault"));
@@ -1306,13 +1300,13 @@ public class DistructoObject : MonoBehaviour
 		}
 		if (this.bAnimateTree)
 		{
-			distructoObject.fnAnimateTree();
+			fnAnimateTree();
 		}
 		if (this.bAnimateLighthouseBeam)
 		{
 			if (!this.done)
 			{
-				distructoObject.fnAnimateLighthouseBeam();
+				fnAnimateLighthouseBeam();
 			}
 		}
 	}
@@ -1347,7 +1341,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void SendData()
 	{
-		DistructoObject distructoObject = this;
 		if (!this.TheTransform)
 		{
 			this.TheTransform = ((this.transform != null) ? this.transform : null);
@@ -1397,7 +1390,7 @@ public class DistructoObject : MonoBehaviour
 				}
 				if (!RuntimeServices.ToBool(this.DistructoHubScript))
 				{
-					distructoObject.FindDistructoHub();
+					FindDistructoHub();
 				}
 				if (!this.TheTransform)
 				{
@@ -1542,10 +1535,9 @@ public class DistructoObject : MonoBehaviour
 
 	public void ForceAll(Vector3 TempPosition, Quaternion TempRotation, Vector3 TempScale, bool Tempdone, bool TempParent, bool TempDead)
 	{
-		DistructoObject distructoObject = this;
 		if (Tempdone)
 		{
-			distructoObject.DetachSelf();
+			DetachSelf();
 		}
 		// The parent is dropped only when the sender reports no parent and the object has not
 		// already been parked as dead.
@@ -1561,7 +1553,7 @@ public class DistructoObject : MonoBehaviour
 			if (TempDead)
 			{
 				this.dead = true;
-				distructoObject.SetDead();
+				SetDead();
 			}
 		}
 	}
@@ -1572,8 +1564,7 @@ public class DistructoObject : MonoBehaviour
 	/// </summary>
 	public void DestructSelf(Vector3 TempPosition, Quaternion TempRotation, Vector3 TempScale, bool Tempdone, bool TempParent, Vector3 TempVelocity, Vector3 TempAngularVelocity)
 	{
-		DistructoObject distructoObject = this;
-		distructoObject.DetachSelf();
+		DetachSelf();
 		if ((bool)((!(this.gameObject != null)) ? null : this.gameObject).rigidbody)
 		{
 			if (!((!(this.gameObject != null)) ? null : this.gameObject).rigidbody.isKinematic)
@@ -1586,7 +1577,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void DetachSelf()
 	{
-		DistructoObject distructoObject = this;
 		// This runs once per break. Repair clears done to allow the next break.
 		if (!this.done)
 		{
@@ -1642,11 +1632,11 @@ public class DistructoObject : MonoBehaviour
 			if (this.KillChildren)
 			{
 				// The child damage broadcast is sent five times in a row.
-				distructoObject.KillAllChildren();
-				distructoObject.KillAllChildren();
-				distructoObject.KillAllChildren();
-				distructoObject.KillAllChildren();
-				distructoObject.KillAllChildren();
+				KillAllChildren();
+				KillAllChildren();
+				KillAllChildren();
+				KillAllChildren();
+				KillAllChildren();
 			}
 			if ((bool)this.TheBoxCollider)
 			{
@@ -1709,7 +1699,7 @@ public class DistructoObject : MonoBehaviour
 			{
 				this.TheBoyancyScript = this.gameObject.GetComponent("Boyancy");
 			}
-			this.StartCoroutine_Auto(distructoObject.fnBoyancyEnable());
+			this.StartCoroutine_Auto(fnBoyancyEnable());
 			if (RuntimeServices.ToBool(this.TheBoyancyScript))
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetProperty(this.TheBoyancyScript, "enabled")))
@@ -1723,7 +1713,7 @@ public class DistructoObject : MonoBehaviour
 			this.aRecRotation.Add(this.TheTransform.localRotation);
 			// The queued force is applied after the body turns non-kinematic, because forces on a
 			// kinematic body have no effect.
-			distructoObject.ApplyForce();
+			ApplyForce();
 			if (RuntimeServices.ToBool(this.LocalSettingsScript))
 			{
 				this.iParticles = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iParticles"));
@@ -1857,7 +1847,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void ResetCheckpoint()
 	{
-		DistructoObject distructoObject = this;
 		// The layer is marked unknown and every coroutine guard is cleared, so nothing stays
 		// locked after a reset.
 		this.TheLastLayer = -1;
@@ -1870,7 +1859,7 @@ public class DistructoObject : MonoBehaviour
 		if (this.bIAmServer)
 		{
 			this.iSendDataCount = 100;
-			this.StartCoroutine_Auto(distructoObject.fnPlayerConnected());
+			this.StartCoroutine_Auto(fnPlayerConnected());
 		}
 		this.bGotHit = false;
 		if (RuntimeServices.ToBool(this.TheBoyancyScript))
@@ -1920,7 +1909,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void Repair()
 	{
-		DistructoObject distructoObject = this;
 		// Repairs closer together than 2 seconds are ignored. Start sets the timer to 10 so that
 		// its own call passes.
 		if (!(this.iSinceRepaired < 2f))
@@ -1950,7 +1938,7 @@ public class DistructoObject : MonoBehaviour
 					}
 				}
 			}
-			distructoObject.TreeRepair();
+			TreeRepair();
 			this.iSinceRepaired = 0.0001f;
 			this.iSinceDeath = 0.0001f;
 			this.bFirstRewind = true;
@@ -2034,7 +2022,7 @@ public class DistructoObject : MonoBehaviour
 			this.done = false;
 			this.dead = false;
 			this.deaddone = false;
-			distructoObject.ResetCheckpoint();
+			ResetCheckpoint();
 			this.aRecPosition.Clear();
 			this.aRecRotation.Clear();
 			this.bGotHit = false;
@@ -2055,11 +2043,10 @@ public class DistructoObject : MonoBehaviour
 
 	public void fnRecord()
 	{
-		DistructoObject distructoObject = this;
 		this.iSinceRecordFrame += UnityEngine.Time.deltaTime * 1.0001f;
 		if (RuntimeServices.EqualityOperator(this.ServerSettingsScript, null))
 		{
-			distructoObject.FindServerSettings();
+			FindServerSettings();
 		}
 		if (RuntimeServices.ToBool(this.ServerSettingsScript))
 		{
@@ -2070,7 +2057,7 @@ public class DistructoObject : MonoBehaviour
 			// lasts.
 			if (!(checked(this.iRepair - this.TheOffset) < 1))
 			{
-				distructoObject.Repair();
+				Repair();
 				this.iSinceRecordSomething = this.iSinceUpdatedMax;
 			}
 		}
@@ -2081,7 +2068,7 @@ public class DistructoObject : MonoBehaviour
 			if (this.done)
 			{
 				this.iRecordState = this.TheOffset;
-				distructoObject.fnRewind();
+				fnRewind();
 				this.iSinceRecordSomething = this.iSinceUpdatedMax;
 			}
 		}
@@ -2122,7 +2109,6 @@ public class DistructoObject : MonoBehaviour
 	public void fnRewind()
 	{
 		bool flag = true;
-		DistructoObject distructoObject = this;
 		this.iSinceRecordFrame += UnityEngine.Time.deltaTime * 1.0001f;
 		// Playback steps every PlayRate seconds multiplied by timeScale. At a timeScale of 1 that
 		// is 0.096 seconds per frame, about half the recording speed.
@@ -2166,7 +2152,7 @@ public class DistructoObject : MonoBehaviour
 									this.TheRigidBody.isKinematic = true;
 								}
 							}
-							distructoObject.TreeRepair();
+							TreeRepair();
 						}
 						// The last stored frame is applied and then removed, so playback runs from
 						// newest to oldest. An empty buffer does nothing.
@@ -2320,7 +2306,6 @@ public class DistructoObject : MonoBehaviour
 
 	public void OnCollisionEnter(Collision TheCollision)
 	{
-		DistructoObject distructoObject = this;
 		// Impacts within 0.5 seconds of the last one are dropped. The timer is reset only when the
 		// impact passes this check and the rewind check.
 		if (!(this.iSinceCollision < 0.5f))
@@ -2406,7 +2391,7 @@ public class DistructoObject : MonoBehaviour
 											// impact, and only on the server.
 											if (this.bIAmServer)
 											{
-												distructoObject.ApplyDamage(100f);
+												ApplyDamage(100f);
 											}
 										}
 										if (Camera.main)
@@ -2431,7 +2416,7 @@ public class DistructoObject : MonoBehaviour
 										}
 										if (!this.done)
 										{
-											distructoObject.fnHitAnim();
+											fnHitAnim();
 											// An intact object also plays its hit animation.
 											return;
 										}

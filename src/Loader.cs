@@ -68,7 +68,6 @@ public class Loader : MonoBehaviour
 
     public void OnGUI()
     {
-        Loader _ = this;
         GUI.skin = SanctionedSkin;
         GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), IntroBlur);
         // The slideshow replaces the window only after one second and while the last level is
@@ -77,7 +76,7 @@ public class Loader : MonoBehaviour
         if ((iSinceLoading >= 1 && percentageLoaded < 1))
         {
             PleaseWaitToFront = false;
-            _.fnNewLoadingScreen();
+            fnNewLoadingScreen();
         }
         else
         {
@@ -109,7 +108,6 @@ public class Loader : MonoBehaviour
 
     public void fnScreenShots()
     {
-        Loader _ = this;
         if (iScreenShotsState == 0)
         {
             // The shot starts 410 px past the right edge, which is fully off screen.
@@ -118,7 +116,7 @@ public class Loader : MonoBehaviour
             // The order list is rebuilt only when it holds fewer than 9 entries. Otherwise the
             // same order is reused and iLastShot wraps to 0.
             if (aNumbers.length < 9)
-                _.fnGenerateNumbers();
+                fnGenerateNumbers();
             iLastShot = (iLastShot + 1);
             if (iLastShot > (aNumbers.length - 1))
                 iLastShot = 0;
@@ -293,7 +291,6 @@ public class Loader : MonoBehaviour
     /// </summary>
     public void fnGenerateNumbers()
     {
-        Loader _ = this;
         // New users always see entries 1 and 2 first.
         if (bNewuser)
         {
@@ -306,7 +303,7 @@ public class Loader : MonoBehaviour
             // The upper bound is exclusive, so the values are 0..10. A 0 is rejected below, and so
             // is any duplicate.
             iRandom = UnityEngine.Random.Range(0, 11);
-            if ((iRandom >= 1 && iRandom <= 10 && !_.fnFindArray(iRandom)))
+            if ((iRandom >= 1 && iRandom <= 10 && !fnFindArray(iRandom)))
                 aNumbers.Add(iRandom);
             // The loop stops after 10 distinct values or 500 draws, whichever comes first, so the
             // list may hold fewer than 10.
@@ -317,7 +314,6 @@ public class Loader : MonoBehaviour
 
     public void Start()
     {
-        Loader _ = this;
         iServerGoodVote = (UnityEngine.PlayerPrefs.GetFloat("servergoodvote"));
         iServerBadVote = (UnityEngine.PlayerPrefs.GetFloat("serverbadvote"));
         bNewuser = true;
@@ -332,7 +328,7 @@ public class Loader : MonoBehaviour
         sLoadingTextScroll =
             "You are about to experience a Multiplayer First Person Shooter inside your web-browser. Please wait patiently as the loading is complete. It should only take a minute, unless you are on a dial-up connection ... Below you will find actual in-game screenshots, assuming your computer is good enough to take advantage of the game`s graphical capabilities ... Please note that what you are seeing now is only a beta ... Issues ?? Problems ?? Send us Spam! We care :) ... ";
         iScrollOffset = UnityEngine.Screen.width;
-        _.fnGenerateNumbers();
+        fnGenerateNumbers();
         sLoadingTextScroll = string.Empty;
         // The tips are joined in the shuffled order, each followed by a separator.
         foreach (int i in aNumbers)
@@ -363,8 +359,7 @@ public class Loader : MonoBehaviour
 
     public void Update()
     {
-        Loader _ = this;
-        _.fnDebug();
+        fnDebug();
         iSinceScreenshotChange += 1.0001f * UnityEngine.Time.deltaTime;
         iSinceScroll += 1.0001f * UnityEngine.Time.deltaTime;
         // The scroll moves iScrollMultiplier px every 0.04 s. With the defaults that is about 25
@@ -379,7 +374,7 @@ public class Loader : MonoBehaviour
 
         // The slideshow advances once per Update call, so its speeds are in pixels per frame.
         if (iSinceLoading >= 1)
-            _.fnScreenShots();
+            fnScreenShots();
         // This is incremented after the check, so the slideshow starts on the frame after one
         // second has elapsed.
         iSinceLoading += 1.0001f * UnityEngine.Time.deltaTime;

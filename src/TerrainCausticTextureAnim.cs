@@ -62,8 +62,7 @@ public class TerrainCausticTextureAnim : MonoBehaviour
 
     public void Start()
     {
-        var self = this;
-        self.fnInit();
+        fnInit();
     }
 
     /// <summary>
@@ -83,16 +82,15 @@ public class TerrainCausticTextureAnim : MonoBehaviour
 
     public void Update()
     {
-        var self = this;
         if (! Boo.Lang.Runtime.RuntimeServices.ToBool(LocalSettingsScript))
-            self.SetLocalScript();
+            SetLocalScript();
         var waterQuality = Boo.Lang.Runtime.RuntimeServices.GetProperty(LocalSettingsScript, "iWaterQuality");
         // The property is read late-bound through the Boo runtime, so the comparison with 3 is
         // resolved at run time.
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", waterQuality, 3)))
         {
             TextureAltered = true;
-            self.fnTerrainCausticAnim();
+            fnTerrainCausticAnim();
             return;
         }
         if (TextureAltered)
@@ -110,10 +108,9 @@ public class TerrainCausticTextureAnim : MonoBehaviour
 
     public void fnInit()
     {
-        var self = this;
         mipCount = Mathf.Min(3, TheTexture.mipmapCount);
         if (! Boo.Lang.Runtime.RuntimeServices.ToBool(LocalSettingsScript))
-            self.SetLocalScript();
+            SetLocalScript();
     }
 
     /// <summary>

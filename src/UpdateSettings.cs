@@ -95,8 +95,7 @@ public class UpdateSettings : MonoBehaviour
 	/// </summary>
 	public void ApplySettings()
 	{
-		UpdateSettings _this = this;
-		_this.FindLocalSettings();
+		FindLocalSettings();
 		// Without the settings object there is nothing to compare, so no setting is touched.
 		if ((UnityEngine.Object) this.LocalSettings && (!(RuntimeServices.EqualityOperator(this.LocalSettingsScript, null)))) 
 		{
@@ -111,7 +110,7 @@ public class UpdateSettings : MonoBehaviour
 					this.iGrass = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iGrass"));
 					this.iTerrain = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iTerrain"));
 					this.iLighting = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iLighting"));
-					_this.fnUpdateGrass();
+					fnUpdateGrass();
 				}
 			}
 			else if (this.SettingsUpdate == "water") 
@@ -119,7 +118,7 @@ public class UpdateSettings : MonoBehaviour
 				if (!(RuntimeServices.EqualityOperator(this.iWaterQuality, RuntimeServices.GetProperty(this.LocalSettingsScript, "iWaterQuality")))) 
 				{
 					this.iWaterQuality = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iWaterQuality"));
-					_this.fnUpdateWater();
+					fnUpdateWater();
 				}
 			}
 			else if (this.SettingsUpdate == "lighting") 
@@ -129,38 +128,38 @@ public class UpdateSettings : MonoBehaviour
 				{
 					this.iExtraEffects1 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
 					this.iLighting = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iLighting"));
-					_this.fnUpdateLighting();
+					fnUpdateLighting();
 					// Water is refreshed only for levels 3 and above, the levels that use
 					// WaterScript.
 					this.iWaterQuality = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iWaterQuality"));
 					if (!(this.iWaterQuality < 3))
 					{
-						_this.fnUpdateWater();
+						fnUpdateWater();
 					}
 				}
 			}
 			else if (this.SettingsUpdate == "vertexlight") 
 			{
 				this.iExtraEffects1 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
-				_this.fnForceVertexLight();
+				fnForceVertexLight();
 			}
 			else if (this.SettingsUpdate == "bloom1") 
 			{
 				if (!(RuntimeServices.EqualityOperator(this.iExtraEffects1, RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects")))) 
 				{
 					this.iExtraEffects1 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
-					_this.fnUpdateBloom1();
+					fnUpdateBloom1();
 				}
 				else
 				{
 					// Unchanged settings still start a bloom reset cycle in Update: one frame off,
 					// then re-applied.
-					_this.fnResetBloomVars();
+					fnResetBloomVars();
 				}
 				if (!(RuntimeServices.EqualityOperator(this.iViewDistance, RuntimeServices.GetProperty(this.LocalSettingsScript, "iViewDistance")))) 
 				{
 					this.iViewDistance = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iViewDistance"));
-					_this.fnUpdateViewDistance();
+					fnUpdateViewDistance();
 				}
 			}
 			else if (this.SettingsUpdate == "bloom2") 
@@ -170,11 +169,11 @@ public class UpdateSettings : MonoBehaviour
 				{
 					this.iExtraEffects2 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
 					this.iCrosshair = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iCrosshair"));
-					_this.fnUpdateBloom2();
+					fnUpdateBloom2();
 				}
 				else
 				{
-					_this.fnResetBloomVars();
+					fnResetBloomVars();
 				}
 			}
 			else if (this.SettingsUpdate == "sky") 
@@ -186,7 +185,7 @@ public class UpdateSettings : MonoBehaviour
 				{
 					this.iSky = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iSky"));
 					this.iExtraEffects2 = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iExtraEffects"));
-					_this.fnUpdateSky();
+					fnUpdateSky();
 				}
 			}
 		}
@@ -349,7 +348,6 @@ public class UpdateSettings : MonoBehaviour
 	/// </summary>
 	public void fnUpdateLighting()
 	{
-		UpdateSettings _this = this;
 		if (!(RuntimeServices.EqualityOperator(this.iLighting, RuntimeServices.GetProperty(this.LocalSettingsScript, "iLighting")))) 
 		{
 			this.iLighting = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.LocalSettingsScript, "iLighting"));
@@ -358,7 +356,7 @@ public class UpdateSettings : MonoBehaviour
 		{
 			this.TheTerrain = RuntimeServices.GetProperty(this.LocalSettingsScript, "TheTerrain");
 		}
-		_this.fnTerrainLightUpdate();
+		fnTerrainLightUpdate();
 		if ((UnityEngine.Object) this.TheLight) 
 		{
 			if (!(this.iExtraEffects1 < 1)) 
@@ -402,7 +400,6 @@ public class UpdateSettings : MonoBehaviour
 	/// </summary>
 	public void fnUpdateGrass()
 	{
-		UpdateSettings _this = this;
 		// The terrain found on this object is published to LocalSettings so that the lighting role
 		// can adjust the same terrain.
 		if (!(RuntimeServices.ToBool(this.TheTerrain))) 
@@ -455,8 +452,8 @@ public class UpdateSettings : MonoBehaviour
 		}
 		// Terrain error and terrain lighting are reapplied after the distances so that one grass
 		// update leaves the terrain fully configured.
-		_this.TerrainAdjust();
-		_this.fnTerrainLightUpdate();
+		TerrainAdjust();
+		fnTerrainLightUpdate();
 	}
 
 	/// <summary>
@@ -650,10 +647,9 @@ public class UpdateSettings : MonoBehaviour
 
 	public void ResetBloom()
 	{
-		UpdateSettings _this = this;
 		if ((this.SettingsUpdate == "bloom1") || (this.SettingsUpdate == "bloom2")) 
 		{
-			_this.fnResetBloomVars();
+			fnResetBloomVars();
 		}
 	}
 
@@ -678,9 +674,8 @@ public class UpdateSettings : MonoBehaviour
 
 	public void Update()
 	{
-		UpdateSettings _this = this;
 		// The flash counters advance before the other checks in each frame.
-		_this.BloomFlash2();
+		BloomFlash2();
 		if ((((this.SettingsUpdate == "grass") && (RuntimeServices.ToBool(this.LocalSettingsScript))) && ((bool) Camera.main)) && (RuntimeServices.ToBool(this.TheTerrain))) 
 		{
 			// A field of view of 30 or less is treated as zoomed in, and basemapDistance rises
@@ -709,7 +704,7 @@ public class UpdateSettings : MonoBehaviour
 			// the bloom cycle. The effect is rebuilt for the new screen state.
 			if ((this.iBloomLastLighting2 != this.iBloomLastLighting1) || (UnityEngine.Screen.width != this.iLastScreenWidth) || (UnityEngine.Screen.height != this.iLastScreenHeight) || (this.bLastFullscreen != UnityEngine.Screen.fullScreen) || Input.GetKeyDown("escape")) 
 			{
-				_this.fnResetBloomVars();
+				fnResetBloomVars();
 			}
 		}
 		// State 2 is tested before state 1. The frame that moves 1 to 2 therefore cannot also
@@ -717,7 +712,7 @@ public class UpdateSettings : MonoBehaviour
 		if ((this.iBloomResizeState == 2) && (this.SettingsUpdate == "bloom1")) 
 		{
 			this.iBloomResizeState = 0;
-			_this.fnUpdateBloom1();
+			fnUpdateBloom1();
 		}
 		if ((this.iBloomResizeState == 1) && (this.SettingsUpdate == "bloom1")) 
 		{
@@ -734,7 +729,7 @@ public class UpdateSettings : MonoBehaviour
 		if ((this.iBloomResizeState == 2) && (this.SettingsUpdate == "bloom2")) 
 		{
 			this.iBloomResizeState = 0;
-			_this.fnUpdateBloom2();
+			fnUpdateBloom2();
 		}
 		if ((this.iBloomResizeState == 1) && (this.SettingsUpdate == "bloom2")) 
 		{
@@ -764,7 +759,7 @@ public class UpdateSettings : MonoBehaviour
 		}
 		if (this.SettingsUpdate == "vertexlight") 
 		{
-			_this.fnForceVertexLight();
+			fnForceVertexLight();
 		}
 		if (this.SettingsUpdate == "lighting") 
 		{
@@ -774,7 +769,7 @@ public class UpdateSettings : MonoBehaviour
 			}
 			if (!(RuntimeServices.ToBool(this.LocalSettingsScript))) 
 			{
-				_this.FindLocalSettings();
+				FindLocalSettings();
 			}
 			// Soft shadows are switched off while zoomed in (field of view 30 or less), and only
 			// at lighting level 4 and above. Lower levels keep the shadows set by
@@ -799,7 +794,7 @@ public class UpdateSettings : MonoBehaviour
 		{
 			if (!(RuntimeServices.ToBool(this.LocalSettingsScript))) 
 			{
-				_this.FindLocalSettings();
+				FindLocalSettings();
 			}
 			if ((!(RuntimeServices.ToBool(this.TheTerrain))) && (RuntimeServices.ToBool(this.LocalSettingsScript))) 
 			{
@@ -816,7 +811,7 @@ public class UpdateSettings : MonoBehaviour
 				}
 				else
 				{
-					_this.TerrainAdjust();
+					TerrainAdjust();
 				}
 			}
 		}
@@ -919,14 +914,13 @@ public class UpdateSettings : MonoBehaviour
 	/// </summary>
 	public void Start()
 	{
-		UpdateSettings _this = this;
 		this.TheGameObject = this.gameObject;
 		this.TheTransform = this.transform;
 		if ((UnityEngine.Object) this.light) 
 		{
 			this.TheLight = this.light;
 		}
-		_this.FindLocalSettings();
+		FindLocalSettings();
 		this.iLastScreenWidth = UnityEngine.Screen.width;
 		this.iLastScreenHeight = UnityEngine.Screen.height;
 		// The grass role owns the terrain and publishes it to LocalSettings for the other roles.
@@ -953,7 +947,7 @@ public class UpdateSettings : MonoBehaviour
 			this.LocalBloom2c = this.GetComponent("GlowThresholdEffect");
 			this.LocalFlareLayer = this.GetComponent("FlareLayer");
 		}
-		_this.ApplySettings();
+		ApplySettings();
 	}
 
 	public void Main()

@@ -106,10 +106,9 @@ public class _ConnectGuiMasterServer : MonoBehaviour
 
     public void Update()
     {
-        _ConnectGuiMasterServer server = this;
         // The test is polled: each frame calls it again until a result sets doneTesting.
         if (!doneTesting)
-            server.TestConnection();
+            TestConnection();
     }
 
     /// <summary>
@@ -323,8 +322,7 @@ public class _ConnectGuiMasterServer : MonoBehaviour
 
     public void Start()
     {
-        _ConnectGuiMasterServer server = this;
-        server.InitLocalSettings();
+        InitLocalSettings();
     }
 
     public void Main()

@@ -14,18 +14,17 @@ public partial class _Distructo_Prepare : MonoBehaviour
     public void fnPrepare()
     {
         
-        _Distructo_Prepare self = this;
         sColliderName = string.Empty;
         iTempDistance = 0.001f;
         if (!RuntimeServices.ToBool(LocalSettingsScript))
         {
-            self.SetLocalScript();
+            SetLocalScript();
         }
         if (!RuntimeServices.ToBool(DistructoHubScript))
         {
-            self.FindDistructoHub();
+            FindDistructoHub();
         }
-        self.fnPrepareInfo();
+        fnPrepareInfo();
         foreach (object item in GameObjectArray)
         {
             // Entries that are null or outside this object's hierarchy are skipped. Only matching
@@ -195,7 +194,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
                     DistructoObjectScript = UnityRuntimeServices.Invoke(item, "AddComponent", new object[] {"DistructoObject"}, typeof(MonoBehaviour));
                     if (GenerateUnique)
                     {
-                        self.UniqueNameCheck();
+                        UniqueNameCheck();
                     }
                     if (!RuntimeServices.ToBool(DistructoObjectScript))
                     {
@@ -1008,7 +1007,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
                     DistructoObjectScript = UnityRuntimeServices.Invoke(item, "AddComponent", new object[] {"DistructoObject"}, typeof(MonoBehaviour));
                     if (GenerateUnique)
                     {
-                        self.UniqueNameCheck();
+                        UniqueNameCheck();
                     }
                     // AddComponent by name can return nothing. In that case the code falls back to
                     // any existing component of that name.
@@ -1325,14 +1324,14 @@ public partial class _Distructo_Prepare : MonoBehaviour
                 // passes have already read them.
                 if (RemoveUnique)
                 {
-                    self.RemoveUniqueName();
+                    RemoveUniqueName();
                 }
             }
         }
         // These passes run after the loop because they need every part's components to be in
         // place.
-        self.fnAlterchildrenScript();
-        self.fnSecondPass();
+        fnAlterchildrenScript();
+        fnSecondPass();
     }
 
     /// <summary>

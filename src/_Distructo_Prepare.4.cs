@@ -110,7 +110,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
 	
 	public void fnRandomSize()
 	{
-		_Distructo_Prepare self = this;
 		GameObjectArray = UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
 		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(GameObjectArray);
 		while (enumerator.MoveNext())
@@ -156,14 +155,14 @@ public partial class _Distructo_Prepare : MonoBehaviour
 					fnApplyScale(item, enumerator, iTempOriginal1 * iTScalePalm1);
 					// fnRebuildProxy runs once for each matching proxy. It only has an effect
 					// while aGameObject is set.
-					self.fnRebuildProxy();
+					fnRebuildProxy();
 				}
 				if (fnNameStartsWith(item, "proxy_palm_3"))
 				{
 					iTScalePalm3 = UnityEngine.Random.Range(0.9f, 1.9f);
 					iTempOriginal3 = 9.99f;
 					fnApplyScale(item, enumerator, iTempOriginal3 * iTScalePalm3);
-					self.fnRebuildProxy();
+					fnRebuildProxy();
 				}
 				if (fnNameStartsWith(item, "proxy_fan"))
 				{
@@ -172,20 +171,20 @@ public partial class _Distructo_Prepare : MonoBehaviour
 					// every axis. Example: a factor of 1.5 gives −11.47237 × 1.5 ≈ −17.21.
 					iTempOriginal = 11.47237f * -1;
 					fnApplyScale(item, enumerator, iTempOriginal * iTempScale);
-					self.fnRebuildProxy();
+					fnRebuildProxy();
 				}
 				if (fnNameStartsWith(item, "proxy_leafer"))
 				{
 					iTempScale = UnityEngine.Random.Range(0.9f, 1.8f);
 					iTempOriginal = 1;
 					fnApplyScale(item, enumerator, iTempOriginal * iTempScale);
-					self.fnRebuildProxy();
+					fnRebuildProxy();
 				}
 			}
 		}
 		// The palm crowns are corrected only after every proxy has its new scale, because the
 		// correction reads the iTScalePalm factors stored during the loop.
-		self.FixPalmTopSize();
+		FixPalmTopSize();
 	}
 	
 	public void FixPalmTopSize()
@@ -239,7 +238,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
 	
 	public void fnRandomRotation()
 	{
-		_Distructo_Prepare self = this;
 		GameObjectArray = UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
 		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(GameObjectArray);
 		while (enumerator.MoveNext())
@@ -353,6 +351,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
 		}
 		// fnRandomRotation also ends with the crown correction. It reuses the palm factors stored
 		// by the last fnRandomSize call.
-		self.FixPalmTopSize();
+		FixPalmTopSize();
 	}
 }

@@ -15,7 +15,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
     /// </summary>
     public void fnPosition()
     {
-        _Distructo_Prepare self = this;
         // FindObjectsOfType returns only active objects, so inactive children are never
         // positioned. The result is kept in a field, and the loop walks it in whatever order Unity
         // returns.
@@ -391,6 +390,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
         }
         // This runs once, after every object has been placed, so fnAlterchildrenScript sees the
         // final positions and scales.
-        self.fnAlterchildrenScript();
+        fnAlterchildrenScript();
     }
 }

@@ -89,7 +89,6 @@ public partial class _Distructo_Prepare : MonoBehaviour
     /// </summary>
     public void GenerateUniquePass()
     {
-        _Distructo_Prepare _Distructo_Prepare = this;
         GameObjectArray = UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameObjectArray);
         while (enumerator.MoveNext())
@@ -103,7 +102,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
                 // DistructoObject.
                 if (RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Contains", new object[1] { "root" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Contains", new object[1] { "ammo_box" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Contains", new object[1] { "distructo_high" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Contains", new object[1] { "distructo_low" })))
                     if (GenerateUnique)
-                        _Distructo_Prepare.UniqueNameCheck();
+                        UniqueNameCheck();
                 if (RuntimeServices.ToBool(RuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "StartsWith", new object[1] { "distructo_high" })))
                 {
                     TheSkinMeshRenderer1 = (SkinnedMeshRenderer)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(current, "GetComponent", new object[1] { typeof(SkinnedMeshRenderer) }, typeof(MonoBehaviour)), typeof(SkinnedMeshRenderer));
@@ -133,12 +132,12 @@ public partial class _Distructo_Prepare : MonoBehaviour
                     // An object that both matches the name filter above and carries a
                     // DistructoObject has UniqueNameCheck run twice in one pass.
                     if (GenerateUnique)
-                        _Distructo_Prepare.UniqueNameCheck();
+                        UniqueNameCheck();
                 }
                 // If both flags are set, the name is checked and then the unique part is removed
                 // on the same object.
                 if (RemoveUnique)
-                    _Distructo_Prepare.RemoveUniqueName();
+                    RemoveUniqueName();
             }
         }
     }

@@ -34,8 +34,7 @@ public class _Weapon_Prepare : MonoBehaviour {
 	/// for good.
 	/// </summary>
 	public void Update () {
-		_Weapon_Prepare _ = this;
-		_.fnPrepare();
+		fnPrepare();
 		enabled = false;
 	}
 	public void fnPrepare () {

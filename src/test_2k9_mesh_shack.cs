@@ -49,13 +49,11 @@ public class test_2k9_mesh_shack : MonoBehaviour
 
     public void Start()
     {
-        test_2k9_mesh_shack shack = this;
-        shack.FindServerSettings();
+        FindServerSettings();
     }
 
     public void Update()
     {
-        test_2k9_mesh_shack shack = this;
         // Recomputed every frame from the constructor value: 4310431 - 1 = 4310430.
         this.iTeamChatTemp = checked(-1 + this.TheOffset);
         // GetKeyDown is true only on the frame the key goes down, so the node switch and both chat
@@ -64,7 +62,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
         if (Input.GetKeyDown("g"))
         {
             // Switching everything off first leaves exactly one node active.
-            shack.fnAllOff();
+            fnAllOff();
             if (Node1)
                 this.Node1.SetActiveRecursively(true);
             // DontRequireReceiver means no error is raised when nothing on the target handles the
@@ -82,7 +80,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
         }
         if (Input.GetKeyDown("h"))
         {
-            shack.fnAllOff();
+            fnAllOff();
             if (Node2)
                 this.Node2.SetActiveRecursively(true);
             UnityRuntimeServices.Invoke(
@@ -98,7 +96,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
         }
         if (Input.GetKeyDown("j"))
         {
-            shack.fnAllOff();
+            fnAllOff();
             if (Node3)
                 this.Node3.SetActiveRecursively(true);
             UnityRuntimeServices.Invoke(
@@ -115,7 +113,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
         }
         if (Input.GetKeyDown("k"))
         {
-            shack.fnAllOff();
+            fnAllOff();
             if (Node4)
                 this.Node4.SetActiveRecursively(true);
             UnityRuntimeServices.Invoke(
@@ -131,7 +129,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
         }
         if (Input.GetKeyDown("l"))
         {
-            shack.fnAllOff();
+            fnAllOff();
             if (Node5)
                 this.Node5.SetActiveRecursively(true);
             UnityRuntimeServices.Invoke(
@@ -146,7 +144,7 @@ public class test_2k9_mesh_shack : MonoBehaviour
                 typeof(MonoBehaviour));
         }
         if (Input.GetKey(";"))
-            shack.fnAllOff();
+            fnAllOff();
     }
 
     /// <summary>
