@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C1_HitsMoveAnUnlockedPointByFourEach_AtTheEndItIsTheTeamsOnTheServerAndThePeers()
+        public void HitsMoveAnUnlockedPointByFourEach_AtTheEndItIsTheTeamsOnTheServerAndThePeers()
         {
             var h = Hosted();
             var ss = SS;
@@ -72,7 +72,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C2_APeersScreenShowsThePointsNumberTeamLockPercentAndMarker()
+        public void APeersScreenShowsThePointsNumberTeamLockPercentAndMarker()
         {
             var h = Hosted();
             // Another peer's point 3: its state comes by RPC only.
@@ -104,7 +104,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C3_AMinimapWaveFadesAfterItsWaitWidensAndIsGoneAfterItsLife()
+        public void AMinimapWaveFadesAfterItsWaitWidensAndIsGoneAfterItsLife()
         {
             // The server's wave, instantiated at a point as the server does.
             var h = new Harness(toMap: true);
@@ -119,7 +119,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C4_TheSectionInPlayShowsItsPropGroups_DistanceAndSettingsPickDetailAndLayer()
+        public void TheSectionInPlayShowsItsPropGroups_DistanceAndSettingsPickDetailAndLayer()
         {
             var h = Hosted();
             var ss = SS;

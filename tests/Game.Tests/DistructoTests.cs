@@ -31,7 +31,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D1_TheMapsFirstFramePreparesThePartsByTheirNames()
+        public void TheMapsFirstFramePreparesThePartsByTheirNames()
         {
             var h = new Harness(toMap: true);
             h.Run("frames 1"); // the parts start
@@ -71,7 +71,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D2_DamageBreaksAPartThroughTheHubAndItsDependentsFollow()
+        public void DamageBreaksAPartThroughTheHubAndItsDependentsFollow()
         {
             var h = Server();
             var pole = D("bn_pole_04");
@@ -109,7 +109,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D2_FourFallenPolesBringTheFloorDownAndEverythingOnIt()
+        public void FourFallenPolesBringTheFloorDownAndEverythingOnIt()
         {
             var h = Server();
             foreach (var pole in new[] { "bn_pole_01", "bn_pole_02", "bn_pole_03" }) D(pole).SendMessage("ApplyDamage", 400f);
@@ -125,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D3_TheRewindPlaysTheBreakBackAndTheRepairRestoresThePart()
+        public void TheRewindPlaysTheBreakBackAndTheRepairRestoresThePart()
         {
             var h = Server();
             var wall = D("bn_wallbig_mid_01");
@@ -158,7 +158,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D4_TheLeavesSwayTheLighthouseTurnsAndABrokenPartFloatsUp()
+        public void TheLeavesSwayTheLighthouseTurnsAndABrokenPartFloatsUp()
         {
             var h = new Harness(toMap: true);
             // A camera by the palm: its leaves are drawn (the section check runs every 2 s), so they sway.
@@ -191,7 +191,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D5_TheLevelSendsTheScriptPatchOnceAndSwitchesItselfOff()
+        public void TheLevelSendsTheScriptPatchOnceAndSwitchesItselfOff()
         {
             var h = new Harness();
             h.Run("frames 1"); // the loader loads the map at the end of this frame
@@ -208,7 +208,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void D2_OnAClientAHubPacketMovesBreaksAndKillsThePart()
+        public void OnAClientAHubPacketMovesBreaksAndKillsThePart()
         {
             var h = new Harness(toMap: true);
             h.Run("frames 1");

@@ -13,7 +13,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E2_CausticLightCyclesItsCookieOncePerFrameDelay()
+        public void CausticLightCyclesItsCookieOncePerFrameDelay()
         {
             var h = new Harness(toMap: true);
             var light = Harness.Get<Light>("CausticLight");
@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E3_UVScrollerMovesTheBumpMapWithTime()
+        public void UVScrollerMovesTheBumpMapWithTime()
         {
             var h = new Harness(toMap: true);
             h.Run("seconds 10");
@@ -44,7 +44,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void C3_MinimapMarkerFollowsItsParentAtHeight250()
+        public void MinimapMarkerFollowsItsParentAtHeight250()
         {
             var h = new Harness(toMap: true);
             Harness.Find("CameraTarget").transform.position = new Vector3(100, 90, -20);
@@ -55,7 +55,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P14_SmoothFollowCameraChasesBehindItsTarget()
+        public void SmoothFollowCameraChasesBehindItsTarget()
         {
             var h = new Harness(toMap: true);
             var cam = Harness.Find("FollowCamera").transform;
@@ -71,7 +71,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P14_SmoothLookAtTurnsTowardsItsTarget()
+        public void SmoothLookAtTurnsTowardsItsTarget()
         {
             var h = new Harness(toMap: true);
             var cam = Harness.Find("LookAtCamera").transform;
@@ -85,7 +85,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_CounterFPSShowsTheFrameRate()
+        public void CounterFPSShowsTheFrameRate()
         {
             var h = new Harness(toMap: true);
             h.Run("frames 10");
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_DebugHotkeysSwitchLightWaterAndTerrainDetail()
+        public void DebugHotkeysSwitchLightWaterAndTerrainDetail()
         {
             var h = new Harness(toMap: true);
             var water = Enumerable.Range(0, 3).Select(i => Harness.Find("Water" + i)).ToArray();
@@ -123,14 +123,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_DisableSelfOnStartDeactivatesItsObject()
+        public void DisableSelfOnStartDeactivatesItsObject()
         {
             new Harness(toMap: true);
             Assert.False(Harness.Find("DisableSelfOnStart").active);
         }
 
         [Fact]
-        public void E4_AlterAudioListenerSetsDynamicVelocityUpdates()
+        public void AlterAudioListenerSetsDynamicVelocityUpdates()
         {
             new Harness(toMap: true);
             Assert.Equal(AudioVelocityUpdateMode.Dynamic, Harness.Get<AudioListener>("Main Camera").velocityUpdateMode);
@@ -138,7 +138,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_ParticleAudioPlaysPeriodicallyAndEmitsOnce()
+        public void ParticleAudioPlaysPeriodicallyAndEmitsOnce()
         {
             var h = new Harness(toMap: true);
             var go = Harness.Find("EffectSound");
@@ -154,7 +154,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W6_KinematicOffHandsTheBoneToPhysics()
+        public void KinematicOffHandsTheBoneToPhysics()
         {
             var h = new Harness(toMap: true);
             var bone = Harness.Find("RagdollBone");
@@ -167,7 +167,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W7_TestWeaponKeepsTheGameRunningInTheBackground()
+        public void TestWeaponKeepsTheGameRunningInTheBackground()
         {
             Application.runInBackground = false;
             new Harness(toMap: true);
@@ -175,7 +175,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E5_TerrainObjExporterWritesTheHeightmapAsAnObjFile()
+        public void TerrainObjExporterWritesTheHeightmapAsAnObjFile()
         {
             var h = new Harness(toMap: true);
             var file = Path.GetTempFileName();

@@ -8,7 +8,7 @@ namespace Game.Tests
     public class LoadingTests
     {
         [Fact]
-        public void M1_LoadingScreenShowsProgressThenBuildsTheMap()
+        public void LoadingScreenShowsProgressThenBuildsTheMap()
         {
             var h = new Harness(new Options { StreamSeconds = 3 });
             h.Run("frames 1");

@@ -29,7 +29,7 @@ namespace Game.Tests
         static Transform MainCamera { get { return Camera.main.transform; } }
 
         [Fact]
-        public void P13_MovingSendsPlayAnimWhichCrossFadesTheRightClipOnEveryCopy()
+        public void MovingSendsPlayAnimWhichCrossFadesTheRightClipOnEveryCopy()
         {
             var h = Hosted();
             var me = Me;
@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P13_ARemoteCopyTurnsOffTheOwnerOnlyNodesCamerasAndListenerAndShowsItsModel()
+        public void ARemoteCopyTurnsOffTheOwnerOnlyNodesCamerasAndListenerAndShowsItsModel()
         {
             var h = Hosted();
             var me = Me;
@@ -66,7 +66,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P13_PlayerNodePicksBodyAndClothDetailByDistanceAndShowsTheTeamsCloth()
+        public void PlayerNodePicksBodyAndClothDetailByDistanceAndShowsTheTeamsCloth()
         {
             var h = Hosted();
             var at = Me.transform.position + new Vector3(0, 0, 20);
@@ -91,7 +91,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P13_NetworkRestartAnimationRestartsIdlingWhenTheNetworkLevelIsLoaded()
+        public void NetworkRestartAnimationRestartsIdlingWhenTheNetworkLevelIsLoaded()
         {
             var h = Hosted();
             var bob = Peers.Join("bob", 1, Me.transform.position + new Vector3(5, 0, 0));
@@ -103,7 +103,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P10_ASoundMessagePlaysTheLineInFrontOfTheOwnerAndOnOtherPeersUnlessTheRatingBlocksIt()
+        public void ASoundMessagePlaysTheLineInFrontOfTheOwnerAndOnOtherPeersUnlessTheRatingBlocksIt()
         {
             var h = Hosted();
             var me = Me;
@@ -137,7 +137,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P14_TheDeadOwnersCameraOrbitsItWithTheMouseThenGlidesToTheKiller()
+        public void TheDeadOwnersCameraOrbitsItWithTheMouseThenGlidesToTheKiller()
         {
             var h = Hosted();
             var me = Me;
@@ -162,7 +162,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P13_TheDeadOwnersRagdollPoseGoesOutWhileItMovesAndACloseBurningPlayerWearsTheArmband()
+        public void TheDeadOwnersRagdollPoseGoesOutWhileItMovesAndACloseBurningPlayerWearsTheArmband()
         {
             var h = Hosted();
             var me = Me;

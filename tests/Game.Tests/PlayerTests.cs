@@ -97,7 +97,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P1_HostingSpawnsTheOwnedPlayerAtItsTeamsSpawnCheckpoint()
+        public void HostingSpawnsTheOwnedPlayerAtItsTeamsSpawnCheckpoint()
         {
             var h = Hosted();
             var w = Me;
@@ -112,7 +112,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P2_TheForwardKeyWalksReleasingStopsAndUnderWaterItIsSlower()
+        public void TheForwardKeyWalksReleasingStopsAndUnderWaterItIsSlower()
         {
             var h = Hosted();
             var w = Me;
@@ -128,7 +128,7 @@ namespace Game.Tests
             Assert.Equal(stop, w.transform.position);
             Assert.Equal("idle", w.animstate);
 
-            // On the sea bed, 3 m under the water line (E1's water sets bUnderWater).
+            // On the sea bed, 3 m under the water line (the water's WaterFirstPerson sets bUnderWater).
             var bed = Harness.Find("terrain_seabed").collider.bounds;
             w.transform.position = new Vector3(bed.center.x, bed.max.y + 1, bed.center.z);
             h.Run("frames 2");
@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P3_TheZoomKeyTogglesTheScopeAndTheMouseTurnsTheView()
+        public void TheZoomKeyTogglesTheScopeAndTheMouseTurnsTheView()
         {
             var h = Hosted();
             var w = Me;
@@ -164,7 +164,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P4_HitsHurtOnlyTheOwnerAfterSpawnImmunityAndHealthRegenerates()
+        public void HitsHurtOnlyTheOwnerAfterSpawnImmunityAndHealthRegenerates()
         {
             var h = Hosted();
             var me = Me;
@@ -194,7 +194,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P4_APeerJoinsFromThePlayScriptItsRpcHurtsThisPlayerAndTheHitOnItsPlayerIsPrinted()
+        public void APeerJoinsFromThePlayScriptItsRpcHurtsThisPlayerAndTheHitOnItsPlayerIsPrinted()
         {
             var h = Hosted();
             var me = Me;
@@ -211,7 +211,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P4_StrayingFarFromTheCheckpointsCostsHealthEveryThreeSecondsUntilDeath()
+        public void StrayingFarFromTheCheckpointsCostsHealthEveryThreeSecondsUntilDeath()
         {
             var h = Hosted();
             var me = Me;
@@ -229,7 +229,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P5_DeathFeedsTheKillTheSpawnWindowFollowsAndRespawnPutsThePlayerBack()
+        public void DeathFeedsTheKillTheSpawnWindowFollowsAndRespawnPutsThePlayerBack()
         {
             var h = Hosted();
             var me = Me;
@@ -258,7 +258,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P5_TheMenusTeamSwitchKillsThePlayerAndRespawnsItInTheOtherTeam()
+        public void TheMenusTeamSwitchKillsThePlayerAndRespawnsItInTheOtherTeam()
         {
             var h = Hosted();
             var me = Me;
@@ -287,7 +287,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P6_KillsPointsMinutesAndCapturesAreCountedAndReachTheScoreboard()
+        public void KillsPointsMinutesAndCapturesAreCountedAndReachTheScoreboard()
         {
             var h = Hosted(practice: false);
             var me = Me;
@@ -318,7 +318,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P7_TheLoneTeamAgainstTwoBecomesTheUnderdogArmouredAndOnFire()
+        public void TheLoneTeamAgainstTwoBecomesTheUnderdogArmouredAndOnFire()
         {
             var h = Hosted(practice: false);
             var me = Me;
@@ -344,7 +344,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P8_MovesAndCameraPitchGoOutAtTheSendRateAndTheServerChecksEachPlayersSync()
+        public void MovesAndCameraPitchGoOutAtTheSendRateAndTheServerChecksEachPlayersSync()
         {
             var h = Hosted();
             var me = Me;
@@ -360,7 +360,7 @@ namespace Game.Tests
 
             h.Run("hold w", "axis Mouse Y 0.1", "seconds 1", "axis Mouse Y 0", "release w", "frames 1");
             var moves = sent.Where(s => s.on == me.gameObject && s.name.StartsWith("RPCM")).ToList();
-            int rate = (int)Network.sendRate; // the server's send rate (S12)
+            int rate = (int)Network.sendRate; // the server's send rate
             Assert.InRange(moves.Count(s => s.name == "RPCMPosition" || s.name == "RPCMBoth"), rate - 1, rate + 1);
             Assert.InRange(moves.Count(s => s.name == "RPCMCameraRotation"), rate - 1, rate + 1);
             foreach (var m in moves) Rpc.Call(copy.gameObject, m.name, m.args);
@@ -379,7 +379,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P8_AMinuteOfVeryHighPingGivesTheHostALatencyNotice()
+        public void AMinuteOfVeryHighPingGivesTheHostALatencyNotice()
         {
             var h = Hosted();
             var me = Me;
@@ -393,7 +393,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P9_TheHurtScreenFollowsHealthAnExplosionBlursAndTheMinimapShowsTeamDots()
+        public void TheHurtScreenFollowsHealthAnExplosionBlursAndTheMinimapShowsTeamDots()
         {
             var h = Hosted();
             var me = Me;
@@ -440,7 +440,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P10_VoiceLinesReachTheRigAndTipsTheSettings()
+        public void VoiceLinesReachTheRigAndTipsTheSettings()
         {
             var h = Hosted();
             var me = Me;
@@ -487,7 +487,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P11_AnAmmoBoxGivesAmmoOncePerSecondWhileThePlayerStandsInIt()
+        public void AnAmmoBoxGivesAmmoOncePerSecondWhileThePlayerStandsInIt()
         {
             var h = Hosted();
             var me = Me;
@@ -513,7 +513,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void P12_AServersPlayerDeadForThreeMinutesLosesItsTeamAndTheSettingsCanDestroyIt()
+        public void AServersPlayerDeadForThreeMinutesLosesItsTeamAndTheSettingsCanDestroyIt()
         {
             var h = Hosted();
             var me = Me;

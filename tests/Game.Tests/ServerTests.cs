@@ -81,7 +81,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S1_ServerBroadcastsTheRoundEverySecond_AClientHearingNothingFor30sTimesOut()
+        public void ServerBroadcastsTheRoundEverySecond_AClientHearingNothingFor30sTimesOut()
         {
             var g = new Game();
             var ss = SS;
@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S1_TheJoinedServersInfoIsTakenByTheClient_ItsTimeOutCountsFromThatInfo()
+        public void TheJoinedServersInfoIsTakenByTheClient_ItsTimeOutCountsFromThatInfo()
         {
             var g = new Game(host: false);
             Network.Connect("127.0.0.1", 25000);
@@ -135,7 +135,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S9_ChatWindowLinesAreRelayedOnceFilteredAndWrapped()
+        public void ChatWindowLinesAreRelayedOnceFilteredAndWrapped()
         {
             var g = new Game(host: false);
             // The server's word list (the game downloads it as clean_filter.txt).
@@ -158,7 +158,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S10_HackAndCheatTalkGetsTheServerReplyOncePerCooldown()
+        public void HackAndCheatTalkGetsTheServerReplyOncePerCooldown()
         {
             var g = new Game();
             const string hack = "  -- SERVER MESSAGE: hacking is not possible";
@@ -180,7 +180,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S11_StaffAdminCommandsReachTheServerAndTheNamedPlayer()
+        public void StaffAdminCommandsReachTheServerAndTheNamedPlayer()
         {
             var g = new Game();
             var name = g.Name;
@@ -216,7 +216,7 @@ namespace Game.Tests
         static Transform Section(int s) { return SS.transform.GetChild(1).GetChild(s); }
 
         [Fact]
-        public void S2_TheSectionInPlayIsShown_ASectionEndMovesToTheNextWithANewVariant()
+        public void TheSectionInPlayIsShown_ASectionEndMovesToTheNextWithANewVariant()
         {
             var g = new Game();
             var ss = SS;
@@ -247,7 +247,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S3_CapturePointsGiveLocksAndSpawns_HoldingTheTeamsPointsEndsTheSection()
+        public void CapturePointsGiveLocksAndSpawns_HoldingTheTeamsPointsEndsTheSection()
         {
             var g = new Game();
             var ss = SS;
@@ -274,7 +274,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S4_AnnouncerPlaysMissionRequirementAndCaptureSounds()
+        public void AnnouncerPlaysMissionRequirementAndCaptureSounds()
         {
             var g = new Game();
             var ss = SS;
@@ -322,7 +322,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S5_LastCallWarnsAt7MinutesCallsAt12AndEndsTheSection110sLater()
+        public void LastCallWarnsAt7MinutesCallsAt12AndEndsTheSection110sLater()
         {
             var g = new Game();
             var ss = SS;
@@ -364,7 +364,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S6_TemporalIncursionRewindsAndRepairsInSlowMotion()
+        public void TemporalIncursionRewindsAndRepairsInSlowMotion()
         {
             var g = new Game();
             var ss = SS;
@@ -403,7 +403,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S7_JoinLeaveLostSyncAndTheEndOfGameCountdownAreAnnounced()
+        public void JoinLeaveLostSyncAndTheEndOfGameCountdownAreAnnounced()
         {
             var g = new Game();
             var ss = SS;
@@ -459,7 +459,7 @@ namespace Game.Tests
         static string[] Names(UnityScript.Lang.Array a) { return a.Cast<object>().Select(o => (string)o).ToArray(); }
 
         [Fact]
-        public void S8_ScoresMakeSortedTeamTables_APlayerWhoStopsReportingIsDroppedAndBackedUp()
+        public void ScoresMakeSortedTeamTables_APlayerWhoStopsReportingIsDroppedAndBackedUp()
         {
             var g = new Game();
             var ss = SS;
@@ -507,7 +507,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S12_SendRateFollowsPingAndLoad_AGoodFullServerEarnsSlots_VotesAreCounted()
+        public void SendRateFollowsPingAndLoad_AGoodFullServerEarnsSlots_VotesAreCounted()
         {
             var g = new Game();
             var ss = SS;
@@ -560,7 +560,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S13_TheHostsClockAgreesWithTheWebServer_AClientWhoseClockRunsFastIsRemoved()
+        public void TheHostsClockAgreesWithTheWebServer_AClientWhoseClockRunsFastIsRemoved()
         {
             var g = new Game();
             var ss = SS;
@@ -591,7 +591,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void S14_ServerMinutesCountUp_ARunningTooLongWarningCountsDownToTheRestart()
+        public void ServerMinutesCountUp_ARunningTooLongWarningCountsDownToTheRestart()
         {
             var g = new Game();
             var ss = SS;

@@ -43,7 +43,7 @@ namespace Game.Tests
         static bool Shows(Harness h, string text) { return h.Gui().Any(l => l.Contains(text)); }
 
         [Fact]
-        public void M3_DefaultNameLogsInAnonymouslyThenTheMainMenu()
+        public void DefaultNameLogsInAnonymouslyThenTheMainMenu()
         {
             var h = Start();
             Assert.Contains("  [field 0: player]", h.Gui());
@@ -59,7 +59,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M6_OptionsApplyAndSaveAndAKeyIsRebound()
+        public void OptionsApplyAndSaveAndAKeyIsRebound()
         {
             // Without the web servers the settings upload fails at once, as with no network; the
             // save then ends (fnFinishSaveSettings) all the same.
@@ -67,7 +67,7 @@ namespace Game.Tests
             o.Web = false;
             var h = Start(o);
             Anonymous(h);
-            Ls.sPlayer1Name = "tester"; // an account's name, as an account login leaves it (M4)
+            Ls.sPlayer1Name = "tester"; // an account's name, as an account login leaves it
             var probe = Probe();
             h.Run("click close", "frames 2", "click settings", "frames 2", "click graphics", "frames 2");
             Assert.Equal(4, Ls.iGrass); // the top preset
@@ -92,7 +92,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M8_HostAGame()
+        public void HostAGame()
         {
             var o = Opts();
             var h = Start(o);
@@ -103,7 +103,7 @@ namespace Game.Tests
             h.Run("click ok", "frames 2");
             Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
 
-            Ls.sPlayer1Name = "tester"; // an account's name, as an account login leaves it (M4)
+            Ls.sPlayer1Name = "tester"; // an account's name, as an account login leaves it
             h.Run("click host server", "frames 5");
             Assert.Equal(NetworkPeerType.Server, Network.peerType);
             // Anonymous login leaves 2 players; hosting raises it to 4, the host taking one slot.
@@ -115,7 +115,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M7_TheServerBrowserListsAnotherGameAndJoinsIt()
+        public void TheServerBrowserListsAnotherGameAndJoinsIt()
         {
             var o = Opts();
             // Two games registered by another instance, in the host-list file's format.
@@ -152,7 +152,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M9_LeavingAGameReturnsToTheMenuAndAnEndedGameSaysSo()
+        public void LeavingAGameReturnsToTheMenuAndAnEndedGameSaysSo()
         {
             var h = Joined();
             h.Run("seconds 1");
@@ -174,7 +174,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M11_ChatCommandsEmptyLinesAndTheSevenLineLimit()
+        public void ChatCommandsEmptyLinesAndTheSevenLineLimit()
         {
             var h = Start();
             Anonymous(h);
@@ -202,7 +202,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M13_DedicatedServerLogsInLowersQualityAndHosts()
+        public void DedicatedServerLogsInLowersQualityAndHosts()
         {
             var o = Opts();
             o.Url = "http://localhost/dedicated/game.unity3d";
@@ -225,7 +225,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M14_LoginWaitsForTheLoadingAudioAndHelpLinksOpenPages()
+        public void LoginWaitsForTheLoadingAudioAndHelpLinksOpenPages()
         {
             var h = new Harness(Opts(), toMap: true);
             Assert.Contains("  [please wait]", h.Gui());
@@ -249,7 +249,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M14_WithoutTheLoadingAudioTheLoginWaitsSevenSeconds()
+        public void WithoutTheLoadingAudioTheLoginWaitsSevenSeconds()
         {
             var h = new Harness(Opts(), toMap: true);
             Harness.Find("loop - waves").audio.Stop();
@@ -260,7 +260,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M10_InGameWindowsSpawnScoresTipsAndKillFeed()
+        public void InGameWindowsSpawnScoresTipsAndKillFeed()
         {
             var h = Start();
             Anonymous(h);
@@ -286,7 +286,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M2_IntroPlaysOnLogin()
+        public void IntroPlaysOnLogin()
         {
             var h = Start();
             Assert.False(Harness.Find("LoadingCamera").active);
@@ -306,7 +306,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M17_GraphicsSettingsAreAppliedPerRole()
+        public void GraphicsSettingsAreAppliedPerRole()
         {
             var h = Start();
             Anonymous(h); // the top preset: grass 4, terrain 3, water 4, lighting 4, effects 2, sky on
@@ -352,7 +352,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M16_TheLobbyWindowListsConnectsAndHosts()
+        public void TheLobbyWindowListsConnectsAndHosts()
         {
             var o = Opts();
             File.WriteAllLines(o.HostList, new[] { "other:2\tsfx_0.59\tgood%7C12%7C1%7CSFX\talice%20-%20good%20server%2010-min\t127.0.0.1\t25002\t3\t4\t0" });

@@ -46,7 +46,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E1_UnderTheWaterLineTheOverlayComesOnAndAfterFourBreathsThePlayerDrowns()
+        public void UnderTheWaterLineTheOverlayComesOnAndAfterFourBreathsThePlayerDrowns()
         {
             var (h, me) = Hosted();
             var overlay = me.UnderWaterNode.gameObject;
@@ -63,7 +63,7 @@ namespace Game.Tests
             Assert.True(overlay.renderer.enabled);
             Assert.True(overlay.GetComponent<IslandWater>().enabled);
             Assert.Equal(512, overlay.GetComponent<IslandWater>().m_TextureSize); // water quality 2 to 4
-            Assert.True(me.bUnderWater); // the walk slows (P2)
+            Assert.True(me.bUnderWater); // the walk slows
             Assert.True(me.transform.position.y < Scenes.WaterLine); // on the bed
             Assert.Contains("SoundUnderWaterOn", probe.Got.Select(g => g.what));
 
@@ -82,7 +82,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E1_TheWaterPlanesClipPlaneAndUpdatesFollowTheCameraHeight()
+        public void TheWaterPlanesClipPlaneAndUpdatesFollowTheCameraHeight()
         {
             var h = new Harness(toMap: true);
             var water = Harness.Get<IslandWater>("SeaWater");
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_AFireBurnsForItsTimeThenGoesAndUnderWaterItSteamsAndSizzles()
+        public void AFireBurnsForItsTimeThenGoesAndUnderWaterItSteamsAndSizzles()
         {
             var h = new Harness(toMap: true);
             // Started as a rocket starts them: instantiated where it hit, counted.
@@ -135,7 +135,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_AnIncendiaryRocketOnTheShackSetsItsPartsAlight_OneFallenInTheSeaSteams()
+        public void AnIncendiaryRocketOnTheShackSetsItsPartsAlight_OneFallenInTheSeaSteams()
         {
             var (h, me) = Hosted();
             Ls.sPlayer1RPG = 3 + Off; // the incendiary RPG
@@ -154,7 +154,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_StandingInAFireCostsFiveHealthASecondDownTo60()
+        public void StandingInAFireCostsFiveHealthASecondDownTo60()
         {
             var (h, me) = Hosted();
             h.Run("seconds 6"); // past the spawn immunity
@@ -166,7 +166,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_AOneShotSoundPlaysAtTheGameSpeedAndGoesWhenItsClipEnds()
+        public void AOneShotSoundPlaysAtTheGameSpeedAndGoesWhenItsClipEnds()
         {
             var h = new Harness(toMap: true);
             var sound = Harness.Find("OneShotSound");
@@ -181,7 +181,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E2_TheTerrainsCausticTextureCyclesItsFramesFromWaterQuality3()
+        public void TheTerrainsCausticTextureCyclesItsFramesFromWaterQuality3()
         {
             var h = new Harness(toMap: true);
             var anim = Harness.Get<TerrainCausticTextureAnim>("IslandTerrain");
@@ -201,7 +201,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void E4_TheMeshTestKeysShowOneNodeAndPostItsChatLine()
+        public void TheMeshTestKeysShowOneNodeAndPostItsChatLine()
         {
             var (h, _) = Hosted();
             var nodes = Enumerable.Range(1, 5).Select(i => Harness.Find("MeshNode" + i)).ToArray();

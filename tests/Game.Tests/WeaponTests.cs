@@ -57,7 +57,7 @@ namespace Game.Tests
         static WeaponProbe Probe(GameObject on) { return (WeaponProbe)on.AddComponent(typeof(WeaponProbe)); }
 
         [Fact]
-        public void W1_TheWeaponKeysSelectAWeaponByRpcShowingOnlyItsModelsAndTheHud()
+        public void TheWeaponKeysSelectAWeaponByRpcShowingOnlyItsModelsAndTheHud()
         {
             var h = Hosted();
             var me = Me;
@@ -88,7 +88,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W2_EachWeaponComesPreparedAsTheEditorLeftIt_PartsWiredByNameAndThePreparerOff()
+        public void EachWeaponComesPreparedAsTheEditorLeftIt_PartsWiredByNameAndThePreparerOff()
         {
             var h = Hosted();
             var me = Me;
@@ -111,7 +111,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W2_TheFireKeyShootsThePlayerInFrontReloadRefillsAndAnEmptyWeaponClicks()
+        public void TheFireKeyShootsThePlayerInFrontReloadRefillsAndAnEmptyWeaponClicks()
         {
             var h = Hosted();
             var me = Me;
@@ -156,7 +156,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W4_TheRocketKeyFiresARocketThatBurstsOnWhatItHitsDamagingAndPushingByName()
+        public void TheRocketKeyFiresARocketThatBurstsOnWhatItHitsDamagingAndPushingByName()
         {
             var h = Hosted();
             var me = Me;
@@ -188,7 +188,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W4_ARocketThatHitsNothingBurstsWhenItsLifeEnds_TheLauncherIsReloadedBetweenRockets()
+        public void ARocketThatHitsNothingBurstsWhenItsLifeEnds_TheLauncherIsReloadedBetweenRockets()
         {
             var h = Hosted();
             var me = Me;
@@ -213,7 +213,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W4_ARocketFiredAtThePlayersFeetSticksInTheGroundAndBurstsThereOwningThePlayer()
+        public void ARocketFiredAtThePlayersFeetSticksInTheGroundAndBurstsThereOwningThePlayer()
         {
             var h = Hosted();
             Ls.sPlayer1RPG = 2 + Off;
@@ -229,7 +229,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W4_AGrenadeIsThrownBurstsWhenItsFuseEndsAndAnEnemysGrenadeWarnsThePlayer()
+        public void AGrenadeIsThrownBurstsWhenItsFuseEndsAndAnEnemysGrenadeWarnsThePlayer()
         {
             var h = Hosted();
             var me = Me;
@@ -259,7 +259,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W3_TheMachineGunFiresAutomaticallyByRpcAndReloads()
+        public void TheMachineGunFiresAutomaticallyByRpcAndReloads()
         {
             var h = Hosted();
             var me = Me;
@@ -283,7 +283,7 @@ namespace Game.Tests
         static int Showing(Transform flashes) { return flashes.Cast<Transform>().Count(f => f.gameObject.layer != 8); }
 
         [Fact]
-        public void W5_AShotBlinksAMuzzleFlashForAFewHundredthsOfASecond()
+        public void AShotBlinksAMuzzleFlashForAFewHundredthsOfASecond()
         {
             var h = Hosted();
             var me = Me;
@@ -313,7 +313,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void W6_AtDeathTheBonesTurnDynamicAndAForceQueuedByAHitPushesItsBone()
+        public void AtDeathTheBonesTurnDynamicAndAForceQueuedByAHitPushesItsBone()
         {
             var h = Hosted();
             var me = Me;

@@ -83,7 +83,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M4_CreateAnAccountLogOutAndLogInWithIt()
+        public void CreateAnAccountLogOutAndLogInWithIt()
         {
             var h = Start();
             CreateAccount(h, "tester7", "secret9");
@@ -112,7 +112,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M5_AScoreSavedInAGameComesBackAtTheNextLoginAndTheRankMessageFollowsTheReply()
+        public void AScoreSavedInAGameComesBackAtTheNextLoginAndTheRankMessageFollowsTheReply()
         {
             // alice's saved merit (settings field 46, as sent) is higher than the new account's.
             Accounts(("alice", "pw1", string.Join("|", Enumerable.Repeat("0", 46)) + "|900|zzz"), ("tester7", "secret9", WebServer.NewAccountSettings));
@@ -139,7 +139,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M12_TheDownloadedWordListCatchesANameAndAChatLineAndTheDateArrives()
+        public void TheDownloadedWordListCatchesANameAndAChatLineAndTheDateArrives()
         {
             WebData("content/filter.txt", "grapefruit\n");
             var h = Start();
@@ -158,7 +158,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M12_ALockedAccountSeesTheLockScreenAndItIsReported()
+        public void ALockedAccountSeesTheLockScreenAndItIsReported()
         {
             WebData("content/internal_filter.txt", "-- banned.html\nl:locked7\n");
             Accounts(("locked7", "secret9", WebServer.NewAccountSettings));
@@ -171,7 +171,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M12_ALockOnThisMachineHoldsNineDaysAndEndsOnTheTenthByTheServersDate()
+        public void ALockOnThisMachineHoldsNineDaysAndEndsOnTheTenthByTheServersDate()
         {
             Accounts(("tester7", "secret9", WebServer.NewAccountSettings));
             int today = (DateTime.UtcNow.Date - DateTime.UnixEpoch).Days;
@@ -188,7 +188,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M14_TheNewsLineShowsAndANewerServerVersionSaysThisOneIsOutdated()
+        public void TheNewsLineShowsAndANewerServerVersionSaysThisOneIsOutdated()
         {
             WebData("news.txt", "Double merit weekend on every server.");
             WebData("version.txt", "0.61");
@@ -200,7 +200,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M15_OnThePortalsPageTheGuestItReportsLogsInAnonymously()
+        public void OnThePortalsPageTheGuestItReportsLogsInAnonymously()
         {
             var h = Start("http://games.kong.example/sfx/game.unity3d", RuntimePlatform.WindowsWebPlayer);
             Assert.True(Ls.bKong);
