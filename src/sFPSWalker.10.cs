@@ -5,17 +5,17 @@ using Boo.Lang.Runtime;
 
 public partial class sFPSWalker : MonoBehaviour
 {
-internal sealed partial class mg : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed partial class LowerTauntCountGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker agl;
-public mg(sFPSWalker self_) {
+public LowerTauntCountGenerator(sFPSWalker self_) {
 agl = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mh(agl);
+return new LowerTauntCountEnumerator(agl);
 }
-internal sealed partial class mh : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed partial class LowerTauntCountEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker agl;
-public mh(sFPSWalker self_) {
+public LowerTauntCountEnumerator(sFPSWalker self_) {
 agl = self_;
 }
 /// <summary>
@@ -52,20 +52,20 @@ return returnValue;
 }
 }
 }
-public IEnumerator fnScores() { return new mi(this).GetEnumerator(); }
+public IEnumerator fnScores() { return new ScoresGenerator(this).GetEnumerator(); }
 [System.Serializable]
-internal sealed class mi : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class ScoresGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mi(sFPSWalker self_) {
+public ScoresGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mj(walker);
+return new ScoresEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mj : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class ScoresEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mj(sFPSWalker self_) {
+public ScoresEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -120,20 +120,20 @@ return returnValue;
 }
 }
 }
-public IEnumerator fnNadeWarning() { return new mk(this).GetEnumerator(); }
+public IEnumerator fnNadeWarning() { return new NadeWarningGenerator(this).GetEnumerator(); }
 [System.Serializable]
-internal sealed class mk : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class NadeWarningGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mk(sFPSWalker self_) {
+public NadeWarningGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new ml(walker);
+return new NadeWarningEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class ml : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class NadeWarningEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public ml(sFPSWalker self_) {
+public NadeWarningEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -179,18 +179,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mm : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class OnFireGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mm(sFPSWalker self_) {
+public OnFireGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mn(walker);
+return new OnFireEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mn : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class OnFireEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mn(sFPSWalker self_) {
+public OnFireEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -296,18 +296,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mo : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class UnderdogGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mo(sFPSWalker self_) {
+public UnderdogGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mp(walker);
+return new UnderdogEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mp : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class UnderdogEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mp(sFPSWalker self_) {
+public UnderdogEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -427,18 +427,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mq : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class SyncTestGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mq(sFPSWalker self_) {
+public SyncTestGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mr(walker);
+return new SyncTestEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mr : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class SyncTestEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mr(sFPSWalker self_) {
+public SyncTestEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -511,9 +511,9 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed partial class ms : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed partial class UpdateRigidBodyDragGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker agw;
-public ms(sFPSWalker self_) {
+public UpdateRigidBodyDragGenerator(sFPSWalker self_) {
 agw = self_;
 }
 }

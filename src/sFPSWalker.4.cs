@@ -384,7 +384,7 @@ public partial class sFPSWalker : MonoBehaviour
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", (object) RuntimeServices.GetProperty(LocalSettingsScript, "iCueSlowTaunt"), (object) 1)) && bAlive)
             {
                 RuntimeServices.SetProperty(LocalSettingsScript, "iCueSlowTaunt", 0);
-                // The cue RPCKill sets after a kill: the taunt 2 s later (generator nc, 3 min lock).
+                // The cue RPCKill sets after a kill: the taunt 2 s later (generator SlowTauntGenerator, 3 min lock).
                 StartCoroutine(fnSlowTaunt());
             }
             // Only a stored value of 431 above TheOffset triggers self-destruction; the flag is

@@ -607,11 +607,11 @@ public partial class sFPSWalker : MonoBehaviour
 		StartCoroutine(UpdateRigidBodyDrag());
 	}
 
-	public IEnumerator fnUnderdog() { return new mo(this).GetEnumerator(); }
+	public IEnumerator fnUnderdog() { return new UnderdogGenerator(this).GetEnumerator(); }
 
-	public IEnumerator fnOnFire() { return new mm(this).GetEnumerator(); }
+	public IEnumerator fnOnFire() { return new OnFireGenerator(this).GetEnumerator(); }
 
-	public IEnumerator fnSyncTest() { return new mq(this).GetEnumerator(); }
+	public IEnumerator fnSyncTest() { return new SyncTestGenerator(this).GetEnumerator(); }
 
 	[RPC]
 	public void RCPAddSync1()
@@ -658,7 +658,7 @@ public partial class sFPSWalker : MonoBehaviour
 		}
 	}
 
-	public IEnumerator fnForceAnim() { return new mu(this).GetEnumerator(); }
+	public IEnumerator fnForceAnim() { return new ForceAnimGenerator(this).GetEnumerator(); }
 
-	public IEnumerator fnSincePlayerAnim() { return new mw(this).GetEnumerator(); }
+	public IEnumerator fnSincePlayerAnim() { return new SincePlayerAnimGenerator(this).GetEnumerator(); }
 }

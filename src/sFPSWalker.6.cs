@@ -73,14 +73,14 @@ public void PlayAnim(string tanimstate) {
             }
         CharRigNode.SendMessage("PlayerNodeAnim", tanimstate, SendMessageOptions.DontRequireReceiver);
     }
-public IEnumerator fnLowerTauntCount() { return new mg(this).GetEnumerator(); }
+public IEnumerator fnLowerTauntCount() { return new LowerTauntCountGenerator(this).GetEnumerator(); }
 public IEnumerator fnSameTeamTrigger(string sTTUniqueName) { return new SameTeamTriggerGenerator(sTTUniqueName, this).GetEnumerator(); }
 [RPC]
-public IEnumerator RPCSameTeam(string sTUniqueName) { return new my(sTUniqueName, this).GetEnumerator(); }
-public IEnumerator fnTaunt() { return new na(this).GetEnumerator(); }
-public IEnumerator fnSlowTaunt() { return new nc(this).GetEnumerator(); }
-public IEnumerator fnCheckMotionOption() { return new ne(this).GetEnumerator(); }
-public IEnumerator fnZoom() { return new ng(this).GetEnumerator(); }
+public IEnumerator RPCSameTeam(string sTUniqueName) { return new RPCSameTeamGenerator(sTUniqueName, this).GetEnumerator(); }
+public IEnumerator fnTaunt() { return new TauntGenerator(this).GetEnumerator(); }
+public IEnumerator fnSlowTaunt() { return new SlowTauntGenerator(this).GetEnumerator(); }
+public IEnumerator fnCheckMotionOption() { return new CheckMotionOptionGenerator(this).GetEnumerator(); }
+public IEnumerator fnZoom() { return new ZoomGenerator(this).GetEnumerator(); }
 public void fnCameraMotion() {
         if (RuntimeServices.EqualityOperator(Camera1, null)) {
                 if (CameraNode1 != null) {
@@ -302,6 +302,6 @@ public void fnCameraMotion() {
                 RuntimeServices.SetProperty(Camera3, "fieldOfView", RuntimeServices.GetProperty(Camera2, "fieldOfView"));
             }
     }
-public IEnumerator UpdateRigidBodyDrag() { return new ms(this).GetEnumerator(); }
-public IEnumerator fnUpdateFPSSpeed() { return new ni(this).GetEnumerator(); }
+public IEnumerator UpdateRigidBodyDrag() { return new UpdateRigidBodyDragGenerator(this).GetEnumerator(); }
+public IEnumerator fnUpdateFPSSpeed() { return new UpdateFPSSpeedGenerator(this).GetEnumerator(); }
 }

@@ -348,7 +348,7 @@ public partial class sFPSWalker : MonoBehaviour {
             TheRigidBody.useGravity = false;
     }
     
-    public IEnumerator ManualPositionUpdate() { return new nk(this).GetEnumerator(); }
+    public IEnumerator ManualPositionUpdate() { return new ManualPositionUpdateGenerator(this).GetEnumerator(); }
 
     [RPC]
     public void RPCMCameraRotation(float tMCamRot){
@@ -522,11 +522,11 @@ public partial class sFPSWalker : MonoBehaviour {
                 if(iSinceStart < 30){
                     iTooFarAwayFromCheckpoints = 0+TheOffset;
                 }
-                // The next check waits 0.5 s (generator nm), so capture progress does not follow the frame rate.
+                // The next check waits 0.5 s (generator CheckpointSendGenerator), so capture progress does not follow the frame rate.
                 StartCoroutine(fnCheckpointSend());
             }
         }
     }
 
-    public IEnumerator fnCheckpointSend() { return new nm(this).GetEnumerator(); }
+    public IEnumerator fnCheckpointSend() { return new CheckpointSendGenerator(this).GetEnumerator(); }
 }

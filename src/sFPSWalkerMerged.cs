@@ -6,7 +6,7 @@ using UnityEngine;
 
 public partial class sFPSWalker : MonoBehaviour
 {
-    internal sealed partial class ms : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class UpdateRigidBodyDragGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         /// <summary>
         /// Each call builds a fresh enumerator, so every StartCoroutine run keeps its own _state
@@ -68,11 +68,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class mu : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class ForceAnimGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public mu(sFPSWalker self_) => walker = self_;
+        public ForceAnimGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new ForceAnimEnumerator(walker);
 
@@ -120,11 +120,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class mw : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class SincePlayerAnimGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public mw(sFPSWalker self_) => walker = self_;
+        public SincePlayerAnimGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new SincePlayerAnimEnumerator(walker);
 
@@ -166,12 +166,12 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class my : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class RPCSameTeamGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal string uniqueName;
         internal sFPSWalker walker;
 
-        public my(string sTUniqueName, sFPSWalker self_)
+        public RPCSameTeamGenerator(string sTUniqueName, sFPSWalker self_)
         {
             uniqueName = sTUniqueName;
             walker = self_;
@@ -257,11 +257,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class na : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class TauntGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public na(sFPSWalker self_) => walker = self_;
+        public TauntGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new TauntEnumerator(walker);
 
@@ -384,11 +384,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class nc : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class SlowTauntGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public nc(sFPSWalker self_) => walker = self_;
+        public SlowTauntGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new SlowTauntEnumerator(walker);
 
@@ -432,11 +432,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ne : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class CheckMotionOptionGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public ne(sFPSWalker self_) => walker = self_;
+        public CheckMotionOptionGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new CheckMotionOptionEnumerator(walker);
 
@@ -502,11 +502,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ng : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class ZoomGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public ng(sFPSWalker self_) => walker = self_;
+        public ZoomGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new ZoomEnumerator(walker);
 
@@ -577,11 +577,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ni : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class UpdateFPSSpeedGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public ni(sFPSWalker self_) => walker = self_;
+        public UpdateFPSSpeedGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new FPSSpeedEnumerator(walker);
 
@@ -646,11 +646,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class nk : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class ManualPositionUpdateGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public nk(sFPSWalker self_) => walker = self_;
+        public ManualPositionUpdateGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new ManualPositionUpdateEnumerator(walker);
 
@@ -760,11 +760,11 @@ public partial class sFPSWalker : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class nm : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class CheckpointSendGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal sFPSWalker walker;
 
-        public nm(sFPSWalker self_) => walker = self_;
+        public CheckpointSendGenerator(sFPSWalker self_) => walker = self_;
 
         public override IEnumerator<WaitForSeconds> GetEnumerator() => new CheckpointSendEnumerator(walker);
 

@@ -5,7 +5,7 @@ using System.Collections;
 
 public partial class sFPSWalker
 {
-    // Not built: the Boo generator nk (sFPSWalkerMerged.cs) is the body (sends only changes, at the send rate, and the camera pitch through RPCMCameraRotation); this copy sends RPCMBoth on every physics step
+    // Not built: the Boo generator ManualPositionUpdateGenerator (sFPSWalkerMerged.cs) is the body (sends only changes, at the send rate, and the camera pitch through RPCMCameraRotation); this copy sends RPCMBoth on every physics step
     /// <summary>
     /// The wait after sending has no effect on the caller; a new coroutine is started every physics
     /// step while bRPCPositionUpdate is set.
