@@ -6,17 +6,17 @@ using Boo.Lang.Runtime;
 public partial class sFPSWalker : MonoBehaviour
 {
 internal sealed partial class LowerTauntCountGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
-internal sFPSWalker agl;
+internal sFPSWalker walker;
 public LowerTauntCountGenerator(sFPSWalker self_) {
-agl = self_;
+walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new LowerTauntCountEnumerator(agl);
+return new LowerTauntCountEnumerator(walker);
 }
 internal sealed partial class LowerTauntCountEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-internal sFPSWalker agl;
+internal sFPSWalker walker;
 public LowerTauntCountEnumerator(sFPSWalker self_) {
-agl = self_;
+walker = self_;
 }
 /// <summary>
 /// The ifn flag is a reentrancy guard. A run only proceeds when it is 0, sets it to 1, and the flag
@@ -29,21 +29,21 @@ switch (_state) {
 	case 1:
 		return returnValue;
 	case 2:
-		agl.ifnLowerTauntCount = 0;
+		walker.ifnLowerTauntCount = 0;
 		break;
 	default:
 		// Counts are stored relative to TheOffset, so TheOffset is the floor. Nothing happens
 		// while the count is at or below it.
-		if (agl.ifnLowerTauntCount != 0 || !(agl.iTauntCount > agl.TheOffset)) {
+		if (walker.ifnLowerTauntCount != 0 || !(walker.iTauntCount > walker.TheOffset)) {
 			break;
 		}
-		agl.ifnLowerTauntCount = 1;
+		walker.ifnLowerTauntCount = 1;
 		// Each accepted run lowers the count by one and then locks for 15 seconds. With a count of
 		// TheOffset+3 it takes three spaced runs, about 45 seconds, to reach the floor.
-		agl.iTauntCount = checked(agl.iTauntCount - 1);
+		walker.iTauntCount = checked(walker.iTauntCount - 1);
 		// This clamp keeps the count from going below TheOffset even if it was already under the
 		// floor.
-		if (agl.iTauntCount < agl.TheOffset) agl.iTauntCount = agl.TheOffset;
+		if (walker.iTauntCount < walker.TheOffset) walker.iTauntCount = walker.TheOffset;
 		returnValue = Yield(2, new WaitForSeconds((float)15));
 		return returnValue;
 }
@@ -512,9 +512,9 @@ return returnValue;
 }
 [System.Serializable]
 internal sealed partial class UpdateRigidBodyDragGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
-internal sFPSWalker agw;
+internal sFPSWalker walker;
 public UpdateRigidBodyDragGenerator(sFPSWalker self_) {
-agw = self_;
+walker = self_;
 }
 }
 }

@@ -12,7 +12,7 @@ public partial class sFPSWalker : MonoBehaviour
         /// Each call builds a fresh enumerator, so every StartCoroutine run keeps its own _state
         /// while sharing the walker's flags.
         /// </summary>
-        public override IEnumerator<WaitForSeconds> GetEnumerator() => new UpdateRigidBodyDragEnumerator(agw);
+        public override IEnumerator<WaitForSeconds> GetEnumerator() => new UpdateRigidBodyDragEnumerator(walker);
 
         [Serializable]
         internal sealed class UpdateRigidBodyDragEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
