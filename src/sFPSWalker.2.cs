@@ -9,8 +9,6 @@ public partial class sFPSWalker : MonoBehaviour {
 	// * HITRING
 	// ****************************************************************
 	public void fnHitRing () {
-		sFPSWalker TheOwnerPlayer = this;
-		
 		// iHitRingState works as a re-entry guard. It is 1 while the rings are being processed and
 		// goes back to 0 at the end, so a call that arrives during a pass does nothing.
 		if (iHitRingState == 0) {
@@ -81,7 +79,7 @@ public partial class sFPSWalker : MonoBehaviour {
 			}else{
 				// If the ring array is empty, the rings are built on this pass instead of
 				// processed.
-				TheOwnerPlayer.fnInitHitRing();
+				fnInitHitRing();
 			}
 			
 			iHitRingState = 0;
@@ -143,8 +141,6 @@ public partial class sFPSWalker : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		sFPSWalker TheOwnerPlayer = this;
-
 		// hide the rewind mechanism initially
 		if (RewindObject) RewindObject.SetActiveRecursively(false);
 
@@ -227,7 +223,7 @@ public partial class sFPSWalker : MonoBehaviour {
 		iSinceSpawn = TheOffset + 0.01f;
 		sPlayer1KillCounter = 0.0001f + TheOffset2;
 		
-		TheOwnerPlayer.SetLocalScript();
+		SetLocalScript();
 
 		iTooFarAwayFromCheckpoints = TheOffset;
 
@@ -244,12 +240,12 @@ public partial class sFPSWalker : MonoBehaviour {
 
 			}
 
-			if (!bIAmServer) StartCoroutine(TheOwnerPlayer.fnGoodServerVote());
+			if (!bIAmServer) StartCoroutine(fnGoodServerVote());
 			
-			TheOwnerPlayer.fnInitHitRing();
+			fnInitHitRing();
 			
 			
-			TheOwnerPlayer.fnGetAchieveVars();
+			fnGetAchieveVars();
 
 
 			// On a dedicated host, cameras 1 and 2 are turned off.
@@ -296,17 +292,17 @@ public partial class sFPSWalker : MonoBehaviour {
 			
 			// Owner and remote copies both run fnAlive. Only the owner resets stats and broadcasts
 			// its info.
-			TheOwnerPlayer.fnAlive();
+			fnAlive();
 			
-			TheOwnerPlayer.fnBroadcastInfo(true);
+			fnBroadcastInfo(true);
 						
 		}else{ 
 			// Remote copies keep the values they already hold and are only marked alive.
-			TheOwnerPlayer.fnAlive();
+			fnAlive();
 			
 		}
 		
-		TheOwnerPlayer.fnUpdateMinimap(0);
+		fnUpdateMinimap(0);
 		
 
 		if (PlayerNode) PlayerNode.transform.localEulerAngles = new Vector3(0, 357, 0);
@@ -396,10 +392,8 @@ public partial class sFPSWalker : MonoBehaviour {
 	
 	
 	public void Respawn() {
-		sFPSWalker TheOwnerPlayer = this;
-		
 		// Only the owner spawns. Remote copies learn of the spawn through the network.
-		if (networkView.isMine) TheOwnerPlayer.fnSpawn();
+		if (networkView.isMine) fnSpawn();
 		
 	} // end function
 	

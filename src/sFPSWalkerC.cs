@@ -8,7 +8,6 @@ public partial class sFPSWalker : MonoBehaviour
     [RPC]
     public void RPCKill(string tsLDUniqueNameA, string tsLDUniqueNameB, string tsLDWeaponA, string tsLDWeaponB, string tsLDNameA, string tsLDNameB)
     {
-        sFPSWalker self = this;
         bJustKilledSomeone = false;
         bOKToIncreaseMerit = true;
         iKillMeritWorth = 0;
@@ -124,7 +123,7 @@ public partial class sFPSWalker : MonoBehaviour
             if (networkView.isMine)
             {
                 sLastKilledByUnique = tsLDUniqueNameA;
-                sKHealthA = self.fnGetHealthName(iLDHealthA);
+                sKHealthA = fnGetHealthName(iLDHealthA);
                 ServerSettings.SendMessage("KilledByWooshSound");
                 if (tsLDNameA == sPlayer1Name)
                 {
@@ -166,8 +165,8 @@ public partial class sFPSWalker : MonoBehaviour
             if (networkView.isMine)
             {
                 sLastKilledByUnique = tsLDUniqueNameA;
-                sKHealthA = self.fnGetHealthName(iLDHealthA);
-                sKHealthB = self.fnGetHealthName(iLDHealthB);
+                sKHealthA = fnGetHealthName(iLDHealthA);
+                sKHealthB = fnGetHealthName(iLDHealthB);
                 ServerSettings.SendMessage("KilledByWooshSound");
                 RuntimeServices.SetProperty(LocalSettingsScript, "sTip", (object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You were killed by: ", tsLDNameA), " ("), sKHealthA), ") with: "), tsLDWeaponA), " and "), tsLDNameB), " ("), sKHealthB), ") with: "), tsLDWeaponB));
             }
@@ -207,9 +206,9 @@ public partial class sFPSWalker : MonoBehaviour
             }
             CharRigNode.SendMessage("SoundDie", SendMessageOptions.DontRequireReceiver);
             iSpawnWindowState = 0;
-            StartCoroutine_Auto(self.fnSpawnWindow());
+            StartCoroutine_Auto(fnSpawnWindow());
         }
-        self.fnAlive();
+        fnAlive();
     }
 
     public string fnGetHealthName(float iTHealth)
@@ -289,7 +288,6 @@ public partial class sFPSWalker : MonoBehaviour
     [RPC]
     public void ThePlayerInfo(string tsPlayer1Name, string tsPlayer1Name2, int tsPlayer1Team, int tsPlayer1Status, float tsPlayer1Health, int tsPlayer1Weapon, int tsPlayer1Char, bool tbAlive, int tiPhysics, float tiSinceHit, int tsPlayer1Ping, int tsPlayer1Kills, int tsPlayer1Points, int tsPlayer1Deaths, bool tUseGravity, bool tbSpawnImmunity, Vector3 tThePos, float tTheRot, int tsPlayer1OnFire, int tsPlayer1Underdog, int tsPlayer1Scope, int tsPlayer1RPG)
     {
-        sFPSWalker self = this;
         sPlayer1RagdollActiveSecondary = 0;
         if (!(checked(tsPlayer1Scope - TheOffset) < 1))
         {
@@ -339,7 +337,7 @@ public partial class sFPSWalker : MonoBehaviour
             sPlayer1OnFire = tsPlayer1OnFire;
             sPlayer1Underdog = tsPlayer1Underdog;
         }
-        self.fnBroadcastInfo(false);
+        fnBroadcastInfo(false);
         if (name != sPlayer1Name2)
         {
             name = sPlayer1Name2;
@@ -373,11 +371,10 @@ public partial class sFPSWalker : MonoBehaviour
     public void P1Control(bool bEnableControl)
     {
         bool bTrue = true;
-        sFPSWalker self = this;
         iLastP1Control = (bEnableControl ? 1 : 0);
         if (RuntimeServices.EqualityOperator(LocalSettingsScript, (object)null))
         {
-            self.SetLocalScript();
+            SetLocalScript();
         }
         if (bEnableControl)
         {
