@@ -5,18 +5,18 @@ using Boo.Lang.Runtime;
 
 public partial class sFPSWalker : MonoBehaviour
 {
-internal sealed partial class mg : GenericGenerator<UnityEngine.WaitForSeconds> {
-internal sFPSWalker agl;
-public mg(sFPSWalker self_) {
-agl = self_;
+internal sealed partial class LowerTauntCountGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sFPSWalker walker;
+public LowerTauntCountGenerator(sFPSWalker self_) {
+walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mh(agl);
+return new LowerTauntCountEnumerator(walker);
 }
-internal sealed partial class mh : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-internal sFPSWalker agl;
-public mh(sFPSWalker self_) {
-agl = self_;
+internal sealed partial class LowerTauntCountEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sFPSWalker walker;
+public LowerTauntCountEnumerator(sFPSWalker self_) {
+walker = self_;
 }
 /// <summary>
 /// The ifn flag is a reentrancy guard. A run only proceeds when it is 0, sets it to 1, and the flag
@@ -29,21 +29,21 @@ switch (_state) {
 	case 1:
 		return returnValue;
 	case 2:
-		agl.ifnLowerTauntCount = 0;
+		walker.ifnLowerTauntCount = 0;
 		break;
 	default:
 		// Counts are stored relative to TheOffset, so TheOffset is the floor. Nothing happens
 		// while the count is at or below it.
-		if (agl.ifnLowerTauntCount != 0 || !(agl.iTauntCount > agl.TheOffset)) {
+		if (walker.ifnLowerTauntCount != 0 || !(walker.iTauntCount > walker.TheOffset)) {
 			break;
 		}
-		agl.ifnLowerTauntCount = 1;
+		walker.ifnLowerTauntCount = 1;
 		// Each accepted run lowers the count by one and then locks for 15 seconds. With a count of
 		// TheOffset+3 it takes three spaced runs, about 45 seconds, to reach the floor.
-		agl.iTauntCount = checked(agl.iTauntCount - 1);
+		walker.iTauntCount = checked(walker.iTauntCount - 1);
 		// This clamp keeps the count from going below TheOffset even if it was already under the
 		// floor.
-		if (agl.iTauntCount < agl.TheOffset) agl.iTauntCount = agl.TheOffset;
+		if (walker.iTauntCount < walker.TheOffset) walker.iTauntCount = walker.TheOffset;
 		returnValue = Yield(2, new WaitForSeconds((float)15));
 		return returnValue;
 }
@@ -52,20 +52,20 @@ return returnValue;
 }
 }
 }
-public IEnumerator fnScores() { return new mi(this).GetEnumerator(); }
+public IEnumerator fnScores() { return new ScoresGenerator(this).GetEnumerator(); }
 [System.Serializable]
-internal sealed class mi : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class ScoresGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mi(sFPSWalker self_) {
+public ScoresGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mj(walker);
+return new ScoresEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mj : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class ScoresEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mj(sFPSWalker self_) {
+public ScoresEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -120,20 +120,20 @@ return returnValue;
 }
 }
 }
-public IEnumerator fnNadeWarning() { return new mk(this).GetEnumerator(); }
+public IEnumerator fnNadeWarning() { return new NadeWarningGenerator(this).GetEnumerator(); }
 [System.Serializable]
-internal sealed class mk : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class NadeWarningGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mk(sFPSWalker self_) {
+public NadeWarningGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new ml(walker);
+return new NadeWarningEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class ml : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class NadeWarningEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public ml(sFPSWalker self_) {
+public NadeWarningEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -179,18 +179,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mm : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class OnFireGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mm(sFPSWalker self_) {
+public OnFireGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mn(walker);
+return new OnFireEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mn : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class OnFireEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mn(sFPSWalker self_) {
+public OnFireEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -296,18 +296,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mo : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class UnderdogGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mo(sFPSWalker self_) {
+public UnderdogGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mp(walker);
+return new UnderdogEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mp : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class UnderdogEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mp(sFPSWalker self_) {
+public UnderdogEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -427,18 +427,18 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed class mq : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class SyncTestGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
 internal sFPSWalker walker;
-public mq(sFPSWalker self_) {
+public SyncTestGenerator(sFPSWalker self_) {
 walker = self_;
 }
 public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-return new mr(walker);
+return new SyncTestEnumerator(walker);
 }
 [System.Serializable]
-internal sealed class mr : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed class SyncTestEnumerator : GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 internal sFPSWalker walker;
-public mr(sFPSWalker self_) {
+public SyncTestEnumerator(sFPSWalker self_) {
 walker = self_;
 }
 /// <summary>
@@ -511,10 +511,10 @@ return returnValue;
 }
 }
 [System.Serializable]
-internal sealed partial class ms : GenericGenerator<UnityEngine.WaitForSeconds> {
-internal sFPSWalker agw;
-public ms(sFPSWalker self_) {
-agw = self_;
+internal sealed partial class UpdateRigidBodyDragGenerator : GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sFPSWalker walker;
+public UpdateRigidBodyDragGenerator(sFPSWalker self_) {
+walker = self_;
 }
 }
 }
