@@ -1,5 +1,5 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.9.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.SpawnWindow.cs; src/unbuilt/ is not compiled.
 using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;

@@ -1,12 +1,12 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.5.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.Update.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
 public partial class sFPSWalker
 {
-	// Not built: the Boo generator UnderdogGenerator/UnderdogEnumerator (10.cs) is the body (team imbalance, underdog armour, on-fire, tip); this copy uses iUnderdogCount, iSinceLastUnderdog and the RPC AddUnderdogPoint, declared nowhere
+	// Not built: the Boo generator UnderdogGenerator/UnderdogEnumerator (sFPSWalker.StatusCoroutines.cs) is the body (team imbalance, underdog armour, on-fire, tip); this copy uses iUnderdogCount, iSinceLastUnderdog and the RPC AddUnderdogPoint, declared nowhere
 	public IEnumerator fnUnderdog()
 	{
 		if (networkView.isMine)
@@ -32,7 +32,7 @@ public partial class sFPSWalker
 		yield return null;
 	}
 
-	// Not built: the Boo generator OnFireGenerator/OnFireEnumerator (10.cs) is the body (on-fire screen effect, OnFireOn/OnFireOff, BloomFlash); this copy uses iFireCountdown and bPlayerBurning, declared nowhere
+	// Not built: the Boo generator OnFireGenerator/OnFireEnumerator (sFPSWalker.StatusCoroutines.cs) is the body (on-fire screen effect, OnFireOn/OnFireOff, BloomFlash); this copy uses iFireCountdown and bPlayerBurning, declared nowhere
 	public IEnumerator fnOnFire()
 	{
 		// Burning lasts while less than 3 s have passed since the last fire contact. Ticks remove
@@ -72,7 +72,7 @@ public partial class sFPSWalker
 		yield return null;
 	}
 
-	// Not built: the Boo generator SyncTestGenerator/SyncTestEnumerator (10.cs) is the body (server-driven RCPAddSync handshake, lost-sync disconnect); this copy sends RCPAddSync1 to Others only, so no reply ever comes
+	// Not built: the Boo generator SyncTestGenerator/SyncTestEnumerator (sFPSWalker.StatusCoroutines.cs) is the body (server-driven RCPAddSync handshake, lost-sync disconnect); this copy sends RCPAddSync1 to Others only, so no reply ever comes
 	public IEnumerator fnSyncTest()
 	{
 		// Position handshake: every 200 frames the owner pings. The owner then sends its position,
@@ -91,13 +91,13 @@ public partial class sFPSWalker
 		yield return null;
 	}
 
-	// Not built: empty; the Boo generator ForceAnimGenerator (sFPSWalkerMerged.cs) is the body (resends PlayAnim)
+	// Not built: empty; the Boo generator ForceAnimGenerator (sFPSWalker.MotionCoroutines.cs) is the body (resends PlayAnim)
 	public IEnumerator fnForceAnim()
 	{
 		yield return null;
 	}
 
-	// Not built: empty; the Boo generator SincePlayerAnimGenerator (sFPSWalkerMerged.cs) is the body (ticks iSincePlayerAnim once a second)
+	// Not built: empty; the Boo generator SincePlayerAnimGenerator (sFPSWalker.MotionCoroutines.cs) is the body (ticks iSincePlayerAnim once a second)
 	public IEnumerator fnSincePlayerAnim()
 	{
 		yield return null;

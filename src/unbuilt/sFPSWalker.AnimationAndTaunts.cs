@@ -1,12 +1,12 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.6.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.AnimationAndTaunts.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;
 
 public partial class sFPSWalker
 {
-// Not built: the Boo generator LowerTauntCountGenerator/LowerTauntCountEnumerator (10.cs) is the body (lowers iTauntCount by 1 every 15 s); this copy decays ShotCount, which fnCameraMotion already decays
+// Not built: the Boo generator LowerTauntCountGenerator/LowerTauntCountEnumerator (sFPSWalker.StatusCoroutines.cs) is the body (lowers iTauntCount by 1 every 15 s); this copy decays ShotCount, which fnCameraMotion already decays
 public System.Collections.IEnumerator fnLowerTauntCount() {
         // One call lowers ShotCount by one frame's worth at 4.5 per second. It only runs while
         // ShotCount is above the 1e-07 floor.
@@ -16,7 +16,7 @@ public System.Collections.IEnumerator fnLowerTauntCount() {
         yield break;
     }
 
-// Not built: the Boo generator SameTeamTriggerGenerator (9.cs) is the body (the same RPC, at most once a second)
+// Not built: the Boo generator SameTeamTriggerGenerator (sFPSWalker.SpawnWindow.cs) is the body (the same RPC, at most once a second)
 public System.Collections.IEnumerator fnSameTeamTrigger(string sTTUniqueName) {
         // This is sent to all peers, including this one, so each peer runs the team check against
         // its own player list.
@@ -24,7 +24,7 @@ public System.Collections.IEnumerator fnSameTeamTrigger(string sTTUniqueName) {
         yield break;
     }
 
-// Not built: the Boo generator RPCSameTeamGenerator (sFPSWalkerMerged.cs) is the body (SoundSameTeam when the teammate is within 10 units, counter and 10 s lock); this copy reads LocalSettings on "Player"-tagged objects and sends TCESameTeamDetected, which nothing receives
+// Not built: the Boo generator RPCSameTeamGenerator (sFPSWalker.MotionCoroutines.cs) is the body (SoundSameTeam when the teammate is within 10 units, counter and 10 s lock); this copy reads LocalSettings on "Player"-tagged objects and sends TCESameTeamDetected, which nothing receives
 [RPC]
 public System.Collections.IEnumerator RPCSameTeam(string sTUniqueName) {
         bool BoolSameTeam = false;
@@ -43,7 +43,7 @@ public System.Collections.IEnumerator RPCSameTeam(string sTUniqueName) {
         yield break;
     }
 
-// Not built: the Boo generator TauntGenerator (sFPSWalkerMerged.cs) is the body (context voice lines to CharacterVoice, 5 or 7 s lock); this copy uses PlayerPrefs "TauntPackIndex", sModelNodeAnimationScript and fnTaunt0-2, which exist nowhere
+// Not built: the Boo generator TauntGenerator (sFPSWalker.MotionCoroutines.cs) is the body (context voice lines to CharacterVoice, 5 or 7 s lock); this copy uses PlayerPrefs "TauntPackIndex", sModelNodeAnimationScript and fnTaunt0-2, which exist nowhere
 public System.Collections.IEnumerator fnTaunt() {
         // Taunts are allowed only when standing still with no input at all.
         if (bNothingIsPressed && ((YDirection == 0) && (XDirection == 0))) {
@@ -89,7 +89,7 @@ public System.Collections.IEnumerator fnTaunt() {
         yield break;
     }
 
-// Not built: the Boo generator SlowTauntGenerator (sFPSWalkerMerged.cs) is the body (waits 2 s, taunts, locks 180 s); this copy uses sModelNodeAnimationScript and fnTaunt0-2, which exist nowhere
+// Not built: the Boo generator SlowTauntGenerator (sFPSWalker.MotionCoroutines.cs) is the body (waits 2 s, taunts, locks 180 s); this copy uses sModelNodeAnimationScript and fnTaunt0-2, which exist nowhere
 public System.Collections.IEnumerator fnSlowTaunt() {
         // The random taunt fires one second after this starts.
         yield return new WaitForSeconds(1);
@@ -97,7 +97,7 @@ public System.Collections.IEnumerator fnSlowTaunt() {
         RuntimeServices.SetProperty(CharRigNode.GetComponent("sModelNodeAnimationScript"), "sTauntCount", 0.0001f);
     }
 
-// Not built: the Boo generator CheckMotionOptionGenerator (sFPSWalkerMerged.cs) is the body (polls LocalSettings.iCameraMotion every 2 s); this copy reads PlayerPrefs "MotionState", which nothing writes
+// Not built: the Boo generator CheckMotionOptionGenerator (sFPSWalker.MotionCoroutines.cs) is the body (polls LocalSettings.iCameraMotion every 2 s); this copy reads PlayerPrefs "MotionState", which nothing writes
 public System.Collections.IEnumerator fnCheckMotionOption() {
         if (PlayerPrefs.GetInt("MotionState") == 0) {
                 iCameraMotion = 0;
@@ -107,7 +107,7 @@ public System.Collections.IEnumerator fnCheckMotionOption() {
         yield break;
     }
 
-// Not built: the Boo generator ZoomGenerator (sFPSWalkerMerged.cs) is the body (toggles iZoomState with TheOffset, 0.5 s debounce, LocalSettings.iZoomState, ZoomAnim); this copy toggles the raw values 1/-1, so the zoom never engages
+// Not built: the Boo generator ZoomGenerator (sFPSWalker.MotionCoroutines.cs) is the body (toggles iZoomState with TheOffset, 0.5 s debounce, LocalSettings.iZoomState, ZoomAnim); this copy toggles the raw values 1/-1, so the zoom never engages
 public System.Collections.IEnumerator fnZoom() {
         // This toggles between 1 (zoomed) and -1. It compares against raw 0 and 1, not TheOffset.
         if (iZoomState < 1) {
@@ -120,12 +120,12 @@ public System.Collections.IEnumerator fnZoom() {
         yield break;
     }
 
-// Not built: empty; the Boo generator UpdateRigidBodyDragGenerator (10.cs and sFPSWalkerMerged.cs) is the body (drag 1 or 2 by the send rate)
+// Not built: empty; the Boo generator UpdateRigidBodyDragGenerator (sFPSWalker.StatusCoroutines.cs and sFPSWalker.MotionCoroutines.cs) is the body (drag 1 or 2 by the send rate)
 public System.Collections.IEnumerator UpdateRigidBodyDrag() {
         yield break;
     }
 
-// Not built: empty; the Boo generator UpdateFPSSpeedGenerator (sFPSWalkerMerged.cs) is the body (SpeedRate and iFPSPentalty from LocalSettings.iFPS)
+// Not built: empty; the Boo generator UpdateFPSSpeedGenerator (sFPSWalker.MotionCoroutines.cs) is the body (SpeedRate and iFPSPentalty from LocalSettings.iFPS)
 public System.Collections.IEnumerator fnUpdateFPSSpeed() {
         yield break;
     }

@@ -1,11 +1,11 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.7.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.MovementAndCapture.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 
 public partial class sFPSWalker
 {
-    // Not built: the Boo generator ManualPositionUpdateGenerator (sFPSWalkerMerged.cs) is the body (sends only changes, at the send rate, and the camera pitch through RPCMCameraRotation); this copy sends RPCMBoth on every physics step
+    // Not built: the Boo generator ManualPositionUpdateGenerator (sFPSWalker.MotionCoroutines.cs) is the body (sends only changes, at the send rate, and the camera pitch through RPCMCameraRotation); this copy sends RPCMBoth on every physics step
     /// <summary>
     /// The wait after sending has no effect on the caller; a new coroutine is started every physics
     /// step while bRPCPositionUpdate is set.

@@ -1,11 +1,11 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.3.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.SpawnAndDamage.cs; src/unbuilt/ is not compiled.
 using System.Collections;
 using UnityEngine;
 
 public partial class sFPSWalker
 {
-// Not built: the Boo generator GiveAmmoGenerator (9.cs) is the body (removes TheOffset, sends ApplyAddAmmo to the weapon, 2 s lock); this copy sets LocalSettings.iAmmoLeft and fGiveAmmo, declared nowhere
+// Not built: the Boo generator GiveAmmoGenerator (sFPSWalker.SpawnWindow.cs) is the body (removes TheOffset, sends ApplyAddAmmo to the weapon, 2 s lock); this copy sets LocalSettings.iAmmoLeft and fGiveAmmo, declared nowhere
 public IEnumerator GiveAmmo(int iAmmo) {
 	// The wait lasts 0.05 s per unit, so 100 ammo takes about 5 s. Values of 1 or less, and 2000
 	// or more, skip the wait but still trigger the refill.
@@ -23,7 +23,7 @@ public IEnumerator GiveAmmo(int iAmmo) {
 		iGiveAmmoState = 0;
 }
 
-// Not built: the Boo generator TooFarFromCheckGenerator (9.cs) is the body (20 damage every 3 s while iTooFarAwayFromCheckpoints is set, then RPCKill "toofarcheck431toofar"); this copy uses PhotonNetwork and LocalSettings.nets, which exist nowhere
+// Not built: the Boo generator TooFarFromCheckGenerator (sFPSWalker.SpawnWindow.cs) is the body (20 damage every 3 s while iTooFarAwayFromCheckpoints is set, then RPCKill "toofarcheck431toofar"); this copy uses PhotonNetwork and LocalSettings.nets, which exist nowhere
 public IEnumerator fnTooFarFromCheck() {
 	// The range check is skipped while disconnected, while presence is updating, and during spawn
 	// immunity.

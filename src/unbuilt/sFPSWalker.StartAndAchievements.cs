@@ -1,5 +1,5 @@
 // Copies of sFPSWalker members not built (see README.md). Moved here unchanged from
-// src/sFPSWalker.2.cs; src/unbuilt/ is not compiled.
+// src/sFPSWalker.StartAndAchievements.cs; src/unbuilt/ is not compiled.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 
 public partial class sFPSWalker
 {
-	// Not built: the Boo generator DebugKeysGenerator (9.cs) is the body (the menu team switch through iCueSuicide, the debug keys); this copy caps the rigidbody speed at 5, below the walk speed, starts another endless loop every frame and fails with a CharacterController
+	// Not built: the Boo generator DebugKeysGenerator (sFPSWalker.SpawnWindow.cs) is the body (the menu team switch through iCueSuicide, the debug keys); this copy caps the rigidbody speed at 5, below the walk speed, starts another endless loop every frame and fails with a CharacterController
 	public IEnumerator fnDebug() {
 	
 		while(true) {
