@@ -66,7 +66,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator ServerDisconnect()
 	{
-		return new ServerSettings.ir(this).GetEnumerator();
+		return new ServerSettings.ServerDisconnectCoroutine(this).GetEnumerator();
 	}
 	
 	[UnityEngine.RPC]
@@ -99,12 +99,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator LostSync(string sTempName1a)
 	{
-		return new ServerSettings.iu(sTempName1a, this).GetEnumerator();
+		return new ServerSettings.LostSyncCoroutine(sTempName1a, this).GetEnumerator();
 	}
 	
 	public virtual IEnumerator LostSyncIdle(string sTempName1b)
 	{
-		return new ServerSettings.iw(sTempName1b, this).GetEnumerator();
+		return new ServerSettings.LostSyncIdleCoroutine(sTempName1b, this).GetEnumerator();
 	}
 	
 	[UnityEngine.RPC]
@@ -187,7 +187,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	[UnityEngine.RPC]
 	public virtual IEnumerator RPCJoinedTeam(string sTempPlayerName)
 	{
-		return new ServerSettings.ja(sTempPlayerName, this).GetEnumerator();
+		return new ServerSettings.RPCJoinedTeamCoroutine(sTempPlayerName, this).GetEnumerator();
 	}
 	
 	/// <summary>
@@ -550,12 +550,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator fnCreateScores()
 	{
-		return new ServerSettings.hs(this).GetEnumerator();
+		return new ServerSettings.CreateScoresCoroutine(this).GetEnumerator();
 	}
 	
 	public virtual IEnumerator fnCleanupScores()
 	{
-		return new ServerSettings.hu(this).GetEnumerator();
+		return new ServerSettings.CleanupScoresCoroutine(this).GetEnumerator();
 	}
 	
 	public virtual void SendChatTeam(int iTempChatTeam)

@@ -7,33 +7,33 @@ public partial class ServerSettings : MonoBehaviour
 {
     public IEnumerator fnRewind()
     {
-        return new ServerSettings.hg(this).GetEnumerator();
+        return new ServerSettings.RewindCoroutine(this).GetEnumerator();
     }
 
     [UnityEngine.RPC]
     public IEnumerator RPCTemporalIncursion()
     {
-        return new ServerSettings.hi(this).GetEnumerator();
+        return new ServerSettings.RPCTemporalIncursionCoroutine(this).GetEnumerator();
     }
 
     public IEnumerator fnUpdatebIamServer()
     {
-        return new ServerSettings.hk(this).GetEnumerator();
+        return new ServerSettings.UpdatebIamServerCoroutine(this).GetEnumerator();
     }
 
     public IEnumerator funCueSwitchEnd()
     {
-        return new ServerSettings.hm(this).GetEnumerator();
+        return new ServerSettings.CueSwitchEndCoroutine(this).GetEnumerator();
     }
 
     public IEnumerator fnResetCheckpoint()
     {
-        return new ServerSettings.ho(this).GetEnumerator();
+        return new ServerSettings.ResetCheckpointCoroutine(this).GetEnumerator();
     }
 
     public IEnumerator fnCheckSections()
     {
-        return new ServerSettings.hq(this).GetEnumerator();
+        return new ServerSettings.CheckSectionsCoroutine(this).GetEnumerator();
     }
 
     /// <summary>
@@ -41,16 +41,16 @@ public partial class ServerSettings : MonoBehaviour
     /// so the owner sends the full state (TheInfo) once a second.
     /// </summary>
     [System.Serializable]
-    internal sealed class ha : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class SyncDelayCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public ha(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.ha.hb(owner); }
+        public SyncDelayCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.SyncDelayCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hb : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings owner;
-            public hb(ServerSettings self_) { owner = self_; }
+            public Enumerator(ServerSettings self_) { owner = self_; }
             public override bool MoveNext()
             {
                 switch (_state)
@@ -76,16 +76,16 @@ public partial class ServerSettings : MonoBehaviour
     /// TheOffset. ifnRewindState is 1 while it runs and 2 when done; callers set it to 0 first.
     /// </summary>
     [System.Serializable]
-    internal sealed class hg : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class RewindCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hg(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hg.hh(owner); }
+        public RewindCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.RewindCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hh : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings owner;
-            public hh(ServerSettings self_) { owner = self_; }
+            public Enumerator(ServerSettings self_) { owner = self_; }
             public override bool MoveNext()
             {
                 switch (_state)
@@ -117,15 +117,15 @@ public partial class ServerSettings : MonoBehaviour
         }
     }
 
-    internal sealed partial class hi : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class RPCTemporalIncursionCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings yy;
-        public hi(ServerSettings self_) { yy = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hi.hj(yy); }
-        internal sealed partial class hj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        public RPCTemporalIncursionCoroutine(ServerSettings self_) { yy = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.RPCTemporalIncursionCoroutine.Enumerator(yy); }
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings yz;
-            public hj(ServerSettings self_) { yz = self_; }
+            public Enumerator(ServerSettings self_) { yz = self_; }
             /// <summary>
             /// Resumes the rewind coroutine. State 1 means finished, so every later call returns
             /// false. State 2 follows the two-second wait after the sound, and then starts the
@@ -184,16 +184,16 @@ public partial class ServerSettings : MonoBehaviour
     /// each time it is iterated.
     /// </summary>
     [System.Serializable]
-    internal sealed class hk : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class UpdatebIamServerCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hk(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hk.hl(owner); }
+        public UpdatebIamServerCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.UpdatebIamServerCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hl : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings owner;
-            public hl (ServerSettings self_) { owner = self_; }
+            public Enumerator (ServerSettings self_) { owner = self_; }
             /// <summary>
             /// ifnUpdatebIamServerState is used as a busy flag. While it is 1, a second run exits
             /// at once, so the flags are refreshed at most once per five-second window.
@@ -259,16 +259,16 @@ public partial class ServerSettings : MonoBehaviour
     /// Generator for the coroutine that ends section switching after a fixed delay.
     /// </summary>
     [System.Serializable]
-    internal sealed class hm : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class CueSwitchEndCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hm(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hm.hn(owner); }
+        public CueSwitchEndCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.CueSwitchEndCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hn : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings owner;
-            public hn (ServerSettings self_) { owner = self_; }
+            public Enumerator (ServerSettings self_) { owner = self_; }
             /// <summary>
             /// The flag bCueSwitchingEnd is the guard that stops this coroutine from being queued
             /// twice. It is cleared on both exit paths, so a later switch can queue it again.
@@ -312,16 +312,16 @@ public partial class ServerSettings : MonoBehaviour
     /// MoveNext, and it never yields a wait.
     /// </summary>
     [System.Serializable]
-    internal sealed class ho : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ResetCheckpointCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public ho(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.ho.hp(owner); }
+        public ResetCheckpointCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.ResetCheckpointCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hp : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal ServerSettings owner;
-            public hp(ServerSettings self_) { owner = self_; }
+            public Enumerator(ServerSettings self_) { owner = self_; }
             public override bool MoveNext()
             {
                 if (_state == 1)
@@ -359,17 +359,17 @@ public partial class ServerSettings : MonoBehaviour
     /// settings.
     /// </summary>
     [System.Serializable]
-    internal sealed class hq : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class CheckSectionsCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hq(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hq.hr(owner); }
+        public CheckSectionsCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.CheckSectionsCoroutine.Enumerator(owner); }
         [System.Serializable]
-        internal sealed class hr : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int checkpointIndex;
             internal ServerSettings owner;
-            public hr (ServerSettings self_) { owner = self_; }
+            public Enumerator (ServerSettings self_) { owner = self_; }
             /// <summary>
             /// Each numbered state resumes right after a wait. State 2 goes to loading checkpoints,
             /// 3 to the first reset, 4 to the second reset, 5 to the last reset, 6 to objects, and
@@ -726,14 +726,14 @@ public partial class ServerSettings : MonoBehaviour
     /// aTeam and aPoints.
     /// </summary>
     [System.Serializable]
-    internal sealed class hs : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class CreateScoresCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hs(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hs.ht(owner); }
+        public CreateScoresCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.CreateScoresCoroutine.Enumerator(owner); }
         
 		[System.Serializable]
-        internal sealed class ht : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int firstTeam;
             internal System.Collections.IEnumerator firstTeamEnumerator;
@@ -741,7 +741,7 @@ public partial class ServerSettings : MonoBehaviour
 			internal System.Collections.IEnumerator secondTeamEnumerator;
 			internal ServerSettings owner;
 
-            public ht(ServerSettings self_) { owner = self_; }
+            public Enumerator(ServerSettings self_) { owner = self_; }
             public override bool MoveNext()
             {
                 switch (_state)
@@ -812,11 +812,11 @@ public partial class ServerSettings : MonoBehaviour
 
 	
     [System.Serializable]
-    internal sealed partial class hu : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class CleanupScoresCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal ServerSettings owner;
-        public hu(ServerSettings self_) { owner = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.hu.hv(owner); }
+        public CleanupScoresCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.CleanupScoresCoroutine.Enumerator(owner); }
         
     }
 

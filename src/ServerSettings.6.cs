@@ -8,30 +8,30 @@ public partial class ServerSettings : MonoBehaviour
 	{
 		public System.Collections.IEnumerator fnNewMissionSamples()
 		{
-			return new ServerSettings.hw(this).GetEnumerator();
+			return new ServerSettings.NewMissionSamplesCoroutine(this).GetEnumerator();
 		}
 
 		public System.Collections.IEnumerator fnRequiresCaptureSounds()
 		{
-			return new ServerSettings.hy(this).GetEnumerator();
+			return new ServerSettings.RequiresCaptureSoundsCoroutine(this).GetEnumerator();
 		}
 
 		public System.Collections.IEnumerator fnCheckpointCaptureSounds()
 		{
-			return new ServerSettings.ia(this).GetEnumerator();
+			return new ServerSettings.CheckpointCaptureSoundsCoroutine(this).GetEnumerator();
 		}
 
 		public System.Collections.IEnumerator fnRestartDedicated()
 		{
-			return new ServerSettings.ic(this).GetEnumerator();
+			return new ServerSettings.RestartDedicatedCoroutine(this).GetEnumerator();
 		}
 
 		public System.Collections.IEnumerator fnSendRate()
 		{
-			return new ServerSettings.ig(this).GetEnumerator();
+			return new ServerSettings.SendRateCoroutine(this).GetEnumerator();
 		}
 
-		internal sealed partial class hu : GenericGenerator<WaitForSeconds>
+		internal sealed partial class CleanupScoresCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			/// <summary>
 			/// Enumerator that drops scoreboard entries whose miss counter has reached 3. On the
@@ -39,7 +39,7 @@ public partial class ServerSettings : MonoBehaviour
 			/// finishes.
 			/// </summary>
 			[Serializable]
-			internal sealed class hv : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				/// <summary>
 				/// Current element of aCounter. It is kept in a field so it survives across yields.
@@ -54,7 +54,7 @@ public partial class ServerSettings : MonoBehaviour
 
 				internal ServerSettings owner;
 
-				public hv(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					owner = self_;
 				}
@@ -196,11 +196,11 @@ public partial class ServerSettings : MonoBehaviour
 		}
 
 		[Serializable]
-		internal sealed class hw : GenericGenerator<WaitForSeconds>
+		internal sealed class NewMissionSamplesCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			internal ServerSettings owner;
 
-			public hw(ServerSettings self_)
+			public NewMissionSamplesCoroutine(ServerSettings self_)
 			{
 				owner = self_;
 			}
@@ -208,15 +208,15 @@ public partial class ServerSettings : MonoBehaviour
 			public override IEnumerator<WaitForSeconds> GetEnumerator()
 			{
 				// Plays the new-mission announcement only while the game is nearly empty.
-				return new hx(owner);
+				return new Enumerator(owner);
 			}
 
 			[Serializable]
-			internal sealed class hx : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				internal ServerSettings owner;
 
-				public hx(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					owner = self_;
 				}
@@ -302,11 +302,11 @@ public partial class ServerSettings : MonoBehaviour
 		}
 
 		[Serializable]
-		internal sealed class hy : GenericGenerator<WaitForSeconds>
+		internal sealed class RequiresCaptureSoundsCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			internal ServerSettings owner;
 
-			public hy(ServerSettings self_)
+			public RequiresCaptureSoundsCoroutine(ServerSettings self_)
 			{
 				owner = self_;
 			}
@@ -315,15 +315,15 @@ public partial class ServerSettings : MonoBehaviour
 			{
 				// Tells each team which point it should capture next. Only the owner of the
 				// network view sends this.
-				return new hz(owner);
+				return new Enumerator(owner);
 			}
 
 			[Serializable]
-			internal sealed class hz : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				internal ServerSettings owner;
 
-				public hz(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					owner = self_;
 				}
@@ -444,11 +444,11 @@ public partial class ServerSettings : MonoBehaviour
 		}
 
 		[Serializable]
-		internal sealed class ia : GenericGenerator<WaitForSeconds>
+		internal sealed class CheckpointCaptureSoundsCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			internal ServerSettings owner;
 
-			public ia(ServerSettings self_)
+			public CheckpointCaptureSoundsCoroutine(ServerSettings self_)
 			{
 				owner = self_;
 			}
@@ -457,15 +457,15 @@ public partial class ServerSettings : MonoBehaviour
 			{
 				// Once a second, sends capture-progress sounds for up to four points whose index
 				// is within iMaxCheckpoints.
-				return new ib(owner);
+				return new Enumerator(owner);
 			}
 
 			[Serializable]
-			internal sealed class ib : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				internal ServerSettings owner;
 
-				public ib(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					owner = self_;
 				}
@@ -816,11 +816,11 @@ public partial class ServerSettings : MonoBehaviour
 		}
 
 		[Serializable]
-		internal sealed class ic : GenericGenerator<WaitForSeconds>
+		internal sealed class RestartDedicatedCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			internal ServerSettings owner;
 
-			public ic(ServerSettings self_)
+			public RestartDedicatedCoroutine(ServerSettings self_)
 			{
 				owner = self_;
 			}
@@ -829,15 +829,15 @@ public partial class ServerSettings : MonoBehaviour
 			{
 				// Dedicated-server restart countdown. The chat steps are 30, 20, 10 and 5 seconds,
 				// and the total wait is 30 seconds.
-				return new ie(owner);
+				return new Enumerator(owner);
 			}
 
 			[Serializable]
-			internal sealed class ie : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				internal ServerSettings owner;
 
-				public ie(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					owner = self_;
 				}
@@ -895,26 +895,26 @@ public partial class ServerSettings : MonoBehaviour
 		}
 
 		[Serializable]
-		internal sealed partial class ig : GenericGenerator<WaitForSeconds>
+		internal sealed partial class SendRateCoroutine : GenericGenerator<WaitForSeconds>
 		{
 			internal ServerSettings aaf;
 
-			public ig(ServerSettings self_)
+			public SendRateCoroutine(ServerSettings self_)
 			{
 				aaf = self_;
 			}
 
 			public override IEnumerator<WaitForSeconds> GetEnumerator()
 			{
-				return new ih(aaf);
+				return new Enumerator(aaf);
 			}
 
 			[Serializable]
-			internal sealed partial class ih : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+			internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
 				internal ServerSettings aag;
 
-				public ih(ServerSettings self_)
+				public Enumerator(ServerSettings self_)
 				{
 					aag = self_;
 				}

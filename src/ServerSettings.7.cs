@@ -3,19 +3,19 @@ using Boo.Lang.Runtime;
 
 public partial class ServerSettings : UnityEngine.MonoBehaviour {
 	public System.Collections.IEnumerator fnServerSpeedCheckPHP() {
-		return new ServerSettings._fnServerSpeedCheckPHP_ii(this).GetEnumerator();
+		return new ServerSettings.ServerSpeedCheckPHPCoroutine(this).GetEnumerator();
 	}
 
 	public System.Collections.IEnumerator fnServerTime() {
-		return new ServerSettings._fnIncrementServerTime_ik(this).GetEnumerator();
+		return new ServerSettings.ServerTimeCoroutine(this).GetEnumerator();
 	}
 
 	public System.Collections.IEnumerator fnSectionEnd(int iTempTeam) {
-		return new ServerSettings.im(iTempTeam, this).GetEnumerator();
+		return new ServerSettings.SectionEndCoroutine(iTempTeam, this).GetEnumerator();
 	}
 
-	internal sealed partial class ig : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		internal sealed partial class ih : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+	internal sealed partial class SendRateCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			public override bool MoveNext() {
 				switch (_state) {
 				case 1: {
@@ -267,24 +267,24 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 	}
 
 	[Serializable]
-	internal sealed class _fnServerSpeedCheckPHP_ii : Boo.Lang.GenericGenerator<object> {
+	internal sealed class ServerSpeedCheckPHPCoroutine : Boo.Lang.GenericGenerator<object> {
 		internal ServerSettings _self_;
 
-		public _fnServerSpeedCheckPHP_ii(ServerSettings self_)
+		public ServerSpeedCheckPHPCoroutine(ServerSettings self_)
 		{
 			this._self_ = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new _fnServerSpeedCheckPHP_ij(_self_);
+			return new Enumerator(_self_);
 		}
 
 		[Serializable]
-		internal sealed class _fnServerSpeedCheckPHP_ij : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
 			internal ServerSettings _self_;
 
-			public _fnServerSpeedCheckPHP_ij(ServerSettings self_)
+			public Enumerator(ServerSettings self_)
 			{
 				this._self_ = self_;
 			}
@@ -413,23 +413,23 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 	}
 
 	[Serializable]
-	internal sealed class _fnIncrementServerTime_ik : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class ServerTimeCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal ServerSettings _self_;
 
-		public _fnIncrementServerTime_ik(ServerSettings self_)
+		public ServerTimeCoroutine(ServerSettings self_)
 		{
 			this._self_ = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-			return new _fnIncrementServerTime_il(_self_);
+			return new Enumerator(_self_);
 		}
 
 		[Serializable]
-		internal sealed class _fnIncrementServerTime_il : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal ServerSettings _self_;
 
-			public _fnIncrementServerTime_il(ServerSettings self_)
+			public Enumerator(ServerSettings self_)
 			{
 				this._self_ = self_;
 			}
@@ -463,12 +463,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 	}
 
 	[Serializable]
-	internal sealed partial class im : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed partial class SectionEndCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		internal int _iTempTeam_33_23;
 
 		internal ServerSettings _self_;
 
-		public im(int iTempTeam, ServerSettings self_)
+		public SectionEndCoroutine(int iTempTeam, ServerSettings self_)
 		{
 			_iTempTeam_33_23 = iTempTeam;
 			this._self_ = self_;
@@ -476,16 +476,16 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour {
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new io(_iTempTeam_33_23, _self_);
+			return new Enumerator(_iTempTeam_33_23, _self_);
 		}
 
 		[Serializable]
-		internal sealed partial class io : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			internal int aan;
 
 			internal ServerSettings aao;
 
-			public io(int iTempTeam, ServerSettings self_)
+			public Enumerator(int iTempTeam, ServerSettings self_)
 			{
 				aan = iTempTeam;
 				this.aao = self_;

@@ -9,38 +9,38 @@ public partial class ServerSettings : MonoBehaviour {
 
 	[RPC]
 	public IEnumerator RPCRequirePointSound1(int iTBTeam, int iTBPoint) {
-		return new ServerSettings.ji(iTBTeam, iTBPoint, this).GetEnumerator();
+		return new ServerSettings.RPCRequirePointSound1Coroutine(iTBTeam, iTBPoint, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator RPCRequirePointSound2(int iTBTeam, int iTBPoint) {
-		return new ServerSettings.jk(iTBTeam, iTBPoint, this).GetEnumerator();
+		return new ServerSettings.RPCRequirePointSound2Coroutine(iTBTeam, iTBPoint, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator SCSound(int sCSoundSate, Vector3 vCSVec, int iTCheck, float iTPer) {
-		return new ServerSettings.jm(sCSoundSate, vCSVec, iTCheck, iTPer, this).GetEnumerator();
+		return new ServerSettings.SCSoundCoroutine(sCSoundSate, vCSVec, iTCheck, iTPer, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator RPCLastCallWarning(int tiLastCallAlarmLast) {
-		return new ServerSettings.jo(tiLastCallAlarmLast, this).GetEnumerator();
+		return new ServerSettings.RPCLastCallWarningCoroutine(tiLastCallAlarmLast, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator RPCLastCall(int tiLastCallMusicLast, int tiLastCallTeamFavor) {
-		return new ServerSettings.jq(tiLastCallMusicLast, tiLastCallTeamFavor, this).GetEnumerator();
+		return new ServerSettings.RPCLastCallCoroutine(tiLastCallMusicLast, tiLastCallTeamFavor, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator RPCLastCallEnd() {
-		return new ServerSettings.js(this).GetEnumerator();
+		return new ServerSettings.RPCLastCallEndCoroutine(this).GetEnumerator();
 	}
 
-	internal sealed partial class ji : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed partial class RPCRequirePointSound1Coroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.ji.BlueCaptureRequestEnumerator(abt, abu, abv);
+			return new ServerSettings.RPCRequirePointSound1Coroutine.BlueCaptureRequestEnumerator(abt, abu, abv);
 		}
 
 		[SerializableAttribute]
@@ -117,7 +117,7 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[SerializableAttribute]
-	internal sealed class jk : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class RPCRequirePointSound2Coroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal int team;
 
@@ -125,14 +125,14 @@ public partial class ServerSettings : MonoBehaviour {
 
 		internal ServerSettings owner;
 
-		public jk(int iTBTeam, int iTBPoint, ServerSettings self_) {
+		public RPCRequirePointSound2Coroutine(int iTBTeam, int iTBPoint, ServerSettings self_) {
 			this.team = iTBTeam;
 			this.point = iTBPoint;
 			this.owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.jk.RedCaptureRequestEnumerator(
+			return new ServerSettings.RPCRequirePointSound2Coroutine.RedCaptureRequestEnumerator(
 				this.team, 
 				this.point, 
 				this.owner);
@@ -207,7 +207,7 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[SerializableAttribute]
-	internal sealed class jm : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class SCSoundCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal int soundState;
 
@@ -219,7 +219,7 @@ public partial class ServerSettings : MonoBehaviour {
 
 		internal ServerSettings owner;
 
-		public jm(int sCSoundSate, Vector3 vCSVec, int iTCheck, float iTPer, ServerSettings self_) {
+		public SCSoundCoroutine(int sCSoundSate, Vector3 vCSVec, int iTCheck, float iTPer, ServerSettings self_) {
 			this.soundState = sCSoundSate;
 			this.position = vCSVec;
 			this.checkpoint = iTCheck;
@@ -228,7 +228,7 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.jm.CheckpointSoundEnumerator(
+			return new ServerSettings.SCSoundCoroutine.CheckpointSoundEnumerator(
 				this.soundState, 
 				this.position, 
 				this.checkpoint, 
@@ -429,19 +429,19 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[SerializableAttribute]
-	internal sealed class jo : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class RPCLastCallWarningCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal int alarmLast;
 
 		internal ServerSettings owner;
 
-		public jo(int tiLastCallAlarmLast, ServerSettings self_) {
+		public RPCLastCallWarningCoroutine(int tiLastCallAlarmLast, ServerSettings self_) {
 			this.alarmLast = tiLastCallAlarmLast;
 			this.owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.jo.FiveMinuteWarningEnumerator(
+			return new ServerSettings.RPCLastCallWarningCoroutine.FiveMinuteWarningEnumerator(
 				this.alarmLast, 
 				this.owner);
 		}
@@ -502,7 +502,7 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[SerializableAttribute]
-	internal sealed class jq : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class RPCLastCallCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal int musicLast;
 
@@ -510,14 +510,14 @@ public partial class ServerSettings : MonoBehaviour {
 
 		internal ServerSettings owner;
 
-		public jq(int tiLastCallMusicLast, int tiLastCallTeamFavor, ServerSettings self_) {
+		public RPCLastCallCoroutine(int tiLastCallMusicLast, int tiLastCallTeamFavor, ServerSettings self_) {
 			this.musicLast = tiLastCallMusicLast;
 			this.teamFavor = tiLastCallTeamFavor;
 			this.owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.jq.LastCallEnumerator(
+			return new ServerSettings.RPCLastCallCoroutine.LastCallEnumerator(
 				this.musicLast, 
 				this.teamFavor, 
 				this.owner);
@@ -642,16 +642,16 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[SerializableAttribute]
-	internal sealed class js : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed class RPCLastCallEndCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal ServerSettings owner;
 
-		public js(ServerSettings self_) {
+		public RPCLastCallEndCoroutine(ServerSettings self_) {
 			this.owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.js.LastCallTimeEnumerator(this.owner);
+			return new ServerSettings.RPCLastCallEndCoroutine.LastCallTimeEnumerator(this.owner);
 		}
 
 		[SerializableAttribute]

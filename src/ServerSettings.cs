@@ -557,12 +557,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public string sTempStatus2 = string.Empty;
 
 	/// <summary>
-	/// Returns the enumerator of the ServerSettings.ha helper bound to this instance, meant to be
+	/// Returns the enumerator of the ServerSettings.SyncDelayCoroutine helper bound to this instance, meant to be
 	/// run with StartCoroutine.
 	/// </summary>
 	public System.Collections.IEnumerator fnSyncDelay()
 	{
-		return new ServerSettings.ha(this).GetEnumerator();
+		return new ServerSettings.SyncDelayCoroutine(this).GetEnumerator();
 	}
 
 	/// <summary>

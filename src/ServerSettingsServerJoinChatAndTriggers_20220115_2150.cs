@@ -3,24 +3,24 @@ using System.Collections;
 
 public partial class ServerSettings : MonoBehaviour {
 	public IEnumerator fnCheckpointLogicBuffer() {
-		return new ServerSettings.ip(this).GetEnumerator();
+		return new ServerSettings.CheckpointLogicBufferCoroutine(this).GetEnumerator();
 	}
 
 	public IEnumerator fnFreshBlood() {
-		return new ServerSettings.iy(this).GetEnumerator();
+		return new ServerSettings.FreshBloodCoroutine(this).GetEnumerator();
 	}
 
 	public IEnumerator fnCheckForChatTriggers(string sChatLine3) {
-		return new ServerSettings.jc(sChatLine3, this).GetEnumerator();
+		return new ServerSettings.CheckForChatTriggersCoroutine(sChatLine3, this).GetEnumerator();
 	}
 
 	[RPC]
 	public IEnumerator fnSectionEndSounds(int iTempWinningTeam) {
-		return new ServerSettings.jg(iTempWinningTeam, this).GetEnumerator();
+		return new ServerSettings.SectionEndSoundsCoroutine(iTempWinningTeam, this).GetEnumerator();
 	}
 
-	internal sealed partial class im : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal sealed partial class io : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+	internal sealed partial class SectionEndCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
@@ -143,18 +143,18 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 
 	[System.Serializable]
-	internal sealed class ip : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class CheckpointLogicBufferCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal ServerSettings self;
-		public ip(ServerSettings self_) {
+		public CheckpointLogicBufferCoroutine(ServerSettings self_) {
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new ip.iq(self);
+			return new CheckpointLogicBufferCoroutine.Enumerator(self);
 		}
 		[System.Serializable]
-		internal sealed class iq : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal ServerSettings self;
-			public iq(ServerSettings self_) : base() {
+			public Enumerator(ServerSettings self_) : base() {
 				self = self_;
 			}
 			public override bool MoveNext() {
@@ -178,18 +178,18 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class ir : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class ServerDisconnectCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal ServerSettings self;
-		public ir(ServerSettings self_) {
+		public ServerDisconnectCoroutine(ServerSettings self_) {
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new ir.it(self);
+			return new ServerDisconnectCoroutine.Enumerator(self);
 		}
 		[System.Serializable]
-		internal sealed class it : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal ServerSettings self;
-			public it(ServerSettings self_) : base() {
+			public Enumerator(ServerSettings self_) : base() {
 				self = self_;
 			}
 			public override bool MoveNext() {
@@ -258,21 +258,21 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class iu : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class LostSyncCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempName1a;
 		internal ServerSettings self;
-		public iu(string sTempName1a, ServerSettings self_) {
+		public LostSyncCoroutine(string sTempName1a, ServerSettings self_) {
 			this.sTempName1a = sTempName1a;
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new iu.iv(sTempName1a, self);
+			return new LostSyncCoroutine.Enumerator(sTempName1a, self);
 		}
 		[System.Serializable]
-		internal sealed class iv : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempName1a;
 			internal ServerSettings self;
-			public iv(string sTempName1a, ServerSettings self_) : base() {
+			public Enumerator(string sTempName1a, ServerSettings self_) : base() {
 				this.sTempName1a = sTempName1a;
 				self = self_;
 			}
@@ -311,21 +311,21 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class iw : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class LostSyncIdleCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempName1b;
 		internal ServerSettings self;
-		public iw(string sTempName1b, ServerSettings self_) {
+		public LostSyncIdleCoroutine(string sTempName1b, ServerSettings self_) {
 			this.sTempName1b = sTempName1b;
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new iw.ix(sTempName1b, self);
+			return new LostSyncIdleCoroutine.Enumerator(sTempName1b, self);
 		}
 		[System.Serializable]
-		internal sealed class ix : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempName1b;
 			internal ServerSettings self;
-			public ix(string sTempName1b, ServerSettings self_) : base() {
+			public Enumerator(string sTempName1b, ServerSettings self_) : base() {
 				this.sTempName1b = sTempName1b;
 				self = self_;
 			}
@@ -360,18 +360,18 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class iy : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class FreshBloodCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal ServerSettings self;
-		public iy(ServerSettings self_) {
+		public FreshBloodCoroutine(ServerSettings self_) {
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new iy.iz(self);
+			return new FreshBloodCoroutine.Enumerator(self);
 		}
 		[System.Serializable]
-		internal sealed class iz : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal ServerSettings self;
-			public iz(ServerSettings self_) : base() {
+			public Enumerator(ServerSettings self_) : base() {
 				self = self_;
 			}
 			public override bool MoveNext() {
@@ -406,21 +406,21 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class ja : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class RPCJoinedTeamCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempPlayerName;
 		internal ServerSettings self;
-		public ja(string sTempPlayerName, ServerSettings self_) {
+		public RPCJoinedTeamCoroutine(string sTempPlayerName, ServerSettings self_) {
 			this.sTempPlayerName = sTempPlayerName;
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new ja.jb(sTempPlayerName, self);
+			return new RPCJoinedTeamCoroutine.Enumerator(sTempPlayerName, self);
 		}
 		[System.Serializable]
-		internal sealed class jb : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempPlayerName;
 			internal ServerSettings self;
-			public jb(string sTempPlayerName, ServerSettings self_) : base() {
+			public Enumerator(string sTempPlayerName, ServerSettings self_) : base() {
 				this.sTempPlayerName = sTempPlayerName;
 				self = self_;
 			}
@@ -488,21 +488,21 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class jc : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class CheckForChatTriggersCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sChatLine3;
 		internal ServerSettings self;
-		public jc(string sChatLine3, ServerSettings self_) {
+		public CheckForChatTriggersCoroutine(string sChatLine3, ServerSettings self_) {
 			this.sChatLine3 = sChatLine3;
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new jc.jd(sChatLine3, self);
+			return new CheckForChatTriggersCoroutine.Enumerator(sChatLine3, self);
 		}
 		[System.Serializable]
-		internal sealed class jd : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sChatLine3;
 			internal ServerSettings self;
-			public jd(string sChatLine3, ServerSettings self_) : base() {
+			public Enumerator(string sChatLine3, ServerSettings self_) : base() {
 				this.sChatLine3 = sChatLine3;
 				self = self_;
 			}
@@ -561,18 +561,18 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class je : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class IJoinedGameCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal ServerSettings self;
-		public je(ServerSettings self_) {
+		public IJoinedGameCoroutine(ServerSettings self_) {
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new je.jf(self);
+			return new IJoinedGameCoroutine.Enumerator(self);
 		}
 		[System.Serializable]
-		internal sealed class jf : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal ServerSettings self;
-			public jf(ServerSettings self_) : base() {
+			public Enumerator(ServerSettings self_) : base() {
 				self = self_;
 			}
 			public override bool MoveNext() {
@@ -612,21 +612,21 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class jg : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class SectionEndSoundsCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal int iTempWinningTeam;
 		internal ServerSettings self;
-		public jg(int iTempWinningTeam, ServerSettings self_) {
+		public SectionEndSoundsCoroutine(int iTempWinningTeam, ServerSettings self_) {
 			this.iTempWinningTeam = iTempWinningTeam;
 			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new jg.jh(iTempWinningTeam, self);
+			return new SectionEndSoundsCoroutine.Enumerator(iTempWinningTeam, self);
 		}
 		[System.Serializable]
-		internal sealed class jh : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal int iTempWinningTeam;
 			internal ServerSettings self;
-			public jh(int iTempWinningTeam, ServerSettings self_) : base() {
+			public Enumerator(int iTempWinningTeam, ServerSettings self_) : base() {
 				this.iTempWinningTeam = iTempWinningTeam;
 				self = self_;
 			}
@@ -679,11 +679,11 @@ public partial class ServerSettings : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed partial class ji : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed partial class RPCRequirePointSound1Coroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal int abt;
 		internal int abu;
 		internal ServerSettings abv;
-		public ji(int iTBTeam, int iTBPoint, ServerSettings self_) {
+		public RPCRequirePointSound1Coroutine(int iTBTeam, int iTBPoint, ServerSettings self_) {
 			abt = iTBTeam;
 			abu = iTBPoint;
 			abv = self_;
