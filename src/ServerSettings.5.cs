@@ -119,13 +119,13 @@ public partial class ServerSettings : MonoBehaviour
 
     internal sealed partial class RPCTemporalIncursionCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
-        internal ServerSettings yy;
-        public RPCTemporalIncursionCoroutine(ServerSettings self_) { yy = self_; }
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.RPCTemporalIncursionCoroutine.Enumerator(yy); }
+        internal ServerSettings owner;
+        public RPCTemporalIncursionCoroutine(ServerSettings self_) { owner = self_; }
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() { return new ServerSettings.RPCTemporalIncursionCoroutine.Enumerator(owner); }
         internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal ServerSettings yz;
-            public Enumerator(ServerSettings self_) { yz = self_; }
+            internal ServerSettings owner;
+            public Enumerator(ServerSettings self_) { owner = self_; }
             /// <summary>
             /// Resumes the rewind coroutine. State 1 means finished, so every later call returns
             /// false. State 2 follows the two-second wait after the sound, and then starts the
@@ -144,14 +144,14 @@ public partial class ServerSettings : MonoBehaviour
                 // they run only when both teams together have at least two players; otherwise the
                 // rewind starts on the first call with no sound and no wait. The checked sum
                 // throws on overflow instead of wrapping.
-                if (!UnityEngine.Application.isEditor || checked(yz.iTeam1TotalPlayers + yz.iTeam2TotalPlayers) >= 2)
+                if (!UnityEngine.Application.isEditor || checked(owner.iTeam1TotalPlayers + owner.iTeam2TotalPlayers) >= 2)
                 {
-                    yz.AudioSource3.clip = yz.SCTemporalIncursion;
-                    yz.AudioSource3.pitch = 1f;
+                    owner.AudioSource3.clip = owner.SCTemporalIncursion;
+                    owner.AudioSource3.pitch = 1f;
                     // The pitch is copied into AudioSource3Pitch right after it is set, so the
                     // stored value matches the source at 1.
-                    yz.AudioSource3Pitch = yz.AudioSource3.pitch;
-                    yz.AudioSource3.Play();
+                    owner.AudioSource3Pitch = owner.AudioSource3.pitch;
+                    owner.AudioSource3.Play();
                     return Yield(2, new UnityEngine.WaitForSeconds(2f));
                 }
                 return Rewind();
@@ -164,8 +164,8 @@ public partial class ServerSettings : MonoBehaviour
             /// </summary>
             private bool Rewind()
             {
-                yz.ifnRewindState = 0;
-                yz.StartCoroutine_Auto(yz.fnRewind());
+                owner.ifnRewindState = 0;
+                owner.StartCoroutine_Auto(owner.fnRewind());
                 // The yielded null is thrown away on purpose. Returning false makes Unity stop
                 // this coroutine at once, and it stays done because state 1 returns false from
                 // then on.

@@ -897,26 +897,26 @@ public partial class ServerSettings : MonoBehaviour
 		[Serializable]
 		internal sealed partial class SendRateCoroutine : GenericGenerator<WaitForSeconds>
 		{
-			internal ServerSettings aaf;
+			internal ServerSettings owner;
 
 			public SendRateCoroutine(ServerSettings self_)
 			{
-				aaf = self_;
+				owner = self_;
 			}
 
 			public override IEnumerator<WaitForSeconds> GetEnumerator()
 			{
-				return new Enumerator(aaf);
+				return new Enumerator(owner);
 			}
 
 			[Serializable]
 			internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 			{
-				internal ServerSettings aag;
+				internal ServerSettings owner;
 
 				public Enumerator(ServerSettings self_)
 				{
-					aag = self_;
+					owner = self_;
 				}
 			}
 		}

@@ -40,7 +40,7 @@ public partial class ServerSettings : MonoBehaviour {
 	internal sealed partial class RPCRequirePointSound1Coroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.RPCRequirePointSound1Coroutine.BlueCaptureRequestEnumerator(abt, abu, abv);
+			return new ServerSettings.RPCRequirePointSound1Coroutine.BlueCaptureRequestEnumerator(team, point, owner);
 		}
 
 		[SerializableAttribute]

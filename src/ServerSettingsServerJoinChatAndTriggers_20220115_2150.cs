@@ -27,113 +27,113 @@ public partial class ServerSettings : MonoBehaviour {
 						// iSectionEnd works as a reentry guard. A second call while a section end
 						// is still running finishes at once, and the flag is only cleared in the
 						// last step.
-						if (aao.iSectionEnd != 0) {
+						if (owner.iSectionEnd != 0) {
 							Yield(1, null);
 							return false;
 						}
-						aao.iSectionEnd = 1;
-						aao.fnLastCallTimeTweak();
+						owner.iSectionEnd = 1;
+						owner.fnLastCallTimeTweak();
 						// iSinceLastCall is set back to this small nonzero value at every step of
 						// the sequence, not just once. Removing any one of these resets changes
 						// the timing of whatever reads it in between.
-						aao.iSinceLastCall = 0.0001f;
-						if (Boo.Lang.Runtime.RuntimeServices.ToBool(aao.LocalSettingsScript)) {
-							aao.bSwitchingSections = true;
-							Boo.Lang.Runtime.RuntimeServices.SetProperty(aao.LocalSettingsScript, "bSwitchingSections", (object) aao.bSwitchingSections);
+						owner.iSinceLastCall = 0.0001f;
+						if (Boo.Lang.Runtime.RuntimeServices.ToBool(owner.LocalSettingsScript)) {
+							owner.bSwitchingSections = true;
+							Boo.Lang.Runtime.RuntimeServices.SetProperty(owner.LocalSettingsScript, "bSwitchingSections", (object) owner.bSwitchingSections);
 						}
 						// The checkpoint buffer is pulsed here and again at the end of the
 						// sequence, so checkpoint logic is held off both as the section closes and
 						// as the new one opens.
-						aao.StartCoroutine_Auto(aao.fnResetCheckpoint());
+						owner.StartCoroutine_Auto(owner.fnResetCheckpoint());
 						return Yield(2, new WaitForSeconds(1f));
 					}
 					case 1: {
 						return false;
 					}
 					case 2: {
-						// aan is the result code, offset by TheOffset: 0 means no team captured, 1
+						// iTempTeam is the result code, offset by TheOffset: 0 means no team captured, 1
 						// means blue, 2 means red. Any other value skips the announcement and the
 						// win count but still moves to the next section.
-						if (aan == checked(0 + aao.TheOffset)) {
-							aao.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** SECTION CAPTURE FAILED", -1, -1});
-							aao.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {aan});
-						} else if (aan == checked(1 + aao.TheOffset)) {
-							aao.iTeam1Wins = checked(aao.iTeam1Wins + 1);
-							aao.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** BLUE TEAM HAS CAPTURED ALL OF THE CHECKPOINTS", -1, -1});
-							aao.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {aan});
-						} else if (aan == checked(2 + aao.TheOffset)) {
-							aao.iTeam2Wins = checked(aao.iTeam2Wins + 1);
-							aao.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** RED TEAM HAS CAPTURED ALL OF THE CHECKPOINTS", -1, -1});
-							aao.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {aan});
+						if (iTempTeam == checked(0 + owner.TheOffset)) {
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** SECTION CAPTURE FAILED", -1, -1});
+							owner.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {iTempTeam});
+						} else if (iTempTeam == checked(1 + owner.TheOffset)) {
+							owner.iTeam1Wins = checked(owner.iTeam1Wins + 1);
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** BLUE TEAM HAS CAPTURED ALL OF THE CHECKPOINTS", -1, -1});
+							owner.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {iTempTeam});
+						} else if (iTempTeam == checked(2 + owner.TheOffset)) {
+							owner.iTeam2Wins = checked(owner.iTeam2Wins + 1);
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** RED TEAM HAS CAPTURED ALL OF THE CHECKPOINTS", -1, -1});
+							owner.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {iTempTeam});
 						}
-						aao.iLastCallMusicState = 0;
-						aao.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** NEXT SECTION IS ABOUT TO BEGIN", -1, -1});
-						aao.iSinceLastCall = 0.0001f;
+						owner.iLastCallMusicState = 0;
+						owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"*** NEXT SECTION IS ABOUT TO BEGIN", -1, -1});
+						owner.iSinceLastCall = 0.0001f;
 						// The waits add up to 10, 6, 1, 5 and then 10 seconds. The rewind happens
 						// 10 seconds after the result, the next section is chosen 17 seconds after
 						// the rewind, and the guard clears another 10 seconds later.
 						return Yield(3, new WaitForSeconds(10f));
 					}
 					case 3: {
-						aao.networkView.RPC("RPCRewind", RPCMode.All, new object[] {});
-						aao.iSinceLastCall = 0.0001f;
+						owner.networkView.RPC("RPCRewind", RPCMode.All, new object[] {});
+						owner.iSinceLastCall = 0.0001f;
 						return Yield(4, new WaitForSeconds(6f));
 					}
 					case 4: {
-						aao.iSinceLastCall = 0.0001f;
+						owner.iSinceLastCall = 0.0001f;
 						return Yield(5, new WaitForSeconds(1f));
 					}
 					case 5: {
-						aao.iSinceLastCall = 0.0001f;
+						owner.iSinceLastCall = 0.0001f;
 						return Yield(6, new WaitForSeconds(5f));
 					}
 					case 6: {
-						aao.bCueRPCSpawn = true;
+						owner.bCueRPCSpawn = true;
 						// Only the owner of the network view picks the next section and broadcasts
 						// it. Other peers wait for RPCSectionUpdate, so they all get one value
 						// instead of each working out its own.
-						if (aao.networkView.isMine) {
-							aao.iSectionTempX = aao.iSection;
+						if (owner.networkView.isMine) {
+							owner.iSectionTempX = owner.iSection;
 							// A direction at or below 1 plus TheOffset steps the section number
 							// up, and anything higher steps it down. Each bound turns the
 							// direction around instead of clamping at the edge.
-							if (!(checked(aao.iSectionDirection - aao.TheOffset) > 1)) {
-								aao.iSectionTempX = checked(aao.iSectionTempX + 1);
+							if (!(checked(owner.iSectionDirection - owner.TheOffset) > 1)) {
+								owner.iSectionTempX = checked(owner.iSectionTempX + 1);
 								// With iMaxSections of 5, going up from section 5 gives 6, which
 								// is pulled back to 4 and flips the direction to downward, so the
 								// last section is not replayed twice in a row.
-								if (aao.iSectionTempX > aao.iMaxSections) {
-									aao.iSectionTempX = checked(aao.iMaxSections - 1);
-									aao.iSectionDirection = checked(2 + aao.TheOffset);
-									if (aao.LocalSettings) aao.LocalSettings.SendMessage("fnGenerateSectionVariant", SendMessageOptions.DontRequireReceiver);
+								if (owner.iSectionTempX > owner.iMaxSections) {
+									owner.iSectionTempX = checked(owner.iMaxSections - 1);
+									owner.iSectionDirection = checked(2 + owner.TheOffset);
+									if (owner.LocalSettings) owner.LocalSettings.SendMessage("fnGenerateSectionVariant", SendMessageOptions.DontRequireReceiver);
 								}
 							} else {
-								aao.iSectionTempX = checked(aao.iSectionTempX - 1);
+								owner.iSectionTempX = checked(owner.iSectionTempX - 1);
 								// Going down past the first section, that is below 1 plus
 								// TheOffset, jumps to 2 plus TheOffset and flips back to upward.
 								// With TheOffset 0, section 1 is followed by section 2.
-								if (aao.iSectionTempX < checked(1 + aao.TheOffset)) {
-									aao.iSectionTempX = checked(2 + aao.TheOffset);
-									aao.iSectionDirection = checked(1 + aao.TheOffset);
-									if (aao.LocalSettings) aao.LocalSettings.SendMessage("fnGenerateSectionVariant", SendMessageOptions.DontRequireReceiver);
+								if (owner.iSectionTempX < checked(1 + owner.TheOffset)) {
+									owner.iSectionTempX = checked(2 + owner.TheOffset);
+									owner.iSectionDirection = checked(1 + owner.TheOffset);
+									if (owner.LocalSettings) owner.LocalSettings.SendMessage("fnGenerateSectionVariant", SendMessageOptions.DontRequireReceiver);
 								}
 							}
-							aao.networkView.RPC("RPCSectionUpdate", RPCMode.All, new object[] {aao.iSectionTempX});
+							owner.networkView.RPC("RPCSectionUpdate", RPCMode.All, new object[] {owner.iSectionTempX});
 						}
-						aao.ifnRewindState = 0;
-						aao.iSinceLastCall = 0.0001f;
-						aao.iLastCallMusicState = 0;
-						if (Boo.Lang.Runtime.RuntimeServices.ToBool(aao.LocalSettingsScript)) {
-							Boo.Lang.Runtime.RuntimeServices.SetProperty(aao.LocalSettingsScript, "TotalActiveParticles", (object) 0);
-							Boo.Lang.Runtime.RuntimeServices.SetProperty(aao.LocalSettingsScript, "ActiveFirePrefabs", (object) 0);
+						owner.ifnRewindState = 0;
+						owner.iSinceLastCall = 0.0001f;
+						owner.iLastCallMusicState = 0;
+						if (Boo.Lang.Runtime.RuntimeServices.ToBool(owner.LocalSettingsScript)) {
+							Boo.Lang.Runtime.RuntimeServices.SetProperty(owner.LocalSettingsScript, "TotalActiveParticles", (object) 0);
+							Boo.Lang.Runtime.RuntimeServices.SetProperty(owner.LocalSettingsScript, "ActiveFirePrefabs", (object) 0);
 						}
 						return Yield(7, new WaitForSeconds(10f));
 					}
 					case 7: {
-						aao.StartCoroutine_Auto(aao.fnResetCheckpoint());
+						owner.StartCoroutine_Auto(owner.fnResetCheckpoint());
 						// Clearing the flag here is the only way the next section end can start,
 						// so any new early return must still reach this line.
-						aao.iSectionEnd = 0;
+						owner.iSectionEnd = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -144,32 +144,32 @@ public partial class ServerSettings : MonoBehaviour {
 
 	[System.Serializable]
 	internal sealed class CheckpointLogicBufferCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public CheckpointLogicBufferCoroutine(ServerSettings self_) {
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new CheckpointLogicBufferCoroutine.Enumerator(self);
+			return new CheckpointLogicBufferCoroutine.Enumerator(owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(ServerSettings self_) : base() {
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// For 0.25 seconds the buffer flag is 1. Other code can read it to ignore
 						// checkpoint events that happen during a reset.
-						self.iCheckpointLogicBuffer = 1;
+						owner.iCheckpointLogicBuffer = 1;
 						return Yield(2, new WaitForSeconds(0.25f));
 					}
 					case 1: {
 						return false;
 					}
 					case 2: {
-						self.iCheckpointLogicBuffer = 0;
+						owner.iCheckpointLogicBuffer = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -179,35 +179,35 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 	[System.Serializable]
 	internal sealed class ServerDisconnectCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public ServerDisconnectCoroutine(ServerSettings self_) {
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new ServerDisconnectCoroutine.Enumerator(self);
+			return new ServerDisconnectCoroutine.Enumerator(owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(ServerSettings self_) : base() {
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// Only the server runs the countdown. On a client this generator ends at
 						// once and sends nothing.
-						if (!self.bIAmServer) {
+						if (!owner.bIAmServer) {
 							Yield(1, null);
 							return false;
 						}
 						// Passing TheOffset minus 1 makes the result code negative. The sound
 						// routine treats a negative code as a game end, so the "next section
 						// imminent" clip is skipped.
-						self.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {checked(self.TheOffset - 1)});
+						owner.networkView.RPC("fnSectionEndSounds", RPCMode.All, new object[] {checked(owner.TheOffset - 1)});
 						// The host-name notice is skipped when bDontShowLostSyncMessage is set,
 						// but the sound and the countdown still run.
-						if (!Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.GetProperty(self.LocalSettingsScript, "bDontShowLostSyncMessage"))) self.networkView.RPC("RPCChat", RPCMode.All, new object[] {Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object) "** THIS GAME IS BEING ENDED BY THE SERVER OWNER: ", Boo.Lang.Runtime.RuntimeServices.GetProperty(self.LocalSettingsScript, "sPlayer1Name")), -1, -1});
+						if (!Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.GetProperty(owner.LocalSettingsScript, "bDontShowLostSyncMessage"))) owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object) "** THIS GAME IS BEING ENDED BY THE SERVER OWNER: ", Boo.Lang.Runtime.RuntimeServices.GetProperty(owner.LocalSettingsScript, "sPlayer1Name")), -1, -1});
 						return Yield(2, new WaitForSeconds(1f));
 					}
 					case 1: {
@@ -217,8 +217,8 @@ public partial class ServerSettings : MonoBehaviour {
 						// Announcements come only at 9, 6 and 3 seconds, with 1 second waits
 						// between them. The text is fixed, so changing any wait makes the numbers
 						// shown wrong.
-						self.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 9 SECONDS", -1, -1});
-						self.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
+						owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 9 SECONDS", -1, -1});
+						owner.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
 						return Yield(3, new WaitForSeconds(1f));
 					}
 					case 3: {
@@ -228,8 +228,8 @@ public partial class ServerSettings : MonoBehaviour {
 						return Yield(5, new WaitForSeconds(1f));
 					}
 					case 5: {
-						self.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 6 SECONDS", -1, -1});
-						self.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
+						owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 6 SECONDS", -1, -1});
+						owner.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
 						return Yield(6, new WaitForSeconds(1f));
 					}
 					case 6: {
@@ -239,8 +239,8 @@ public partial class ServerSettings : MonoBehaviour {
 						return Yield(8, new WaitForSeconds(1f));
 					}
 					case 8: {
-						self.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 3 SECONDS", -1, -1});
-						self.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
+						owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {">> -- GAME ENDS IN: 3 SECONDS", -1, -1});
+						owner.networkView.RPC("RPCQuickSound", RPCMode.All, new object[] {1});
 						return Yield(9, new WaitForSeconds(1f));
 					}
 					case 9: {
@@ -260,41 +260,41 @@ public partial class ServerSettings : MonoBehaviour {
 	[System.Serializable]
 	internal sealed class LostSyncCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempName1a;
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public LostSyncCoroutine(string sTempName1a, ServerSettings self_) {
 			this.sTempName1a = sTempName1a;
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new LostSyncCoroutine.Enumerator(sTempName1a, self);
+			return new LostSyncCoroutine.Enumerator(sTempName1a, owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempName1a;
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(string sTempName1a, ServerSettings self_) : base() {
 				this.sTempName1a = sTempName1a;
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// LostSyncState limits lost-connection notices to one every 10 seconds.
 						// Calls during that window are dropped, not queued.
-						if (self.LostSyncState != 0) {
+						if (owner.LostSyncState != 0) {
 							Yield(1, null);
 							return false;
 						}
-						self.LostSyncState = 1;
+						owner.LostSyncState = 1;
 						// The same player name twice in a row is never announced again, even after
 						// the 10 second window. Only a different name resets this.
-						if (self.sTempName1LastA != sTempName1a) {
-							self.sTempName1LastA = sTempName1a;
+						if (owner.sTempName1LastA != sTempName1a) {
+							owner.sTempName1LastA = sTempName1a;
 							// Both branches send the same arguments, so an empty country is sent
 							// as is. sTempCountry is cleared after use, so a country is not
 							// carried over to the next name.
-							if (self.sTempCountry != string.Empty) self.networkView.RPC("RPCLostSync", RPCMode.All, new object[] {sTempName1a, self.sTempCountry}); else self.networkView.RPC("RPCLostSync", RPCMode.All, new object[] {sTempName1a, self.sTempCountry});
-							self.sTempCountry = string.Empty;
+							if (owner.sTempCountry != string.Empty) owner.networkView.RPC("RPCLostSync", RPCMode.All, new object[] {sTempName1a, owner.sTempCountry}); else owner.networkView.RPC("RPCLostSync", RPCMode.All, new object[] {sTempName1a, owner.sTempCountry});
+							owner.sTempCountry = string.Empty;
 						}
 						return Yield(2, new WaitForSeconds(10f));
 					}
@@ -302,7 +302,7 @@ public partial class ServerSettings : MonoBehaviour {
 						return false;
 					}
 					case 2: {
-						self.LostSyncState = 0;
+						owner.LostSyncState = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -313,21 +313,21 @@ public partial class ServerSettings : MonoBehaviour {
 	[System.Serializable]
 	internal sealed class LostSyncIdleCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempName1b;
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public LostSyncIdleCoroutine(string sTempName1b, ServerSettings self_) {
 			this.sTempName1b = sTempName1b;
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new LostSyncIdleCoroutine.Enumerator(sTempName1b, self);
+			return new LostSyncIdleCoroutine.Enumerator(sTempName1b, owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempName1b;
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(string sTempName1b, ServerSettings self_) : base() {
 				this.sTempName1b = sTempName1b;
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
@@ -335,15 +335,15 @@ public partial class ServerSettings : MonoBehaviour {
 						// This keeps a separate guard and a separate last-name field from the
 						// lost-sync notice, so an idle notice and a lost-sync notice for the same
 						// player do not block each other.
-						if (self.LostSyncIdleState != 0) {
+						if (owner.LostSyncIdleState != 0) {
 							Yield(1, null);
 							return false;
 						}
-						self.LostSyncIdleState = 1;
-						if (self.sTempName1LastB != sTempName1b) {
-							self.sTempName1LastB = sTempName1b;
-							if (self.sTempCountry != string.Empty) self.networkView.RPC("RPCLostSyncIdle", RPCMode.All, new object[] {sTempName1b, self.sTempCountry}); else self.networkView.RPC("RPCLostSyncIdle", RPCMode.All, new object[] {sTempName1b, self.sTempCountry});
-							self.sTempCountry = string.Empty;
+						owner.LostSyncIdleState = 1;
+						if (owner.sTempName1LastB != sTempName1b) {
+							owner.sTempName1LastB = sTempName1b;
+							if (owner.sTempCountry != string.Empty) owner.networkView.RPC("RPCLostSyncIdle", RPCMode.All, new object[] {sTempName1b, owner.sTempCountry}); else owner.networkView.RPC("RPCLostSyncIdle", RPCMode.All, new object[] {sTempName1b, owner.sTempCountry});
+							owner.sTempCountry = string.Empty;
 						}
 						return Yield(2, new WaitForSeconds(10f));
 					}
@@ -351,7 +351,7 @@ public partial class ServerSettings : MonoBehaviour {
 						return false;
 					}
 					case 2: {
-						self.LostSyncIdleState = 0;
+						owner.LostSyncIdleState = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -361,43 +361,43 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 	[System.Serializable]
 	internal sealed class FreshBloodCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public FreshBloodCoroutine(ServerSettings self_) {
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new FreshBloodCoroutine.Enumerator(self);
+			return new FreshBloodCoroutine.Enumerator(owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(ServerSettings self_) : base() {
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// The first call after bFirstTimeFreshBlood is set only clears the flag
 						// and plays nothing. This skips the sound for that first join.
-						if (self.iFreshBloodState != 0 || self.bFirstTimeFreshBlood) {
-							self.bFirstTimeFreshBlood = false;
+						if (owner.iFreshBloodState != 0 || owner.bFirstTimeFreshBlood) {
+							owner.bFirstTimeFreshBlood = false;
 							Yield(1, null);
 							return false;
 						}
-						self.iFreshBloodState = 1;
-						self.iFreshBloodSoundCounter = checked(self.iFreshBloodSoundCounter + 1);
+						owner.iFreshBloodState = 1;
+						owner.iFreshBloodSoundCounter = checked(owner.iFreshBloodSoundCounter + 1);
 						// The counter cycles 1, 2, 1, 2, so the two sound variants take turns. It
 						// starts from 0 or after any value above 2.
-						if (self.iFreshBloodSoundCounter > 2) self.iFreshBloodSoundCounter = 1;
-						self.networkView.RPC("RCPSoundFreshBlood", RPCMode.All, new object[] {self.iFreshBloodSoundCounter});
+						if (owner.iFreshBloodSoundCounter > 2) owner.iFreshBloodSoundCounter = 1;
+						owner.networkView.RPC("RCPSoundFreshBlood", RPCMode.All, new object[] {owner.iFreshBloodSoundCounter});
 						return Yield(2, new WaitForSeconds(2f));
 					}
 					case 1: {
 						return false;
 					}
 					case 2: {
-						self.iFreshBloodState = 0;
-						self.bFirstTimeFreshBlood = false;
+						owner.iFreshBloodState = 0;
+						owner.bFirstTimeFreshBlood = false;
 						Yield(1, null);
 						return false;
 					}
@@ -408,36 +408,36 @@ public partial class ServerSettings : MonoBehaviour {
 	[System.Serializable]
 	internal sealed class RPCJoinedTeamCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sTempPlayerName;
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public RPCJoinedTeamCoroutine(string sTempPlayerName, ServerSettings self_) {
 			this.sTempPlayerName = sTempPlayerName;
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new RPCJoinedTeamCoroutine.Enumerator(sTempPlayerName, self);
+			return new RPCJoinedTeamCoroutine.Enumerator(sTempPlayerName, owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sTempPlayerName;
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(string sTempPlayerName, ServerSettings self_) : base() {
 				this.sTempPlayerName = sTempPlayerName;
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// Only the owner of the network view runs join handling. This keeps score
 						// restores and welcomes from being sent once per peer.
-						if (!self.networkView.isMine) {
+						if (!owner.networkView.isMine) {
 							Yield(1, null);
 							return false;
 						}
-						self.StartCoroutine_Auto(self.fnFreshBlood());
-						self.PlayerTeamReq = checked(self.PlayerTeamReq + 1);
+						owner.StartCoroutine_Auto(owner.fnFreshBlood());
+						owner.PlayerTeamReq = checked(owner.PlayerTeamReq + 1);
 						// PlayerTeamReq cycles 1, 2, 1, 2 for each join, which spreads new players
 						// across the two teams in turn.
-						if (self.PlayerTeamReq > 2) self.PlayerTeamReq = 1;
+						if (owner.PlayerTeamReq > 2) owner.PlayerTeamReq = 1;
 						// The 3 second wait gives the joining player time to be set up before
 						// score and welcome RPCs reach them.
 						return Yield(2, new WaitForSeconds(3f));
@@ -446,40 +446,40 @@ public partial class ServerSettings : MonoBehaviour {
 						return false;
 					}
 					case 2: {
-						if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: aSNameBackup.length: ", self.aSNameBackup.length));
+						if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: aSNameBackup.length: ", owner.aSNameBackup.length));
 						// The backup arrays are indexed in parallel. iBackCounter1 starts at -1
 						// and is raised before the compare, so the first name matches index 0. The
 						// points, kills and deaths arrays must be at least as long as the name
 						// array.
-						if (!(self.aSNameBackup.length < 1)) {
-							self.iBackCounter1 = -1;
-							IEnumerator nameEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(self.aSNameBackup);
+						if (!(owner.aSNameBackup.length < 1)) {
+							owner.iBackCounter1 = -1;
+							IEnumerator nameEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(owner.aSNameBackup);
 							while (nameEnumerator.MoveNext()) {
 								string sBackupName = (string) Boo.Lang.Runtime.RuntimeServices.Coerce(nameEnumerator.Current, typeof(string));
-								self.iBackCounter1 = checked(self.iBackCounter1 + 1);
+								owner.iBackCounter1 = checked(owner.iBackCounter1 + 1);
 								// Every entry that matches sends its own RPCOldScore, so a name
 								// stored twice restores twice. The compare is case-sensitive,
 								// unlike the host check below.
 								if (sBackupName == sTempPlayerName) {
 									if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("JoinedTeam: found: ", sTempPlayerName), " in aSNameBackup"));
-									self.networkView.RPC("RPCOldScore", RPCMode.All, new object[] {sTempPlayerName, self.aPointsBackup[self.iBackCounter1], self.aKillsBackup[self.iBackCounter1], self.aDeathsBackup[self.iBackCounter1]});
+									owner.networkView.RPC("RPCOldScore", RPCMode.All, new object[] {sTempPlayerName, owner.aPointsBackup[owner.iBackCounter1], owner.aKillsBackup[owner.iBackCounter1], owner.aDeathsBackup[owner.iBackCounter1]});
 								}
 							}
 						}
 						// The compare is case-insensitive. When the joiner has the host's name and
 						// iMaxPlayersTemp is under 10, the welcome gets an extra line about
 						// unlocking more player modes.
-						if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) sTempPlayerName.ToLower(), Boo.Lang.Runtime.RuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.GetProperty(self.LocalSettingsScript, "sPlayer1Name"), "ToLower", new object[] {})) && Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", Boo.Lang.Runtime.RuntimeServices.GetProperty(self.LocalSettingsScript, "iMaxPlayersTemp"), (object) 10))) {
-							self.fnGenerateServerMessage(false);
-							self.sServerMessage1 = Boo.Lang.Runtime.RuntimeServices.op_Addition(self.sServerMessage1, " Continue hosting games on a reliable Internet connection to unlock 6, 8 and 10 player modes.");
-							self.networkView.RPC("RPCServerInfo", RPCMode.All, new object[] {sTempPlayerName, self.sServerMessage1, self.sServerMessage2});
+						if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) sTempPlayerName.ToLower(), Boo.Lang.Runtime.RuntimeServices.Invoke(Boo.Lang.Runtime.RuntimeServices.GetProperty(owner.LocalSettingsScript, "sPlayer1Name"), "ToLower", new object[] {})) && Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", Boo.Lang.Runtime.RuntimeServices.GetProperty(owner.LocalSettingsScript, "iMaxPlayersTemp"), (object) 10))) {
+							owner.fnGenerateServerMessage(false);
+							owner.sServerMessage1 = Boo.Lang.Runtime.RuntimeServices.op_Addition(owner.sServerMessage1, " Continue hosting games on a reliable Internet connection to unlock 6, 8 and 10 player modes.");
+							owner.networkView.RPC("RPCServerInfo", RPCMode.All, new object[] {sTempPlayerName, owner.sServerMessage1, owner.sServerMessage2});
 						} else {
-							self.fnGenerateServerMessage(true);
-							self.networkView.RPC("RPCServerInfo", RPCMode.All, new object[] {sTempPlayerName, self.sServerMessage1, self.sServerMessage2});
+							owner.fnGenerateServerMessage(true);
+							owner.networkView.RPC("RPCServerInfo", RPCMode.All, new object[] {sTempPlayerName, owner.sServerMessage1, owner.sServerMessage2});
 						}
 						// A join means the server is no longer empty, so the
 						// empty-dedicated-server counter goes back to 0.
-						if (Boo.Lang.Runtime.RuntimeServices.ToBool(self.LocalSettingsScript)) Boo.Lang.Runtime.RuntimeServices.SetProperty(self.LocalSettingsScript, "iFDedicatedEmptyServer", (object) 0);
+						if (Boo.Lang.Runtime.RuntimeServices.ToBool(owner.LocalSettingsScript)) Boo.Lang.Runtime.RuntimeServices.SetProperty(owner.LocalSettingsScript, "iFDedicatedEmptyServer", (object) 0);
 						Yield(1, null);
 						return false;
 					}
@@ -490,59 +490,59 @@ public partial class ServerSettings : MonoBehaviour {
 	[System.Serializable]
 	internal sealed class CheckForChatTriggersCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal string sChatLine3;
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public CheckForChatTriggersCoroutine(string sChatLine3, ServerSettings self_) {
 			this.sChatLine3 = sChatLine3;
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new CheckForChatTriggersCoroutine.Enumerator(sChatLine3, self);
+			return new CheckForChatTriggersCoroutine.Enumerator(sChatLine3, owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal string sChatLine3;
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(string sChatLine3, ServerSettings self_) : base() {
 				this.sChatLine3 = sChatLine3;
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// One chat trigger reply at a time. While a cooldown runs, new chat lines
 						// are not checked at all, and bFoundChatTrigger keeps its last value.
-						if (self.ifnCheckChatTriggersState != 0) {
+						if (owner.ifnCheckChatTriggersState != 0) {
 							Yield(1, null);
 							return false;
 						}
-						self.ifnCheckChatTriggersState = 1;
-						self.bFoundChatTrigger = false;
+						owner.ifnCheckChatTriggersState = 1;
+						owner.bFoundChatTrigger = false;
 						if (Application.isEditor) UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("fnCheckForChatTriggers: ", sChatLine3));
 						// The leading space means a keyword only matches after a space, so a line
 						// that starts with "hack" does not trigger. A hack match returns before
 						// the cheat check, so one line gets one reply at most.
 						if (sChatLine3.Contains(" hack") || sChatLine3.Contains(" hax")) {
-							self.bFoundChatTrigger = true;
-							self.networkView.RPC("RPCChat", RPCMode.All, new object[] {"  -- SERVER MESSAGE: hacking is not possible in this game. If you find a bug or a glitch, report it using the HELP & INFO button in the main menu.", -1, -1});
+							owner.bFoundChatTrigger = true;
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"  -- SERVER MESSAGE: hacking is not possible in this game. If you find a bug or a glitch, report it using the HELP & INFO button in the main menu.", -1, -1});
 							return Yield(2, new WaitForSeconds(40f));
 						}
 						if (sChatLine3.Contains(" cheat") || sChatLine3.Contains(" cheating")) {
-							self.bFoundChatTrigger = true;
-							self.networkView.RPC("RPCChat", RPCMode.All, new object[] {"  -- SERVER MESSAGE: cheating is not possible in this game. If you find a bug or a glitch, report it using the HELP & INFO button in the main menu.", -1, -1});
+							owner.bFoundChatTrigger = true;
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {"  -- SERVER MESSAGE: cheating is not possible in this game. If you find a bug or a glitch, report it using the HELP & INFO button in the main menu.", -1, -1});
 							return Yield(3, new WaitForSeconds(40f));
 						}
 						// The host info needs both a request word and a target word, for example "
 						// who" together with " host". This reply has a 20 second cooldown instead
 						// of 40.
 						if (sChatLine3.Contains(" who") || sChatLine3.Contains(" report") || sChatLine3.Contains(" display") || sChatLine3.Contains(" show") || sChatLine3.Contains(" info")) if (sChatLine3.Contains(" owner") || sChatLine3.Contains(" host") || sChatLine3.Contains(" server")) {
-							self.bFoundChatTrigger = true;
-							self.fnGenerateServerMessage(false);
-							self.networkView.RPC("RPCChat", RPCMode.All, new object[] {self.sServerMessage1, -1, -1});
+							owner.bFoundChatTrigger = true;
+							owner.fnGenerateServerMessage(false);
+							owner.networkView.RPC("RPCChat", RPCMode.All, new object[] {owner.sServerMessage1, -1, -1});
 							return Yield(4, new WaitForSeconds(20f));
 						}
 						// When no trigger matched, the guard is cleared at once so the next line
 						// can be checked.
-						self.ifnCheckChatTriggersState = 0;
+						owner.ifnCheckChatTriggersState = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -552,7 +552,7 @@ public partial class ServerSettings : MonoBehaviour {
 					case 2:
 					case 3:
 					case 4: {
-						self.ifnCheckChatTriggersState = 0;
+						owner.ifnCheckChatTriggersState = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -562,48 +562,48 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 	[System.Serializable]
 	internal sealed class IJoinedGameCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public IJoinedGameCoroutine(ServerSettings self_) {
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new IJoinedGameCoroutine.Enumerator(self);
+			return new IJoinedGameCoroutine.Enumerator(owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(ServerSettings self_) : base() {
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// ifnIJoinedGame keeps the two join clips from overlapping when this is
 						// started twice. The guard clears 6 seconds after the 2 second delay.
-						if (self.ifnIJoinedGame != 0) {
+						if (owner.ifnIJoinedGame != 0) {
 							Yield(1, null);
 							return false;
 						}
-						self.ifnIJoinedGame = 1;
+						owner.ifnIJoinedGame = 1;
 						return Yield(2, new WaitForSeconds(2f));
 					}
 					case 1: {
 						return false;
 					}
 					case 2: {
-						self.AudioSource2.pitch = 1f;
-						self.AudioSource2Pitch = self.AudioSource2.pitch;
-						self.AudioSource2.clip = self.SCNewObjective;
-						self.AudioSource2.Play();
+						owner.AudioSource2.pitch = 1f;
+						owner.AudioSource2Pitch = owner.AudioSource2.pitch;
+						owner.AudioSource2.clip = owner.SCNewObjective;
+						owner.AudioSource2.Play();
 						return Yield(3, new WaitForSeconds(3f));
 					}
 					case 3: {
-						self.AudioSource2.clip = self.SCProceedToNextPoint;
-						self.AudioSource2.Play();
+						owner.AudioSource2.clip = owner.SCProceedToNextPoint;
+						owner.AudioSource2.Play();
 						return Yield(4, new WaitForSeconds(3f));
 					}
 					case 4: {
-						self.ifnIJoinedGame = 0;
+						owner.ifnIJoinedGame = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -614,38 +614,38 @@ public partial class ServerSettings : MonoBehaviour {
 	[System.Serializable]
 	internal sealed class SectionEndSoundsCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal int iTempWinningTeam;
-		internal ServerSettings self;
+		internal ServerSettings owner;
 		public SectionEndSoundsCoroutine(int iTempWinningTeam, ServerSettings self_) {
 			this.iTempWinningTeam = iTempWinningTeam;
-			self = self_;
+			owner = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new SectionEndSoundsCoroutine.Enumerator(iTempWinningTeam, self);
+			return new SectionEndSoundsCoroutine.Enumerator(iTempWinningTeam, owner);
 		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal int iTempWinningTeam;
-			internal ServerSettings self;
+			internal ServerSettings owner;
 			public Enumerator(int iTempWinningTeam, ServerSettings self_) : base() {
 				this.iTempWinningTeam = iTempWinningTeam;
-				self = self_;
+				owner = self_;
 			}
 			public override bool MoveNext() {
 				switch (_state) {
 					default: {
 						// Nothing plays without LocalSettingsScript, because the winner is
 						// compared to the local player's sPlayer1Team.
-						if (self.ifnSectionEndState != 0 || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(self.LocalSettingsScript, null)) {
+						if (owner.ifnSectionEndState != 0 || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(owner.LocalSettingsScript, null)) {
 							Yield(1, null);
 							return false;
 						}
-						self.ifnSectionEndState = 1;
-						self.AudioSource3.clip = self.SCAlarmOdd;
+						owner.ifnSectionEndState = 1;
+						owner.AudioSource3.clip = owner.SCAlarmOdd;
 						// A random pitch between 0.7 and 1.3 varies the alarm. The stored pitch
 						// copy is set again to 1 before the outcome clip plays.
-						self.AudioSource3.pitch = UnityEngine.Random.Range(0.7f, 1.3f);
-						self.AudioSource3Pitch = self.AudioSource3.pitch;
-						self.AudioSource3.Play();
+						owner.AudioSource3.pitch = UnityEngine.Random.Range(0.7f, 1.3f);
+						owner.AudioSource3Pitch = owner.AudioSource3.pitch;
+						owner.AudioSource3.Play();
 						return Yield(2, new WaitForSeconds(2f));
 					}
 					case 1: {
@@ -654,23 +654,23 @@ public partial class ServerSettings : MonoBehaviour {
 					case 2: {
 						// The result code is compared directly to the local team value. A negative
 						// game-end code matches no team, so it plays the lost clip.
-						if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) iTempWinningTeam, Boo.Lang.Runtime.RuntimeServices.GetProperty(self.LocalSettingsScript, "sPlayer1Team"))) self.AudioSource3.clip = self.SCSectionSecured; else self.AudioSource3.clip = self.SCSectionLost;
-						self.AudioSource3.pitch = 1f;
-						self.AudioSource3Pitch = self.AudioSource3.pitch;
-						self.AudioSource3.Play();
+						if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) iTempWinningTeam, Boo.Lang.Runtime.RuntimeServices.GetProperty(owner.LocalSettingsScript, "sPlayer1Team"))) owner.AudioSource3.clip = owner.SCSectionSecured; else owner.AudioSource3.clip = owner.SCSectionLost;
+						owner.AudioSource3.pitch = 1f;
+						owner.AudioSource3Pitch = owner.AudioSource3.pitch;
+						owner.AudioSource3.Play();
 						return Yield(3, new WaitForSeconds(3f));
 					}
 					case 3: {
 						// A result below TheOffset, meaning game end, skips the imminent clip. The
 						// wait still runs before the guard clears.
-						if (!(checked(iTempWinningTeam - self.TheOffset) < 0)) {
-							self.AudioSource3.clip = self.SCNextSectionImminent;
-							self.AudioSource3.Play();
+						if (!(checked(iTempWinningTeam - owner.TheOffset) < 0)) {
+							owner.AudioSource3.clip = owner.SCNextSectionImminent;
+							owner.AudioSource3.Play();
 						}
 						return Yield(6, new WaitForSeconds(4f));
 					}
 					case 6: {
-						self.ifnSectionEndState = 0;
+						owner.ifnSectionEndState = 0;
 						Yield(1, null);
 						return false;
 					}
@@ -680,13 +680,13 @@ public partial class ServerSettings : MonoBehaviour {
 	}
 	[System.Serializable]
 	internal sealed partial class RPCRequirePointSound1Coroutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal int abt;
-		internal int abu;
-		internal ServerSettings abv;
+		internal int team;
+		internal int point;
+		internal ServerSettings owner;
 		public RPCRequirePointSound1Coroutine(int iTBTeam, int iTBPoint, ServerSettings self_) {
-			abt = iTBTeam;
-			abu = iTBPoint;
-			abv = self_;
+			team = iTBTeam;
+			point = iTBPoint;
+			owner = self_;
 		}
 	}
 }
