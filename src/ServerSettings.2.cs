@@ -4,7 +4,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 {
 	public void fnSyncInfo()
 	{
-		if (((global::UnityEngine.Component)this).networkView.isMine && iSyncState == 0)
+		if (networkView.isMine && iSyncState == 0)
 		{
 			// iSyncState is expected to be raised by fnSyncDelay, which throttles how often the
 			// full state is sent.
@@ -16,7 +16,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 			iMaxPlayers = global::Boo.Lang.Runtime.RuntimeServices.UnboxInt32(global::Boo.Lang.Runtime.RuntimeServices.GetProperty(LocalSettingsScript, "iMaxPlayersTemp"));
 			sServerVoteStatus = ((string)global::Boo.Lang.Runtime.RuntimeServices.Coerce(global::Boo.Lang.Runtime.RuntimeServices.GetProperty(LocalSettingsScript, "sServerVoteStatus"), typeof(string)));
 			iSectionVariant = global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(global::Boo.Lang.Runtime.RuntimeServices.GetProperty(LocalSettingsScript, "iSectionVariant"));
-			((global::UnityEngine.Component)this).networkView.RPC("TheInfo", global::UnityEngine.RPCMode.All, iTime, iLevel, iSection, ServerMaxLife, ServerMultiplyHealth, iTreesServer, iObjectsServer, iMaxCheckpoints, iMaxSections, iCheck1Percent, bCheck1Locked, vCheck1Vector, iCheck1Team, iCheck2Percent, bCheck2Locked, vCheck2Vector, iCheck2Team, iCheck3Percent, bCheck3Locked, vCheck3Vector, iCheck3Team, iCheck4Percent, bCheck4Locked, vCheck4Vector, iCheck4Team, iCheck5Percent, bCheck5Locked, vCheck5Vector, iCheck5Team, iCheck6Percent, bCheck6Locked, vCheck6Vector, iCheck6Team, Team1Spawn, Team2Spawn, iTeam1Wins, iTeam2Wins, PlayerTeamReq, iInLastCall, iLastCallTeamFavor, iSendRate, iLastCallMusicState, iMaxPlayers, sServerVoteStatus, iSectionVariant, iTime2);
+			networkView.RPC("TheInfo", global::UnityEngine.RPCMode.All, iTime, iLevel, iSection, ServerMaxLife, ServerMultiplyHealth, iTreesServer, iObjectsServer, iMaxCheckpoints, iMaxSections, iCheck1Percent, bCheck1Locked, vCheck1Vector, iCheck1Team, iCheck2Percent, bCheck2Locked, vCheck2Vector, iCheck2Team, iCheck3Percent, bCheck3Locked, vCheck3Vector, iCheck3Team, iCheck4Percent, bCheck4Locked, vCheck4Vector, iCheck4Team, iCheck5Percent, bCheck5Locked, vCheck5Vector, iCheck5Team, iCheck6Percent, bCheck6Locked, vCheck6Vector, iCheck6Team, Team1Spawn, Team2Spawn, iTeam1Wins, iTeam2Wins, PlayerTeamReq, iInLastCall, iLastCallTeamFavor, iSendRate, iLastCallMusicState, iMaxPlayers, sServerVoteStatus, iSectionVariant, iTime2);
 		}
 	}
 
@@ -29,7 +29,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		bGotFirstServerPacket = true;
 		// The owner already holds the authoritative values, so only remote copies overwrite their
 		// state.
-		if (!((global::UnityEngine.Component)this).networkView.isMine)
+		if (!networkView.isMine)
 		{
 			iSectionVariant = tiSectionVariant;
 			sServerVoteStatus = tsServerVoteStatus;
@@ -121,7 +121,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		{
 			if (global::UnityEngine.Input.GetKeyDown("6"))
 			{
-				((global::UnityEngine.Component)this).networkView.RPC("RPCTemporalIncursion", global::UnityEngine.RPCMode.All);
+				networkView.RPC("RPCTemporalIncursion", global::UnityEngine.RPCMode.All);
 			}
 			if (global::UnityEngine.Input.GetKey("q"))
 			{
@@ -314,7 +314,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 
 	public void ForceSectionEnd()
 	{
-		((global::UnityEngine.Component)this).networkView.RPC("RPCForceSectionEnd", global::UnityEngine.RPCMode.All);
+		networkView.RPC("RPCForceSectionEnd", global::UnityEngine.RPCMode.All);
 	}
 
 	[global::UnityEngine.RPC]
@@ -340,7 +340,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 	[global::UnityEngine.RPC]
 	public void RPCRespawn()
 	{
-		((global::UnityEngine.Component)this).BroadcastMessage("Respawn", global::UnityEngine.SendMessageOptions.DontRequireReceiver);
+		BroadcastMessage("Respawn", global::UnityEngine.SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void fnCheckpointLogic()
@@ -348,7 +348,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		// Checkpoint rules run only on the owning view, only while a section is active and
 		// connected, and never while the buffer coroutine is pending or a section end is under
 		// way, so a win is decided at most once per buffer window.
-		if (((global::UnityEngine.Component)this).networkView.isMine && iSection - TheOffset > 0 && global::UnityEngine.Network.peerType != global::UnityEngine.NetworkPeerType.Disconnected && iCheckpointLogicBuffer == 0 && iSectionEnd == 0)
+		if (networkView.isMine && iSection - TheOffset > 0 && global::UnityEngine.Network.peerType != global::UnityEngine.NetworkPeerType.Disconnected && iCheckpointLogicBuffer == 0 && iSectionEnd == 0)
 		{
 			this.StartCoroutine_Auto(this.fnCheckpointLogicBuffer());
 			ifnCheckpointLogic++;
@@ -533,7 +533,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		if (global::UnityEngine.Network.peerType == global::UnityEngine.NetworkPeerType.Disconnected)
 		{
 			iLevelTemp = iLevelLast - TheOffset;
-			iTempTransform3 = ((global::UnityEngine.Component)((global::UnityEngine.Component)this).transform.GetChild(iLevelTemp)).transform;
+			iTempTransform3 = ((global::UnityEngine.Component)transform.GetChild(iLevelTemp)).transform;
 			iMaxSections = 0;
 			for (int i = 0; i < iTempTransform3.childCount; i++)
 			{
@@ -570,7 +570,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		this.FindLocalSettings();
 		// Only the owner or an offline game takes tree and object counts from local settings;
 		// clients receive them through TheInfo.
-		if (((global::UnityEngine.Component)this).networkView.isMine || global::UnityEngine.Network.peerType == global::UnityEngine.NetworkPeerType.Disconnected)
+		if (networkView.isMine || global::UnityEngine.Network.peerType == global::UnityEngine.NetworkPeerType.Disconnected)
 		{
 			if (!global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(LocalSettingsScript, null))
 			{
@@ -732,7 +732,7 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		{
 			sJoinedLine = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(sJoinedLine, " from: "), sTempCountry);
 		}
-		((global::UnityEngine.Component)this).networkView.RPC("RPCChat", global::UnityEngine.RPCMode.All, sJoinedLine, -1, 1);
+		networkView.RPC("RPCChat", global::UnityEngine.RPCMode.All, sJoinedLine, -1, 1);
 		// A second line goes out with the last argument 0 instead of 1, showing any status as
 		// "Beta Tester" and dropping status2.
 		sJoinedLine = global::Boo.Lang.Runtime.RuntimeServices.op_Addition("** ", sTempName);
@@ -751,12 +751,12 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 			sJoinedLine = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(sJoinedLine, " from: "), sTempCountry);
 		}
 		sJoinedLine = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(sJoinedLine, ".");
-		((global::UnityEngine.Component)this).networkView.RPC("RPCChat", global::UnityEngine.RPCMode.All, sJoinedLine, -1, 0);
+		networkView.RPC("RPCChat", global::UnityEngine.RPCMode.All, sJoinedLine, -1, 0);
 		sTempCountry = string.Empty;
 		sTempStatus = string.Empty;
 		sTempStatus2 = string.Empty;
 		iTempRank = 0;
-		((global::UnityEngine.Component)this).networkView.RPC("RPCJoinedTeam", global::UnityEngine.RPCMode.All, sTempName);
+		networkView.RPC("RPCJoinedTeam", global::UnityEngine.RPCMode.All, sTempName);
 		// Only the server resets its player-activity idle counter on a join.
 		if (bIAmServer)
 		{

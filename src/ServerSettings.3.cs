@@ -365,7 +365,6 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void PlayerScore(string sTempLine1)
 	{
-		ServerSettings sTempSelf = this;
 		aPArray = sTempLine1.Split(new string[]{" "}, System.StringSplitOptions.None);
 		if (!RuntimeServices.EqualityOperator(aPArray, null) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", RuntimeServices.GetProperty(aPArray, "length"), 6)))
 		{
@@ -374,7 +373,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 			// Resetting to -1 forces a fresh search, because fnFindSelfInScores does nothing
 			// unless iSelf is -1.
 			iSelf = -1;
-			sTempSelf.fnFindSelfInScores();
+			fnFindSelfInScores();
 			if (iSelf == -1)
 			{
 				// Push returns the new length, so subtracting 1 below turns it into the index of
@@ -574,7 +573,6 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	
 	public virtual string fnCleanChatLine(string sTChatLine)
 	{
-		ServerSettings sTempSelf = this;
 		sTempChatLine = sTChatLine;
 		iUnrated = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(LocalSettingsScript, "iUnrated"));
 		// The filter word list is reloaded only when the iUnrated setting changes, or when fewer
@@ -587,7 +585,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 		}
 		// fnFilterChat works on sTempChatLine in place. The filtered text is returned from that
 		// field.
-		sTempSelf.fnFilterChat();
+		fnFilterChat();
 		return sTempChatLine;
 	}
 }

@@ -573,7 +573,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	{
 		// Only the owner of this network view advances the shared clock iTime. Other peers never
 		// count it up locally and run the server speed check instead.
-		if (((UnityEngine.Component) this).networkView.isMine)
+		if (networkView.isMine)
 		{
 			iTime += 1 * UnityEngine.Time.deltaTime;
 			// The clock wraps to zero past 1e18 seconds so it stays bounded. Anything that
@@ -623,7 +623,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 				iSinceServerInfo = 0;
 				// The owner of this network view sends the server info itself, so only the other
 				// peers can be timed out here.
-				if (!(((UnityEngine.Component) this).networkView.isMine))
+				if (!(networkView.isMine))
 				{
 					if (UnityEngine.Application.isEditor)
 					{
