@@ -557,12 +557,12 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public string sTempStatus2 = string.Empty;
 
 	/// <summary>
-	/// Returns the enumerator of the ServerSettings.ha helper bound to this instance, meant to be
+	/// Returns the enumerator of the ServerSettings.SyncDelayCoroutine helper bound to this instance, meant to be
 	/// run with StartCoroutine.
 	/// </summary>
 	public System.Collections.IEnumerator fnSyncDelay()
 	{
-		return new ServerSettings.ha(this).GetEnumerator();
+		return new ServerSettings.SyncDelayCoroutine(this).GetEnumerator();
 	}
 
 	/// <summary>
@@ -573,7 +573,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	{
 		// Only the owner of this network view advances the shared clock iTime. Other peers never
 		// count it up locally and run the server speed check instead.
-		if (((UnityEngine.Component) this).networkView.isMine)
+		if (networkView.isMine)
 		{
 			iTime += 1 * UnityEngine.Time.deltaTime;
 			// The clock wraps to zero past 1e18 seconds so it stays bounded. Anything that
@@ -623,7 +623,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 				iSinceServerInfo = 0;
 				// The owner of this network view sends the server info itself, so only the other
 				// peers can be timed out here.
-				if (!(((UnityEngine.Component) this).networkView.isMine))
+				if (!(networkView.isMine))
 				{
 					if (UnityEngine.Application.isEditor)
 					{
