@@ -1,7 +1,7 @@
 // Copies of ServerSettings members not built (see README.md). Moved here unchanged from
-// src/ServerSettings.8.cs; src/unbuilt/ is not compiled.
+// src/ServerSettings.Announcer.cs; src/unbuilt/ is not compiled.
 // Not built: ju/jv is the Boo shell of the admin-command generator (fields, no MoveNext); the
-// built copy is RPCAdminCommand in ServerSettings.9.cs.
+// built copy is RPCAdminCommand in ServerSettings.AdminCommands.cs.
 using System;
 using System.Collections;
 using System.Linq;
