@@ -1,6 +1,6 @@
 // Copies of ServerSettings members not built (see README.md). Moved here unchanged from
 // src/ServerSettings.Announcer.cs; src/unbuilt/ is not compiled.
-// Not built: ju/jv is the Boo shell of the admin-command generator (fields, no MoveNext); the
+// Not built: AdminCommandCoroutine/Enumerator is the Boo shell of the admin-command generator (fields, no MoveNext); the
 // built copy is RPCAdminCommand in ServerSettings.AdminCommands.cs.
 using System;
 using System.Collections;
@@ -12,32 +12,32 @@ using UnityScript.Lang;
 public partial class ServerSettings
 {
 	[SerializableAttribute]
-	internal sealed partial class ju : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+	internal sealed partial class AdminCommandCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
 		
 		internal string adb;
 
 		internal string adc;
 
-		internal ServerSettings ade;
+		internal ServerSettings owner;
 
 		/// <summary>
 		/// Holds the admin command line and its originator for the command enumerator.
 		/// </summary>
-		public ju(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
+		public AdminCommandCoroutine(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
 			this.adb = ttsAdminCommandLine;
 			this.adc = ttsAdminCommandLineOriginator;
-			this.ade = self_;
+			this.owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator () {
-			return new ServerSettings.ju.jv(
+			return new ServerSettings.AdminCommandCoroutine.Enumerator(
 				this.adb, 
 				this.adc, 
-				this.ade);
+				this.owner);
 		}
 
 		[SerializableAttribute]
-		internal sealed partial class jv : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal string adf;
 
@@ -47,12 +47,12 @@ public partial class ServerSettings
 
 			internal string adi;
 
-			internal ServerSettings adj;
+			internal ServerSettings owner;
 
-			public jv(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
+			public Enumerator(string ttsAdminCommandLine, string ttsAdminCommandLineOriginator, ServerSettings self_) {
 				this.adh = ttsAdminCommandLine;
 				this.adi = ttsAdminCommandLineOriginator;
-				this.adj = self_;
+				this.owner = self_;
 			}
 		}
 	}
