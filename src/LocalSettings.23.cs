@@ -97,16 +97,16 @@ public partial class LocalSettings : MonoBehaviour
         }
      }
 
-    public IEnumerator fnLoadingText() { return new db(this).GetEnumerator(); }
+    public IEnumerator fnLoadingText() { return new LoadingTextCoroutine(this).GetEnumerator(); }
 
     public IEnumerator fnAutoSaveSettings() { return new AutoSaveSettingsCoroutine(this).GetEnumerator(); }
 
-    public IEnumerator fnSaveSettings() { return new dn(this).GetEnumerator(); }
+    public IEnumerator fnSaveSettings() { return new SaveSettingsCoroutine(this).GetEnumerator(); }
 
-    public IEnumerator fnCheckVersion() { return new df(this).GetEnumerator(); }
+    public IEnumerator fnCheckVersion() { return new CheckVersionCoroutine(this).GetEnumerator(); }
 
 
-	public IEnumerator fnGetIP() { return new dh(this).GetEnumerator(); }
+	public IEnumerator fnGetIP() { return new GetIPCoroutine(this).GetEnumerator(); }
 
     public string fnRandom(){
         sRandom = Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+".";
@@ -157,7 +157,7 @@ public partial class LocalSettings : MonoBehaviour
     }
 
 
-    public IEnumerator fnGetUnknownTeamFilter() { return new dd(this).GetEnumerator(); }
+    public IEnumerator fnGetUnknownTeamFilter() { return new GetUnknownTeamFilterCoroutine(this).GetEnumerator(); }
 
     public void fnStoreAlteredPlayerName(){
         sCTempPlayerName = "";

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings : MonoBehaviour
 {
-	public IEnumerator fnDelayediGetKeyState() { return new dj(this).GetEnumerator(); }
+	public IEnumerator fnDelayediGetKeyState() { return new DelayediGetKeyStateCoroutine(this).GetEnumerator(); }
 	
 	public void OnFailedToConnectToMasterServer (NetworkConnectionError info)
 	{

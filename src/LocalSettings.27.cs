@@ -6,13 +6,13 @@ using Boo.Lang;
 
 public partial class LocalSettings : UnityEngine.MonoBehaviour
 {
-    internal sealed partial class cl : GenericGenerator<UnityEngine.WWW>
+    internal sealed partial class GetCleanFilterCoroutine : GenericGenerator<UnityEngine.WWW>
     {
-        internal sealed partial class cm : GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             // Owner field and constructor completed as the sibling generators have them.
             internal LocalSettings ru;
-            public cm(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 ru = self_;
             }
@@ -63,13 +63,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     
         // Owner field, constructor and GetEnumerator completed as the sibling generators have them.
         internal LocalSettings rt;
-        public cl(LocalSettings self_)
+        public GetCleanFilterCoroutine(LocalSettings self_)
         {
             rt = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new cm(rt);
+            return new Enumerator(rt);
         }
     }
 
@@ -79,14 +79,14 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     /// bound to the same owner, so each StartCoroutine runs its own state machine.
     /// </summary>
     [System.Serializable()]
-    internal sealed class cn : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetSFXFilterCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class co : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal UnityScript.Lang.Array lines;
             internal LocalSettings owner;
-            public co(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -144,28 +144,28 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cn(LocalSettings self_)
+        public GetSFXFilterCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new co(owner);
+            return new Enumerator(owner);
         }
     }
 
     /// <summary>
     /// Generator for the internal filter. It is started both directly and from the timed refresh in
-    /// cr.
+    /// TimedInternalFilterProcessCoroutine.
     /// </summary>
     [System.Serializable()]
-    internal sealed class cp : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetInternalFilterCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class cq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public cq(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -225,24 +225,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cp(LocalSettings self_)
+        public GetInternalFilterCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new cq(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed class cr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class TimedInternalFilterProcessCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         [System.Serializable()]
-        internal sealed class cs : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public cs(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -276,24 +276,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cr(LocalSettings self_)
+        public TimedInternalFilterProcessCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new cs(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed class ct : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetRegularFilterCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class cu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public cu(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -335,24 +335,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public ct(LocalSettings self_)
+        public GetRegularFilterCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new cu(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed class cv : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetDevTeamFilterCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class cw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public cw(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -394,24 +394,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cv(LocalSettings self_)
+        public GetDevTeamFilterCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new cw(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed class cx : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetCountryCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class cy : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public cy(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -457,13 +457,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cx(LocalSettings self_)
+        public GetCountryCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new cy(owner);
+            return new Enumerator(owner);
         }
     }
 
@@ -472,14 +472,14 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     /// object.
     /// </summary>
     [System.Serializable()]
-    internal sealed class cz : Boo.Lang.GenericGenerator<object>
+    internal sealed class GetDateCoroutine : Boo.Lang.GenericGenerator<object>
     {
         [System.Serializable()]
-        internal sealed class da : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal string[] dateParts;
             internal LocalSettings owner;
-            public da(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -577,24 +577,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public cz(LocalSettings self_)
+        public GetDateCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new da(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed class db : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class LoadingTextCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class dc : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public dc(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -628,13 +628,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public db(LocalSettings self_)
+        public LoadingTextCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new dc(owner);
+            return new Enumerator(owner);
         }
     }
 
@@ -643,13 +643,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     /// filters.
     /// </summary>
     [System.Serializable()]
-    internal sealed class dd : Boo.Lang.GenericGenerator<UnityEngine.WWW>
+    internal sealed class GetUnknownTeamFilterCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WWW>
     {
         [System.Serializable()]
-        internal sealed class de : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public de(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -695,13 +695,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public dd(LocalSettings self_)
+        public GetUnknownTeamFilterCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new de(owner);
+            return new Enumerator(owner);
         }
     }
 
@@ -710,13 +710,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
     /// itself.
     /// </summary>
     [System.Serializable()]
-    internal sealed class df : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class CheckVersionCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         [System.Serializable()]
-        internal sealed class dg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal LocalSettings owner;
-            public dg(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 owner = self_;
             }
@@ -765,40 +765,40 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
 
         internal LocalSettings owner;
-        public df(LocalSettings self_)
+        public CheckVersionCoroutine(LocalSettings self_)
         {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dg(owner);
+            return new Enumerator(owner);
         }
     }
 
     [System.Serializable()]
-    internal sealed partial class dh : Boo.Lang.GenericGenerator<object>
+    internal sealed partial class GetIPCoroutine : Boo.Lang.GenericGenerator<object>
     {
         [System.Serializable()]
-        internal sealed partial class di : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal UnityEngine.WWW ss;
             internal object st;
             internal object su;
             internal LocalSettings sv;
-            public di(LocalSettings self_)
+            public Enumerator(LocalSettings self_)
             {
                 sv = self_;
             }
         }
 
         internal LocalSettings sr;
-        public dh(LocalSettings self_)
+        public GetIPCoroutine(LocalSettings self_)
         {
             sr = self_;
         }
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new di(sr);
+            return new Enumerator(sr);
         }
     }
 }

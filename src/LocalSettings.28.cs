@@ -9,9 +9,9 @@ using BooCheck = Boo.Lang.Runtime.RuntimeServices;
 
 public partial class LocalSettings : MonoBehaviour
 {
-	internal sealed partial class dh : Boo.Lang.GenericGenerator<System.Object>
+	internal sealed partial class GetIPCoroutine : Boo.Lang.GenericGenerator<System.Object>
 	{
-		internal sealed partial class di : Boo.Lang.GenericGeneratorEnumerator<System.Object>, System.Collections.IEnumerator
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<System.Object>, System.Collections.IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -127,14 +127,14 @@ public partial class LocalSettings : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed class dj : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class DelayediGetKeyStateCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class dk : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal LocalSettings self;
 
-			public dk(LocalSettings self_)
+			public Enumerator(LocalSettings self_)
 			{
 				self = self_;
 			}
@@ -162,28 +162,28 @@ public partial class LocalSettings : MonoBehaviour
 
 		internal LocalSettings self;
 
-		public dj(LocalSettings self_)
+		public DelayediGetKeyStateCoroutine(LocalSettings self_)
 		{
 			self = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dk(self);
+			return new Enumerator(self);
 		}
 	}
 
 	[System.Serializable]
-	internal sealed class dl : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class PleaseWaitCoroutine : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class dm : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal int wait;
 
 			internal LocalSettings self;
 
-			public dm(int itWait, LocalSettings self_)
+			public Enumerator(int itWait, LocalSettings self_)
 			{
 				wait = itWait;
 				self = self_;
@@ -221,7 +221,7 @@ public partial class LocalSettings : MonoBehaviour
 
 		internal LocalSettings self;
 
-		public dl(int itWait, LocalSettings self_)
+		public PleaseWaitCoroutine(int itWait, LocalSettings self_)
 		{
 			wait = itWait;
 			self = self_;
@@ -229,15 +229,15 @@ public partial class LocalSettings : MonoBehaviour
 
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dm(wait, self);
+			return new Enumerator(wait, self);
 		}
 	}
 
 	[System.Serializable]
-	internal sealed partial class dn : Boo.Lang.GenericGenerator<WWW>
+	internal sealed partial class SaveSettingsCoroutine : Boo.Lang.GenericGenerator<WWW>
 	{
 		[System.Serializable]
-		internal sealed partial class dp : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
 		{
 			internal string[] td;
 
@@ -259,7 +259,7 @@ public partial class LocalSettings : MonoBehaviour
 
 			internal LocalSettings tm;
 
-			public dp(LocalSettings self_)
+			public Enumerator(LocalSettings self_)
 			{
 				tm = self_;
 			}
@@ -267,14 +267,14 @@ public partial class LocalSettings : MonoBehaviour
 
 		internal LocalSettings tc;
 
-		public dn(LocalSettings self_)
+		public SaveSettingsCoroutine(LocalSettings self_)
 		{
 			tc = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WWW> GetEnumerator()
 		{
-			return new dp(tc);
+			return new Enumerator(tc);
 		}
 	}
 }

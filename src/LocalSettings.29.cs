@@ -5,9 +5,9 @@ using UnityScript.Lang;
 
 public partial class LocalSettings : MonoBehaviour
 {
-    internal sealed partial class dn : Boo.Lang.GenericGenerator<WWW>
+    internal sealed partial class SaveSettingsCoroutine : Boo.Lang.GenericGenerator<WWW>
     {
-        internal sealed partial class dp : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
         {
             public override bool MoveNext()
             {

@@ -32,9 +32,9 @@ public partial class LocalSettings : MonoBehaviour
 		}
 	}
 	
-	public IEnumerator fnGetCleanFilter() { return new cl(this).GetEnumerator(); }
+	public IEnumerator fnGetCleanFilter() { return new GetCleanFilterCoroutine(this).GetEnumerator(); }
 	
-	public IEnumerator fnGetSFXFilter() { return new cn(this).GetEnumerator(); }
+	public IEnumerator fnGetSFXFilter() { return new GetSFXFilterCoroutine(this).GetEnumerator(); }
 	
 	
 	public void fnProcessInternalFilter(){
@@ -233,18 +233,18 @@ public partial class LocalSettings : MonoBehaviour
 			}
 		}
 	}}
-	public IEnumerator fnTimedInternalFilterProcess() { return new cr(this).GetEnumerator(); }
+	public IEnumerator fnTimedInternalFilterProcess() { return new TimedInternalFilterProcessCoroutine(this).GetEnumerator(); }
 	
-	public IEnumerator fnGetInternalFilter() { return new cp(this).GetEnumerator(); }
+	public IEnumerator fnGetInternalFilter() { return new GetInternalFilterCoroutine(this).GetEnumerator(); }
 	
-	public IEnumerator fnGetRegularFilter() { return new ct(this).GetEnumerator(); }
+	public IEnumerator fnGetRegularFilter() { return new GetRegularFilterCoroutine(this).GetEnumerator(); }
 	
-	public IEnumerator fnGetDevTeamFilter() { return new cv(this).GetEnumerator(); }
+	public IEnumerator fnGetDevTeamFilter() { return new GetDevTeamFilterCoroutine(this).GetEnumerator(); }
 	
 	
-	public IEnumerator fnGetCountry() { return new cx(this).GetEnumerator(); }
+	public IEnumerator fnGetCountry() { return new GetCountryCoroutine(this).GetEnumerator(); }
 	
-	public IEnumerator fnGetDate() { return new cz(this).GetEnumerator(); }
+	public IEnumerator fnGetDate() { return new GetDateCoroutine(this).GetEnumerator(); }
 
 	public void fnProcessDate(){
 		if(!(bLoadedNewDate)){

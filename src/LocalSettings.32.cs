@@ -1,12 +1,12 @@
 public partial class LocalSettings : UnityEngine.MonoBehaviour
 {
-	internal sealed partial class eo : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed partial class NameCRCCheckCoroutine : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal sealed partial class ep : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			// Owner field and constructor completed as the sibling generators have them.
 			internal LocalSettings vg;
-			public ep(LocalSettings self_)
+			public Enumerator(LocalSettings self_)
 			{
 				vg = self_;
 			}
@@ -51,13 +51,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 		}
 		// Owner field, constructor and GetEnumerator completed as the sibling generators have them.
 		internal LocalSettings vf;
-		public eo(LocalSettings self_)
+		public NameCRCCheckCoroutine(LocalSettings self_)
 		{
 			vf = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ep(vf);
+			return new Enumerator(vf);
 		}
 	}
 	[System.Serializable]

@@ -589,9 +589,9 @@ public partial class LocalSettings : MonoBehaviour
 		}
 	}
 	
-	public IEnumerator fnPleaseWait(int itWait) { return new dl(itWait, this).GetEnumerator(); }
+	public IEnumerator fnPleaseWait(int itWait) { return new PleaseWaitCoroutine(itWait, this).GetEnumerator(); }
 	
 	
 	
-	public IEnumerator fnNameCRCCheck() { return new eo(this).GetEnumerator(); }
+	public IEnumerator fnNameCRCCheck() { return new NameCRCCheckCoroutine(this).GetEnumerator(); }
 }

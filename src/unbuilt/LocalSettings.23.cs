@@ -41,7 +41,7 @@ public partial class LocalSettings
             }
     }
 
-	// Not built: the Boo generator dd (27.cs) is the body (ifnGetUnknownTeamFilterState, fills sUnknownTeamFilter); this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance and secondsUntilLevelLoad, which exist nowhere
+	// Not built: the Boo generator GetUnknownTeamFilterCoroutine (27.cs) is the body (ifnGetUnknownTeamFilterState, fills sUnknownTeamFilter); this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnGetUnknownTeamFilter(){
         LocalSettings LS = this;
         UnityWebRequest form = UnityWebRequest.Get(ServerList.instance.sTheVSAuthorizersPathSL + "/vsauthorizers/filter.php/"+WWW.EscapeURL("zx"+sPlayer1Name) + "?submitted=userlogin&flashServer=" + WWW.EscapeURL(Application.dataPath)+ "&sPlayer1Name=" + WWW.EscapeURL(sPlayer1Name)+ "&"+LettersInQuestionBox.instance.fnMessageQueue()+"XnX="+secondsUntilLevelLoad+"");
@@ -153,7 +153,7 @@ public partial class LocalSettings
             }
     }
 
-	// Not built: the Boo generator dh (27.cs + 28.cs) is the body (iGetIPState, sets masterIP, retries); this rewrite uses LS.instance.sIpAddress, which exists nowhere
+	// Not built: the Boo generator GetIPCoroutine (27.cs + 28.cs) is the body (iGetIPState, sets masterIP, retries); this rewrite uses LS.instance.sIpAddress, which exists nowhere
 	public IEnumerator fnGetIP() {
 		iGetIPState = 1;
 		string url = "http://api.ipify.org";
@@ -178,7 +178,7 @@ public partial class LocalSettings
         iGetIPState = 2;
 	}
 
-	// Not built: the Boo generator df (27.cs) is the body (iCheckVersionState, outdated-version box); this rewrite uses LS, ServerList, fnEncrypt and TheScript, which exist nowhere
+	// Not built: the Boo generator CheckVersionCoroutine (27.cs) is the body (iCheckVersionState, outdated-version box); this rewrite uses LS, ServerList, fnEncrypt and TheScript, which exist nowhere
     public IEnumerator fnCheckVersion(){
         string query;
         if(LS.instance.bKong == false){
@@ -219,7 +219,7 @@ public partial class LocalSettings
         }
     }
 
-	// Not built: the Boo generator dn (28.cs + 29.cs) is the body (iSaveSettingsState, builds and sends the settings line); this rewrite uses LS, LettersInQuestionBox, ServerList, fnLoginSettings, fnShowActivityStatus, fnEncrypt and secondsUntilLevelLoad, which exist nowhere
+	// Not built: the Boo generator SaveSettingsCoroutine (28.cs + 29.cs) is the body (iSaveSettingsState, builds and sends the settings line); this rewrite uses LS, LettersInQuestionBox, ServerList, fnLoginSettings, fnShowActivityStatus, fnEncrypt and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnSaveSettings(){
         string query;
         UnityWebRequest form;
@@ -363,7 +363,7 @@ public partial class LocalSettings
         }while(iLoginState != 0 );
     }
 
-	// Not built: the Boo generator db (27.cs) is the body (news text into TheLoadingText); this copy uses LocalSettings.instance and its RoomLoad members, which exist nowhere
+	// Not built: the Boo generator LoadingTextCoroutine (27.cs) is the body (news text into TheLoadingText); this copy uses LocalSettings.instance and its RoomLoad members, which exist nowhere
     public IEnumerator fnLoadingText(){
         for (var iI = 0;iI < 5;iI++){
             LocalSettings.instance.bRoomLoading = true;

@@ -74,7 +74,7 @@ public partial class LocalSettings
 		iShowPleaseWait = 0 + TheOffset;
 	}
 
-	// Not built: the Boo generator dj (28.cs) is the body (sets iGetKeyState to 1, which starts the key capture); this copy only waits
+	// Not built: the Boo generator DelayediGetKeyStateCoroutine (28.cs) is the body (sets iGetKeyState to 1, which starts the key capture); this copy only waits
 	public IEnumerator fnDelayediGetKeyState ()
 	{
 		yield return new WaitForSeconds (2);

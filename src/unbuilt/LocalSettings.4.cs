@@ -5,7 +5,7 @@ using System.Collections;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator eo (32.cs, completed) is the body (iStatefnNameCRCCheck, name CRC check every 5 s); this copy uses iNameCRCCheckTimeout, declared nowhere
+	// Not built: the Boo generator NameCRCCheckCoroutine (32.cs, completed) is the body (iStatefnNameCRCCheck, name CRC check every 5 s); this copy uses iNameCRCCheckTimeout, declared nowhere
 	public IEnumerator fnNameCRCCheck()
 	{
 		// Timeout of 31 s, polled once a second. It uses a strict >, unlike fnLostSync.
@@ -73,7 +73,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator dl (28.cs) is the body (ifnRemovePleaseWaitState, shows the please-wait window N s); this copy never shows it
+	// Not built: the Boo generator PleaseWaitCoroutine (28.cs) is the body (ifnRemovePleaseWaitState, shows the please-wait window N s); this copy never shows it
 	public IEnumerator fnPleaseWait(int itWait)
 	{
 		WWW itemDownloadedData;
