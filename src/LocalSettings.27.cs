@@ -11,10 +11,10 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         internal sealed partial class Enumerator : GenericGeneratorEnumerator<UnityEngine.WWW>, System.Collections.IEnumerator
         {
             // Owner field and constructor completed as the sibling generators have them.
-            internal LocalSettings ru;
+            internal LocalSettings self;
             public Enumerator(LocalSettings self_)
             {
-                ru = self_;
+                self = self_;
             }
             public override bool MoveNext()
             {
@@ -27,32 +27,32 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
                     case 2:
                         // On a network error nothing is stored. The previous filter text stays in
                         // use.
-                        if (ru.wwwCleanFilter.error == null)
+                        if (self.wwwCleanFilter.error == null)
                         {
-                            ru.sTempWWWString = ru.wwwCleanFilter.data.ToString();
+                            self.sTempWWWString = self.wwwCleanFilter.data.ToString();
                             // A reply is dropped if it contains "<html>" in any letter case, as a
                             // server error page would, or if it lacks the "#end" marker.
                             // sCleanFilter then keeps its last value, and no name is added to
                             // sBrokenFilter.
-                            if (!ru.sTempWWWString.ToLower().Contains("<html>") && ru.sTempWWWString.Contains("#end"))
+                            if (!self.sTempWWWString.ToLower().Contains("<html>") && self.sTempWWWString.Contains("#end"))
                             {
-                                ru.sCleanFilter = ru.sTempWWWString;
+                                self.sCleanFilter = self.sTempWWWString;
                             }
                         }
                         // The flag is cleared after success, rejection and network error alike, so
                         // a failed download never blocks the next call.
-                        ru.ifnGetCleanFilterState = 0;
+                        self.ifnGetCleanFilterState = 0;
                         break;
                     default:
                         // While a download is in flight the flag is 1, and a second call ends at
                         // once without a request. This keeps one WWW per file at a time.
-                        if (ru.ifnGetCleanFilterState == 0)
+                        if (self.ifnGetCleanFilterState == 0)
                         {
-                            ru.ifnGetCleanFilterState = 1;
+                            self.ifnGetCleanFilterState = 1;
                             // The query part is fnRandom(). If that returns a new value each call,
                             // every request has a distinct URL.
-                            ru.wwwCleanFilter = new UnityEngine.WWW("http://" + ru.sDomain + "/filters/clean_filter.txt?" + ru.fnRandom());
-                            return Yield(2, ru.wwwCleanFilter);
+                            self.wwwCleanFilter = new UnityEngine.WWW("http://" + self.sDomain + "/filters/clean_filter.txt?" + self.fnRandom());
+                            return Yield(2, self.wwwCleanFilter);
                         }
                         break;
                 }
@@ -62,14 +62,14 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         }
     
         // Owner field, constructor and GetEnumerator completed as the sibling generators have them.
-        internal LocalSettings rt;
+        internal LocalSettings self;
         public GetCleanFilterCoroutine(LocalSettings self_)
         {
-            rt = self_;
+            self = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WWW> GetEnumerator()
         {
-            return new Enumerator(rt);
+            return new Enumerator(self);
         }
     }
 
@@ -781,24 +781,24 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
         [System.Serializable()]
         internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
-            internal UnityEngine.WWW ss;
-            internal object st;
-            internal object su;
-            internal LocalSettings sv;
+            internal UnityEngine.WWW request;
+            internal object replyText;
+            internal object replyParts;
+            internal LocalSettings self;
             public Enumerator(LocalSettings self_)
             {
-                sv = self_;
+                self = self_;
             }
         }
 
-        internal LocalSettings sr;
+        internal LocalSettings self;
         public GetIPCoroutine(LocalSettings self_)
         {
-            sr = self_;
+            self = self_;
         }
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
-            return new Enumerator(sr);
+            return new Enumerator(self);
         }
     }
 }

@@ -20,20 +20,20 @@ public partial class LocalSettings : MonoBehaviour
 					case 0:
 						// A nonzero state means a check is already running, so this run ends at
 						// once. Cases 4 to 6 reset the state after the wait.
-						if (sv.iGetIPState != 0)
+						if (self.iGetIPState != 0)
 						{
 							break;
 						}
-						ss = null;
-						st = null;
-						su = null;
-						sv.bGotIP = false;
-						sv.iGetIPState = 1;
+						request = null;
+						replyText = null;
+						replyParts = null;
+						self.bGotIP = false;
+						self.iGetIPState = 1;
 						// bGotIP was cleared just above, so the first request is always sent.
-						if (!sv.bGotIP)
+						if (!self.bGotIP)
 						{
 							SendRequest();
-							return Yield(2, ss);
+							return Yield(2, request);
 						}
 						return RequestAgain();
 					case 2:
@@ -45,7 +45,7 @@ public partial class LocalSettings : MonoBehaviour
 					case 4:
 					case 5:
 					case 6:
-						sv.iGetIPState = 0;
+						self.iGetIPState = 0;
 						break;
 					default:
 						return false;
@@ -56,15 +56,15 @@ public partial class LocalSettings : MonoBehaviour
 
 			private void SendRequest()
 			{
-				ss = ((!sv.bAnonJustLoggedIn) ? new WWW((!sv.bSFX) ? "http://lobby.example/ip.html" : "http://lobby2.example/ip.html") : new WWW((!sv.bSFX) ? "http://lobby.example/cgi-win/qlegacy/qlegacy.exe?IQ" : "http://lobby.example/cgi-win/xvssf.exe?IQ"));
+				request = ((!self.bAnonJustLoggedIn) ? new WWW((!self.bSFX) ? "http://lobby.example/ip.html" : "http://lobby2.example/ip.html") : new WWW((!self.bSFX) ? "http://lobby.example/cgi-win/qlegacy/qlegacy.exe?IQ" : "http://lobby.example/cgi-win/xvssf.exe?IQ"));
 			}
 
 			private void ReadReply()
 			{
-				if (ss.error == null && !sv.bAnonJustLoggedIn)
+				if (request.error == null && !self.bAnonJustLoggedIn)
 				{
-					st = ss.data;
-					su = UnityRuntimeServices.Invoke(st, "Split", new object[2]
+					replyText = request.data;
+					replyParts = UnityRuntimeServices.Invoke(replyText, "Split", new object[2]
 					{
 						new string[1]
 						{
@@ -72,24 +72,24 @@ public partial class LocalSettings : MonoBehaviour
 						},
 						0
 					}, typeof(MonoBehaviour));
-					if (BooCheck.EqualityOperator(BooCheck.GetSlice(su, string.Empty, new object[1] { 0 }), "ok"))
+					if (BooCheck.EqualityOperator(BooCheck.GetSlice(replyParts, string.Empty, new object[1] { 0 }), "ok"))
 					{
-						if (BooCheck.EqualityOperator(sv.masterIP, BooCheck.GetSlice(su, string.Empty, new object[1] { 1 })))
+						if (BooCheck.EqualityOperator(self.masterIP, BooCheck.GetSlice(replyParts, string.Empty, new object[1] { 1 })))
 						{
-							sv.bIpSameAsCurrent = true;
+							self.bIpSameAsCurrent = true;
 						}
 						// A second token without a dot is not taken as an address, so bGotIP stays
 						// false and the next check comes after 10 seconds.
-						if (BooCheck.ToBool(BooCheck.Invoke(BooCheck.GetSlice(su, string.Empty, new object[1] { 1 }), "Contains", new object[1] { "." })))
+						if (BooCheck.ToBool(BooCheck.Invoke(BooCheck.GetSlice(replyParts, string.Empty, new object[1] { 1 }), "Contains", new object[1] { "." })))
 						{
-							sv.masterIP = (string)BooCheck.Coerce(BooCheck.GetSlice(su, string.Empty, new object[1] { 1 }), typeof(string));
-							sv.bGotIP = true;
+							self.masterIP = (string)BooCheck.Coerce(BooCheck.GetSlice(replyParts, string.Empty, new object[1] { 1 }), typeof(string));
+							self.bGotIP = true;
 						}
-						sv.UpdateMasterServerInfo();
-						if (BooCheck.ToBool(BooCheck.InvokeBinaryOperator("op_GreaterThanOrEqual", BooCheck.GetProperty(su, "length"), 3)))
+						self.UpdateMasterServerInfo();
+						if (BooCheck.ToBool(BooCheck.InvokeBinaryOperator("op_GreaterThanOrEqual", BooCheck.GetProperty(replyParts, "length"), 3)))
 						{
-							sv.sIPServerVersion = (string)BooCheck.Coerce(BooCheck.GetSlice(su, string.Empty, new object[1] { 2 }), typeof(string));
-							sv.StartCoroutine_Auto(sv.fnCheckVersion());
+							self.sIPServerVersion = (string)BooCheck.Coerce(BooCheck.GetSlice(replyParts, string.Empty, new object[1] { 2 }), typeof(string));
+							self.StartCoroutine_Auto(self.fnCheckVersion());
 						}
 					}
 				}
@@ -99,25 +99,25 @@ public partial class LocalSettings : MonoBehaviour
 			{
 				// Clearing the flag makes any second request go to the ip.html address, whose
 				// reply ReadReply parses. Replies from the login address are never parsed.
-				sv.bAnonJustLoggedIn = false;
-				if (!sv.bGotIP)
+				self.bAnonJustLoggedIn = false;
+				if (!self.bGotIP)
 				{
 					SendRequest();
-					return Yield(3, ss);
+					return Yield(3, request);
 				}
 				return WaitBeforeNextCheck();
 			}
 
 			private bool WaitBeforeNextCheck()
 			{
-				sv.bAnonJustLoggedIn = false;
+				self.bAnonJustLoggedIn = false;
 				// Retry after 10 s without an address, 5 min if it matched the stored one,
 				// otherwise 1 min.
-				if (!sv.bGotIP)
+				if (!self.bGotIP)
 				{
 					return Yield(4, new WaitForSeconds(10));
 				}
-				if (sv.bIpSameAsCurrent)
+				if (self.bIpSameAsCurrent)
 				{
 					return Yield(5, new WaitForSeconds(60 * 5));
 				}
@@ -245,11 +245,11 @@ public partial class LocalSettings : MonoBehaviour
 
 			internal string tf;
 
-			internal string tg;
+			internal string rankMessage;
 
-			internal string th;
+			internal string replyText;
 
-			internal string[] ti;
+			internal string[] replyParts;
 
 			internal int tj;
 
@@ -257,24 +257,24 @@ public partial class LocalSettings : MonoBehaviour
 
 			internal int tl;
 
-			internal LocalSettings tm;
+			internal LocalSettings self;
 
 			public Enumerator(LocalSettings self_)
 			{
-				tm = self_;
+				self = self_;
 			}
 		}
 
-		internal LocalSettings tc;
+		internal LocalSettings self;
 
 		public SaveSettingsCoroutine(LocalSettings self_)
 		{
-			tc = self_;
+			self = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WWW> GetEnumerator()
 		{
-			return new Enumerator(tc);
+			return new Enumerator(self);
 		}
 	}
 }

@@ -16,227 +16,227 @@ public partial class LocalSettings : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        tg = string.Empty;
-                        if (tm.wwwSettings.error == null)
+                        rankMessage = string.Empty;
+                        if (self.wwwSettings.error == null)
                         {
-                            th = tm.wwwSettings.data;
-                            tm.sSettingsReplyLine = tm.wwwSettings.data.ToString();
-                            if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: sSettingsReplyLine: ", tm.sSettingsReplyLine));
-                            if (tm.sSettingsReplyLine.StartsWith("ok ok"))
+                            replyText = self.wwwSettings.data;
+                            self.sSettingsReplyLine = self.wwwSettings.data.ToString();
+                            if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: sSettingsReplyLine: ", self.sSettingsReplyLine));
+                            if (self.sSettingsReplyLine.StartsWith("ok ok"))
                             {
-                                tm.iSaveSettingsErrorFound = 0;
-                                tm.iSaveSettingsErrorFoundMessage = 0;
-                                tm.sPlayer1ScoreLine = string.Empty;
+                                self.iSaveSettingsErrorFound = 0;
+                                self.iSaveSettingsErrorFoundMessage = 0;
+                                self.sPlayer1ScoreLine = string.Empty;
                             }
-                            else if (tm.sSettingsReplyLine.StartsWith("oksettings ") && tm.sSettingsReplyLine.ToLower().Contains(tm.sPlayer1Name.ToLower()))
+                            else if (self.sSettingsReplyLine.StartsWith("oksettings ") && self.sSettingsReplyLine.ToLower().Contains(self.sPlayer1Name.ToLower()))
                             {
-                                tm.iSaveSettingsErrorFound = 0;
-                                tm.iSaveSettingsErrorFoundMessage = 0;
-                                tm.sPlayer1ScoreLine = string.Empty;
+                                self.iSaveSettingsErrorFound = 0;
+                                self.iSaveSettingsErrorFoundMessage = 0;
+                                self.sPlayer1ScoreLine = string.Empty;
                             }
                             else
                             {
-                                tm.iSaveSettingsErrorFound = checked(tm.iSaveSettingsErrorFound + 1);
-                                tm.iSaveSettingsErrorFoundMessage = checked(tm.iSaveSettingsErrorFoundMessage + 1);
-                                if (tm.iSaveSettingsErrorFoundMessage >= 5)
+                                self.iSaveSettingsErrorFound = checked(self.iSaveSettingsErrorFound + 1);
+                                self.iSaveSettingsErrorFoundMessage = checked(self.iSaveSettingsErrorFoundMessage + 1);
+                                if (self.iSaveSettingsErrorFoundMessage >= 5)
                                 {
-                                    tm.iSaveSettingsErrorFoundMessage = 0;
-                                    if (!tm.bKong) tm.fnMessageBox("Unable to contact Top Scores server. Check your connection and restart the game or your scores may not be saved.");
+                                    self.iSaveSettingsErrorFoundMessage = 0;
+                                    if (!self.bKong) self.fnMessageBox("Unable to contact Top Scores server. Check your connection and restart the game or your scores may not be saved.");
                                 }
                             }
-                            if (tm.sSettingsReplyLine.StartsWith("oksettings "))
+                            if (self.sSettingsReplyLine.StartsWith("oksettings "))
                             {
-                                ti = tm.sSettingsReplyLine.Split(new string[] { " " }, StringSplitOptions.None);
-                                if (Extensions.get_length(ti) >= 3 && ti[1].ToLower() == tm.sPlayer1Name.ToLower())
+                                replyParts = self.sSettingsReplyLine.Split(new string[] { " " }, StringSplitOptions.None);
+                                if (Extensions.get_length(replyParts) >= 3 && replyParts[1].ToLower() == self.sPlayer1Name.ToLower())
                                 {
-                                    tm.sPlayer1RankLast = tm.sPlayer1Rank;
-                                    tm.sPlayer1Rank = checked(UnityBuiltins.parseInt(ti[2]) + tm.TheOffset);
-                                    if ((bool)tm.ServerSettings && Network.peerType != NetworkPeerType.Disconnected && tm.sPlayer1RankLast != tm.TheOffset && tm.sPlayer1Rank != tm.TheOffset && tm.sPlayer1RankLast != tm.sPlayer1Rank)
-                                        if (tm.sPlayer1Rank < tm.sPlayer1RankLast)
+                                    self.sPlayer1RankLast = self.sPlayer1Rank;
+                                    self.sPlayer1Rank = checked(UnityBuiltins.parseInt(replyParts[2]) + self.TheOffset);
+                                    if ((bool)self.ServerSettings && Network.peerType != NetworkPeerType.Disconnected && self.sPlayer1RankLast != self.TheOffset && self.sPlayer1Rank != self.TheOffset && self.sPlayer1RankLast != self.sPlayer1Rank)
+                                        if (self.sPlayer1Rank < self.sPlayer1RankLast)
                                         {
-                                            tg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("** ", tm.sPlayer1Name), "'s rank increased from: "), checked(tm.sPlayer1RankLast - tm.TheOffset).ToString()), " to: "), checked(tm.sPlayer1Rank - tm.TheOffset).ToString());
-                                            tm.ServerSettings.SendMessage("SendChatTeam", checked(-1 + tm.TheOffset), SendMessageOptions.DontRequireReceiver);
-                                            tm.ServerSettings.SendMessage("SendChat", tg, SendMessageOptions.DontRequireReceiver);
+                                            rankMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("** ", self.sPlayer1Name), "'s rank increased from: "), checked(self.sPlayer1RankLast - self.TheOffset).ToString()), " to: "), checked(self.sPlayer1Rank - self.TheOffset).ToString());
+                                            self.ServerSettings.SendMessage("SendChatTeam", checked(-1 + self.TheOffset), SendMessageOptions.DontRequireReceiver);
+                                            self.ServerSettings.SendMessage("SendChat", rankMessage, SendMessageOptions.DontRequireReceiver);
                                         }
-                                        else if (tm.sPlayer1Rank > tm.sPlayer1RankLast)
+                                        else if (self.sPlayer1Rank > self.sPlayer1RankLast)
                                         {
-                                            tg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("** ", tm.sPlayer1Name), "'s rank lowered from: "), checked(tm.sPlayer1RankLast - tm.TheOffset).ToString()), " to: "), checked(tm.sPlayer1Rank - tm.TheOffset).ToString());
-                                            tm.ServerSettings.SendMessage("SendChatTeam", checked(-1 + tm.TheOffset), SendMessageOptions.DontRequireReceiver);
-                                            tm.ServerSettings.SendMessage("SendChat", tg, SendMessageOptions.DontRequireReceiver);
+                                            rankMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("** ", self.sPlayer1Name), "'s rank lowered from: "), checked(self.sPlayer1RankLast - self.TheOffset).ToString()), " to: "), checked(self.sPlayer1Rank - self.TheOffset).ToString());
+                                            self.ServerSettings.SendMessage("SendChatTeam", checked(-1 + self.TheOffset), SendMessageOptions.DontRequireReceiver);
+                                            self.ServerSettings.SendMessage("SendChat", rankMessage, SendMessageOptions.DontRequireReceiver);
                                         }
                                 }
                             }
                         }
                         else
                         {
-                            tm.iSaveSettingsErrorFound = checked(tm.iSaveSettingsErrorFound + 1);
-                            tm.iSaveSettingsErrorFoundMessage = checked(tm.iSaveSettingsErrorFoundMessage + 1);
-                            if (tm.iSaveSettingsErrorFoundMessage >= 5)
+                            self.iSaveSettingsErrorFound = checked(self.iSaveSettingsErrorFound + 1);
+                            self.iSaveSettingsErrorFoundMessage = checked(self.iSaveSettingsErrorFoundMessage + 1);
+                            if (self.iSaveSettingsErrorFoundMessage >= 5)
                             {
-                                tm.iSaveSettingsErrorFoundMessage = 0;
-                                if (!tm.bKong) tm.fnMessageBox("Unable to contact Top Scores server. Check your connection and restart the game or your scores may not be saved.");
+                                self.iSaveSettingsErrorFoundMessage = 0;
+                                if (!self.bKong) self.fnMessageBox("Unable to contact Top Scores server. Check your connection and restart the game or your scores may not be saved.");
                             }
                         }
-                        tm.sTempSettingsLineLast = tm.sTempSettingsLine;
+                        self.sTempSettingsLineLast = self.sTempSettingsLine;
                         fnFinishSaveSettings();
                         break;
                     default:
                         if (Application.isEditor) UnityEngine.Debug.Log((object)"fnSaveSettings: STARTED");
-                        if (tm.bDedicated || tm.sPlayer1Name.StartsWith("dedicated-"))
+                        if (self.bDedicated || self.sPlayer1Name.StartsWith("dedicated-"))
                         {
-                            tm.sSettingsReplyLine = string.Empty;
-                            PlayerPrefs.SetInt("servermaxplayersallowed", checked(tm.iMaxPlayersAllowed - tm.TheOffset));
-                            PlayerPrefs.SetInt("servermaxplayers", tm.iMaxPlayers);
-                            tm.StartCoroutine_Auto(tm.fnGetDate());
+                            self.sSettingsReplyLine = string.Empty;
+                            PlayerPrefs.SetInt("servermaxplayersallowed", checked(self.iMaxPlayersAllowed - self.TheOffset));
+                            PlayerPrefs.SetInt("servermaxplayers", self.iMaxPlayers);
+                            self.StartCoroutine_Auto(self.fnGetDate());
                         }
-                        else if (tm.iSaveSettingsState == 0 && !tm.sPlayer1Name.StartsWith("player"))
+                        else if (self.iSaveSettingsState == 0 && !self.sPlayer1Name.StartsWith("player"))
                         {
-                            tm.iSaveSettingsState = 1;
-                            tm.sSettingsReplyLine = string.Empty;
-                            tm.fnSaveAchievements();
-                            tm.iAutoSaveCount = 0.0001f;
-                            tm.sTempSettingsLine = string.Empty;
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iMouseSensitivity.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iMouseInvert.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyForward), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyBack), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyRight), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyLeft), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.UseArrowKeys.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.ArrowUp), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.ArrowDown), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.ArrowLeft), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.ArrowRight), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyFire1), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyReload), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyAction), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iCurrentResolution.ToString(), "|"));
-                            if (tm.iCurrentResolution >= 0 && tm.iCurrentResolution <= tm.iCurrentResolutionMax)
+                            self.iSaveSettingsState = 1;
+                            self.sSettingsReplyLine = string.Empty;
+                            self.fnSaveAchievements();
+                            self.iAutoSaveCount = 0.0001f;
+                            self.sTempSettingsLine = string.Empty;
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iMouseSensitivity.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iMouseInvert.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyForward), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyBack), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyRight), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyLeft), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.UseArrowKeys.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.ArrowUp), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.ArrowDown), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.ArrowLeft), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.ArrowRight), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyFire1), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyReload), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyAction), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iCurrentResolution.ToString(), "|"));
+                            if (self.iCurrentResolution >= 0 && self.iCurrentResolution <= self.iCurrentResolutionMax)
                             {
-                                LocalSettings localSettings = tm;
-                                string sTempSettingsLine = tm.sTempSettingsLine;
-                                Resolution[] resolutions = tm.resolutions;
-                                localSettings.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, tm.iCurrentResolution)].width.ToString(), "|"));
-                                LocalSettings localSettings2 = tm;
-                                sTempSettingsLine = tm.sTempSettingsLine;
-                                resolutions = tm.resolutions;
-                                localSettings2.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, tm.iCurrentResolution)].height.ToString(), "|"));
+                                LocalSettings localSettings = self;
+                                string sTempSettingsLine = self.sTempSettingsLine;
+                                Resolution[] resolutions = self.resolutions;
+                                localSettings.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].width.ToString(), "|"));
+                                LocalSettings localSettings2 = self;
+                                sTempSettingsLine = self.sTempSettingsLine;
+                                resolutions = self.resolutions;
+                                localSettings2.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].height.ToString(), "|"));
                             }
                             else
                             {
-                                tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, "0|");
-                                tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, "0|");
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, "0|");
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, "0|");
                             }
 
-                            if (tm.iFullscreen >= 1)
-                                tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition("1", "|"));
+                            if (self.iFullscreen >= 1)
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition("1", "|"));
                             else
-                                tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition("0", "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iExtraEffects.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iLighting.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iWaterQuality.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iGrass.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iSky.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iTextureTempQuality.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iRadar.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iCrosshair.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iUnrated.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iMaxPlayers.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.serverPort.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iTrees.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iObjects.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyScores), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyChat), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyTeamChat), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyEscape), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iForceNat.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iTerrain.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iTips.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iParticles.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iViewDistance.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iPhysics.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iCameraMotion.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyFullscreen), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iWeaponQuality.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyZoom), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyRPG), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.sPlayer1Merit - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.sPlayer1Captures - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.sPlayer1RPGBullets - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.TheDate - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iQuality.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iLastCallMusic.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iShowCountry.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.sTempAchieveLine.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iMaxPlayersAllowed - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.sPlayer1Char - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iBuildings.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.iCustomSkins.ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.fnKeyName(tm.KeyHud), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iTempCRCVar1 - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iTempCRCVar2 - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iTempCRCVar3 - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iTempCRCVar4 - tm.TheShortOffset).ToString(), "|"));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(checked(tm.iTempCRCVar5 - tm.TheShortOffset).ToString(), "|"));
-                            tm.sPlayer1CRC = checked(Extensions.get_length(tm.sPassword) * (Extensions.get_length(tm.sPlayer1Name) + (tm.sPlayer1Merit - tm.TheOffset) + (tm.sPlayer1Captures - tm.TheOffset) + (tm.sPlayer1RPGBullets - tm.TheOffset) + (tm.TheDate - tm.TheOffset) + (tm.iMaxPlayersAllowed - tm.TheOffset) + (tm.iTempCRCVar1 - tm.TheOffset) + (tm.iTempCRCVar2 - tm.TheOffset) + (tm.iTempCRCVar3 - tm.TheOffset) + (tm.iTempCRCVar4 - tm.TheOffset) + (tm.iTempCRCVar5 - tm.TheOffset)));
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, RuntimeServices.op_Addition(tm.sPlayer1CRC.ToString(), "|"));
-                            if (checked(tm.sPlayer1HitScore - tm.TheOffset + (tm.sPlayer1MissScore - tm.TheOffset)) > 0)
-                                tm.sPlayer1AccuracyScore = checked((tm.sPlayer1HitScore - tm.TheOffset + 0.0001f) / (tm.sPlayer1HitScore - tm.TheOffset + (tm.sPlayer1MissScore - tm.TheOffset) + 0.0001f)) * 100 + tm.TheOffset;
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition("0", "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iExtraEffects.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iLighting.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iWaterQuality.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iGrass.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iSky.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iTextureTempQuality.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iRadar.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iCrosshair.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iUnrated.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iMaxPlayers.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.serverPort.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iTrees.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iObjects.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyScores), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyChat), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyTeamChat), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyEscape), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iForceNat.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iTerrain.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iTips.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iParticles.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iViewDistance.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iPhysics.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iCameraMotion.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyFullscreen), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iWeaponQuality.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyZoom), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyRPG), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.sPlayer1Merit - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.sPlayer1Captures - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.sPlayer1RPGBullets - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.TheDate - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iQuality.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iLastCallMusic.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iShowCountry.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.sTempAchieveLine.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iMaxPlayersAllowed - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.sPlayer1Char - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iBuildings.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iCustomSkins.ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.fnKeyName(self.KeyHud), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iTempCRCVar1 - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iTempCRCVar2 - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iTempCRCVar3 - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iTempCRCVar4 - self.TheShortOffset).ToString(), "|"));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(checked(self.iTempCRCVar5 - self.TheShortOffset).ToString(), "|"));
+                            self.sPlayer1CRC = checked(Extensions.get_length(self.sPassword) * (Extensions.get_length(self.sPlayer1Name) + (self.sPlayer1Merit - self.TheOffset) + (self.sPlayer1Captures - self.TheOffset) + (self.sPlayer1RPGBullets - self.TheOffset) + (self.TheDate - self.TheOffset) + (self.iMaxPlayersAllowed - self.TheOffset) + (self.iTempCRCVar1 - self.TheOffset) + (self.iTempCRCVar2 - self.TheOffset) + (self.iTempCRCVar3 - self.TheOffset) + (self.iTempCRCVar4 - self.TheOffset) + (self.iTempCRCVar5 - self.TheOffset)));
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.sPlayer1CRC.ToString(), "|"));
+                            if (checked(self.sPlayer1HitScore - self.TheOffset + (self.sPlayer1MissScore - self.TheOffset)) > 0)
+                                self.sPlayer1AccuracyScore = checked((self.sPlayer1HitScore - self.TheOffset + 0.0001f) / (self.sPlayer1HitScore - self.TheOffset + (self.sPlayer1MissScore - self.TheOffset) + 0.0001f)) * 100 + self.TheOffset;
                             else
-                                tm.sPlayer1AccuracyScore = checked(100 + tm.TheOffset);
-                            if (tm.sPlayer1AccuracyScore - tm.TheOffset < 1) tm.sPlayer1AccuracyScore = checked(1 + tm.TheOffset);
-                            if (tm.sPlayer1AccuracyScore - tm.TheOffset > 100) tm.sPlayer1AccuracyScore = checked(100 + tm.TheOffset);
-                            tm.sPlayer1AccuracyScoreString = tm.sPlayer1AccuracyScore.ToString();
-                            if (tm.sPlayer1AccuracyScoreString.Contains(".")) { tm.sPlayer1AccuracyScoreString = tm.sPlayer1AccuracyScoreString.Substring(0, checked(tm.sPlayer1AccuracyScoreString.Length - 2)); tm.sPlayer1AccuracyScore = UnityBuiltins.parseInt(tm.sPlayer1AccuracyScoreString); }
-                            if (tm.iSaveSettingsErrorFound <= 0 || tm.sPlayer1ScoreLine == string.Empty)
+                                self.sPlayer1AccuracyScore = checked(100 + self.TheOffset);
+                            if (self.sPlayer1AccuracyScore - self.TheOffset < 1) self.sPlayer1AccuracyScore = checked(1 + self.TheOffset);
+                            if (self.sPlayer1AccuracyScore - self.TheOffset > 100) self.sPlayer1AccuracyScore = checked(100 + self.TheOffset);
+                            self.sPlayer1AccuracyScoreString = self.sPlayer1AccuracyScore.ToString();
+                            if (self.sPlayer1AccuracyScoreString.Contains(".")) { self.sPlayer1AccuracyScoreString = self.sPlayer1AccuracyScoreString.Substring(0, checked(self.sPlayer1AccuracyScoreString.Length - 2)); self.sPlayer1AccuracyScore = UnityBuiltins.parseInt(self.sPlayer1AccuracyScoreString); }
+                            if (self.iSaveSettingsErrorFound <= 0 || self.sPlayer1ScoreLine == string.Empty)
                             {
-                                tm.sPlayer1CRCScores = checked((int)(Extensions.get_length(tm.sPlayer1Name) * (Extensions.get_length(tm.sPassword) * (Extensions.get_length(tm.sPlayer1Name) + (tm.sPlayer1KillsScore - tm.TheOffset) + (tm.sPlayer1DeathsScore - tm.TheOffset) + (tm.sPlayer1CapturesScore - tm.TheOffset) + (tm.sPlayer1AccuracyScore - tm.TheOffset) + (tm.sPlayer1MinutesScore - tm.TheOffset)))));
-                                tm.sPlayer1ScoreLine = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(tm.sPlayer1CRCScores.ToString(), "_"), checked(tm.sPlayer1KillsScore - tm.TheOffset + tm.sPlayer1ScoreOffset).ToString()), "_"), checked(tm.sPlayer1DeathsScore - tm.TheOffset + tm.sPlayer1ScoreOffset).ToString()), "_"), checked(tm.sPlayer1CapturesScore - tm.TheOffset + tm.sPlayer1ScoreOffset).ToString()), "_"), (tm.sPlayer1AccuracyScore - tm.TheOffset + tm.sPlayer1ScoreOffset).ToString()), "_"), tm.fnRandom12()), "_"), checked(tm.sPlayer1Weapon - tm.TheOffset).ToString()), "_"), checked(tm.sPlayer1Char - tm.TheOffset).ToString()), "_"), tm.iQuality.ToString()), "_"), checked(tm.sPlayer1MinutesScore - tm.TheOffset + tm.sPlayer1ScoreOffset).ToString()), "_zzz");
-                                tm.sPlayer1ScoreLine = tm.fnEvenString(tm.sPlayer1ScoreLine, 50);
-                                if (tm.bKong)
+                                self.sPlayer1CRCScores = checked((int)(Extensions.get_length(self.sPlayer1Name) * (Extensions.get_length(self.sPassword) * (Extensions.get_length(self.sPlayer1Name) + (self.sPlayer1KillsScore - self.TheOffset) + (self.sPlayer1DeathsScore - self.TheOffset) + (self.sPlayer1CapturesScore - self.TheOffset) + (self.sPlayer1AccuracyScore - self.TheOffset) + (self.sPlayer1MinutesScore - self.TheOffset)))));
+                                self.sPlayer1ScoreLine = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(self.sPlayer1CRCScores.ToString(), "_"), checked(self.sPlayer1KillsScore - self.TheOffset + self.sPlayer1ScoreOffset).ToString()), "_"), checked(self.sPlayer1DeathsScore - self.TheOffset + self.sPlayer1ScoreOffset).ToString()), "_"), checked(self.sPlayer1CapturesScore - self.TheOffset + self.sPlayer1ScoreOffset).ToString()), "_"), (self.sPlayer1AccuracyScore - self.TheOffset + self.sPlayer1ScoreOffset).ToString()), "_"), self.fnRandom12()), "_"), checked(self.sPlayer1Weapon - self.TheOffset).ToString()), "_"), checked(self.sPlayer1Char - self.TheOffset).ToString()), "_"), self.iQuality.ToString()), "_"), checked(self.sPlayer1MinutesScore - self.TheOffset + self.sPlayer1ScoreOffset).ToString()), "_zzz");
+                                self.sPlayer1ScoreLine = self.fnEvenString(self.sPlayer1ScoreLine, 50);
+                                if (self.bKong)
                                 {
-                                    tm.iKongVar = PlayerPrefs.GetInt("kongkills");
-                                    if (tm.iKongVar < tm.TheOffset || tm.iKongVar > checked(tm.TheOffset + 3000)) tm.iKongVar = tm.TheOffset; tm.iKongVar = checked(tm.iKongVar - tm.TheOffset + (tm.sPlayer1KillsScore - tm.TheOffset) + tm.TheOffset);
-                                    PlayerPrefs.SetInt("kongkills", tm.iKongVar);
-                                    tm.iKongVar = PlayerPrefs.GetInt("kongdeaths");
-                                    if (tm.iKongVar < tm.TheOffset || tm.iKongVar > checked(tm.TheOffset + 3000)) tm.iKongVar = tm.TheOffset; tm.iKongVar = checked(tm.iKongVar - tm.TheOffset + (tm.sPlayer1DeathsScore - tm.TheOffset) + tm.TheOffset);
-                                    PlayerPrefs.SetInt("kongdeaths", tm.iKongVar);
-                                    tm.iKongVar = PlayerPrefs.GetInt("kongcaptures");
-                                    if (tm.iKongVar < tm.TheOffset || tm.iKongVar > checked(tm.TheOffset + 3000)) tm.iKongVar = tm.TheOffset; tm.iKongVar = checked(tm.iKongVar - tm.TheOffset + (tm.sPlayer1CapturesScore - tm.TheOffset) + tm.TheOffset);
-                                    PlayerPrefs.SetInt("kongcaptures", tm.iKongVar);
-                                    tm.iKongVar = PlayerPrefs.GetInt("kongminutesplayed");
-                                    if (tm.iKongVar < tm.TheOffset || tm.iKongVar > checked(tm.TheOffset + 3000)) tm.iKongVar = tm.TheOffset; tm.iKongVar = checked(tm.iKongVar - tm.TheOffset + (tm.sPlayer1MinutesScore - tm.TheOffset) + tm.TheOffset);
-                                    PlayerPrefs.SetInt("kongminutesplayed", tm.iKongVar);
-                                    tm.sPlayer1KillsScoreKong = PlayerPrefs.GetInt("kongkills");
-                                    if (tm.sPlayer1KillsScoreKong < tm.TheOffset || tm.sPlayer1KillsScoreKong > checked(tm.TheOffset + 3000)) tm.sPlayer1KillsScoreKong = tm.TheOffset;
-                                    tm.sPlayer1DeathsScoreKong = PlayerPrefs.GetInt("kongdeaths");
-                                    if (tm.sPlayer1DeathsScoreKong < tm.TheOffset || tm.sPlayer1DeathsScoreKong > checked(tm.TheOffset + 3000)) tm.sPlayer1DeathsScoreKong = tm.TheOffset;
-                                    tm.sPlayer1CapturesScoreKong = PlayerPrefs.GetInt("kongcaptures");
-                                    if (tm.sPlayer1CapturesScoreKong < tm.TheOffset || tm.sPlayer1CapturesScoreKong > checked(tm.TheOffset + 3000)) tm.sPlayer1CapturesScoreKong = tm.TheOffset;
-                                    tm.sPlayer1MinutesScoreKong = PlayerPrefs.GetInt("kongminutesplayed");
-                                    if (tm.sPlayer1MinutesScoreKong < tm.TheOffset || tm.sPlayer1MinutesScoreKong > checked(tm.TheOffset + 3000)) tm.sPlayer1MinutesScoreKong = tm.TheOffset;
-                                    tm.iKongMinutesPlayed = checked(tm.sPlayer1MinutesScoreKong - tm.TheOffset);
-                                    if (RuntimeServices.ToBool(tm.KongSettingsScript2)) RuntimeServices.SetProperty(tm.KongSettingsScript2, "iKongMinutesPlayed", tm.iKongMinutesPlayed);
+                                    self.iKongVar = PlayerPrefs.GetInt("kongkills");
+                                    if (self.iKongVar < self.TheOffset || self.iKongVar > checked(self.TheOffset + 3000)) self.iKongVar = self.TheOffset; self.iKongVar = checked(self.iKongVar - self.TheOffset + (self.sPlayer1KillsScore - self.TheOffset) + self.TheOffset);
+                                    PlayerPrefs.SetInt("kongkills", self.iKongVar);
+                                    self.iKongVar = PlayerPrefs.GetInt("kongdeaths");
+                                    if (self.iKongVar < self.TheOffset || self.iKongVar > checked(self.TheOffset + 3000)) self.iKongVar = self.TheOffset; self.iKongVar = checked(self.iKongVar - self.TheOffset + (self.sPlayer1DeathsScore - self.TheOffset) + self.TheOffset);
+                                    PlayerPrefs.SetInt("kongdeaths", self.iKongVar);
+                                    self.iKongVar = PlayerPrefs.GetInt("kongcaptures");
+                                    if (self.iKongVar < self.TheOffset || self.iKongVar > checked(self.TheOffset + 3000)) self.iKongVar = self.TheOffset; self.iKongVar = checked(self.iKongVar - self.TheOffset + (self.sPlayer1CapturesScore - self.TheOffset) + self.TheOffset);
+                                    PlayerPrefs.SetInt("kongcaptures", self.iKongVar);
+                                    self.iKongVar = PlayerPrefs.GetInt("kongminutesplayed");
+                                    if (self.iKongVar < self.TheOffset || self.iKongVar > checked(self.TheOffset + 3000)) self.iKongVar = self.TheOffset; self.iKongVar = checked(self.iKongVar - self.TheOffset + (self.sPlayer1MinutesScore - self.TheOffset) + self.TheOffset);
+                                    PlayerPrefs.SetInt("kongminutesplayed", self.iKongVar);
+                                    self.sPlayer1KillsScoreKong = PlayerPrefs.GetInt("kongkills");
+                                    if (self.sPlayer1KillsScoreKong < self.TheOffset || self.sPlayer1KillsScoreKong > checked(self.TheOffset + 3000)) self.sPlayer1KillsScoreKong = self.TheOffset;
+                                    self.sPlayer1DeathsScoreKong = PlayerPrefs.GetInt("kongdeaths");
+                                    if (self.sPlayer1DeathsScoreKong < self.TheOffset || self.sPlayer1DeathsScoreKong > checked(self.TheOffset + 3000)) self.sPlayer1DeathsScoreKong = self.TheOffset;
+                                    self.sPlayer1CapturesScoreKong = PlayerPrefs.GetInt("kongcaptures");
+                                    if (self.sPlayer1CapturesScoreKong < self.TheOffset || self.sPlayer1CapturesScoreKong > checked(self.TheOffset + 3000)) self.sPlayer1CapturesScoreKong = self.TheOffset;
+                                    self.sPlayer1MinutesScoreKong = PlayerPrefs.GetInt("kongminutesplayed");
+                                    if (self.sPlayer1MinutesScoreKong < self.TheOffset || self.sPlayer1MinutesScoreKong > checked(self.TheOffset + 3000)) self.sPlayer1MinutesScoreKong = self.TheOffset;
+                                    self.iKongMinutesPlayed = checked(self.sPlayer1MinutesScoreKong - self.TheOffset);
+                                    if (RuntimeServices.ToBool(self.KongSettingsScript2)) RuntimeServices.SetProperty(self.KongSettingsScript2, "iKongMinutesPlayed", self.iKongMinutesPlayed);
                                 }
-                                tm.fnResetLocalScore2();
+                                self.fnResetLocalScore2();
                             }
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(tm.sTempSettingsLine, tm.sPlayer1ScoreLine);
-                            tm.TheSettings = tm.sTempSettingsLine;
-                            tm.fnSettingsOK();
-                            tm.sTempSettingsLine = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(tm.sPlayer1Name, "|"), tm.sPassword), "|"), tm.sTempSettingsLine);
-                            if (tm.bLoggedIn && tm.bSettingsOK && tm.sTempSettingsLineLast != tm.sTempSettingsLine)
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, self.sPlayer1ScoreLine);
+                            self.TheSettings = self.sTempSettingsLine;
+                            self.fnSettingsOK();
+                            self.sTempSettingsLine = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(self.sPlayer1Name, "|"), self.sPassword), "|"), self.sTempSettingsLine);
+                            if (self.bLoggedIn && self.bSettingsOK && self.sTempSettingsLineLast != self.sTempSettingsLine)
                             {
-                                if (tm.bSFX)
+                                if (self.bSFX)
                                 {
                                     if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores-sfx.example/cgi-win/settings.exe?S1"));
-                                    tm.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores-sfx.example/cgi-win/settings.exe?S1", tm.sTempSettingsLine));
+                                    self.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores-sfx.example/cgi-win/settings.exe?S1", self.sTempSettingsLine));
                                 }
                                 else
                                 {
                                     if (Application.isEditor) UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("fnSaveSettings: URL: ", "http://scores.example/cgi-win/settings.exe?S1"));
-                                    tm.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores.example/cgi-win/settings.exe?S1", tm.sTempSettingsLine));
+                                    self.wwwSettings = new WWW(RuntimeServices.op_Addition("http://scores.example/cgi-win/settings.exe?S1", self.sTempSettingsLine));
                                 }
-                                return Yield(2, tm.wwwSettings);
+                                return Yield(2, self.wwwSettings);
                             }
                             fnFinishSaveSettings();
                         }
@@ -248,10 +248,10 @@ public partial class LocalSettings : MonoBehaviour
 
             private void fnFinishSaveSettings()
             {
-                PlayerPrefs.SetInt("servermaxplayersallowed", checked(tm.iMaxPlayersAllowed - tm.TheOffset));
-                PlayerPrefs.SetInt("servermaxplayers", tm.iMaxPlayers);
-                tm.StartCoroutine_Auto(tm.fnGetDate());
-                tm.iSaveSettingsState = 0;
+                PlayerPrefs.SetInt("servermaxplayersallowed", checked(self.iMaxPlayersAllowed - self.TheOffset));
+                PlayerPrefs.SetInt("servermaxplayers", self.iMaxPlayers);
+                self.StartCoroutine_Auto(self.fnGetDate());
+                self.iSaveSettingsState = 0;
             }
         }
     }

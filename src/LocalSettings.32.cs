@@ -5,10 +5,10 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			// Owner field and constructor completed as the sibling generators have them.
-			internal LocalSettings vg;
+			internal LocalSettings self;
 			public Enumerator(LocalSettings self_)
 			{
-				vg = self_;
+				self = self_;
 			}
 			public override bool MoveNext()
 			{
@@ -20,25 +20,25 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				case 1:
 					return false;
 				case 2:
-					vg.iStatefnNameCRCCheck = 0;
+					self.iStatefnNameCRCCheck = 0;
 					break;
 				default:
-					if (vg.iStatefnNameCRCCheck == 0)
+					if (self.iStatefnNameCRCCheck == 0)
 					{
-						vg.iStatefnNameCRCCheck = 1;
+						self.iStatefnNameCRCCheck = 1;
 						// The check is skipped for an empty name, for names starting with "player"
 						// and for a stored CRC of 0. The CRC is taken over the lower-cased name,
 						// so a change of letter case alone never fails it.
-						if (vg.bLoggedIn && vg.sPlayer1Name != string.Empty && !vg.sPlayer1Name.StartsWith("player") && vg.sPlayer1NameCRC != 0)
+						if (self.bLoggedIn && self.sPlayer1Name != string.Empty && !self.sPlayer1Name.StartsWith("player") && self.sPlayer1NameCRC != 0)
 						{
-							vg.sPlayer1NameCRCTemp = vg.fnCRC(vg.sPlayer1Name.ToLower());
-							if (vg.sPlayer1NameCRC != vg.sPlayer1NameCRCTemp)
+							self.sPlayer1NameCRCTemp = self.fnCRC(self.sPlayer1Name.ToLower());
+							if (self.sPlayer1NameCRC != self.sPlayer1NameCRCTemp)
 							{
 								// The locked state is stored as TheOffset + 1. The
 								// dedicated-server pass tests iLocked - TheOffset >= 1, so both
 								// places must move together.
-								vg.iLocked = checked(vg.TheOffset + 1);
-								vg.sLockedMessage = "Account memory error detected. Restart the game and try again.";
+								self.iLocked = checked(self.TheOffset + 1);
+								self.sLockedMessage = "Account memory error detected. Restart the game and try again.";
 							}
 						}
 						return Yield(2, new UnityEngine.WaitForSeconds((float)5));
@@ -50,14 +50,14 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			}
 		}
 		// Owner field, constructor and GetEnumerator completed as the sibling generators have them.
-		internal LocalSettings vf;
+		internal LocalSettings self;
 		public NameCRCCheckCoroutine(LocalSettings self_)
 		{
-			vf = self_;
+			self = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new Enumerator(vf);
+			return new Enumerator(self);
 		}
 	}
 	[System.Serializable]
