@@ -9,9 +9,8 @@ public partial class LocalSettings
 
 	public void  Update ()
 	{
-		var playerQ = this;
 
-		playerQ.fnArrowTips();
+		fnArrowTips();
 
 		// Each flagged speed event adds one to a counter kept in PlayerPrefs, so the total
 		// survives restarts. The flag is cleared first so one event counts once.
@@ -35,7 +34,7 @@ public partial class LocalSettings
 		{
 			// find audiolisteners
 			if( !IntroAudioListener1 )
-			playerQ.findAudioListeners() ;
+			findAudioListeners() ;
 
 			//Only show the join game menu once after login, and not in dedicated mode
 			if ( bShowJoinGameMenu && bLoggedIn && !bDedicated 
@@ -46,8 +45,8 @@ public partial class LocalSettings
 				bShowJoinGameMenu = false ;
 				if ( !(iShowServerList > TheOffset) ) 	
 				{
-					playerQ.fnButtonAction("closelist") ;
-					playerQ.fnButtonAction("joingame") ;
+					fnButtonAction("closelist") ;
+					fnButtonAction("joingame") ;
 				}
 			}
 		}
@@ -63,14 +62,14 @@ public partial class LocalSettings
 
 		if( bKong )
 		if( !bLoggedIn )
-		StartCoroutine( playerQ.fnLoadingAudio() ) ;
+		StartCoroutine( fnLoadingAudio() ) ;
 
 		if( bKong )
 		{
 			if( !RuntimeServices.ToBool( KongSettingsScript ) )
 			{
 				bFoundKongScript = false ;
-				playerQ.FindKongSettings() ;
+				FindKongSettings() ;
 			}
 			StartCoroutine( "fnReconnectKong" ) ; // by name: its body (Boo generator ch) exists nowhere, see unbuilt/LocalSettings.2.cs
 		}
@@ -104,7 +103,7 @@ public partial class LocalSettings
 					 { 
 					if( Application.isEditor || bKongDebugMessages ) 
 					UnityEngine.Debug.Log("KONG: on update - kong login triggered") ;
-					StartCoroutine( playerQ.fnLogin() ) ;
+					StartCoroutine( fnLogin() ) ;
 					 }
 			}
 	
@@ -118,10 +117,10 @@ public partial class LocalSettings
 
 		//Process some network messages
 		if ( sTimedOutServerName != string.Empty ) 
-		playerQ.fnProcessTimedOutServerName() ;
+		fnProcessTimedOutServerName() ;
 
 		if ( Application.isEditor ) 
-		playerQ.fnDebug() ;
+		fnDebug() ;
 
 		if( sEjectLogLine != string.Empty )
 		{
@@ -136,7 +135,7 @@ public partial class LocalSettings
 			sEjectLogLine = string.Empty ;
 		}
 
-		StartCoroutine( playerQ.fnNameCRCCheck() ) ;
+		StartCoroutine( fnNameCRCCheck() ) ;
 
 		if( iDelayKeyChange >= 0 )
 		{
@@ -173,7 +172,7 @@ public partial class LocalSettings
 			sPleaseWaitMSG = "checking kong info" ;
 			else
 			sPleaseWaitMSG = "loading kong api" ;
-			StartCoroutine( playerQ.fnLogin() ) ;
+			StartCoroutine( fnLogin() ) ;
 		}
 
 		//Force Quality Settings to activate after X Seconds
@@ -191,10 +190,10 @@ public partial class LocalSettings
 				if( iQuality > 0 )
 				{
 					bDontChangeQuality = true ;
-					playerQ.fnButtonAction("quality") ;
+					fnButtonAction("quality") ;
 				}
 				else
-				playerQ.fnApplySettings() ;
+				fnApplySettings() ;
 			}
 		}
 
@@ -202,7 +201,7 @@ public partial class LocalSettings
 		TheAudioVelocityUpdateMode = AudioVelocityUpdateMode.Auto ;
 
 		// Merit
-		playerQ.fnCalcMerit() ;
+		fnCalcMerit() ;
 
 		// Reset ActiveFirePrefabs
 		iSinceExplosion += 1* Time.deltaTime;
@@ -218,7 +217,7 @@ public partial class LocalSettings
 		}
 
 		if( bCueReRegisterMasterServer ) 
-		StartCoroutine( playerQ.fnReRegisterMasterServer() ) ;
+		StartCoroutine( fnReRegisterMasterServer() ) ;
 
 		// Start Server
 		if( iCueStartServer - TheOffset >= 1 ) 
@@ -226,12 +225,12 @@ public partial class LocalSettings
 			// Counts frames: cued at 1 above the offset, the server starts on the third frame and
 			// the cue resets to TheOffset.
 			iCueStartServer += 1 ;
-			StartCoroutine( playerQ.fnPleaseWait(10) ) ;
+			StartCoroutine( fnPleaseWait(10) ) ;
 
 		if( iCueStartServer - TheOffset >= 4 )
 			{
 				iCueStartServer = TheOffset;
-				playerQ.fnStartServer();
+				fnStartServer();
 			}
 		}
 
@@ -240,22 +239,22 @@ public partial class LocalSettings
 		{
 			iLastScreenWidth = UnityEngine.Screen.width;
 			iLastScreenHeight = UnityEngine.Screen.height;
-			playerQ.fnRestWindowPositions();
+			fnRestWindowPositions();
 		}
 
-		StartCoroutine( playerQ.fnLostSync() ) ;
+		StartCoroutine( fnLostSync() ) ;
 
 		// MSG Buffered
 		if( SMSGBufferedMessage != string.Empty )
 		{
-			playerQ.fnMessageBox( SMSGBufferedMessage );
+			fnMessageBox( SMSGBufferedMessage );
 			SMSGBufferedMessage = string.Empty;
 		}
 
 		// Disconnect() from server when not logged in
 		if( bLoggedIn == false )
 		if( Network.peerType != NetworkPeerType.Disconnected )
-		StartCoroutine( playerQ.fnDisconnect() ) ;
+		StartCoroutine( fnDisconnect() ) ;
 
 		// Physics
 		if( iPhysicsLast != iPhysics )
@@ -271,15 +270,15 @@ public partial class LocalSettings
 			iPhysValue = Time.fixedDeltaTime ;
 		}
 
-		playerQ.fnFPS() ;
+		fnFPS() ;
 
-		StartCoroutine( playerQ.fnQuickKillCleanup() ) ;
-		playerQ.FindServerSettings() ;
-		StartCoroutine( playerQ.fnChatFloodControl() ) ;
+		StartCoroutine( fnQuickKillCleanup() ) ;
+		FindServerSettings() ;
+		StartCoroutine( fnChatFloodControl() ) ;
 
 		// Connection testing
 		if( !doneTesting ) 
-		playerQ.TestConnection();
+		TestConnection();
 
 		// While disconnected the GUI is forced open through ChangeShowGUI, which the escape block
 		// below applies.
@@ -309,19 +308,19 @@ public partial class LocalSettings
 			ArrowRight = KeyRight ;
 		}
 
-		playerQ.fnTips() ;
+		fnTips() ;
 
-		StartCoroutine( playerQ.fnDedicated() ) ;
-		StartCoroutine( playerQ.fnSuicide() ) ;
+		StartCoroutine( fnDedicated() ) ;
+		StartCoroutine( fnSuicide() ) ;
 
-		StartCoroutine( playerQ.fnPointName() ) ;
+		StartCoroutine( fnPointName() ) ;
 
-		playerQ.fnDelayedExtraEffects() ;
-		StartCoroutine( playerQ.CriticalMenuFPSCount() ) ;
-		playerQ.fnProcessDate() ;
-		StartCoroutine( playerQ.fnAutoSaveSettings() ) ;
+		fnDelayedExtraEffects() ;
+		StartCoroutine( CriticalMenuFPSCount() ) ;
+		fnProcessDate() ;
+		StartCoroutine( fnAutoSaveSettings() ) ;
 
-		playerQ.fnEnterChat() ;
+		fnEnterChat() ;
 
 		if( Network.peerType == NetworkPeerType.Disconnected )
 		{
@@ -362,7 +361,7 @@ public partial class LocalSettings
 				if( Input.GetKey(KeyChat) )
 				{
 					bSetFocusToControl = false ;
-					playerQ.fnDelaySinceKeyChange((0.25f)) ;
+					fnDelaySinceKeyChange((0.25f)) ;
 					iTeamChat = 0 + TheOffset;
 					// Clearing the rect makes the chat window place itself again.
 					windowChatRect = null ;
@@ -373,7 +372,7 @@ public partial class LocalSettings
 				if( Input.GetKey(KeyTeamChat) )
 				{
 					bSetFocusToControl = false ;
-					playerQ.fnDelaySinceKeyChange((0.25f)) ;
+					fnDelaySinceKeyChange((0.25f)) ;
 					iTeamChat = 1 + TheOffset;	
 					windowChatRect = null ;
 					if( !(iShowChat - TheOffset > 2 + TheOffset) ) 
@@ -384,7 +383,7 @@ public partial class LocalSettings
 
 		// Toggle betweeen windowed and fullscreen
 		if( Input.GetKeyDown (KeyFullscreen) )
-		StartCoroutine( playerQ.fnFullscreenToggle() ) ;
+		StartCoroutine( fnFullscreenToggle() ) ;
 
 		//Toggle the hud
 		if( Input.GetKeyDown(KeyHud) ) 
@@ -393,7 +392,7 @@ public partial class LocalSettings
 			iHud = iHud + 1;
 			if( iHud > 1 ) 
 			iHud = 0 ;
-			playerQ.fnDelaySinceKeyChange((0.25f)) ;
+			fnDelaySinceKeyChange((0.25f)) ;
 		}
 
 		// Scores
@@ -452,26 +451,26 @@ public partial class LocalSettings
 		}
 
 		// New Chat
-		playerQ.fnNewChat() ;
+		fnNewChat() ;
 
 
 		if( Application.isEditor )
 		{
-			playerQ.fnScoresDebug() ;
+			fnScoresDebug() ;
 		}
 
 		// Saving is retried after errors, up to three, and only while no save is running.
 		if( iSaveSettingsErrorFound > 0 )
 		if( !(iSaveSettingsErrorFound > 3) )
 		if( iSaveSettingsState == 0 )
-		StartCoroutine( playerQ.fnSaveSettings() ) ;
+		StartCoroutine( fnSaveSettings() ) ;
 
-		StartCoroutine( playerQ.fnTimedInternalFilterProcess() ) ;
+		StartCoroutine( fnTimedInternalFilterProcess() ) ;
 
 		if( bTriggerNewAccountCreate )
 		{
 			bTriggerNewAccountCreate = false ;
-			StartCoroutine( playerQ.fnCreateNew() ) ;
+			StartCoroutine( fnCreateNew() ) ;
 		}
 	}
 }

@@ -24,9 +24,8 @@ public partial class LocalSettings : MonoBehaviour
 
     public void fnBuildListData()
     {
-        LocalSettings self = this;
-        StartCoroutine(self.fnTimedListRefresh());
-        StartCoroutine(self.fnTimedMasterServerPoll());
+        StartCoroutine(fnTimedListRefresh());
+        StartCoroutine(fnTimedMasterServerPoll());
         // The list holds 8 entries by default. With the filter on it holds 1000, which in practice
         // means all of them.
         iShowMaxServers = 8;
@@ -37,39 +36,39 @@ public partial class LocalSettings : MonoBehaviour
         GUI.skin = SanctionedSkinServerList2;
         // The footer is drawn before the list passes, so it reports the count from the previous
         // pass. It then zeroes iShownServersCount, which lets the passes below count afresh.
-        self.fnListFooter();
+        fnListFooter();
         iGoodServersCount = 0;
         iUnprovenCount = 0;
         if (iDebugServerList == 1)
         {
-            self.fnDebugListData();
+            fnDebugListData();
         }
         else
         {
             iShowServerType = 1;
-            self.fnDisplayActualListData();
+            fnDisplayActualListData();
             // Types 1 and 2 fill the list until iShowMaxServers is reached. Types 3 and 4 are
             // added only while both the good count and the shown count are under the limit. Type 5
             // appears only with the filter on.
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)iShownServersCount, (object)iShowMaxServers)))
             {
                 iShowServerType = 2;
-                self.fnDisplayActualListData();
+                fnDisplayActualListData();
             }
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)iGoodServersCount, (object)iShowMaxServers)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)iShownServersCount, (object)iShowMaxServers)))
             {
                 iShowServerType = 3;
-                self.fnDisplayActualListData();
+                fnDisplayActualListData();
             }
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)iGoodServersCount, (object)iShowMaxServers)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)iShownServersCount, (object)iShowMaxServers)))
             {
                 iShowServerType = 4;
-                self.fnDisplayActualListData();
+                fnDisplayActualListData();
             }
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", (object)iShowFilter, (object)1)))
             {
                 iShowServerType = 5;
-                self.fnDisplayActualListData();
+                fnDisplayActualListData();
             }
         }
         return;
@@ -324,8 +323,7 @@ public partial class LocalSettings : MonoBehaviour
 
     public void fnCalcMerit()
     {
-        LocalSettings self = this;
-        self.fnInitMerit();
+        fnInitMerit();
         // Upper bounds are applied first and lower bounds second. A lower bound of TheOffset means
         // zero once the offset is removed.
         if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", (object)sPlayer1Merit, (object)sPlayer1MeritMax)))
@@ -451,8 +449,7 @@ public partial class LocalSettings : MonoBehaviour
 
     public void fnDisplayScores()
     {
-        LocalSettings self = this;
-        self.FindServerSettings();
+        FindServerSettings();
         if (!RuntimeServices.EqualityOperator(ServerSettingsScript, null))
         {
             GUI.skin = SanctionedGunshipLarge;

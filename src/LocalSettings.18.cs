@@ -12,7 +12,6 @@ public partial class LocalSettings : MonoBehaviour
     /// </summary>
     public void fnSettingsWindow(int windowID)
     {
-        var aip = this;
         if ((windowID == 21) && windowPleaseWaitRect != null)
         {
             GUI.skin = SanctionedSkin;
@@ -36,7 +35,7 @@ public partial class LocalSettings : MonoBehaviour
             // The button is 30 px shorter than its texture and starts 13 px lower, so the
             // clickable text sits over the middle of the drawn button.
             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                aip.fnButtonAction("please wait");
+                fnButtonAction("please wait");
         }
         else if ((windowID == 20) && (windowPointNameRect != null))
         {
@@ -250,7 +249,7 @@ public partial class LocalSettings : MonoBehaviour
             // The inner score panel is 668 by 237 at x 61, y 21.
             Rect inner = new Rect(new Rect((+1 + 60), ((+0 + 40) - iScoresVertOffset), (1 + 667), 237));
             GUI.DrawTexture(inner, ScoresInner);
-            aip.fnDisplayScores();
+            fnDisplayScores();
         }
         else if ((windowID == 16) && (windowSpawnRect != null))
         {
@@ -265,7 +264,7 @@ public partial class LocalSettings : MonoBehaviour
                 bFirstTimeSpawn = true;
             // Unity calls this window function for every GUI event, so each call starts another
             // fnTeamBalance coroutine while the spawn window is open.
-            StartCoroutine(aip.fnTeamBalance(false));
+            StartCoroutine(fnTeamBalance(false));
             GUI.skin = SanctionedSkinMSG;
             iAllowAccept = (1 + TheOffset);
             Rect outter = new Rect(new Rect(60 - 1, (40 - 2), 636, (402)));
@@ -328,14 +327,14 @@ public partial class LocalSettings : MonoBehaviour
             if ((iLastSpawnMeritLevel != iTempMeritLevel) && (iTempMeritLevel != 0))
             {
                 iLastSpawnMeritLevel = iTempMeritLevel;
-                aip.fnPickBestWeapon();
+                fnPickBestWeapon();
             }
             // Re-picks the best secondary once every five captures. With iLastCaptures at 10,
             // reaching 15 triggers a pick and moves the mark to 15.
             if ((sPlayer1Captures >= (iLastCaptures + 5)))
             {
                 iLastCaptures = sPlayer1Captures;
-                aip.fnPickBestWeapon2();
+                fnPickBestWeapon2();
             }
 
             if (GUI.Button(barl1, string.Empty))
@@ -733,7 +732,7 @@ public partial class LocalSettings : MonoBehaviour
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), TempButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
                     {
-                        aip.fnButtonAction("acceptspawn");
+                        fnButtonAction("acceptspawn");
                         if (sPlayer1Char - TheOffset == 2)
                             if ((sPlayer1Status <= TheOffset) || (!bSFX))
                                 sPlayer1Char = TheOffset;
@@ -741,19 +740,19 @@ public partial class LocalSettings : MonoBehaviour
                         // Accepting hides the GUI and sets iAccept. The character falls back to 0
                         // when character 2 is not permitted.
                         ShowGUI = 0;
-                        aip.fnDelaySinceKeyChange(0.25f);
+                        fnDelaySinceKeyChange(0.25f);
                     }
                     // With the HUD off (iHud not above 0), accept runs on every call without a
                     // click, so the spawn screen closes as soon as the selection is valid.
                     if ((!(iHud > 0)))
                     {
-                        aip.fnButtonAction("acceptspawn");
+                        fnButtonAction("acceptspawn");
                         if (sPlayer1Char - TheOffset == 2)
                             if ((sPlayer1Status <= TheOffset) || (!bSFX))
                                 sPlayer1Char = TheOffset;
                         iAccept = (1 + TheOffset);
                         ShowGUI = 0;
-                        aip.fnDelaySinceKeyChange(0.25f);
+                        fnDelaySinceKeyChange(0.25f);
                     }
                 }
                 else
@@ -766,12 +765,12 @@ public partial class LocalSettings : MonoBehaviour
                         // choose. The character falls back to 0 when character 2 is not permitted.
                         sPlayer1Weapon = (2 + TheOffset);
                         sPlayer1SecWeapon = (0 + TheOffset);
-                        aip.fnPickBestWeapon();
-                        aip.fnPickBestWeapon2();
+                        fnPickBestWeapon();
+                        fnPickBestWeapon2();
                         if (sPlayer1Char - TheOffset == 2)
                             if ((sPlayer1Status <= TheOffset) || (!bSFX))
                                 sPlayer1Char = TheOffset;
-                        aip.fnDelaySinceKeyChange(0.25f);
+                        fnDelaySinceKeyChange(0.25f);
                     }
                     // With the HUD off, the selection is reset to fnPickBestWeapon and
                     // fnPickBestWeapon2 results on every call until accept becomes possible; then
@@ -780,12 +779,12 @@ public partial class LocalSettings : MonoBehaviour
                     {
                         sPlayer1Weapon = (2 + TheOffset);
                         sPlayer1SecWeapon = (0 + TheOffset);
-                        aip.fnPickBestWeapon();
-                        aip.fnPickBestWeapon2();
+                        fnPickBestWeapon();
+                        fnPickBestWeapon2();
                         if (sPlayer1Char - TheOffset == 2)
                             if ((sPlayer1Status <= TheOffset) || (!bSFX))
                                 sPlayer1Char = TheOffset;
-                        aip.fnDelaySinceKeyChange(0.25f);
+                        fnDelaySinceKeyChange(0.25f);
                     }
                 }
             }
@@ -796,7 +795,7 @@ public partial class LocalSettings : MonoBehaviour
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
                 {
                     // "cantdeploy" keeps ShowGUI at 1, so the spawn screen stays open.
-                    aip.fnButtonAction("cantdeploy");
+                    fnButtonAction("cantdeploy");
                     ShowGUI = 1;
                 }
             }
@@ -830,7 +829,7 @@ public partial class LocalSettings : MonoBehaviour
             TempButtonLabel1 = "ok";
             GUI.DrawTexture(new Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), ButtonTexture);
             if (GUI.Button(new Rect(TempButtonX, TempButtonY + 16, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                aip.fnButtonAction("okcomparison");
+                fnButtonAction("okcomparison");
             GUI.DragWindow();
         }
         else if (windowID == 15)
@@ -840,7 +839,7 @@ public partial class LocalSettings : MonoBehaviour
             scrollPositionList.y = (scrollPositionList.y + Input.GetAxis("Mouse ScrollWheel") * 50 * -1);
             // Content height is 400 plus 20 px per shown server, so 10 servers give 600.
             scrollPositionList = GUI.BeginScrollView(new Rect(60, 40, (windowServerListRect.Value.xMax - windowServerListRect.Value.xMin - 125), (windowServerListRect.Value.yMax - windowServerListRect.Value.yMin - 135)), scrollPositionList, new Rect(0, 20, (windowServerListRect.Value.xMax - windowServerListRect.Value.xMin - 125), (400 + iShownServersCount * 20)), true, true);
-            aip.fnBuildListData();
+            fnBuildListData();
             GUI.EndScrollView();
             GUI.skin = SanctionedSkin;
             TempButtonCounter = 1;
@@ -854,14 +853,14 @@ public partial class LocalSettings : MonoBehaviour
             TempButtonLabel1 = "close";
             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                aip.fnButtonAction("closelist");
+                fnButtonAction("closelist");
             // Buttons are laid out right to left. Refresh sits 190 px left of close, and the
             // filter sits 180 px further left with width 140.
             TempButtonX = (TempButtonX - TempButtonWidth + 10);
             TempButtonLabel1 = "refresh list";
             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                StartCoroutine(aip.fnRefreshList(false));
+                StartCoroutine(fnRefreshList(false));
             TempButtonX = (TempButtonX - TempButtonWidth + 20);
             TempButtonWidth = 140;
             if ((iShowFilter <= 0))
@@ -908,15 +907,15 @@ public partial class LocalSettings : MonoBehaviour
             {
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("okmsg");
+                    fnButtonAction("okmsg");
                 if (Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter))
                 {
                     // Enter confirms only while the chat input is closed, so sending a chat line
                     // does not also dismiss the message.
                     if (!(bKeysJustChanged) && (iShowChat - TheOffset <= 1))
                     {
-                        aip.fnButtonAction("okmsg");
-                        aip.fnDelaySinceKeyChange(0.25f);
+                        fnButtonAction("okmsg");
+                        fnDelaySinceKeyChange(0.25f);
                     }
                 }
                 GUI.DragWindow();
@@ -925,7 +924,7 @@ public partial class LocalSettings : MonoBehaviour
         else if (windowID == 12)
         {
             // A new fnLoadingAudio coroutine is started on each call of this window.
-            StartCoroutine(aip.fnLoadingAudio());
+            StartCoroutine(fnLoadingAudio());
             if (!(bLoadingAudioPlaying))
             {
                 TempButtonCounter = 1;
@@ -954,7 +953,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonLabel1 = "please wait";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("please wait");
+                    fnButtonAction("please wait");
             }
             else if ((iLoginState == 0))
             {
@@ -985,13 +984,13 @@ public partial class LocalSettings : MonoBehaviour
                         // cleared before each login attempt.
                         if (Application.isEditor)
                         {
-                            StartCoroutine(aip.fnGetSFXFilter());
-                            StartCoroutine(aip.fnGetInternalFilter());
-                            StartCoroutine(aip.fnGetDevTeamFilter());
-                            StartCoroutine(aip.fnGetUsernameFilter());
+                            StartCoroutine(fnGetSFXFilter());
+                            StartCoroutine(fnGetInternalFilter());
+                            StartCoroutine(fnGetDevTeamFilter());
+                            StartCoroutine(fnGetUsernameFilter());
                             sBrokenFilter = string.Empty;
                         }
-                        aip.fnButtonAction("login");
+                        fnButtonAction("login");
                     }
                     // Input.GetKey is true on every frame the key is held. The checks on
                     // iLoginState, iShowMSG and bKeysJustChanged hold the action back while a
@@ -1003,14 +1002,14 @@ public partial class LocalSettings : MonoBehaviour
                         {
                             if (Application.isEditor)
                             {
-                                StartCoroutine(aip.fnGetSFXFilter());
-                                StartCoroutine(aip.fnGetInternalFilter());
-                                StartCoroutine(aip.fnGetDevTeamFilter());
-                                StartCoroutine(aip.fnGetUsernameFilter());
+                                StartCoroutine(fnGetSFXFilter());
+                                StartCoroutine(fnGetInternalFilter());
+                                StartCoroutine(fnGetDevTeamFilter());
+                                StartCoroutine(fnGetUsernameFilter());
                                 sBrokenFilter = string.Empty;
                             }
-                            aip.fnButtonAction("login");
-                            aip.fnDelaySinceKeyChange(0.25f);
+                            fnButtonAction("login");
+                            fnDelaySinceKeyChange(0.25f);
                         }
                     }
                 }
@@ -1024,21 +1023,21 @@ public partial class LocalSettings : MonoBehaviour
                             TempButtonLabel1 = "new account";
                             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                                aip.fnButtonAction("newaccount");
+                                fnButtonAction("newaccount");
                         }
                         else if (iShowLoginCreateNew - TheOffset < 2)
                         {
                             TempButtonLabel1 = "create account";
                             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                                aip.fnButtonAction("createaccount");
+                                fnButtonAction("createaccount");
                             // Enter creates the account under the same guards as login.
                             if (Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter))
                             {
                                 if (iLoginState == 0 && iShowMSG - TheOffset == 0 && !bKeysJustChanged)
                                 {
-                                    aip.fnButtonAction("createaccount");
-                                    aip.fnDelaySinceKeyChange(0.25f);
+                                    fnButtonAction("createaccount");
+                                    fnDelaySinceKeyChange(0.25f);
                                 }
                             }
                         }
@@ -1054,14 +1053,14 @@ public partial class LocalSettings : MonoBehaviour
                             TempButtonLabel1 = "anonymous access";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("anonymous");
+                            fnButtonAction("anonymous");
                     }
                     else if (iShowLoginCreateNew - TheOffset < 2)
                     {
                         TempButtonLabel1 = "cancel";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("cancelnewaccount");
+                            fnButtonAction("cancelnewaccount");
                     }
                     else
                     {
@@ -1069,7 +1068,7 @@ public partial class LocalSettings : MonoBehaviour
                         TempButtonLabel1 = "please wait";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("pleasewait");
+                            fnButtonAction("pleasewait");
                     }
             }
             else
@@ -1080,7 +1079,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonLabel1 = "please wait";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 11, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("pleasewait");
+                    fnButtonAction("pleasewait");
             }
             if (bLoadingAudioPlaying)
             {
@@ -1200,7 +1199,7 @@ public partial class LocalSettings : MonoBehaviour
                     TempButtonLabel1 = "join disabled";
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                        aip.fnButtonAction("nothing");
+                        fnButtonAction("nothing");
                 }
                 else
                 {
@@ -1209,8 +1208,8 @@ public partial class LocalSettings : MonoBehaviour
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
                     {
                         // closelist runs before joingame.
-                        aip.fnButtonAction("closelist");
-                        aip.fnButtonAction("joingame");
+                        fnButtonAction("closelist");
+                        fnButtonAction("joingame");
                     }
                 }
             else
@@ -1218,7 +1217,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonLabel1 = "return to game";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("returntogame");
+                    fnButtonAction("returntogame");
             }
             TempButtonCounter = TempButtonCounter + 1;
             TempButtonY = (TempButtonStart + TempButtonOffset * TempButtonCounter);
@@ -1228,14 +1227,14 @@ public partial class LocalSettings : MonoBehaviour
                     TempButtonLabel1 = "practice disabled";
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                        aip.fnButtonAction("nothing");
+                        fnButtonAction("nothing");
                 }
                 else
                 {
                     TempButtonLabel1 = "practice";
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                        aip.fnButtonAction("practice");
+                        fnButtonAction("practice");
                 }
             else
             {
@@ -1272,7 +1271,7 @@ public partial class LocalSettings : MonoBehaviour
                     if (sPlayer1Team - TheOffset > 2)
                         sPlayer1Team = 1 + TheOffset;
                     iSinceSuicide = 0;
-                    aip.fnButtonAction("returntogame");
+                    fnButtonAction("returntogame");
                 }
             }
             TempButtonCounter = TempButtonCounter + 1;
@@ -1285,14 +1284,14 @@ public partial class LocalSettings : MonoBehaviour
                     TempButtonLabel1 = "host server";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("hostserver");
+                    fnButtonAction("hostserver");
             }
             else
             {
                 TempButtonLabel1 = "disconnect";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("disconnect");
+                    fnButtonAction("disconnect");
             }
 
             TempButtonCounter = TempButtonCounter + 1;
@@ -1301,7 +1300,7 @@ public partial class LocalSettings : MonoBehaviour
 
             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                aip.fnButtonAction("settings");
+                fnButtonAction("settings");
 
             // With bKong set, the top scores row is skipped and the rows below it move up one
             // step.
@@ -1312,7 +1311,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonLabel1 = "top scores";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("topscores");
+                    fnButtonAction("topscores");
             }
 
             TempButtonCounter = TempButtonCounter + 1;
@@ -1320,7 +1319,7 @@ public partial class LocalSettings : MonoBehaviour
             TempButtonLabel1 = "help & info";
             GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
             if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                aip.fnButtonAction("help");
+                fnButtonAction("help");
 
             TempButtonCounter = TempButtonCounter + 1;
             TempButtonY = (TempButtonStart + TempButtonOffset * TempButtonCounter);
@@ -1336,7 +1335,7 @@ public partial class LocalSettings : MonoBehaviour
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
                     {
-                        aip.fnButtonAction("mutesound");
+                        fnButtonAction("mutesound");
                     }
                 }
                 else
@@ -1344,7 +1343,7 @@ public partial class LocalSettings : MonoBehaviour
                     TempButtonLabel1 = "exit to menu";
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                        aip.fnButtonAction("disconnect");
+                        fnButtonAction("disconnect");
                 }
             }
             else
@@ -1352,7 +1351,7 @@ public partial class LocalSettings : MonoBehaviour
                 TempButtonLabel1 = "fullscreen";
                 GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                 if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                    aip.fnButtonAction("fullscreen");
+                    fnButtonAction("fullscreen");
             }
             if (!bKong)
             {
@@ -1366,14 +1365,14 @@ public partial class LocalSettings : MonoBehaviour
                         TempButtonLabel1 = "log out";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("logout");
+                            fnButtonAction("logout");
                     }
                     else
                     {
                         TempButtonLabel1 = "exit to menu";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("disconnect");
+                            fnButtonAction("disconnect");
                     }
                 else if (Network.peerType == NetworkPeerType.Disconnected)
                     if (iFullscreen == 1)
@@ -1381,21 +1380,21 @@ public partial class LocalSettings : MonoBehaviour
                         TempButtonLabel1 = "exit";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("exit");
+                            fnButtonAction("exit");
                     }
                     else
                     {
                         TempButtonLabel1 = "log out";
                         GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                         if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                            aip.fnButtonAction("logout");
+                            fnButtonAction("logout");
                     }
                 else
                 {
                     TempButtonLabel1 = "exit to menu";
                     GUI.DrawTexture(new Rect(TempButtonX + 0, TempButtonY - 2, TempButtonWidth, TempButtonHeight), ButtonTexture);
                     if (GUI.Button(new Rect(TempButtonX + 0, TempButtonY + 14, TempButtonWidth, (TempButtonHeight - 30)), TempButtonLabel1))
-                        aip.fnButtonAction("disconnect");
+                        fnButtonAction("disconnect");
                 }
             }
             GUI.DragWindow();
@@ -1451,7 +1450,7 @@ public partial class LocalSettings : MonoBehaviour
             }
             // A 389 by 289 viewport over content 1229 px tall.
             scrollPosition = GUI.BeginScrollView(new Rect(0 + 57, (50 + 50), (384 + 5), (379 - 50 - 40)), scrollPosition, new Rect(0, 0, (384 + 5), (379 + 500 + 500 - 150 + 0)), true, true);
-            aip.fnShowTab(iTab);
+            fnShowTab(iTab);
             GUI.EndScrollView();
             // While a key is captured, an overlay names the action. Names not in this list are
             // shown as sGetWhichKey itself.
@@ -1491,7 +1490,7 @@ public partial class LocalSettings : MonoBehaviour
                 if (GUI.Button(new Rect(TempButtonX, TempButtonY + 9, TempButtonWidth, TempButtonHeight), "save & apply"))
                 {
                     // fnApplyResolution runs before the settings window is hidden.
-                    aip.fnApplyResolution();
+                    fnApplyResolution();
                     iShowSettings = (0 + TheOffset);
                 }
             }

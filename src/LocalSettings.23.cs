@@ -7,29 +7,28 @@ using Random = UnityEngine.Random;
 public partial class LocalSettings : MonoBehaviour
 {
     public void fnAutoDetectQuality(){
-        LocalSettings LS = this;
         if (iFPS <= 5 || bDedicated == true){ // must be a potato or a server
             iQuality = 1;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }else if (iFPS >= 39 && SystemInfo.supportsShadows == true
         && SystemInfo.supportsImageEffects == true
         && SystemInfo.supportsRenderTextures == true){
             iQuality = 5;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }else if (iFPS >= 30 && SystemInfo.supportsShadows == true
         && SystemInfo.supportsImageEffects == true
         && SystemInfo.supportsRenderTextures == true){
             iQuality = 4;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }else if (iFPS >= 24){
             iQuality = 3;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }else if (iFPS >= 18){
             iQuality = 2;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }else {
             iQuality = 1;
-            LS.fnButtonAction("quality");
+            fnButtonAction("quality");
         }
     }
 
@@ -138,7 +137,6 @@ public partial class LocalSettings : MonoBehaviour
     }
 
     public void fnAnonLogin(){ // all settings which = zero
-        LocalSettings LS = this;
         bShowJoinGameMenu = true;
         if(bKong == true){ if( Application.isEditor || bKongDebugMessages){
                 if(Convert.ToBoolean(fnKongValue("isGuest"))){ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: isGuest = TRUE"); }else{ UnityEngine.Debug.Log("KONG: fnLogin - Anon Kong: isGuest = FALSE"); }
@@ -147,13 +145,13 @@ public partial class LocalSettings : MonoBehaviour
         iMaxPlayers = 2;
         bAnonJustLoggedIn = true;
         iGetIPState = 0;
-        StartCoroutine(LS.fnGetIP());
+        StartCoroutine(fnGetIP());
         bLoggedIn = true ;
         iLoginState = 0;
         sPlayer1Name = "player"+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9)+""+Random.Range(0,9) ;
         ServerName = sPlayer1Name+"`s Uber n00b Game" ;
-        if(bKong == true){ LS.fnMessageBox("You have been granted anonymous access. Please log into your Kongregate account if you wish for your game progress to be saved."); }else{ LS.fnMessageBox("You have chosen to login anonymously. As a result, your settings and game progress will NOT be saved."); }
-        LS.fnAutoDetectQuality();
+        if(bKong == true){ fnMessageBox("You have been granted anonymous access. Please log into your Kongregate account if you wish for your game progress to be saved."); }else{ fnMessageBox("You have chosen to login anonymously. As a result, your settings and game progress will NOT be saved."); }
+        fnAutoDetectQuality();
     }
 
 
@@ -186,7 +184,6 @@ public partial class LocalSettings : MonoBehaviour
     }
 
     public void fnDevVars(){ // dev only, sets super vars for those who mess up settings or for me to test chat
-        LocalSettings LS = this;
         if (Application.isEditor == true){sPlayer1Debug = 431+TheOffset;}
         if (bKong == false || (bKong == true && Application.isEditor == true)){
         if(sPlayer1Name.ToLower() == "devalpha" || sPlayer1Name.ToLower() == "devbravo" || sPlayer1Name.ToLower() == "test" || sPlayer1Name.ToLower() == "warez" || sPlayer1Name.ToLower() == "sanctionedtest" || sPlayer1Name.ToLower() == "devbravodebug" || sPlayer1Name.ToLower() == "devbravomoney" || sPlayer1Name.ToLower() == "007" || sPlayer1Name.ToLower() == "sanctioned"){
@@ -215,7 +212,7 @@ public partial class LocalSettings : MonoBehaviour
             || sDevTeamFilter.Contains(" "+sPlayer1Name.ToLower()+"[")
             ){
                 if(sPlayer1Name != ""){
-                    if(sBrokenFilter != ""){ LS.fnMessageBox("STAFF MESSAGE: please inform a SYSOP that the following game filter(s) are broken:"+sBrokenFilter);}
+                    if(sBrokenFilter != ""){ fnMessageBox("STAFF MESSAGE: please inform a SYSOP that the following game filter(s) are broken:"+sBrokenFilter);}
                     if(bSFX){bCustomSkinsAllowed = true;}
                     sPlayer1Status = 10+TheOffset;
                     sPlayer1Status = 11+TheOffset;

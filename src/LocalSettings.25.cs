@@ -10,7 +10,6 @@ public partial class LocalSettings : MonoBehaviour
     /// </summary>
     public string fnButtonAction(string sTempAction)
     {
-        LocalSettings z = this;
         TheTempAction = sTempAction;
         // While bKeysJustChanged is set, every click action is skipped. The label lookup further
         // down still runs, so the menu can keep drawing values during that time.
@@ -40,7 +39,7 @@ public partial class LocalSettings : MonoBehaviour
                 if (!(iQuality < 4)) if (!SystemInfo.supportsImageEffects || !SystemInfo.supportsRenderTextures) iQuality = 1;
                 if (!(iQuality < 6) && !SystemInfo.supportsShadows) iQuality = 1;
                 // Runs after the capability clamps, so it sees the final iQuality.
-                z.fnParticleQualityUpdate();
+                fnParticleQualityUpdate();
                 // Custom (0) leaves every individual setting as it is.
                 if (iQuality == 0) {
                 } else if (iQuality == 1) {
@@ -141,7 +140,7 @@ public partial class LocalSettings : MonoBehaviour
                     iWeaponQuality = 2;
                 }
                 // Applied once, after the whole preset has been written.
-                z.fnApplySettings();
+                fnApplySettings();
             }
             if (sTempAction == "resolution") {
                 // Only the index changes here. Nothing in this branch applies the resolution.
@@ -169,12 +168,12 @@ public partial class LocalSettings : MonoBehaviour
                     // once. The iDelayedExtraEffects flags record which level, 1 or 2, was active.
                     if (iExtraEffects == 1) {
                         iExtraEffects = 0;
-                        z.fnApplySettings();
+                        fnApplySettings();
                         iDelayedExtraEffects = 1;
                     }
                     if (iExtraEffects == 2) {
                         iExtraEffects = 0;
-                        z.fnApplySettings();
+                        fnApplySettings();
                         iDelayedExtraEffects2 = 1;
                     }
                     // The current water and terrain are saved only when no lowering is already
@@ -185,13 +184,13 @@ public partial class LocalSettings : MonoBehaviour
                         iTerrainQualityLast = iTerrain;
                         iWaterQuality = 1;
                         iTerrain = 0;
-                        z.fnApplySettings();
+                        fnApplySettings();
                         iDelayedWaterQuality = 1;
                     }
                     if (iFullscreen > 1) iFullscreen = 0;
                     // Runs after the lowered water, terrain and effects have been applied, so the
                     // switch happens with those lowest values.
-                    z.fnApplyResolution();
+                    fnApplyResolution();
                     // Flags the move out of fullscreen. iFullscreen is kept at 0 or 1 by the wrap
                     // above.
                     if (iFullscreen != 1) iDelayedUnFullScreen = 1;
@@ -211,20 +210,20 @@ public partial class LocalSettings : MonoBehaviour
                 if (!(Event.current.button > 0)) iGrass = iGrass + 1; else iGrass = iGrass - 1;
                 if (iGrass < 0) iGrass = 3;
                 if (iGrass > 3) iGrass = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "buildings") {
                 iQuality = 0;
                 if (!(Event.current.button > 0)) iBuildings = iBuildings + 1; else iBuildings = iBuildings - 1;
                 if (iBuildings < 1) iBuildings = 2;
                 if (iBuildings > 2) iBuildings = 1;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "water") {
                 iQuality = 0;
                 if (!(Event.current.button > 0)) iWaterQuality = iWaterQuality + 1; else iWaterQuality = iWaterQuality - 1;
                 // Water covers 1..5. The presets use at most 4, so 5 is reached only here.
                 if (!(iWaterQuality > 0)) iWaterQuality = 5;
                 if (iWaterQuality > 5) iWaterQuality = 1;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "lighting") {
                 iQuality = 0;
                 if (!(Event.current.button > 0)) iLighting = iLighting + 1; else iLighting = iLighting - 1;
@@ -237,14 +236,14 @@ public partial class LocalSettings : MonoBehaviour
                 if (!(iLighting < 4)) {
                     // Levels 4 and up need shadow support, else lighting falls back to 1.
                     if (!SystemInfo.supportsShadows) iLighting = 1;
-                    z.fnApplySettings();
-                } else z.fnApplySettings();
+                    fnApplySettings();
+                } else fnApplySettings();
             } else if (sTempAction == "extraeffects") {
                 iQuality = 0;
                 if (!(Event.current.button > 0)) iExtraEffects = iExtraEffects + 1; else iExtraEffects = iExtraEffects - 1;
                 if (iExtraEffects < 0) iExtraEffects = 2;
                 if (iExtraEffects > 2) iExtraEffects = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "crosshair") {
                 iCrosshair = iCrosshair + 1;
                 if (iCrosshair > 1) iCrosshair = 0;
@@ -255,14 +254,14 @@ public partial class LocalSettings : MonoBehaviour
                 iQuality = 0;
                 iRadar = iRadar + 1;
                 if (iRadar > 1) iRadar = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "sky") {
                 iQuality = 0;
                 iSky = iSky + 1;
                 if (iSky > 1) iSky = 0;
                 // High sky forces view distance to at least 1.
                 if (iSky == 1 && iViewDistance < 1) iViewDistance = 1;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "cameramotion") {
                 iCameraMotion = iCameraMotion + 1;
                 if (iCameraMotion > 1) iCameraMotion = 0;
@@ -276,7 +275,7 @@ public partial class LocalSettings : MonoBehaviour
                 if (!(Event.current.button > 0)) iTerrain = iTerrain + 1; else iTerrain = iTerrain - 1;
                 if (iTerrain < 0) iTerrain = 2;
                 if (iTerrain > 2) iTerrain = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "tips") {
                 iTips = iTips + 1;
                 if (iTips > 1) iTips = 0;
@@ -300,7 +299,7 @@ public partial class LocalSettings : MonoBehaviour
             } else if (sTempAction == "viewdistance") {
                 iViewDistance = iViewDistance + 1;
                 if (iViewDistance > 1) iViewDistance = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "weaponquality") {
                 if (!(Event.current.button > 0)) iWeaponQuality = iWeaponQuality + 1; else iWeaponQuality = iWeaponQuality - 1;
                 if (iWeaponQuality < 0) iWeaponQuality = iWeaponQualityMax;
@@ -341,7 +340,7 @@ public partial class LocalSettings : MonoBehaviour
                 iUnrated = iUnrated + 1;
                 // The upper bound comes from iUnratedPathType rather than a fixed number.
                 if (iUnrated > iUnratedPathType) iUnrated = 0;
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "distructo-trees") {
                 if (!(Event.current.button > 0)) iTrees = iTrees + 1; else iTrees = iTrees - 1;
                 if (iTrees < 0) iTrees = 2;
@@ -360,54 +359,54 @@ public partial class LocalSettings : MonoBehaviour
                     ArrowLeft = "left";
                     ArrowRight = "right";
                 }
-                z.fnApplySettings();
+                fnApplySettings();
             } else if (sTempAction == "forward") {
                 // StartCoroutine runs the coroutine up to its first yield before returning. So
                 // sGetWhichKey is not yet set during that first step. The same holds for every key
                 // branch below.
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "back") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "left") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "right") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "fire1") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "zoom") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "rpg") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "reload") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "action") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keyscores") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keychat") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keyteamchat") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keyescape") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keyfullscreen") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "keyhud") {
-                StartCoroutine(z.fnDelayediGetKeyState());
+                StartCoroutine(fnDelayediGetKeyState());
                 sGetWhichKey = sTempAction;
             } else if (sTempAction == "settings") {
                 iShowSettings = iShowSettings + 1;
@@ -418,7 +417,7 @@ public partial class LocalSettings : MonoBehaviour
             } else if (sTempAction == "help") {
                 // The web player opens pages through the page's NewBrowserWindow script function.
                 // Other platforms use Application.OpenURL.
-                if (bKong) z.fnMessageBox("Need help or more info? Want to send us SPAM? Need the latest PC or MAC build? Visit: game-studio.example");
+                if (bKong) fnMessageBox("Need help or more info? Want to send us SPAM? Need the latest PC or MAC build? Visit: game-studio.example");
                 else if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer) Application.ExternalCall("NewBrowserWindow", "http://" + sDomain + "/forward/help/", "Info", "toolbar=yes,location=yes,status=yes,menubar=yes,scrollbars=yes,resizable=yes,width=825,height=600");
                 else Application.OpenURL("http://" + sDomain + "/forward/help/");
             }
@@ -429,17 +428,17 @@ public partial class LocalSettings : MonoBehaviour
                 if (!bKong) if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer) Application.ExternalCall("NewBrowserWindow", "http://" + sDomain + "/forward/forum/", "Info", "toolbar=yes,location=yes,status=yes,menubar=yes,scrollbars=yes,resizable=yes,width=825,height=600"); else Application.OpenURL("http://" + sDomain + "/forward/forum/");
             } else if (sTempAction == "topscores") {
                 if (!bKong) if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer) Application.ExternalCall("NewBrowserWindow", "http://" + sDomain + "/forward/topscores/", "Info", "toolbar=yes,location=yes,status=yes,menubar=yes,scrollbars=yes,resizable=yes,width=825,height=600"); else Application.OpenURL("http://" + sDomain + "/forward/topscores/");
-            } else if (sTempAction == "logout") z.fnLogOut(); else if (sTempAction == "hostserver") {
+            } else if (sTempAction == "logout") fnLogOut(); else if (sTempAction == "hostserver") {
                 // 2 players is bumped to 4 before any hosting checks.
                 if (iMaxPlayers == 2) iMaxPlayers = 4;
                 // A name starting with "player" counts as anonymous; the anonymous login sets
                 // exactly that name. The checks run in order: anonymous, then network restriction
                 // 1, then frame rate.
-                if (sPlayer1Name.StartsWith("player")) if (bKong) z.fnMessageBox("You cannot host game servers if you are logged in anonymously. Create a Kongregate account and try again."); else z.fnMessageBox("You cannot host game servers if you are logged in anonymously."); else if (iHostMaxPlayerRestriction == 1) z.fnMessageBox("Your computers network performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead."); else {
+                if (sPlayer1Name.StartsWith("player")) if (bKong) fnMessageBox("You cannot host game servers if you are logged in anonymously. Create a Kongregate account and try again."); else fnMessageBox("You cannot host game servers if you are logged in anonymously."); else if (iHostMaxPlayerRestriction == 1) fnMessageBox("Your computers network performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead."); else {
                     // Frame rate blocks hosting only when iFPS is also below 30. The web player
                     // allows an initial rate down to 20; other platforms need 24.
-                    if (InitialFPS < 20 && iFPS < 30 && (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer)) z.fnMessageBox("Your computers graphical performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead.");
-                    else if (InitialFPS < 24 && iFPS < 30 && !(Application.platform == RuntimePlatform.WindowsWebPlayer) && !(Application.platform == RuntimePlatform.OSXWebPlayer)) z.fnMessageBox("Your computers graphical performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead.");
+                    if (InitialFPS < 20 && iFPS < 30 && (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer)) fnMessageBox("Your computers graphical performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead.");
+                    else if (InitialFPS < 24 && iFPS < 30 && !(Application.platform == RuntimePlatform.WindowsWebPlayer) && !(Application.platform == RuntimePlatform.OSXWebPlayer)) fnMessageBox("Your computers graphical performance is below the minimum requirements needed to host a reliable game server. Try joining someone elses game instead.");
                     else {
                         iHostType = 2;
                         // The start is only cued here. Practice below starts its server directly
@@ -454,18 +453,18 @@ public partial class LocalSettings : MonoBehaviour
                 }
             } else if (sTempAction == "practice") {
                 iHostType = 1;
-                z.fnStartServer();
+                fnStartServer();
             } else if (sTempAction == "disconnect") {
                 ChangeShowGUI = 0;
-                StartCoroutine(z.fnDisconnect());
+                StartCoroutine(fnDisconnect());
             } else if (sTempAction == "returntogame") {
                 ChangeShowGUI = 0;
                 iGetKeyState = 0;
             } else if (sTempAction == "exit") Application.Quit();
-            else if (sTempAction == "login") StartCoroutine(z.fnLogin());
+            else if (sTempAction == "login") StartCoroutine(fnLogin());
             else if (sTempAction == "anonymous") {
                 if (!bDedicated) sPlayer1Name = "player";
-                StartCoroutine(z.fnLogin());
+                StartCoroutine(fnLogin());
             } else if (sTempAction == "okmsg")
             {
                 iShowMSG = 0 + TheOffset;
@@ -475,7 +474,7 @@ public partial class LocalSettings : MonoBehaviour
             else if (sTempAction == "createaccount")
             {
                 // Creating an account only works while the create form is shown.
-                if (iShowLoginCreateNew - TheOffset == 1) StartCoroutine(z.fnCreateNew());
+                if (iShowLoginCreateNew - TheOffset == 1) StartCoroutine(fnCreateNew());
             }
             else if (sTempAction == "cancelnewaccount") iShowLoginCreateNew = 0 + TheOffset;
             else if (sTempAction == "joingame") {
@@ -483,17 +482,17 @@ public partial class LocalSettings : MonoBehaviour
                 // The same action both opens and closes the server list. Opening clears the old
                 // host list, requests a new one and records the request time.
                 if (iShowServerList - TheOffset > 1) iShowServerList = 0 + TheOffset; else {
-                    StartCoroutine(z.fnGetIP());
+                    StartCoroutine(fnGetIP());
                     ListToFront = false;
                     MasterServer.ClearHostList();
                     // The new host list array is cleared only when it has at least one entry.
-                    if (!(iNewServerListData < 1)) z.fnClearNewHostListArray();
+                    if (!(iNewServerListData < 1)) fnClearNewHostListArray();
                     MasterServer.RequestHostList(gameName);
                     lastHostListRequest = Time.realtimeSinceStartup;
-                    StartCoroutine(z.fnRefreshList(false));
-                    StartCoroutine(z.fnTimedRefreshList());
+                    StartCoroutine(fnRefreshList(false));
+                    StartCoroutine(fnTimedRefreshList());
                 }
-            } else if (sTempAction == "refreshlist") StartCoroutine(z.fnRefreshList(true));
+            } else if (sTempAction == "refreshlist") StartCoroutine(fnRefreshList(true));
             else if (sTempAction == "closelist") iShowServerList = 0 + TheOffset;
         }
         // This part runs on every call. Names with a leading underscore return the label for the

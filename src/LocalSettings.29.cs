@@ -113,14 +113,12 @@ public partial class LocalSettings : MonoBehaviour
                             self.sTempSettingsLine = RuntimeServices.op_Addition(self.sTempSettingsLine, RuntimeServices.op_Addition(self.iCurrentResolution.ToString(), "|"));
                             if (self.iCurrentResolution >= 0 && self.iCurrentResolution <= self.iCurrentResolutionMax)
                             {
-                                LocalSettings localSettings = self;
                                 string sTempSettingsLine = self.sTempSettingsLine;
                                 Resolution[] resolutions = self.resolutions;
-                                localSettings.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].width.ToString(), "|"));
-                                LocalSettings localSettings2 = self;
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].width.ToString(), "|"));
                                 sTempSettingsLine = self.sTempSettingsLine;
                                 resolutions = self.resolutions;
-                                localSettings2.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].height.ToString(), "|"));
+                                self.sTempSettingsLine = RuntimeServices.op_Addition(sTempSettingsLine, RuntimeServices.op_Addition(resolutions[RuntimeServices.NormalizeArrayIndex(resolutions, self.iCurrentResolution)].height.ToString(), "|"));
                             }
                             else
                             {

@@ -6,11 +6,10 @@ public partial class LocalSettings
 {
 	public void  fnDedicatedQuality ()
 	{
-		var playerQ = this;
 		bDontChangeQuality = true;
 		// bDontChangeQuality is set before the quality action, as in the startup path in Update.
 		iQuality = 1;
-		playerQ.fnButtonAction("quality") ;
+		fnButtonAction("quality") ;
 		iGrass = 2 ;
 
 		// Names containing 0001 to 0005 get country display and forced NAT turned off.
@@ -23,6 +22,6 @@ public partial class LocalSettings
 			iShowCountry = 0 ;
 			iForceNat = 0 ;
 		}
-		playerQ.fnApplySettings() ;
+		fnApplySettings() ;
 	}
 }

@@ -6,7 +6,6 @@ public partial class LocalSettings
 {
 	public void  fnResetDedicated ()
 	{
-		var playerQ = this;
 		// Web player builds restart by opening the page again; other builds only disconnect.
 		if( Application.platform == RuntimePlatform.WindowsWebPlayer 
 		    || Application.platform == RuntimePlatform.OSXWebPlayer )
@@ -26,6 +25,6 @@ public partial class LocalSettings
 			Application.OpenURL( sDedicatedURL) ;
 		}
 		else
-		playerQ.fnButtonAction("disconnect") ;
+		fnButtonAction("disconnect") ;
 	}
 }
