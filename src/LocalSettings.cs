@@ -1076,7 +1076,7 @@ public partial class LocalSettings : MonoBehaviour
     public String sMSTypeArrays;
     public bool bAutoSelectShowingAllServer;
     /// <summary>
-    /// Used by methods in LocalSettings.26.cs (fnTimedRefreshList, InsantiatedFirePrefab,
+    /// Used by methods in LocalSettings.Connection.cs (fnTimedRefreshList, InsantiatedFirePrefab,
     /// fnSubmitKongScore), which have no other copy, but declared in no piece; typed from that use.
     /// </summary>
     int iRefresherState;

@@ -322,7 +322,7 @@ namespace UnityEngine
 }
 
 // A namespace from another assembly exists for `using` only if it holds a type; the game's code
-// imports it (LocalSettings.15.cs) but calls nothing in it.
+// imports it (LocalSettings.ServerList.cs) but calls nothing in it.
 namespace UnityEngine.SceneManagement { public static class SceneManager { } }
 
 namespace UnityEngine.Networking

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.5.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.Suicide.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using System.Security.Cryptography;
@@ -7,7 +7,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator SuicideCoroutine (32.cs) is the body (ifnSuicideState, counts iSinceSuicide); this copy uses iSuicide, declared nowhere
+	// Not built: the Boo generator SuicideCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnSuicideState, counts iSinceSuicide); this copy uses iSuicide, declared nowhere
 	public IEnumerator fnSuicide ()
 	{
 		yield return 0;

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.16.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.MeritAndScores.cs; src/unbuilt/ is not compiled.
 using System.Collections;
 using UnityEngine;
 using UnityScript.Lang;
@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator LoadingAudioCoroutine (32.cs) is the body (ifnLoadingAudioState; sets bLoadingAudioPlaying, which the login window waits for); this copy only waits
+	// Not built: the Boo generator LoadingAudioCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnLoadingAudioState; sets bLoadingAudioPlaying, which the login window waits for); this copy only waits
     public IEnumerator fnLoadingAudio()
     {
         // The do-while always waits at least one 0.1 s step, even if three seconds of game time
@@ -19,7 +19,7 @@ public partial class LocalSettings
         while (Time.time < 3f);
     }
 
-	// Not built: the Boo generator ChatFloodControlCoroutine (32.cs) is the body (ifnChatFloodControlState; lowers iSentChatMessages, which fnEnterChat limits); this copy uses iChatFlood, declared nowhere
+	// Not built: the Boo generator ChatFloodControlCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnChatFloodControlState; lowers iSentChatMessages, which fnEnterChat limits); this copy uses iChatFlood, declared nowhere
     public IEnumerator fnChatFloodControl()
     {
         // Each run removes one unit of flood after a one-second wait, and the count never drops

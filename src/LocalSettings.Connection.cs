@@ -255,7 +255,7 @@ public partial class LocalSettings : MonoBehaviour
 		}
 		
 		if (bKong) {
-			StartCoroutine ("fnReconnectKong"); // by name, see LocalSettings.13.cs
+			StartCoroutine ("fnReconnectKong"); // by name, see LocalSettings.Update.cs
 			StartCoroutine_Auto (fnSubmitKongScore ());
 		}
 		findAudioListeners ();

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.11.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.DebugQuickKills.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using System;
@@ -8,7 +8,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator DebugQuickKillsCoroutine (32.cs) is the body (iFnDebugQuickKillsState, feeds aHudKillArray1/2); this copy uses aHudKillArray0, sQuickLine0, iQuickCount0, bAPTrust, playerColoring0(AP), sColor1R/G/B, sQuickColor(End), declared nowhere
+	// Not built: the Boo generator DebugQuickKillsCoroutine (LocalSettings.GameCoroutines.cs) is the body (iFnDebugQuickKillsState, feeds aHudKillArray1/2); this copy uses aHudKillArray0, sQuickLine0, iQuickCount0, bAPTrust, playerColoring0(AP), sColor1R/G/B, sQuickColor(End), declared nowhere
 	//DEBUGTESTFAKE
 	public IEnumerator fnDebugQuickKills()
 	{

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.15.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.ServerList.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator TimedMasterServerPollCoroutine (32.cs) is the body (ifnTimedMasterServerPollState; the only code that sets ServerData from MasterServer.PollHostList); this copy loops forever on AutomaticMasterServerRefresh and iRefreshMasterServerList, declared nowhere
+	// Not built: the Boo generator TimedMasterServerPollCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnTimedMasterServerPollState; the only code that sets ServerData from MasterServer.PollHostList); this copy loops forever on AutomaticMasterServerRefresh and iRefreshMasterServerList, declared nowhere
 	/// <summary>
 	/// Runs until the coroutine is stopped. It only raises the refresh flag every 5 seconds, and
 	/// only while automatic refresh is on.

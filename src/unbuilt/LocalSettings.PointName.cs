@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.4.2.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.PointName.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using System.Security.Cryptography;
@@ -7,7 +7,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator PointNameCoroutine (32.cs) is the body (ifnPointNameCount, builds the point-at label); this copy uses GetLayerMask, defined nowhere
+	// Not built: the Boo generator PointNameCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnPointNameCount, builds the point-at label); this copy uses GetLayerMask, defined nowhere
 	public IEnumerator fnPointName ()
 	{
 		// Comparison text shows only when layer mask 0 returns an object named other than empty,

@@ -71,7 +71,7 @@ public partial class LocalSettings
 				bFoundKongScript = false ;
 				FindKongSettings() ;
 			}
-			StartCoroutine( "fnReconnectKong" ) ; // by name: its body (Boo generator ch) exists nowhere, see unbuilt/LocalSettings.2.cs
+			StartCoroutine( "fnReconnectKong" ) ; // by name: its body (Boo generator ch) exists nowhere, see unbuilt/LocalSettings.Defaults.cs
 		}
 
 		if( bKong )

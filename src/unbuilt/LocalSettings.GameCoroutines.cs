@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.32.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.GameCoroutines.cs; src/unbuilt/ is not compiled.
 
 
 public partial class LocalSettings

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.12.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.QuickKillCleanup.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections ; 
 using System; 
@@ -8,7 +8,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator QuickKillCoroutine (32.cs) is the body (ifnQuickKillState, ages aHudKillArray1/2); this copy uses iQuickCount0, aHudKillArray0, sQuickLine0, bForceFalseAlarm, declared nowhere
+	// Not built: the Boo generator QuickKillCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnQuickKillState, ages aHudKillArray1/2); this copy uses iQuickCount0, aHudKillArray0, sQuickLine0, bForceFalseAlarm, declared nowhere
 	public IEnumerator fnQuickKillCleanup ()
 	{
 		// Unless a false alarm is forced, waits one frame first.

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.13.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.Update.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System;
 using System.Security.Cryptography;

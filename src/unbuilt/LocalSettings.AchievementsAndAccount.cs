@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.23.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.AchievementsAndAccount.cs; src/unbuilt/ is not compiled.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -41,7 +41,7 @@ public partial class LocalSettings
             }
     }
 
-	// Not built: the Boo generator GetUnknownTeamFilterCoroutine (27.cs) is the body (ifnGetUnknownTeamFilterState, fills sUnknownTeamFilter); this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance and secondsUntilLevelLoad, which exist nowhere
+	// Not built: the Boo generator GetUnknownTeamFilterCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetUnknownTeamFilterState, fills sUnknownTeamFilter); this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnGetUnknownTeamFilter(){
         LocalSettings LS = this;
         UnityWebRequest form = UnityWebRequest.Get(ServerList.instance.sTheVSAuthorizersPathSL + "/vsauthorizers/filter.php/"+WWW.EscapeURL("zx"+sPlayer1Name) + "?submitted=userlogin&flashServer=" + WWW.EscapeURL(Application.dataPath)+ "&sPlayer1Name=" + WWW.EscapeURL(sPlayer1Name)+ "&"+LettersInQuestionBox.instance.fnMessageQueue()+"XnX="+secondsUntilLevelLoad+"");
@@ -178,7 +178,7 @@ public partial class LocalSettings
         iGetIPState = 2;
 	}
 
-	// Not built: the Boo generator CheckVersionCoroutine (27.cs) is the body (iCheckVersionState, outdated-version box); this rewrite uses LS, ServerList, fnEncrypt and TheScript, which exist nowhere
+	// Not built: the Boo generator CheckVersionCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (iCheckVersionState, outdated-version box); this rewrite uses LS, ServerList, fnEncrypt and TheScript, which exist nowhere
     public IEnumerator fnCheckVersion(){
         string query;
         if(LS.instance.bKong == false){
@@ -352,7 +352,7 @@ public partial class LocalSettings
         if( Application.isEditor || bDevVersion){UnityEngine.Debug.Log("fnSaveSettings: bSavedSettings = "+LS.instance.bSavedSettings);}
     }
 
-	// Not built: the Boo generator AutoSaveSettingsCoroutine (32.cs) is the body (ifnAutoSaveSettingsState, save every iAutoSaveCountMax s while logged in); this copy uses LSSkins, which exists nowhere
+	// Not built: the Boo generator AutoSaveSettingsCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnAutoSaveSettingsState, save every iAutoSaveCountMax s while logged in); this copy uses LSSkins, which exists nowhere
     public IEnumerator fnAutoSaveSettings(){
         UnityEngine.Debug.Log("fnAutoSaveSettings: iACSecondsCount-TheOffset == : "+(iACSecondsCount-TheOffset));
         do{
@@ -363,7 +363,7 @@ public partial class LocalSettings
         }while(iLoginState != 0 );
     }
 
-	// Not built: the Boo generator LoadingTextCoroutine (27.cs) is the body (news text into TheLoadingText); this copy uses LocalSettings.instance and its RoomLoad members, which exist nowhere
+	// Not built: the Boo generator LoadingTextCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (news text into TheLoadingText); this copy uses LocalSettings.instance and its RoomLoad members, which exist nowhere
     public IEnumerator fnLoadingText(){
         for (var iI = 0;iI < 5;iI++){
             LocalSettings.instance.bRoomLoading = true;

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.7.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.Dedicated.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using System.Security.Cryptography;
@@ -7,7 +7,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator DedicatedCoroutine (32.cs) is the body (ifnDedicatedState watchdog); this copy uses iExploitStop, iForceIntro and fnLoadInwardSettings, defined nowhere
+	// Not built: the Boo generator DedicatedCoroutine (LocalSettings.GameCoroutines.cs) is the body (ifnDedicatedState watchdog); this copy uses iExploitStop, iForceIntro and fnLoadInwardSettings, defined nowhere
 	public IEnumerator fnDedicated ()
 	{
 		// Started every frame: dedicated instances wait 5 seconds, others go on after one frame

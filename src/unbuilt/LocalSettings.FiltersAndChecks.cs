@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.3.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.FiltersAndChecks.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 
@@ -7,7 +7,7 @@ using System.Collections;
 [System.Serializable]
 public partial class LocalSettings
 {
-	// Not built: the Boo generator GetDateCoroutine (27.cs) is this coroutine's body (ifnGetDateState, date.php, bLoadedNewDate); fnGetDate launches it
+	// Not built: the Boo generator GetDateCoroutine (LocalSettings.DownloadCoroutines.cs) is this coroutine's body (ifnGetDateState, date.php, bLoadedNewDate); fnGetDate launches it
 	public IEnumerator fnGetDate(){
 		string sGameFile = "http://ipinfo.io/json#"+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;
@@ -39,7 +39,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator GetCountryCoroutine (27.cs) is the body (ifnGetCountryState, fills TheCountry); this copy downloads and keeps nothing
+	// Not built: the Boo generator GetCountryCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetCountryState, fills TheCountry); this copy downloads and keeps nothing
 	public IEnumerator fnGetCountry(){  
 		string sGameFile = "http://filters.example/filters/whitelist.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;
@@ -62,7 +62,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator GetDevTeamFilterCoroutine (27.cs) is the body (ifnGetDevTeamFilterState, fills sDevTeamFilter); this copy downloads and keeps nothing
+	// Not built: the Boo generator GetDevTeamFilterCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetDevTeamFilterState, fills sDevTeamFilter); this copy downloads and keeps nothing
 	public IEnumerator fnGetDevTeamFilter(){  
 		string sGameFile = "http://filters.example/filters/devteam.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;
@@ -85,7 +85,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator GetRegularFilterCoroutine (27.cs) is the body (ifnGetRegularFilterState, fills sRegularFilter); this copy downloads and keeps nothing
+	// Not built: the Boo generator GetRegularFilterCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetRegularFilterState, fills sRegularFilter); this copy downloads and keeps nothing
 	public IEnumerator fnGetRegularFilter(){  
 		string sGameFile = "http://filters.example/filters/filtersub.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;
@@ -110,7 +110,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator GetInternalFilterCoroutine (27.cs) is the body (ifnGetInternalFilterState, fills aInternalFilter); this copy overwrites TheDate and uses browserTestDateConsistency, a class that exists nowhere
+	// Not built: the Boo generator GetInternalFilterCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetInternalFilterState, fills aInternalFilter); this copy overwrites TheDate and uses browserTestDateConsistency, a class that exists nowhere
 	public IEnumerator fnGetInternalFilter(){  
 		string sGameFile = "http://filters.example/filters/filter.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;
@@ -140,7 +140,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator TimedInternalFilterProcessCoroutine (27.cs) is the body (ifnTimedInternalFilterProcessState guard, refresh every 600 s); this copy, started by Update every frame, has no guard
+	// Not built: the Boo generator TimedInternalFilterProcessCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnTimedInternalFilterProcessState guard, refresh every 600 s); this copy, started by Update every frame, has no guard
 	public IEnumerator fnTimedInternalFilterProcess(){
 	while(true){
 		if(bLoadedNewDate){break;}
@@ -151,7 +151,7 @@ public partial class LocalSettings
 		yield return null;
 	}
 
-	// Not built: the Boo generator GetSFXFilterCoroutine (27.cs) is the body (ifnGetSFXFilterState, fills sSFXFilter); this copy never fills sSFXFilter
+	// Not built: the Boo generator GetSFXFilterCoroutine (LocalSettings.DownloadCoroutines.cs) is the body (ifnGetSFXFilterState, fills sSFXFilter); this copy never fills sSFXFilter
 	public IEnumerator fnGetSFXFilter(){  
 		string sGameFile = "http://filters.example/filters/filter.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;

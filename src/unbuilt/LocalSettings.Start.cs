@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.4.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.Start.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 
@@ -73,7 +73,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator PleaseWaitCoroutine (28.cs) is the body (ifnRemovePleaseWaitState, shows the please-wait window N s); this copy never shows it
+	// Not built: the Boo generator PleaseWaitCoroutine (LocalSettings.IPAndWaitCoroutines.cs) is the body (ifnRemovePleaseWaitState, shows the please-wait window N s); this copy never shows it
 	public IEnumerator fnPleaseWait(int itWait)
 	{
 		WWW itemDownloadedData;

@@ -1,5 +1,5 @@
 // Copies of LocalSettings members not built (see README.md). Moved here unchanged from
-// src/LocalSettings.26.cs; src/unbuilt/ is not compiled.
+// src/LocalSettings.Connection.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;
@@ -74,7 +74,7 @@ public partial class LocalSettings
 		iShowPleaseWait = 0 + TheOffset;
 	}
 
-	// Not built: the Boo generator DelayediGetKeyStateCoroutine (28.cs) is the body (sets iGetKeyState to 1, which starts the key capture); this copy only waits
+	// Not built: the Boo generator DelayediGetKeyStateCoroutine (LocalSettings.IPAndWaitCoroutines.cs) is the body (sets iGetKeyState to 1, which starts the key capture); this copy only waits
 	public IEnumerator fnDelayediGetKeyState ()
 	{
 		yield return new WaitForSeconds (2);
