@@ -8,7 +8,7 @@ using Random = UnityEngine.Random;
 
 public partial class LocalSettings
 {
-	// Not built: the legacy account creation in 31.cs (written there under the name fnLogin, renamed fnCreateNew) is the fuller copy; this later rewrite uses ServerList, LettersInQuestionBox, LS and secondsUntilLevelLoad, which exist nowhere
+	// Not built: the legacy account creation in LocalSettings.AccountAndTimers.cs (written there under the name fnLogin, renamed fnCreateNew) is the fuller copy; this later rewrite uses ServerList, LettersInQuestionBox, LS and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnCreateNew(){ // each column exists but is empty, which, because a value does not exist, is 0 or +1...... so plus one when viewing settings please users name first! remember..
         string query;
         UnityWebRequest form;
@@ -80,7 +80,7 @@ public partial class LocalSettings
             }
     }
 
-	// Not built: 30.cs has the complete legacy login; this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance, fnCheckLoginDetails and secondsUntilLevelLoad, which exist nowhere
+	// Not built: LocalSettings.Login.cs has the complete legacy login; this rewrite uses ServerList, LettersInQuestionBox, LocalSettings.instance, fnCheckLoginDetails and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnLogin(){
         LocalSettings LS = this;
         bAnonJustLoggedIn = false;
@@ -153,7 +153,7 @@ public partial class LocalSettings
             }
     }
 
-	// Not built: the Boo generator GetIPCoroutine (27.cs + 28.cs) is the body (iGetIPState, sets masterIP, retries); this rewrite uses LS.instance.sIpAddress, which exists nowhere
+	// Not built: the Boo generator GetIPCoroutine (LocalSettings.DownloadCoroutines.cs + LocalSettings.IPAndWaitCoroutines.cs) is the body (iGetIPState, sets masterIP, retries); this rewrite uses LS.instance.sIpAddress, which exists nowhere
 	public IEnumerator fnGetIP() {
 		iGetIPState = 1;
 		string url = "http://api.ipify.org";
@@ -219,7 +219,7 @@ public partial class LocalSettings
         }
     }
 
-	// Not built: the Boo generator SaveSettingsCoroutine (28.cs + 29.cs) is the body (iSaveSettingsState, builds and sends the settings line); this rewrite uses LS, LettersInQuestionBox, ServerList, fnLoginSettings, fnShowActivityStatus, fnEncrypt and secondsUntilLevelLoad, which exist nowhere
+	// Not built: the Boo generator SaveSettingsCoroutine (LocalSettings.IPAndWaitCoroutines.cs + LocalSettings.SaveSettingsCoroutine.cs) is the body (iSaveSettingsState, builds and sends the settings line); this rewrite uses LS, LettersInQuestionBox, ServerList, fnLoginSettings, fnShowActivityStatus, fnEncrypt and secondsUntilLevelLoad, which exist nowhere
     public IEnumerator fnSaveSettings(){
         string query;
         UnityWebRequest form;

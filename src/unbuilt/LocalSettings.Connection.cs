@@ -7,7 +7,7 @@ using UnityScript.Lang;
 
 public partial class LocalSettings
 {
-	// Not built: 31.cs has the self-contained copy (ifnRefreshListState, RequestHostList, 4 s); this one uses iRLCounter, iRefresherState, hostData, iServerListCounter(75) and iMaxListServers(75), declared nowhere
+	// Not built: LocalSettings.AccountAndTimers.cs has the self-contained copy (ifnRefreshListState, RequestHostList, 4 s); this one uses iRLCounter, iRefresherState, hostData, iServerListCounter(75) and iMaxListServers(75), declared nowhere
 	public IEnumerator fnRefreshList (bool bForceFresh)
 	{
 		if (iRLCounter == 0 || bForceFresh == true || iRefresherState == 1) {
@@ -37,7 +37,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: fnDisconnectMe (30.cs, renamed fnDisconnect) is the original body (iDisconnectState, ServerDisconnect/LeftGame, saves); this copy waits on the iDisconnectState it has just set and uses Cursor_Spinning, LobbyCamera, mtSpawnbox, CaptureUnits and DestructPlayerPrefab, declared nowhere, and assigns a string to the int ShowGUI
+	// Not built: fnDisconnectMe (LocalSettings.Login.cs, renamed fnDisconnect) is the original body (iDisconnectState, ServerDisconnect/LeftGame, saves); this copy waits on the iDisconnectState it has just set and uses Cursor_Spinning, LobbyCamera, mtSpawnbox, CaptureUnits and DestructPlayerPrefab, declared nowhere, and assigns a string to the int ShowGUI
 	public IEnumerator fnDisconnect ()
 	{
 		Cursor_Spinning.renderer.enabled = true;

@@ -199,7 +199,7 @@ public partial class LocalSettings
 		}
 	}
 
-	// Not built: the Boo generator GetCleanFilterCoroutine (27.cs, completed) is the body (ifnGetCleanFilterState, fills sCleanFilter)
+	// Not built: the Boo generator GetCleanFilterCoroutine (LocalSettings.DownloadCoroutines.cs, completed) is the body (ifnGetCleanFilterState, fills sCleanFilter)
 	public IEnumerator fnGetCleanFilter(){  
 		string sGameFile = "http://filters.example/filters/filter.txt?v="+Random.Range(111,555)+"x"+"SL"+Random.Range(1212,5151);
 		string sFileStringSprite= sGameFile;

@@ -5,7 +5,7 @@ using System.Collections;
 
 public partial class LocalSettings
 {
-	// Not built: the Boo generator NameCRCCheckCoroutine (32.cs, completed) is the body (iStatefnNameCRCCheck, name CRC check every 5 s); this copy uses iNameCRCCheckTimeout, declared nowhere
+	// Not built: the Boo generator NameCRCCheckCoroutine (LocalSettings.GameCoroutines.cs, completed) is the body (iStatefnNameCRCCheck, name CRC check every 5 s); this copy uses iNameCRCCheckTimeout, declared nowhere
 	public IEnumerator fnNameCRCCheck()
 	{
 		// Timeout of 31 s, polled once a second. It uses a strict >, unlike fnLostSync.
@@ -24,7 +24,7 @@ public partial class LocalSettings
 		iNameCRCCheckTimeout = 0;
 	}
 
-	// Not built: fnFixLostSync (31.cs, renamed fnLostSync) is the fuller body (ifnLostSyncSTate, bCueDisconnect/Idle); this copy uses iLostSyncTimeout, declared nowhere
+	// Not built: fnFixLostSync (LocalSettings.AccountAndTimers.cs, renamed fnLostSync) is the fuller body (ifnLostSyncSTate, bCueDisconnect/Idle); this copy uses iLostSyncTimeout, declared nowhere
 	public IEnumerator fnLostSync()
 	{		
 		// Timeout of 10 s, polled every 0.1 s.
@@ -45,7 +45,7 @@ public partial class LocalSettings
 		iLostSyncTimeout = 0;
 	}
 
-	// Not built: 31.cs has the fuller copy (clears bCueReRegisterMasterServer, registers again); this one disconnects, never clears the cue and uses bLostSync and iReRegisterMasterServerTimeout, declared nowhere
+	// Not built: LocalSettings.AccountAndTimers.cs has the fuller copy (clears bCueReRegisterMasterServer, registers again); this one disconnects, never clears the cue and uses bLostSync and iReRegisterMasterServerTimeout, declared nowhere
 	public IEnumerator fnReRegisterMasterServer()
 	{		
 		Network.Disconnect();
@@ -97,7 +97,7 @@ public partial class LocalSettings
 		yield return new WaitForSeconds(itWait);
 	}
 
-	// Not built: fnCommitFullScreenChanges (31.cs, renamed fnFullscreenToggle) is the original body (ifnFullscreenToggleState)
+	// Not built: fnCommitFullScreenChanges (LocalSettings.AccountAndTimers.cs, renamed fnFullscreenToggle) is the original body (ifnFullscreenToggleState)
 	private IEnumerator fnFullscreenToggle()
 	{
 		// The short waits give the page script time to switch wmode before toggling.
@@ -121,7 +121,7 @@ public partial class LocalSettings
 		yield return null;
 	}
 
-	// Not built: fnSitBackAndDebug (31.cs, renamed CriticalMenuFPSCount) is the original body (iCriticalMenuFPSCountState, iFPSWait); this copy is an endless copy of fnFPS that Update starts anew every frame
+	// Not built: fnSitBackAndDebug (LocalSettings.AccountAndTimers.cs, renamed CriticalMenuFPSCount) is the original body (iCriticalMenuFPSCountState, iFPSWait); this copy is an endless copy of fnFPS that Update starts anew every frame
 	public IEnumerator CriticalMenuFPSCount()
 	{
 		for(;;)
