@@ -233,6 +233,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
+            Remote("bob", 3 - Team(me));
             var rig = Probe(me.CharRigNode);
             var sent = Sent();
             h.Run("seconds 6", "hold w", "seconds 1", "release w", "frames 10");
@@ -517,6 +518,7 @@ namespace Game.Tests
         {
             var h = Hosted();
             var me = Me;
+            Remote("bob", 3 - Team(me));
             h.Run("seconds 6");
             HitByBob(me, 50);
             HitByBob(me, 50);
