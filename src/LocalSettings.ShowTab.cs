@@ -39,8 +39,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				sTempKey = fnGetKeyDown();
 				// An empty or null result means nothing was pressed yet. The capture state stays
 				// at 1 and polling repeats on the next GUI pass until a key arrives.
-				bool flag = sTempKey != string.Empty && sTempKey != null;
-				if (flag)
+				if (sTempKey != string.Empty && sTempKey != null)
 				{
 					// Capture ends on any key, including escape and the mouse keys rejected below.
 					// A rejected key leaves the old binding in place and does not reopen capture.
@@ -51,88 +50,72 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 					// Escape cancels: capture ends and no binding changes. Because of this,
 					// "escape" itself can never be stored in any binding through this path,
 					// including the exit-menu binding.
-					bool flag2 = sTempKey != "escape";
-					if (flag2)
+					if (sTempKey != "escape")
 					{
 						// These ids are the same strings the rows below pass to fnButtonAction; an
 						// id with no match here changes nothing. Movement keys refuse any key name
 						// containing "mouse".
-						bool flag3 = sGetWhichKey == "forward" && !sTempKey.Contains("mouse");
-						if (flag3)
+						if (sGetWhichKey == "forward" && !sTempKey.Contains("mouse"))
 						{
 							KeyForward = sTempKey;
 						}
-						bool flag4 = sGetWhichKey == "back" && !sTempKey.Contains("mouse");
-						if (flag4)
+						if (sGetWhichKey == "back" && !sTempKey.Contains("mouse"))
 						{
 							KeyBack = sTempKey;
 						}
-						bool flag5 = sGetWhichKey == "left" && !sTempKey.Contains("mouse");
-						if (flag5)
+						if (sGetWhichKey == "left" && !sTempKey.Contains("mouse"))
 						{
 							KeyLeft = sTempKey;
 						}
-						bool flag6 = sGetWhichKey == "right" && !sTempKey.Contains("mouse");
-						if (flag6)
+						if (sGetWhichKey == "right" && !sTempKey.Contains("mouse"))
 						{
 							KeyRight = sTempKey;
 						}
 						// Fire, zoom, rpg, reload, action and scores have no "mouse" filter. They
 						// are the only bindings that can take a mouse button.
-						bool flag7 = sGetWhichKey == "fire1";
-						if (flag7)
+						if (sGetWhichKey == "fire1")
 						{
 							KeyFire1 = sTempKey;
 						}
-						bool flag8 = sGetWhichKey == "zoom";
-						if (flag8)
+						if (sGetWhichKey == "zoom")
 						{
 							KeyZoom = sTempKey;
 						}
-						bool flag9 = sGetWhichKey == "rpg";
-						if (flag9)
+						if (sGetWhichKey == "rpg")
 						{
 							KeyRPG = sTempKey;
 						}
-						bool flag10 = sGetWhichKey == "reload";
-						if (flag10)
+						if (sGetWhichKey == "reload")
 						{
 							KeyReload = sTempKey;
 						}
-						bool flag11 = sGetWhichKey == "action";
-						if (flag11)
+						if (sGetWhichKey == "action")
 						{
 							KeyAction = sTempKey;
 						}
-						bool flag12 = sGetWhichKey == "keyscores";
-						if (flag12)
+						if (sGetWhichKey == "keyscores")
 						{
 							KeyScores = sTempKey;
 						}
 						// Chat, team chat, exit menu, fullscreen and HUD toggles reject mouse
 						// buttons, like the movement keys.
-						bool flag13 = sGetWhichKey == "keychat" && !sTempKey.Contains("mouse");
-						if (flag13)
+						if (sGetWhichKey == "keychat" && !sTempKey.Contains("mouse"))
 						{
 							KeyChat = sTempKey;
 						}
-						bool flag14 = sGetWhichKey == "keyteamchat" && !sTempKey.Contains("mouse");
-						if (flag14)
+						if (sGetWhichKey == "keyteamchat" && !sTempKey.Contains("mouse"))
 						{
 							KeyTeamChat = sTempKey;
 						}
-						bool flag15 = sGetWhichKey == "keyescape" && !sTempKey.Contains("mouse");
-						if (flag15)
+						if (sGetWhichKey == "keyescape" && !sTempKey.Contains("mouse"))
 						{
 							KeyEscape = sTempKey;
 						}
-						bool flag16 = sGetWhichKey == "keyfullscreen" && !sTempKey.Contains("mouse");
-						if (flag16)
+						if (sGetWhichKey == "keyfullscreen" && !sTempKey.Contains("mouse"))
 						{
 							KeyFullscreen = sTempKey;
 						}
-						bool flag17 = sGetWhichKey == "keyhud" && !sTempKey.Contains("mouse");
-						if (flag17)
+						if (sGetWhichKey == "keyhud" && !sTempKey.Contains("mouse"))
 						{
 							KeyHud = sTempKey;
 						}
@@ -367,8 +350,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				// When bKong is set, the fullscreen-toggle row is skipped. The counter does not
 				// advance, so the hud toggle moves up into that slot.
-				bool flag18 = !bKong;
-				if (flag18)
+				if (!bKong)
 				{
 					TempButtonCounter++;
 					TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -417,8 +399,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			{
 				fnButtonAction("quality");
 			}
-			bool flag19 = !bKong;
-			if (flag19)
+			if (!bKong)
 			{
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -654,8 +635,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			// The sound row appears only when Network.peerType is Disconnected. That excludes
 			// server, client and connecting states, and in those states music becomes the first
 			// row of the tab.
-			bool flag20 = UnityEngine.Network.peerType == UnityEngine.NetworkPeerType.Disconnected;
-			if (flag20)
+			if (UnityEngine.Network.peerType == UnityEngine.NetworkPeerType.Disconnected)
 			{
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -703,8 +683,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			}
 			// The custom skins row appears only when bCustomSkinsAllowed is true. Otherwise show
 			// country takes its slot.
-			bool flag21 = bCustomSkinsAllowed;
-			if (flag21)
+			if (bCustomSkinsAllowed)
 			{
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -735,8 +714,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			}
 			// The insanity row appears only when iUnratedPathType is positive; zero or negative
 			// hides it.
-			bool flag22 = iUnratedPathType > 0;
-			if (flag22)
+			if (iUnratedPathType > 0)
 			{
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -757,8 +735,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			// Shown when iMaxPlayersAllowed - TheOffset exceeds 4, or when bForceMaxPlayers is
 			// set. A difference of 5 shows the row; 4 or less hides it unless forced.
-			bool flag23 = (float)(iMaxPlayersAllowed - TheOffset) > 4f || bForceMaxPlayers;
-			if (flag23)
+			if ((float)(iMaxPlayersAllowed - TheOffset) > 4f || bForceMaxPlayers)
 			{
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
@@ -836,8 +813,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			// equal to it shows nothing. Each badge advances two rows, so badges are 76 px apart,
 			// which leaves room for the 64x64 badge. The first shown badge sits two rows below the
 			// header.
-			bool flag24 = iACPrimal > TheOffset;
-			if (flag24)
+			if (iACPrimal > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -857,8 +833,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				// right-hand button is drawn, so the badge itself cannot be clicked.
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag25 = iACMasterAssistant > TheOffset;
-			if (flag25)
+			if (iACMasterAssistant > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -872,8 +847,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag26 = iACSecondsCount > TheOffset;
-			if (flag26)
+			if (iACSecondsCount > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -887,8 +861,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag27 = iACSpareBullet > TheOffset;
-			if (flag27)
+			if (iACSpareBullet > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -902,8 +875,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag28 = iACChromeLove > TheOffset;
-			if (flag28)
+			if (iACChromeLove > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -917,8 +889,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag29 = iACUnderdog > TheOffset;
-			if (flag29)
+			if (iACUnderdog > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -932,8 +903,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag30 = iACHotEnough > TheOffset;
-			if (flag30)
+			if (iACHotEnough > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -947,8 +917,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag31 = iACProfessional > TheOffset;
-			if (flag31)
+			if (iACProfessional > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -962,8 +931,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag32 = iACBerserker > TheOffset;
-			if (flag32)
+			if (iACBerserker > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;
@@ -977,8 +945,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
 			}
-			bool flag33 = iACNoLife > TheOffset;
-			if (flag33)
+			if (iACNoLife > TheOffset)
 			{
 				TempButtonCounter++;
 				TempButtonCounter++;

@@ -50,16 +50,14 @@ public partial class _Distructo_Prepare : MonoBehaviour
                     // drag and angular drag of 3 each.
                     if (RuntimeServices.ToBool(RuntimeServices.GetProperty(current, "rigidbody")))
                     {
-                        int num = 3;
                         object property = RuntimeServices.GetProperty(current, "rigidbody");
-                        RuntimeServices.SetProperty(property, "drag", num);
+                        RuntimeServices.SetProperty(property, "drag", 3);
                         // The rigidbody is written back through the owner after each change, as
                         // the UnityScript runtime requires for member changes.
                         UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1] { new UnityRuntimeServices.MemberValueTypeChange(current, "rigidbody", property) });
                         UnityRuntimeServices.Update(enumerator, current);
-                        int num2 = 3;
                         object property2 = RuntimeServices.GetProperty(current, "rigidbody");
-                        RuntimeServices.SetProperty(property2, "angularDrag", num2);
+                        RuntimeServices.SetProperty(property2, "angularDrag", 3);
                         UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1] { new UnityRuntimeServices.MemberValueTypeChange(current, "rigidbody", property2) });
                         UnityRuntimeServices.Update(enumerator, current);
                     }
