@@ -447,10 +447,10 @@ public partial class LocalSettings : MonoBehaviour
 		bForceLongerSwitch=false;
 		// The offsets work out to x 325, y 308, width 403, height 60. The constants cannot
 		// overflow, so checked never throws here.
-		RectSecWeapFullName=checked(new Rect((float)(330 - 5), (float)(250 - 15 + 50 + 23), (float)(153 + 250), (float)(45 + 15)));
+		RectSecWeapFullName=checked(new Rect(330 - 5, 250 - 15 + 50 + 23, 153 + 250, 45 + 15));
 		// This sits 50 pixels left of and 50 pixels below RectSecWeapFullName, at x 275 and y 358,
 		// sized 256 by 128.
-		RectArrowTexture=checked(new Rect((float)(330 - 5 - 50), (float)(250 - 15 + 50 + 23 + 50), (float)256, (float)128));
+		RectArrowTexture=checked(new Rect(330 - 5 - 50, 250 - 15 + 50 + 23 + 50, 256, 128));
 		KeyForward="w";
 		KeyBack="s";
 		KeyRight="d";

@@ -41,7 +41,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 								self.sLockedMessage = "Account memory error detected. Restart the game and try again.";
 							}
 						}
-						return Yield(2, new UnityEngine.WaitForSeconds((float)5));
+						return Yield(2, new UnityEngine.WaitForSeconds(5));
 					}
 					break;
 				}
@@ -203,7 +203,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 								}
 							}
 						}
-						return Yield(2, new UnityEngine.WaitForSeconds((float)1));
+						return Yield(2, new UnityEngine.WaitForSeconds(1));
 					}
 					break;
 				}
@@ -257,7 +257,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 					if (self.ifnChatFloodControlState == 0)
 					{
 						self.ifnChatFloodControlState = 1;
-						return Yield(2, new UnityEngine.WaitForSeconds((float)2));
+						return Yield(2, new UnityEngine.WaitForSeconds(2));
 					}
 					break;
 				}
@@ -375,7 +375,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 						self.ifnDedicatedState = 1;
 						// The pass only runs on a dedicated server and repeats every iDWait
 						// seconds. All the counters above add iDWait, so they count seconds.
-						return Yield(2, new UnityEngine.WaitForSeconds((float)self.iDWait));
+						return Yield(2, new UnityEngine.WaitForSeconds(self.iDWait));
 					}
 					break;
 				}
@@ -433,7 +433,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 					if (self.ifnSuicideState == 0)
 					{
 						self.ifnSuicideState = 1;
-						return Yield(2, new UnityEngine.WaitForSeconds((float)self.ifnSuicideDelay));
+						return Yield(2, new UnityEngine.WaitForSeconds(self.ifnSuicideDelay));
 					}
 					break;
 				}
@@ -683,7 +683,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 							self.aHudKillArray1.Add(self.sQuickLine1);
 							self.aHudKillArray2.Add(0);
 						}
-						return Yield(2, new UnityEngine.WaitForSeconds((float)3));
+						return Yield(2, new UnityEngine.WaitForSeconds(3));
 					}
 					break;
 				}
@@ -814,7 +814,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 						{
 							return Yield(2, new UnityEngine.WaitForSeconds(0.5f));
 						}
-						return Yield(3, new UnityEngine.WaitForSeconds((float)3));
+						return Yield(3, new UnityEngine.WaitForSeconds(3));
 					}
 					break;
 				}
@@ -867,9 +867,9 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 						self.fnButtonAction("refreshlist");
 						if (self.bRefreshedListOnce)
 						{
-							return Yield(2, new UnityEngine.WaitForSeconds((float)60));
+							return Yield(2, new UnityEngine.WaitForSeconds(60));
 						}
-						return Yield(3, new UnityEngine.WaitForSeconds((float)20));
+						return Yield(3, new UnityEngine.WaitForSeconds(20));
 					}
 					break;
 				}
@@ -911,10 +911,10 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 					return false;
 				case 2:
 					self.fnNewServerListData();
-					return Yield(3, new UnityEngine.WaitForSeconds((float)1));
+					return Yield(3, new UnityEngine.WaitForSeconds(1));
 				case 3:
 					self.fnNewServerListData();
-					return Yield(4, new UnityEngine.WaitForSeconds((float)1));
+					return Yield(4, new UnityEngine.WaitForSeconds(1));
 				case 4:
 				case 5:
 					self.ifnTimedMasterServerPollState = 0;
@@ -930,9 +930,9 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 						if (self.iNewServerListData >= 1)
 						{
 							self.fnNewServerListData();
-							return Yield(2, new UnityEngine.WaitForSeconds((float)1));
+							return Yield(2, new UnityEngine.WaitForSeconds(1));
 						}
-						return Yield(5, new UnityEngine.WaitForSeconds((float)3));
+						return Yield(5, new UnityEngine.WaitForSeconds(3));
 					}
 					break;
 				}

@@ -439,7 +439,7 @@ public partial class LocalSettings : MonoBehaviour
     public IEnumerator fnDebugMerit()
     {
         // The label is drawn when the coroutine starts. It then ends at once.
-        GUILayout.BeginArea(new Rect(40f, (float)(460 - iScoresVertOffset), 500f, (float)50));
+        GUILayout.BeginArea(new Rect(40f, 460 - iScoresVertOffset, 500f, 50));
         GUILayout.BeginHorizontal();
         GUILayout.Label("Merit level: " + iTempMeritLevel, new GUILayoutOption[0]);
         GUILayout.EndHorizontal();
@@ -454,8 +454,8 @@ public partial class LocalSettings : MonoBehaviour
         {
             GUI.skin = SanctionedGunshipLarge;
             // Team wins are stored with TheOffset added and are shown after subtracting it.
-            GUI.Label(new Rect(82f, (float)(59 + 4 - iScoresVertOffset), 292f, (float)39), "blue team: " + RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetProperty(ServerSettingsScript, "iTeam1Wins"), TheOffset).ToString());
-            GUI.Label(new Rect(409f, (float)(59 + 4 - iScoresVertOffset), 292f, (float)39), "red team: " + RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetProperty(ServerSettingsScript, "iTeam2Wins"), TheOffset).ToString());
+            GUI.Label(new Rect(82f, 59 + 4 - iScoresVertOffset, 292f, 39), "blue team: " + RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetProperty(ServerSettingsScript, "iTeam1Wins"), TheOffset).ToString());
+            GUI.Label(new Rect(409f, 59 + 4 - iScoresVertOffset, 292f, 39), "red team: " + RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetProperty(ServerSettingsScript, "iTeam2Wins"), TheOffset).ToString());
             GUI.skin = SanctionedScoresSkin;
             iLineSpacing = 15;
             iScoresX1 = 84 + 2 + 1;
@@ -474,15 +474,15 @@ public partial class LocalSettings : MonoBehaviour
                 GUI.skin = SChatSkinLowercase;
                 // Names use the lowercase chat skin; the skin is switched back before the numeric
                 // columns.
-                GUI.Label(new Rect((float)iScoresX1, (float)(scoresTop + iLineSpacing * iScoresCount1), (float)200, (float)(iLineSpacing + 5)), playerName);
+                GUI.Label(new Rect(iScoresX1, scoresTop + iLineSpacing * iScoresCount1, 200, iLineSpacing + 5), playerName);
                 UnityRuntimeServices.Update(team1Names, playerName);
                 GUI.skin = SanctionedScoresSkin;
                 // Kills, deaths and ping are read by row position, so these lists must stay in the
                 // same order and length as aSNameT1. Columns fall at x + 170 + 27·n. For blue that
                 // gives 224, 251 and 278.
-                GUI.Label(new Rect((float)(iScoresX1 + iSpace1 + iSpace2 * 1), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aKillsT1", new object[] { iScoresCount1 }), TheOffset).ToString());
-                GUI.Label(new Rect((float)(iScoresX1 + iSpace1 + iSpace2 * 2), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aDeathsT1", new object[] { iScoresCount1 }), TheOffset).ToString());
-                GUI.Label(new Rect((float)(iScoresX1 + iSpace1 + iSpace2 * 3), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aPingT1", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX1 + iSpace1 + iSpace2 * 1, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aKillsT1", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX1 + iSpace1 + iSpace2 * 2, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aDeathsT1", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX1 + iSpace1 + iSpace2 * 3, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aPingT1", new object[] { iScoresCount1 }), TheOffset).ToString());
             }
             // The red team's columns start at 417, so kills appear at 614.
             iScoresX2 = 413 + 2 + 2;
@@ -495,12 +495,12 @@ public partial class LocalSettings : MonoBehaviour
                 iScoresCount1 = iScoresCount1 + 1;
                 iActualCount = iActualCount + 1;
                 GUI.skin = SChatSkinLowercase;
-                GUI.Label(new Rect((float)iScoresX2, (float)(scoresTop + iLineSpacing * iScoresCount1), (float)200, (float)(iLineSpacing + 5)), playerName);
+                GUI.Label(new Rect(iScoresX2, scoresTop + iLineSpacing * iScoresCount1, 200, iLineSpacing + 5), playerName);
                 UnityRuntimeServices.Update(team2Names, playerName);
                 GUI.skin = SanctionedScoresSkin;
-                GUI.Label(new Rect((float)(iScoresX2 + iSpace1 + iSpace2 * 1), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aKillsT2", new object[] { iScoresCount1 }), TheOffset).ToString());
-                GUI.Label(new Rect((float)(iScoresX2 + iSpace1 + iSpace2 * 2), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aDeathsT2", new object[] { iScoresCount1 }), TheOffset).ToString());
-                GUI.Label(new Rect((float)(iScoresX2 + iSpace1 + iSpace2 * 3), (float)(scoresTop + iLineSpacing * iScoresCount1), (float)30, (float)iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aPingT2", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX2 + iSpace1 + iSpace2 * 1, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aKillsT2", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX2 + iSpace1 + iSpace2 * 2, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aDeathsT2", new object[] { iScoresCount1 }), TheOffset).ToString());
+                GUI.Label(new Rect(iScoresX2 + iSpace1 + iSpace2 * 3, scoresTop + iLineSpacing * iScoresCount1, 30, iLineSpacing), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(ServerSettingsScript, "aPingT2", new object[] { iScoresCount1 }), TheOffset).ToString());
             }
         }
     }

@@ -136,26 +136,26 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				// "_" call runs on every GUI pass while the row is visible. TempButtonTool is the
 				// left button's tooltip.
 				TempButtonLabel1 = "mouse sensitivity";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("mousesensitivity");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_mousesensitivity")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_mousesensitivity")))
 				{
 					fnButtonAction("mousesensitivity");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "invert mouse";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("invertmouse");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_invertmouse")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_invertmouse")))
 				{
 					fnButtonAction("invertmouse");
 				}
@@ -165,65 +165,65 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "forward";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("forward");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_forward")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_forward")))
 				{
 					fnButtonAction("forward");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "back";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("back");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_back")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_back")))
 				{
 					fnButtonAction("back");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "left";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("left");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_left")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_left")))
 				{
 					fnButtonAction("left");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "right";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("right");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_right")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_right")))
 				{
 					fnButtonAction("right");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "use arrow keys";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("usearrows");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_usearrows")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_usearrows")))
 				{
 					fnButtonAction("usearrows");
 				}
@@ -232,65 +232,65 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "primary fire";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("fire1");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_fire1")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_fire1")))
 				{
 					fnButtonAction("fire1");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "reload";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("reload");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_reload")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_reload")))
 				{
 					fnButtonAction("reload");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "zoom / scope";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("zoom");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_zoom")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_zoom")))
 				{
 					fnButtonAction("zoom");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "nades / rpg";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("rpg");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_rpg")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_rpg")))
 				{
 					fnButtonAction("rpg");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "action / taunt";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("action");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_action")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_action")))
 				{
 					fnButtonAction("action");
 				}
@@ -299,52 +299,52 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "game scores";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("keyscores");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keyscores")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keyscores")))
 				{
 					fnButtonAction("keyscores");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "global chat";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("keychat");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keychat")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keychat")))
 				{
 					fnButtonAction("keychat");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "team chat";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("keyteamchat");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keyteamchat")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keyteamchat")))
 				{
 					fnButtonAction("keyteamchat");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "exit menu";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("keyescape");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keyescape")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keyescape")))
 				{
 					fnButtonAction("keyescape");
 				}
@@ -355,13 +355,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 					TempButtonCounter++;
 					TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 					TempButtonLabel1 = "fullscreen toggle";
-					UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+					UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 					{
 						fnButtonAction("keyfullscreen");
 					}
-					UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keyfullscreen")))
+					UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keyfullscreen")))
 					{
 						fnButtonAction("keyfullscreen");
 					}
@@ -369,13 +369,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "hud toggle";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("keyhud");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_keyhud")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_keyhud")))
 				{
 					fnButtonAction("keyhud");
 				}
@@ -389,13 +389,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "overall quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("quality");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_quality")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_quality")))
 			{
 				fnButtonAction("quality");
 			}
@@ -404,26 +404,26 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "resolution";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("resolution");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_resolution")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_resolution")))
 				{
 					fnButtonAction("resolution");
 				}
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "full screen";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("fullscreen");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_fullscreen")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_fullscreen")))
 				{
 					fnButtonAction("fullscreen");
 				}
@@ -434,130 +434,130 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "extra effects";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("extraeffects");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_extraeffects")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_extraeffects")))
 			{
 				fnButtonAction("extraeffects");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "lighting";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("lighting");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_lighting")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_lighting")))
 			{
 				fnButtonAction("lighting");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "water quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("water");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_water")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_water")))
 			{
 				fnButtonAction("water");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "buildings";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("buildings");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_buildings")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_buildings")))
 			{
 				fnButtonAction("buildings");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "trees / grass";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("grass");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_grass")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_grass")))
 			{
 				fnButtonAction("grass");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "sky quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("sky");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_sky")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_sky")))
 			{
 				fnButtonAction("sky");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "terrain quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("terrain");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_terrain")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_terrain")))
 			{
 				fnButtonAction("terrain");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "particles";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("particles");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_particles")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_particles")))
 			{
 				fnButtonAction("particles");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "view distance";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("viewdistance");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_viewdistance")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_viewdistance")))
 			{
 				fnButtonAction("viewdistance");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "weapon quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("weaponquality");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_weaponquality")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_weaponquality")))
 			{
 				fnButtonAction("weaponquality");
 			}
@@ -567,65 +567,65 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "texture quality";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("texturequality");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_texturequality")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_texturequality")))
 			{
 				fnButtonAction("texturequality");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "map / radar";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("radar");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_radar")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_radar")))
 			{
 				fnButtonAction("radar");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "crosshair";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("crosshair");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_crosshair")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_crosshair")))
 			{
 				fnButtonAction("crosshair");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "hud";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("hud");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_hud")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_hud")))
 			{
 				fnButtonAction("hud");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "camera motion";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("cameramotion");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_cameramotion")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_cameramotion")))
 			{
 				fnButtonAction("cameramotion");
 			}
@@ -640,13 +640,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "sound";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("mutesound");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_mutesound")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_mutesound")))
 				{
 					fnButtonAction("mutesound");
 				}
@@ -658,26 +658,26 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "music";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("lastcallmusic");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_lastcallmusic")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_lastcallmusic")))
 			{
 				fnButtonAction("lastcallmusic");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "quick tips";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("tips");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_tips")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_tips")))
 			{
 				fnButtonAction("tips");
 			}
@@ -688,13 +688,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "custom skins";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("customskins");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_customskins")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_customskins")))
 				{
 					fnButtonAction("customskins");
 				}
@@ -702,13 +702,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "show country";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("showcountry");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_showcountry")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_showcountry")))
 			{
 				fnButtonAction("showcountry");
 			}
@@ -719,13 +719,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "insanity";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("unrated");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_unrated")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_unrated")))
 				{
 					fnButtonAction("unrated");
 				}
@@ -740,13 +740,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "max players";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("maxplayers");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_maxplayers")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_maxplayers")))
 				{
 					fnButtonAction("maxplayers");
 				}
@@ -758,13 +758,13 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonCounter++;
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "sendrate";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("sendrate");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_sendrate")))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_sendrate")))
 				{
 					fnButtonAction("sendrate");
 				}
@@ -772,26 +772,26 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "server port";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("serverport");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_serverport")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_serverport")))
 			{
 				fnButtonAction("serverport");
 			}
 			TempButtonCounter++;
 			TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 			TempButtonLabel1 = "router bypass";
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				fnButtonAction("bypassnat");
 			}
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)TempButtonWidth2, (float)TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY + 11), (float)TempButtonWidth2, (float)(TempButtonHeight2 - 20)), fnButtonAction("_bypassnat")))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, TempButtonWidth2, TempButtonHeight2), (UnityEngine.Texture)TempButtonTextureB);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX + 185, TempButtonY + 11, TempButtonWidth2, TempButtonHeight2 - 20), fnButtonAction("_bypassnat")))
 			{
 				fnButtonAction("bypassnat");
 			}
@@ -802,8 +802,8 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 			TempButtonLabel1 = "earned achivements";
 			// The header spans both columns: 170 * 2 = 340 px wide. The checked context makes an
 			// overflowing product throw OverflowException instead of wrapping to a negative width.
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)checked(TempButtonWidth * 2), (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)checked(TempButtonWidth * 2), (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+			UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, (float)checked(TempButtonWidth * 2), TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, (float)checked(TempButtonWidth * 2), TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 			{
 				// Achievement rows below are not drawn in a loop. Each is an independent block,
 				// and their order here is the on-screen order.
@@ -822,8 +822,8 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				// This replaces TempButtonTextureB for the rest of this call. Only the reset at
 				// the top of the next call restores it.
 				TempButtonTextureB = AchievePrimal;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					// The left button passes "nothing" as its action id. The label is drawn as a
 					// button only to match the other rows.
@@ -831,7 +831,7 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				}
 				// The badge is drawn at a fixed 64x64 instead of the value-button size, and no
 				// right-hand button is drawn, so the badge itself cannot be clicked.
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACMasterAssistant > TheOffset)
 			{
@@ -840,12 +840,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "master assistant";
 				TempButtonTextureB = AchieveMasterAssistant;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACSecondsCount > TheOffset)
 			{
@@ -854,12 +854,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "seconds count";
 				TempButtonTextureB = AchieveSecondsCount;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACSpareBullet > TheOffset)
 			{
@@ -868,12 +868,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "spare bullet";
 				TempButtonTextureB = AchieveSpareBullet;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACChromeLove > TheOffset)
 			{
@@ -882,12 +882,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "chrome love";
 				TempButtonTextureB = AchieveChromeLove;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACUnderdog > TheOffset)
 			{
@@ -896,12 +896,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "underdog";
 				TempButtonTextureB = AchieveUnderdog;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACHotEnough > TheOffset)
 			{
@@ -910,12 +910,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "hot enough";
 				TempButtonTextureB = AchieveHotEnough;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACProfessional > TheOffset)
 			{
@@ -924,12 +924,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "professional";
 				TempButtonTextureB = AchieveProfessional;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACBerserker > TheOffset)
 			{
@@ -938,12 +938,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "berserker";
 				TempButtonTextureB = AchieveBerserker;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 			if (iACNoLife > TheOffset)
 			{
@@ -952,12 +952,12 @@ public partial class LocalSettings : UnityEngine.MonoBehaviour
 				TempButtonY = 0 + TempButtonOffset * TempButtonCounter;
 				TempButtonLabel1 = "no life";
 				TempButtonTextureB = AchieveNoLife;
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)TempButtonX, (float)TempButtonY, (float)TempButtonWidth, (float)TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(TempButtonX - 1), (float)(TempButtonY + 13), (float)TempButtonWidth, (float)(TempButtonHeight - 15)), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX, TempButtonY, TempButtonWidth, TempButtonHeight), (UnityEngine.Texture)TempButtonTexture);
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(TempButtonX - 1, TempButtonY + 13, TempButtonWidth, TempButtonHeight - 15), new UnityEngine.GUIContent(TempButtonLabel1, TempButtonTool)))
 				{
 					fnButtonAction("nothing");
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(TempButtonX + 185), (float)(TempButtonY - 2), (float)64, (float)64), (UnityEngine.Texture)TempButtonTextureB);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(TempButtonX + 185, TempButtonY - 2, 64, 64), (UnityEngine.Texture)TempButtonTextureB);
 			}
 		}
 	}

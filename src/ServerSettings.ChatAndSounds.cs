@@ -593,7 +593,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
             // The state flag stops overlapping checks while this coroutine waits.
             this.ifnServerSpeedCheckState = 1;
             this.iLastiTime = this.iTime;
-            yield return new WaitForSeconds((float)this.iSGWaitTime);
+            yield return new WaitForSeconds(this.iSGWaitTime);
             if (this.iTime - this.iLastiTime < this.iSGWaitTime * 0.7f || this.iTime - this.iLastiTime > this.iSGWaitTime * 1.3f)
             {
                 this.iTimeViolation = checked(this.iTimeViolation + 1);

@@ -585,12 +585,12 @@ public partial class ServerSettings : global::UnityEngine.MonoBehaviour
 		if (bTurnPOn)
 		{
 			// Turning physics on restores standard Earth gravity.
-			global::UnityEngine.Physics.gravity = new global::UnityEngine.Vector3((float)0, 9.81f * (float)-1, (float)0);
+			global::UnityEngine.Physics.gravity = new global::UnityEngine.Vector3(0, 9.81f * (float)-1, 0);
 			global::UnityEngine.Physics.minPenetrationForPenalty = 0.01f;
 		}
 		else
 		{
-			global::UnityEngine.Physics.gravity = new global::UnityEngine.Vector3((float)0, (float)0, (float)0);
+			global::UnityEngine.Physics.gravity = new global::UnityEngine.Vector3(0, 0, 0);
 			// With physics off, gravity is zero and the penetration threshold is very large.
 			global::UnityEngine.Physics.minPenetrationForPenalty = (float)10000;
 		}

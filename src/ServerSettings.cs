@@ -52,7 +52,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck1Percent = 0f;
 	public float iCheck1PercentForce = 0f;
 	public bool bCheck1Locked = false;
-	public UnityEngine.Vector3 vCheck1Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck1Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck1Team = 0;
 	public UnityEngine.Transform iCheck1Transform1;
 	public UnityEngine.Transform iCheck1Transform2;
@@ -63,7 +63,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck2Percent = 0f;
 	public float iCheck2PercentForce = 0f;
 	public bool bCheck2Locked = false;
-	public UnityEngine.Vector3 vCheck2Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck2Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck2Team = 0;
 	public UnityEngine.Transform iCheck2Transform1;
 	public UnityEngine.Transform iCheck2Transform2;
@@ -74,7 +74,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck3Percent = 0f;
 	public float iCheck3PercentForce = 0f;
 	public bool bCheck3Locked = false;
-	public UnityEngine.Vector3 vCheck3Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck3Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck3Team = 0;
 	public UnityEngine.Transform iCheck3Transform1;
 	public UnityEngine.Transform iCheck3Transform2;
@@ -85,7 +85,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck4Percent = 0f;
 	public float iCheck4PercentForce = 0f;
 	public bool bCheck4Locked = false;
-	public UnityEngine.Vector3 vCheck4Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck4Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck4Team = 0;
 	public UnityEngine.Transform iCheck4Transform1;
 	public UnityEngine.Transform iCheck4Transform2;
@@ -96,7 +96,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck5Percent = 0f;
 	public float iCheck5PercentForce = 0f;
 	public bool bCheck5Locked = false;
-	public UnityEngine.Vector3 vCheck5Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck5Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck5Team = 0;
 	public UnityEngine.Transform iCheck5Transform1;
 	public UnityEngine.Transform iCheck5Transform2;
@@ -107,7 +107,7 @@ public partial class ServerSettings : UnityEngine.MonoBehaviour
 	public float iCheck6Percent = 0f;
 	public float iCheck6PercentForce = 0f;
 	public bool bCheck6Locked = false;
-	public UnityEngine.Vector3 vCheck6Vector = new UnityEngine.Vector3((float) 0,(float) 0,(float) 0);
+	public UnityEngine.Vector3 vCheck6Vector = new UnityEngine.Vector3(0,0,0);
 	public int iCheck6Team = 0;
 	public UnityEngine.Transform iCheck6Transform1;
 	public UnityEngine.Transform iCheck6Transform2;

@@ -324,7 +324,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
                 if (RuntimeServices.ToBool(this.aTempDestory1))
                     UnityEngine.Object.DestroyImmediate(this.TheGameObject.GetComponent(typeof(Rigidbody)));
             }
-            this.TheGameObject.transform.localScale = new Vector3((float) 0, (float) 0, (float) 0);
+            this.TheGameObject.transform.localScale = new Vector3(0, 0, 0);
         }
         // The last matching child seen wins, since each match replaces the stored object. The
         // result depends on the order in which children are fed to this method.
@@ -474,7 +474,7 @@ public partial class _Distructo_Prepare : MonoBehaviour
                     this.aTempDestory1 = this.TheGameObject.GetComponent(typeof(CapsuleCollider));
                     if (!RuntimeServices.ToBool(this.aTempDestory1))
                     {
-                        this.TheGameObject.transform.localScale = new Vector3((float) 1, (float) 1, (float) 1);
+                        this.TheGameObject.transform.localScale = new Vector3(1, 1, 1);
                         this.aTempDestory1 = this.TheGameObject.AddComponent(typeof(CapsuleCollider));
                         if (RuntimeServices.ToBool(this.aTempDestory1))
                         {

@@ -44,7 +44,7 @@ switch (_state) {
 		// This clamp keeps the count from going below TheOffset even if it was already under the
 		// floor.
 		if (walker.iTauntCount < walker.TheOffset) walker.iTauntCount = walker.TheOffset;
-		returnValue = Yield(2, new WaitForSeconds((float)15));
+		returnValue = Yield(2, new WaitForSeconds(15));
 		return returnValue;
 }
 Yield(1, (WaitForSeconds)null);
@@ -112,7 +112,7 @@ switch (_state) {
 		walker.ServerSettings.SendMessage("PSsPlayer1Deaths", (object)walker.sPlayer1Deaths);
 		walker.ServerSettings.SendMessage("PSsPlayer1Ping", (object)walker.sPlayer1Ping);
 		walker.ServerSettings.SendMessage("PlayerScore", (object)walker.sTempScoreLine);
-		returnValue = Yield(2, new WaitForSeconds((float)2));
+		returnValue = Yield(2, new WaitForSeconds(2));
 		return returnValue;
 }
 Yield(1, (WaitForSeconds)null);
@@ -287,7 +287,7 @@ switch (_state) {
 				walker.gameObject.BroadcastMessage("BloomFlash", SendMessageOptions.DontRequireReceiver);
 			}
 		}
-		returnValue = Yield(2, new WaitForSeconds((float)1));
+		returnValue = Yield(2, new WaitForSeconds(1));
 		return returnValue;
 }
 Yield(1, (WaitForSeconds)null);
@@ -418,7 +418,7 @@ switch (_state) {
 			break;
 		}
 		walker.ifnUnderDogState = 1;
-		returnValue = Yield(2, new WaitForSeconds((float)4));
+		returnValue = Yield(2, new WaitForSeconds(4));
 		return returnValue;
 }
 Yield(1, (WaitForSeconds)null);
@@ -491,7 +491,7 @@ switch (_state) {
 			if (!walker.TheTransform) walker.TheTransform = walker.transform;
 			walker.iSyncTestState = 1;
 			walker.networkView.RPC("RCPAddSync1", RPCMode.All);
-			returnValue = Yield(3, new WaitForSeconds((float)4));
+			returnValue = Yield(3, new WaitForSeconds(4));
 			return returnValue;
 		}
 		if (!walker.bIAmServer && walker.bIAmOwner && walker.iSyncTestState == 0) {
