@@ -205,7 +205,7 @@ public partial class LocalSettings
 
 		// Reset ActiveFirePrefabs
 		iSinceExplosion += 1* Time.deltaTime;
-		iSinceJoinedGame = (int)(iSinceJoinedGame + 1* Time.deltaTime) ;
+		iSinceJoinedGame += 1* Time.deltaTime;
 		if( iSinceJoinedGame >= 777777 )
 		iSinceJoinedGame = 777777 ;
 

@@ -348,7 +348,7 @@ public partial class LocalSettings : MonoBehaviour
     /// Until assigned, this is the enum's zero member, AudioVelocityUpdateMode.Auto.
     /// </summary>
     public AudioVelocityUpdateMode TheAudioVelocityUpdateMode;
-    public int iSinceJoinedGame;
+    public float iSinceJoinedGame;
     float iForceQualitySettingsAgain;
     public float iSinceChat;
     int iStatefnNameCRCCheck;

@@ -194,6 +194,13 @@ namespace Game.Tests
             var me = Me;
             Ls.sPlayer1RPG = 2 + Off;
             Ls.sPlayer1RPGBullets = 10 + Off;
+            // Another peer's rocket that arrives within 15 s of joining may predate this peer, so
+            // it counts as old; one that arrives later counts its age from its start.
+            var bob = Remote("bob", 3 - Team(me), me.transform.position + new Vector3(-30, 0, -30));
+            float Age(string rocketName) { return Harness.Find(rocketName).GetComponent<RPG_Bullet>().iSinceCreated; }
+            Rpc.Call(bob.WeaponGameObject, "RPCInsantiateRPG", new object[] { "rpg_bullet_bob_1", bob.transform.position + new Vector3(0, 50, 0), Quaternion.identity });
+            h.Run("frames 1");
+            Assert.Equal(10000, Age("rpg_bullet_bob_1"));
             var sent = Sent();
             h.Run("press g", "seconds 1.1"); // fired after 0.2 s, ready after 1 s
             var rocket = Harness.Find("rpg_bullet_" + Ls.sPlayer1Name2 + "_1");
@@ -210,6 +217,9 @@ namespace Game.Tests
             h.Run("seconds 14.5"); // 20 s after the first rocket left
             var burst = sent.Single(s => s.name == "RPCNadeBoth" && (int)s.args[6] == 1 && (string)s.args[0] == rocket.name);
             Assert.InRange(((Vector3)burst.args[1]).z - me.transform.position.z, 950, 1010); // 20 s at 50 m/s
+            Rpc.Call(bob.WeaponGameObject, "RPCInsantiateRPG", new object[] { "rpg_bullet_bob_2", bob.transform.position + new Vector3(0, 50, 0), Quaternion.identity });
+            h.Run("frames 1");
+            Assert.InRange(Age("rpg_bullet_bob_2"), 0, 0.1f);
         }
 
         [Fact]
