@@ -1,4 +1,4 @@
-// Copies of LocalSettings members not built (see README.md). Moved here unchanged from
+// Copies of LocalSettings members not built (see README.md). Moved here from
 // src/LocalSettings.PointName.cs; src/unbuilt/ is not compiled.
 using UnityEngine;
 using System.Collections;
@@ -18,6 +18,8 @@ public partial class LocalSettings
 			if( GetLayerMask(0).transform.name != "AudioListener" )
 			if( GetLayerMask(0).transform.name != "Background" )
 			iShowComparisonText = 1 + TheOffset ;
+			else
+			iShowComparisonText = 0 + TheOffset ;
 			else
 			iShowComparisonText = 0 + TheOffset ;
 			else
