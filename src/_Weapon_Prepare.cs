@@ -29,11 +29,12 @@ public class _Weapon_Prepare : MonoBehaviour {
 		aDestoryArray = new UnityScript.Lang.Array();
 	}
 	/// <summary>
-	/// Runs fnPrepare once on the first Update and then disables the component. Because of
-	/// ExecuteInEditMode this also fires in the editor, where the destroys below change the scene
-	/// for good.
+	/// Runs fnPrepare once on the first Update and then disables the component. ExecuteInEditMode
+	/// also calls it in the editor, where the destroys below would change the scene for good, so
+	/// it waits for play.
 	/// </summary>
 	public void Update () {
+		if (!Application.isPlaying) return;
 		fnPrepare();
 		enabled = false;
 	}
@@ -103,9 +104,9 @@ public class _Weapon_Prepare : MonoBehaviour {
 				if (!(aDestoryArray.length < 1)) {
 					foreach (string s in (IEnumerable)aDestoryArray) {
 						if ((null != (a)) && (a.name == s)) {
-							// DestroyImmediate is used so the object is gone at once, which also
-							// applies in edit mode under ExecuteInEditMode. Setting a to null
-							// makes every later check in this pass skip the destroyed object.
+							// DestroyImmediate is used so the object is gone at once. Setting a
+							// to null makes every later check in this pass skip the destroyed
+							// object.
 							UnityEngine.Object.DestroyImmediate(a);
 							a = null;
 						}

@@ -46,6 +46,7 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
         public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
         public static string absoluteURL = "";
         public static string srcValue = "";
