@@ -63,6 +63,8 @@ namespace Game.Tests
             Assert.False(bob.CameraNode1.active || bob.CameraNode2.active || bob.CameraRenderNode.active);
             Assert.False(bob.GetComponent<MouseLook>().enabled || bob.FirstCameraNode.GetComponent<MouseLook>().enabled);
             Assert.False(bob.GetComponent<PlayerAnimation>().enabled || bob.GetComponent<AudioListener>().enabled);
+            // Its bones move only by its owner's RPCTransform: no bodies, and trigger colliders.
+            Assert.All(bob.CharRigNode.GetComponentsInChildren(typeof(RagdollPart)), b => Assert.True(b.rigidbody == null && b.collider.isTrigger));
         }
 
         [Fact]
